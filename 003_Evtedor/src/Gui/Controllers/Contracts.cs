@@ -1,0 +1,46 @@
+using Elravan.Configuration;
+using lanvetor.evtedor.market;
+using System;
+using Elravan.Server.Events;
+using Evtedor.Mellano;
+using Evtedor.Gui.Views;
+using Evtedor.Mellano.Events;
+using lanvetor.evtedor.defData;
+using Elravan.Server;
+using Elravan.Server.Events;
+using Evtedor.Social;
+using lanvetor;
+using lanvetor.evtedor.clanData;
+using Evtedor.Chat;
+using JsonFx;
+
+namespace Evtedor.Gui.Controllers
+{
+    /// <summary>
+    /// None is 0, so an unset type reads as no buttons at all.
+    /// </summary>
+    public enum SimpleDialogType
+    {
+        None,
+        Ok,
+        YesNo,
+        Timer
+    }
+
+    /// <summary>
+    /// Marked serializable, so stored values are the integers. New markets must be added at the
+    /// end.
+    /// </summary>
+    [System.SerializableAttribute]
+    public enum MarketType
+    {
+        None,
+        Premium,
+        Economy,
+        Defense,
+        Support,
+        ClanDefense,
+        ClanSupport,
+        ClanEconomy,
+    }
+}

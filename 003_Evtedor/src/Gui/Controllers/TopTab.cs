@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Elravan.Gui;
+using Evtedor.Views.Common;
+using Evtedor.SharedLogic;
+using evtedor.lanvetor.defTypes;
+using Elravan.StorageUtils;
+using Elravan.Locale;
+using Scripts.Evtedor.Social;
+using Elravan.SharedLogic;
+using Evtedor.Tournaments;
+using Elravan.Utils;
+
+namespace Evtedor.Gui.Controllers
+{
+    /// <summary>
+    /// Tabs of the top screen; None means no tab selected.
+    /// </summary>
+    [Serializable]
+    public enum TopTab
+    {
+        None,
+        Tournament,
+        Top,
+        Friends
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Evtedor.SharedLogic;
+using evtedor.lanvetor.defTypes;
+
+/// <summary>
+/// Ground plane under a map item that can show an upgradable marker.
+/// </summary>
+public class MapItemGroundPlane : MonoBehaviour
+{
+    [SerializeField] GameObject _upgradableMarker;
+
+    public void SetUpgradableMarkerVisible(bool visible)
+    {
+        _upgradableMarker.SetActive(visible);
+    }
+}

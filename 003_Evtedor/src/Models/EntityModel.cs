@@ -1,0 +1,49 @@
+using evtedor.battle;
+using evtedor.battle.skills;
+using lanvetor.evtedor.gameData;
+using lanvetor.evtedor.defData;
+using Elravan.Configuration;
+using System;
+using Elravan.Server.Events;
+using Evtedor.Gui;
+using Evtedor.Gui.Data;
+using Evtedor.SharedLogic;
+using Evtedor.Social;
+using Elravan.Gui.Controllers;
+using Evtedor.Gui.Controllers;
+using lanvetor.evtedor.mapData;
+using UnityEngine;
+using Assets.Scripts;
+using UnityEngine.EventSystems;
+
+namespace Evtedor.Models
+{
+    /// <summary>
+    /// What a hero is currently assigned to.
+    /// </summary>
+    public enum HeroActionType
+    {
+        Free,
+        Base,
+        Squad,
+        Mine,
+        Select,
+        Carrier
+    }
+
+    /// <summary>
+    /// Flags enum. Values are combined with bitwise OR and tested with bitwise AND.
+    /// </summary>
+    [Flags]
+    public enum RestrictionFlags
+    {
+        None = 0,
+        HeadquartersLevel = 1 << 0,
+        PlayerLevel = 1 << 1,
+        /// <summary>
+        /// 3 is the same value as HeadquartersLevel | PlayerLevel.
+        /// </summary>
+        AcademyLevel = 3,
+        OpenCell = 4
+    }
+}

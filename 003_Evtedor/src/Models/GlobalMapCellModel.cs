@@ -1,0 +1,10 @@
+using lanvetor.evtedor.gameData;
+using UnityEngine;
+using lanvetor.evtedor.mapData;
+using lanvetor.evtedor.defData;
+using Evtedor.GlobalMap;
+
+namespace Evtedor.Models
+{
+
+}

@@ -1,0 +1,37 @@
+using haxe.lang;
+using System;
+
+namespace evtedor.lanvetor.defTypes {
+	/// <summary>
+	/// Prize pack holding the "prizes" array, in source order.
+	/// </summary>
+	public class PrizePackDef {
+		public PrizePackDef(object value) {
+			{
+				// The cast requires "prizes" to be a haxe Array, and an empty array yields an
+				// empty PrizeDef[].
+				global::haxe.root.Array prizeValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "prizes", 829087137, true)) );
+				int prizeCount = ( prizeValues.length );
+				global::evtedor.lanvetor.defTypes.PrizeDef[] prizes = new global::evtedor.lanvetor.defTypes.PrizeDef[prizeCount];
+				while (( ( prizeCount-- ) > 0 )) {
+					prizes[prizeCount] = new global::evtedor.lanvetor.defTypes.PrizeDef(prizeValues.__get(prizeCount));
+				}
+				this._prizes = prizes;
+			}
+		}
+		
+		protected global::evtedor.lanvetor.defTypes.PrizeDef[] _prizes;
+		
+		public global::evtedor.lanvetor.defTypes.PrizeDef[] prizes {
+			get {
+				return this._get_prizes();
+			}
+		}
+		
+		protected global::evtedor.lanvetor.defTypes.PrizeDef[] _get_prizes() {
+			return this._prizes;
+		}
+		
+		
+	}
+}

@@ -1,0 +1,25 @@
+using haxe.lang;
+
+namespace evtedor.lanvetor.defTypes
+{
+    /// <summary>
+    /// Training ground level with a required capacity.
+    /// </summary>
+    public class TrainingGroundLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+        public     TrainingGroundLevelDef(object value) : base(value) {
+            {
+                // Truncated to an int.
+                this._capacity = ((int) (haxe.lang.Runtime.getField_f(value, "capacity", 1136329018, true)) );
+            }
+            
+        }
+        public     int capacity { get { return this._get_capacity(); } }
+        protected  int _capacity;
+        protected  int _get_capacity(){
+            return this._capacity;
+        }
+        
+        
+    }
+
+}

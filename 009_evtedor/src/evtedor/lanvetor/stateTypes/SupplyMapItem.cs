@@ -1,0 +1,16 @@
+using elravan;
+using elravan.clientapi;
+using evtedor.lanvetor.stateTypes;
+
+
+namespace evtedor.lanvetor.stateTypes {
+    /// <summary>
+    /// Adds nothing to MapItem; it gives supply items their own type.
+    /// </summary>
+    public class SupplyMapItem : MapItem, IDispatcher {
+
+        public SupplyMapItem( object value ) : base( value) {
+        }
+
+    }
+} // evtedor.lanvetor.stateTypes

@@ -1,0 +1,63 @@
+using haxe.lang;
+using haxe.root;
+
+namespace lanvetor.evtedor.defData
+{
+    /// <summary>
+    /// Offer reward that grants a hero by id; the base constructor reads the common offer fields
+    /// first.
+    /// </summary>
+    public class HeroOfferRewardDef : global::lanvetor.evtedor.defData.CommonOfferRewardDef
+    {
+        public HeroOfferRewardDef(object value) : base(((object) (value) )) {
+            unchecked {
+                // boost is created only when present and is otherwise null. Its Dispatch lets the
+                // boost state change later.
+                if (global::haxe.root.Reflect.hasField(value, "boost")) {
+                    this._boost = new global::lanvetor.evtedor.defData.HeroBoostData(global::haxe.lang.Runtime.getField(value, "boost", ((int) (922232611) ), true));
+                }
+                
+                this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
+            }
+        }
+        
+        
+        protected string _id = default(string);
+        
+        public string id {
+            get {
+                unchecked {
+                    return this._get_id();
+                }
+            }
+            
+        }
+        
+        protected global::lanvetor.evtedor.defData.HeroBoostData _boost = default(global::lanvetor.evtedor.defData.HeroBoostData);
+        
+        public global::lanvetor.evtedor.defData.HeroBoostData boost {
+            get {
+                unchecked {
+                    return this._get_boost();
+                }
+            }
+            
+        }
+        
+        
+        protected global::lanvetor.evtedor.defData.HeroBoostData _get_boost() {
+            unchecked {
+                return this._boost;
+            }
+        }
+        
+        
+        protected string _get_id() {
+            unchecked {
+                return this._id;
+            }
+        }
+        
+        
+    }
+}

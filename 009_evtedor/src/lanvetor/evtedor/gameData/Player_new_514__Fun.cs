@@ -1,0 +1,14 @@
+namespace lanvetor.evtedor.gameData {
+	public class Player_new_514__Fun : global::haxe.lang.Function {
+		public static Player_new_514__Fun __hx_current;
+		public Player_new_514__Fun() : base(1, 1) {}
+		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+			// Plain numbers come through the float parameter, marked by an undefined dynamic slot.
+			object arg = __fn_dyn1 == global::haxe.lang.Runtime.undefined ? (object)__fn_float1 : __fn_dyn1;
+			return Delegate(arg);
+		}
+		public int Delegate(object v) {
+			return global::haxe.lang.Runtime.toInt(v);
+		}
+	}
+}
