@@ -1,0 +1,26 @@
+// Stand-in for Unity's UnityEngine.Debug: writes to standard output and reaches the log callbacks.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Application.Write(message, string.Empty, LogType.Log);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Application.Write(message, string.Empty, LogType.Warning);
+        }
+
+        public static void LogError(object message)
+        {
+            Application.Write(message, string.Empty, LogType.Error);
+        }
+
+        public static void LogException(System.Exception exception)
+        {
+            Application.Write(exception.Message, exception.StackTrace, LogType.Exception);
+        }
+    }
+}
