@@ -1,0 +1,48 @@
+// Stand-in for Unity's UnityEngine.AudioSource: plays nothing, keeps its settings and playing state.
+namespace UnityEngine
+{
+    public sealed class AudioSource : Behaviour
+    {
+        private bool _playing;
+
+        public AudioClip clip { get; set; }
+
+        public float volume { get; set; } = 1f;
+
+        public float pitch { get; set; } = 1f;
+
+        public bool loop { get; set; }
+
+        public bool mute { get; set; }
+
+        public bool playOnAwake { get; set; } = true;
+
+        public bool isPlaying
+        {
+            get { return _playing && clip != null && isActiveAndEnabled; }
+        }
+
+        public void Play()
+        {
+            _playing = true;
+        }
+
+        public void Stop()
+        {
+            _playing = false;
+        }
+
+        public void Pause()
+        {
+            _playing = false;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+        }
+    }
+}

@@ -1,0 +1,616 @@
+// The stand-in's own player loop (Unity runs this inside the engine): the one scene, the lifecycle
+// of MonoBehaviours, coroutines, Invoke, Destroy, Instantiate and the blank placeholders. A host
+// (the example, the tests) steps it frame by frame and reads what the screen shows.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private const int FillDepth = 3;
+
+        private sealed class Invocation
+        {
+            public MonoBehaviour Owner;
+            public string Method;
+            public float Time;
+            public float Repeat;
+        }
+
+        private static readonly List<GameObject> _objects = new List<GameObject>();
+        private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
+        private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
+        private static readonly List<Invocation> _invocations = new List<Invocation>();
+        private static readonly List<Object> _destroyQueue = new List<Object>();
+        private static readonly List<KeyValuePair<float, Object>> _delayedDestroys = new List<KeyValuePair<float, Object>>();
+        private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+
+        /// <summary>Builds the start scene; Application.LoadLevel runs it again after clearing the scene.</summary>
+        public static Action StartScene { get; set; }
+
+        #region Host API
+
+        /// <summary>One frame: Start for new components, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>
+        public static void Step(float deltaTime = 1f / 30f)
+        {
+            Time.unscaledDeltaTime = deltaTime;
+            Time.deltaTime = deltaTime * Time.timeScale;
+            Time.unscaledTime += deltaTime;
+            Time.time += Time.deltaTime;
+            Time.frameCount++;
+
+            foreach (var mb in _behaviours.ToArray())
+                if (mb.isActiveAndEnabled && mb._awoken && !mb._started && !mb._destroyed)
+                {
+                    mb._started = true;
+                    Call(mb, "Start");
+                }
+            RunLoop("FixedUpdate");
+            RunLoop("Update");
+            foreach (var invocation in _invocations.ToArray())
+                RunInvocation(invocation);
+            foreach (var c in _coroutines.ToArray())
+                if (!c.EndOfFrame && c.Frame < Time.frameCount && (c.WaitUntil == null || c.WaitUntil()))
+                    Resume(c);
+            RunLoop("LateUpdate");
+            RunLoop("OnRenderObject");
+            foreach (var c in _coroutines.ToArray())
+                if (c.EndOfFrame)
+                    Resume(c);
+            foreach (var delayed in _delayedDestroys.ToArray())
+                if (delayed.Key <= Time.time)
+                {
+                    _delayedDestroys.Remove(delayed);
+                    QueueDestroy(delayed.Value);
+                }
+            while (_destroyQueue.Count > 0)
+            {
+                var obj = _destroyQueue[0];
+                _destroyQueue.RemoveAt(0);
+                DestroyNow(obj);
+            }
+            _coroutines.RemoveAll(c => c.Done);
+        }
+
+        /// <summary>Destroys every object and clears the scene; Time goes back to 0 (PlayerPrefs stay).</summary>
+        public static void Reset()
+        {
+            foreach (var go in _objects.Where(o => o.transform.parent == null).ToArray())
+                DestroyNow(go);
+            _objects.Clear();
+            _behaviours.Clear();
+            _coroutines.Clear();
+            _invocations.Clear();
+            _destroyQueue.Clear();
+            _delayedDestroys.Clear();
+            Time.Reset();
+        }
+
+        /// <summary>The active objects in hierarchy order, indented, with their texts and Button/Toggle markers.</summary>
+        public static string DescribeScreen()
+        {
+            var sb = new StringBuilder();
+            foreach (var go in _objects.Where(o => o.transform.parent == null && o.activeInHierarchy).ToArray())
+                Describe(go, 0, sb);
+            return sb.ToString();
+        }
+
+        private static void Describe(GameObject go, int depth, StringBuilder sb)
+        {
+            sb.Append(' ', depth * 2).Append(go.name);
+            foreach (var c in go._components)
+            {
+                if (c is Text text && text.enabled && !string.IsNullOrEmpty(text.text))
+                    sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+                else if (c is Button)
+                    sb.Append(" [Button]");
+                else if (c is Toggle toggle)
+                    sb.Append(toggle.isOn ? " [Toggle on]" : " [Toggle off]");
+            }
+            sb.AppendLine();
+            foreach (var child in go.transform._children.ToArray())
+                if (child.gameObject.activeSelf)
+                    Describe(child.gameObject, depth + 1, sb);
+        }
+
+        #endregion
+
+        #region Scene
+
+        internal static void Register(GameObject go)
+        {
+            _objects.Add(go);
+        }
+
+        internal static IEnumerable<GameObject> SceneGameObjects()
+        {
+            return _objects.Where(go => !go._destroyed && !go.transform.root.gameObject._isAsset).ToArray();
+        }
+
+        internal static IEnumerable<Object> SceneObjects(Type type)
+        {
+            foreach (var go in SceneGameObjects())
+            {
+                if (!go.activeInHierarchy)
+                    continue;
+                if (type.IsInstanceOfType(go))
+                    yield return go;
+                foreach (var c in go._components.ToArray())
+                    if (type.IsInstanceOfType(c) && !c._destroyed)
+                        yield return c;
+            }
+        }
+
+        internal static void LoadLevel()
+        {
+            foreach (var go in _objects.Where(o => o.transform.parent == null && !o._isAsset && !o._dontDestroyOnLoad).ToArray())
+                DestroyNow(go);
+            Time.LevelLoadTime = Time.time;
+            if (StartScene != null)
+                StartScene();
+        }
+
+        #endregion
+
+        #region Lifecycle
+
+        internal static Component AddComponent(GameObject go, Type type, int depth)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+                return go.transform;
+            if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+            {
+                Debug.LogError("AddComponent asking for invalid type " + type.Name);
+                return null;
+            }
+            foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var required in new[] {require.m_Type0, require.m_Type1, require.m_Type2})
+                    if (required != null && !go._components.Any(c => required.IsInstanceOfType(c)))
+                        AddComponent(go, required, depth);
+            var component = (Component) Activator.CreateInstance(type, true);
+            component._gameObject = go;
+            go._components.Add(component);
+            if (component is MonoBehaviour mb)
+            {
+                _behaviours.Add(mb);
+                Fill(mb, type, go, depth, new HashSet<Type> {type});
+                Refresh(mb);
+            }
+            return component;
+        }
+
+        // Awake when first active, OnEnable/OnDisable as the component becomes (in)active; a
+        // deactivated object's coroutines stop.
+        internal static void Refresh(GameObject root)
+        {
+            foreach (var mb in Subtree(root).SelectMany(go => go._components.OfType<MonoBehaviour>()).ToArray())
+                Refresh(mb);
+        }
+
+        private static void Refresh(MonoBehaviour mb)
+        {
+            if (mb._destroyed || mb._gameObject == null)
+                return;
+            var active = mb._gameObject.activeInHierarchy;
+            if (active && !mb._awoken)
+            {
+                mb._awoken = true;
+                Call(mb, "Awake");
+            }
+            var now = mb.isActiveAndEnabled && !mb._destroyed;
+            if (now && !mb._onEnableCalled)
+            {
+                mb._onEnableCalled = true;
+                Call(mb, "OnEnable");
+            }
+            else if (!now && mb._onEnableCalled)
+            {
+                mb._onEnableCalled = false;
+                Call(mb, "OnDisable");
+            }
+            if (!active)
+                StopCoroutines(mb, c => true);
+        }
+
+        internal static void EnabledChanged(Behaviour behaviour)
+        {
+            if (behaviour is MonoBehaviour mb)
+                Refresh(mb);
+        }
+
+        private static IEnumerable<GameObject> Subtree(GameObject root)
+        {
+            yield return root;
+            foreach (var child in root.transform._children.ToArray())
+                foreach (var go in Subtree(child.gameObject))
+                    yield return go;
+        }
+
+        private static void RunLoop(string method)
+        {
+            foreach (var mb in _behaviours.ToArray())
+                if (mb._started && !mb._destroyed && mb.isActiveAndEnabled)
+                    Call(mb, method);
+        }
+
+        internal static MethodInfo FindMethod(Type type, string name, int parameters)
+        {
+            var key = type.FullName + "." + name + "/" + parameters;
+            MethodInfo found;
+            if (_methods.TryGetValue(key, out found))
+                return found;
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                found = t.GetMethods(AllInstance | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters && !m.IsGenericMethod);
+            _methods[key] = found;
+            return found;
+        }
+
+        private static void Call(MonoBehaviour mb, string name)
+        {
+            var method = FindMethod(mb.GetType(), name, 0);
+            if (method != null)
+                Invoke(mb, method, new object[0]);
+        }
+
+        internal static void CallMessage(MonoBehaviour mb, string name, object value)
+        {
+            var method = FindMethod(mb.GetType(), name, 1);
+            if (method != null)
+                Invoke(mb, method, new[] {value});
+            else if ((method = FindMethod(mb.GetType(), name, 0)) != null)
+                Invoke(mb, method, new object[0]);
+        }
+
+        private static void Invoke(MonoBehaviour mb, MethodInfo method, object[] args)
+        {
+            try
+            {
+                var result = method.Invoke(mb, args);
+                if (result is IEnumerator routine && mb.gameObject.activeInHierarchy)
+                    StartCoroutine(mb, routine, method.Name);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+        }
+
+        #endregion
+
+        #region Coroutines and Invoke
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            if (routine == null)
+            {
+                Debug.LogError("Coroutine " + methodName + " is null");
+                return null;
+            }
+            if (!owner.gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                return null;
+            }
+            var coroutine = new Coroutine(owner, routine, methodName);
+            _coroutines.Add(coroutine);
+            Resume(coroutine);
+            return coroutine;
+        }
+
+        private static void Resume(Coroutine coroutine)
+        {
+            if (coroutine.Done)
+                return;
+            if (coroutine.Owner._destroyed || !coroutine.Owner.gameObject.activeInHierarchy)
+            {
+                coroutine.Done = true;
+                return;
+            }
+            coroutine.Frame = Time.frameCount;
+            coroutine.Advance();
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        {
+            foreach (var c in _coroutines)
+                if (c.Owner == (object) owner && which(c))
+                    c.Done = true;
+        }
+
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        {
+            _invocations.Add(new Invocation {Owner = owner, Method = method, Time = Time.time + time, Repeat = repeat});
+        }
+
+        internal static void CancelInvokes(MonoBehaviour owner, string method)
+        {
+            _invocations.RemoveAll(i => i.Owner == (object) owner && (method == null || i.Method == method));
+        }
+
+        internal static bool IsInvoking(MonoBehaviour owner, string method)
+        {
+            return _invocations.Any(i => i.Owner == (object) owner && i.Method == method);
+        }
+
+        private static void RunInvocation(Invocation invocation)
+        {
+            if (invocation.Owner._destroyed)
+            {
+                _invocations.Remove(invocation);
+                return;
+            }
+            if (invocation.Time > Time.time || !invocation.Owner.gameObject.activeInHierarchy)
+                return;
+            if (invocation.Repeat > 0f)
+                invocation.Time += invocation.Repeat;
+            else
+                _invocations.Remove(invocation);
+            Call(invocation.Owner, invocation.Method);
+        }
+
+        #endregion
+
+        #region Destroy
+
+        internal static void QueueDestroy(Object obj)
+        {
+            if (!obj._destroyQueued)
+            {
+                obj._destroyQueued = true;
+                _destroyQueue.Add(obj);
+            }
+        }
+
+        internal static void DestroyLater(Object obj, float time)
+        {
+            _delayedDestroys.Add(new KeyValuePair<float, Object>(time, obj));
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj._destroyed)
+                return;
+            if (obj is GameObject go)
+            {
+                var objects = Subtree(go).ToArray();
+                var behaviours = objects.SelectMany(o => o._components.OfType<MonoBehaviour>()).ToArray();
+                foreach (var mb in behaviours)
+                    if (mb._onEnableCalled)
+                    {
+                        mb._onEnableCalled = false;
+                        Call(mb, "OnDisable");
+                    }
+                foreach (var mb in behaviours)
+                    if (mb._awoken)
+                        Call(mb, "OnDestroy");
+                if (go.transform._parent != null)
+                    go.transform._parent._children.Remove(go.transform);
+                foreach (var o in objects)
+                {
+                    o._destroyed = true;
+                    foreach (var c in o._components)
+                        c._destroyed = true;
+                    _objects.Remove(o);
+                }
+                foreach (var mb in behaviours)
+                    Forget(mb);
+            }
+            else if (obj is Transform)
+                Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
+            else if (obj is Component component)
+            {
+                if (component is MonoBehaviour mb)
+                {
+                    if (mb._onEnableCalled)
+                        Call(mb, "OnDisable");
+                    if (mb._awoken)
+                        Call(mb, "OnDestroy");
+                    Forget(mb);
+                }
+                component._destroyed = true;
+                component._gameObject._components.Remove(component);
+            }
+            else
+                obj._destroyed = true;
+        }
+
+        private static void Forget(MonoBehaviour mb)
+        {
+            _behaviours.Remove(mb);
+            StopCoroutines(mb, c => true);
+            CancelInvokes(mb, null);
+        }
+
+        #endregion
+
+        #region Instantiate
+
+        internal static Object Clone(Object original, Transform parent)
+        {
+            if (original == null)
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!(original is GameObject) && !(original is Component))
+            {
+                var copy = original.ShallowCopy();
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var source = original as GameObject ?? ((Component) original).gameObject;
+            var map = new Dictionary<object, object>();
+            var clone = CloneTree(source, parent, map);
+            clone.name = source.name + "(Clone)";
+            foreach (var pair in map.ToArray())
+                if (pair.Value is Component component && !(component is Transform))
+                    Remap(component, map);
+            Refresh(clone);
+            return (Object) map[original];
+        }
+
+        private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
+        {
+            var go = new GameObject(source.name, false);
+            go._activeSelf = source._activeSelf;
+            go._placeholder = source._placeholder;
+            go.layer = source.layer;
+            go.tag = source.tag;
+            map[source] = go;
+            foreach (var original in source._components)
+            {
+                var c = (Component) original.ShallowCopy();
+                c._gameObject = go;
+                c._destroyQueued = false;
+                map[original] = c;
+                go._components.Add(c);
+                if (c is Transform t)
+                {
+                    t._children = new List<Transform>();
+                    t._parent = parent;
+                    if (parent != null)
+                        parent._children.Add(t);
+                }
+                if (c is MonoBehaviour mb)
+                {
+                    mb._awoken = mb._started = mb._onEnableCalled = false;
+                    _behaviours.Add(mb);
+                }
+            }
+            foreach (var child in source.transform._children.ToArray())
+                CloneTree(child.gameObject, go.transform, map);
+            return go;
+        }
+
+        // Points the clone's references to the original's objects at their clones; runtime listeners
+        // and lists are not shared with the original.
+        private static void Remap(Component component, Dictionary<object, object> map)
+        {
+            for (var t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
+                {
+                    if (field.FieldType.IsValueType)
+                        continue;
+                    var value = field.GetValue(component);
+                    var mapped = RemapValue(value, map);
+                    if (!ReferenceEquals(mapped, value))
+                        field.SetValue(component, mapped);
+                }
+        }
+
+        private static object RemapValue(object value, Dictionary<object, object> map)
+        {
+            object mapped;
+            if (value == null)
+                return null;
+            if (value is Object && map.TryGetValue(value, out mapped))
+                return mapped;
+            if (value is UnityEventBase)
+                return Activator.CreateInstance(value.GetType(), true);
+            if (value is Array array)
+            {
+                var copy = (Array) array.Clone();
+                for (var i = 0; i < copy.Length; i++)
+                    copy.SetValue(RemapValue(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList) Activator.CreateInstance(value.GetType());
+                foreach (var item in list)
+                    copy.Add(RemapValue(item, map));
+                return copy;
+            }
+            return value;
+        }
+
+        #endregion
+
+        #region Placeholders
+
+        /// <summary>A blank prefab: an empty GameObject kept out of the scene, named after its path.</summary>
+        internal static GameObject Placeholder(string name)
+        {
+            var go = new GameObject(name);
+            go._isAsset = true;
+            go._placeholder = true;
+            return go;
+        }
+
+        // Gives every serialized field that is null the blank value Unity would have read from a prefab.
+        private static void Fill(object target, Type type, GameObject go, int depth, HashSet<Type> chain)
+        {
+            for (var t = type; t != null && t.Assembly != typeof(MonoBehaviour).Assembly && t != typeof(object); t = t.BaseType)
+                foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
+                {
+                    if (field.IsInitOnly || field.IsNotSerialized || field.FieldType.IsValueType)
+                        continue;
+                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+                        continue;
+                    if (field.GetValue(target) != null)
+                        continue;
+                    var blank = Blank(field.FieldType, field.Name, go, depth, chain);
+                    if (blank != null)
+                        field.SetValue(target, blank);
+                }
+        }
+
+        private static object Blank(Type type, string name, GameObject go, int depth, HashSet<Type> chain)
+        {
+            if (type == typeof(string))
+                return "";
+            if (type.IsArray)
+                return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                return Activator.CreateInstance(type);
+            if (type.IsAbstract || type.IsInterface || typeof(Delegate).IsAssignableFrom(type))
+                return null;
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (depth >= FillDepth || chain.Contains(type))
+                    return null;
+                var child = new GameObject(name);
+                child._placeholder = true;
+                child.transform.SetParent(go.transform, false);
+                if (type == typeof(GameObject))
+                    return child;
+                chain.Add(type);
+                var component = AddComponent(child, type, depth + 1);
+                chain.Remove(type);
+                return component;
+            }
+            if (typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type))
+                return Create(type, name);
+            if (type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !chain.Contains(type))
+            {
+                var instance = Create(type, name);
+                if (instance != null && depth < FillDepth)
+                {
+                    chain.Add(type);
+                    Fill(instance, type, go, depth + 1, chain);
+                    chain.Remove(type);
+                }
+                return instance;
+            }
+            return null;
+        }
+
+        private static object Create(Type type, string name)
+        {
+            if (type.GetConstructor(AllInstance, null, Type.EmptyTypes, null) == null)
+                return null;
+            var instance = Activator.CreateInstance(type, true);
+            if (instance is Object obj)
+                obj.name = name;
+            return instance;
+        }
+
+        #endregion
+    }
+}

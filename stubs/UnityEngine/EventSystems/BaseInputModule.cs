@@ -1,0 +1,15 @@
+// Stand-in for Unity's UnityEngine.EventSystems.BaseInputModule: no device input arrives here.
+namespace UnityEngine.EventSystems
+{
+    public abstract class BaseInputModule : UIBehaviour
+    {
+        protected EventSystem eventSystem
+        {
+            get { return GetComponent<EventSystem>(); }
+        }
+
+        public virtual void Process()
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's UnityEngine.EventSystems.EventSystem: the current one and its input module.
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        public BaseInputModule currentInputModule
+        {
+            get { return GetComponent<BaseInputModule>(); }
+        }
+
+        public GameObject currentSelectedGameObject { get; private set; }
+
+        public void SetSelectedGameObject(GameObject selected)
+        {
+            currentSelectedGameObject = selected;
+        }
+
+        public bool IsPointerOverGameObject()
+        {
+            return false;
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (current == null)
+                current = this;
+        }
+
+        protected override void OnDisable()
+        {
+            if (current == this)
+                current = null;
+            base.OnDisable();
+        }
+    }
+}

@@ -1,0 +1,252 @@
+// Stand-in for Unity's UnityEngine.GameObject: components, activation, hierarchy lookups.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> _components = new List<Component>();
+        internal bool _activeSelf = true;
+        internal bool _isAsset;
+        internal bool _placeholder;
+        internal bool _dontDestroyOnLoad;
+        private string _tag = "Untagged";
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, true)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (var type in components)
+                AddComponent(type);
+        }
+
+        internal GameObject(string name, bool withTransform)
+        {
+            this.name = name;
+            if (withTransform)
+            {
+                var t = new RectTransform();
+                t._gameObject = this;
+                _components.Add(t);
+            }
+            EngineHost.Register(this);
+        }
+
+        public Transform transform
+        {
+            get { return (Transform) _components[0]; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public int layer { get; set; }
+
+        public string tag
+        {
+            get { return _tag; }
+            set { _tag = value; }
+        }
+
+        public bool activeSelf
+        {
+            get { return _activeSelf; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!_activeSelf || _destroyed)
+                    return false;
+                var parent = transform.parent;
+                return parent == null ? !_isAsset : parent.gameObject.activeInHierarchy;
+            }
+        }
+
+        public bool isStatic { get; set; }
+
+        public void SetActive(bool value)
+        {
+            if (_activeSelf == value)
+                return;
+            _activeSelf = value;
+            EngineHost.Refresh(this);
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            return EngineHost.AddComponent(this, componentType, 0);
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T) AddComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in _components)
+                if (type.IsInstanceOfType(c) && !c._destroyed)
+                    return c;
+            if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !_destroyed)
+                return AddComponent(type);
+            return null;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T) (object) GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(string type)
+        {
+            return _components.FirstOrDefault(c => c.GetType().Name == type && !c._destroyed);
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return _components.Where(c => type.IsInstanceOfType(c) && !c._destroyed).ToArray();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return GetComponents(typeof(T)).Cast<T>().ToArray();
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            return GetComponentsInChildren(type, false).FirstOrDefault();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return (T) (object) GetComponentInChildren(typeof(T));
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var result = new List<Component>();
+            Collect(this, type, includeInactive, result);
+            return result.ToArray();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
+        }
+
+        private static void Collect(GameObject go, Type type, bool includeInactive, List<Component> result)
+        {
+            if (!includeInactive && !go.activeInHierarchy && !go._isAsset)
+                return;
+            result.AddRange(go.GetComponents(type));
+            foreach (var child in go.transform._children.ToArray())
+                Collect(child.gameObject, type, includeInactive, result);
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = transform; t != null; t = t.parent)
+            {
+                var c = t.gameObject.GetComponents(type).FirstOrDefault();
+                if (c != null)
+                    return c;
+            }
+            return null;
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return (T) (object) GetComponentInParent(typeof(T));
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return _tag == tag;
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (var c in _components.OfType<MonoBehaviour>().ToArray())
+                EngineHost.CallMessage(c, methodName, value);
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (var go in EngineHost.SceneGameObjects())
+            {
+                if (!go.activeInHierarchy)
+                    continue;
+                if (name.Contains("/"))
+                {
+                    var path = name.TrimStart('/');
+                    var first = path.Split('/')[0];
+                    if (go.transform.parent == null && go.name == first)
+                    {
+                        var found = path == first ? go.transform : go.transform.Find(path.Substring(first.Length + 1));
+                        if (found != null)
+                            return found.gameObject;
+                    }
+                }
+                else if (go.name == name)
+                    return go;
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return EngineHost.SceneGameObjects().FirstOrDefault(go => go.activeInHierarchy && go._tag == tag);
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return EngineHost.SceneGameObjects().Where(go => go.activeInHierarchy && go._tag == tag).ToArray();
+        }
+
+        #region Unity 4 shortcuts
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for Unity's UnityEngine.Physics: there is no physics scene, so rays hit nothing.
+namespace UnityEngine
+{
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = -1)
+        {
+            return new RaycastHit[0];
+        }
+    }
+}

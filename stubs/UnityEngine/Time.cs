@@ -1,0 +1,48 @@
+// Stand-in for Unity's UnityEngine.Time: follows the frames the host steps.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static float _timeScale = 1f;
+
+        public static float time { get; internal set; }
+
+        public static float deltaTime { get; internal set; }
+
+        public static float unscaledDeltaTime { get; internal set; }
+
+        public static float smoothDeltaTime
+        {
+            get { return deltaTime; }
+        }
+
+        public static float unscaledTime { get; internal set; }
+
+        public static float realtimeSinceStartup
+        {
+            get { return unscaledTime; }
+        }
+
+        public static float timeSinceLevelLoad
+        {
+            get { return time - LevelLoadTime; }
+        }
+
+        internal static float LevelLoadTime;
+
+        public static int frameCount { get; internal set; }
+
+        public static float timeScale
+        {
+            get { return _timeScale; }
+            set { _timeScale = value; }
+        }
+
+        internal static void Reset()
+        {
+            time = deltaTime = unscaledDeltaTime = unscaledTime = LevelLoadTime = 0f;
+            frameCount = 0;
+            _timeScale = 1f;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+// Stand-in for Unity's UnityEngine.UI.Graphic: a UI element drawn with a colour and material.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(CanvasRenderer))]
+    public abstract class Graphic : UIBehaviour
+    {
+        private Color _color = Color.white;
+
+        public virtual Color color
+        {
+            get { return _color; }
+            set { _color = value; }
+        }
+
+        public virtual Material material { get; set; }
+
+        public bool raycastTarget { get; set; } = true;
+
+        public RectTransform rectTransform
+        {
+            get { return (RectTransform) transform; }
+        }
+
+        public Canvas canvas
+        {
+            get { return GetComponentInParent<Canvas>(); }
+        }
+
+        public virtual void SetAllDirty()
+        {
+        }
+
+        public virtual void SetVerticesDirty()
+        {
+        }
+
+        public virtual void SetNativeSize()
+        {
+        }
+
+        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
+        {
+            color = targetColor;
+        }
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            var c = color;
+            c.a = alpha;
+            color = c;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for Unity's UnityEngine.UI.Text: keeps its text and style; sizes are estimated from the
+// font size, since nothing is rendered.
+using System;
+using System.Linq;
+
+namespace UnityEngine.UI
+{
+    public class Text : MaskableGraphic
+    {
+        private string _text = "";
+
+        public virtual string text
+        {
+            get { return _text; }
+            set { _text = value ?? ""; }
+        }
+
+        public Font font { get; set; }
+
+        public int fontSize { get; set; } = 14;
+
+        public FontStyle fontStyle { get; set; }
+
+        public TextAnchor alignment { get; set; }
+
+        public bool supportRichText { get; set; } = true;
+
+        public bool resizeTextForBestFit { get; set; }
+
+        public float lineSpacing { get; set; } = 1f;
+
+        public HorizontalWrapMode horizontalOverflow { get; set; }
+
+        public VerticalWrapMode verticalOverflow { get; set; }
+
+        public virtual float preferredWidth
+        {
+            get { return _text.Split('\n').Max(line => line.Length) * fontSize * 0.5f; }
+        }
+
+        public virtual float preferredHeight
+        {
+            get { return _text.Split('\n').Length * fontSize * lineSpacing; }
+        }
+
+        public TextGenerator cachedTextGenerator { get; } = new TextGenerator();
+
+        public void RegisterDirtyLayoutCallback(Events.UnityAction action)
+        {
+        }
+
+        public void UnregisterDirtyLayoutCallback(Events.UnityAction action)
+        {
+        }
+    }
+}
