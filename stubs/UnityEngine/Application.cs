@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Application: paths under this machine's folders, log callbacks.
+// Stand-in for Unity's UnityEngine.Application: paths under this machine's folders, log callbacks,
+// the platform (Android), LoadLevel (the host's start scene again) and Quit (recorded for the host).
 using System;
 using System.IO;
 
@@ -18,6 +19,49 @@ namespace UnityEngine
         public static string persistentDataPath
         {
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Evtedor"); }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        // The game is a mobile game: it runs as its Android build would.
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+        }
+
+        public static int loadedLevel { get; private set; }
+
+        public static void LoadLevel(int index)
+        {
+            loadedLevel = index;
+            EngineHost.LoadLevel();
+        }
+
+        public static void LoadLevel(string name)
+        {
+            LoadLevel(0);
+        }
+
+        public static void OpenURL(string url)
+        {
+        }
+
+        public static void Quit()
+        {
+            EngineHost.QuitRequested = true;
         }
 
         public static void RegisterLogCallback(LogCallback handler)

@@ -18,6 +18,10 @@ namespace UnityEngine
             Application.Write(message, string.Empty, LogType.Error);
         }
 
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
+        {
+        }
+
         public static void LogException(System.Exception exception)
         {
             Application.Write(exception.Message, exception.StackTrace, LogType.Exception);

@@ -36,6 +36,9 @@ namespace UnityEngine
         /// <summary>Builds the start scene; Application.LoadLevel runs it again after clearing the scene.</summary>
         public static Action StartScene { get; set; }
 
+        /// <summary>Set when the game called Application.Quit.</summary>
+        public static bool QuitRequested { get; internal set; }
+
         #region Host API
 
         /// <summary>One frame: Start for new components, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>

@@ -19,6 +19,16 @@ namespace UnityEngine
             this.w = w;
         }
 
+        public Vector4(float x, float y, float z) : this(x, y, z, 0f)
+        {
+        }
+
+        public Vector4(float x, float y) : this(x, y, 0f, 0f)
+        {
+        }
+
+        public static Vector4 operator *(Vector4 a, float d) { return new Vector4(a.x * d, a.y * d, a.z * d, a.w * d); }
+
         public static Vector4 zero { get { return new Vector4(0f, 0f, 0f, 0f); } }
 
         public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }

@@ -43,7 +43,10 @@ namespace UnityEngine.UI
             get { return _text.Split('\n').Length * fontSize * lineSpacing; }
         }
 
-        public TextGenerator cachedTextGenerator { get; } = new TextGenerator();
+        public TextGenerator cachedTextGenerator
+        {
+            get { return new TextGenerator(_text); }
+        }
 
         public void RegisterDirtyLayoutCallback(Events.UnityAction action)
         {

@@ -1,0 +1,48 @@
+// Stand-in for Unity's UnityEngine.SystemInfo: this machine's processors, and a mid-range mobile GPU.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class SystemInfo
+    {
+        public static int processorCount
+        {
+            get { return Environment.ProcessorCount; }
+        }
+
+        public static int systemMemorySize
+        {
+            get { return 2048; }
+        }
+
+        public static int graphicsMemorySize
+        {
+            get { return 512; }
+        }
+
+        public static int graphicsShaderLevel
+        {
+            get { return 30; }
+        }
+
+        public static string graphicsDeviceVersion
+        {
+            get { return "OpenGL ES 3.0"; }
+        }
+
+        public static string deviceModel
+        {
+            get { return "Evtedor host"; }
+        }
+
+        public static string deviceUniqueIdentifier
+        {
+            get { return Environment.MachineName; }
+        }
+
+        public static string operatingSystem
+        {
+            get { return Environment.OSVersion.ToString(); }
+        }
+    }
+}

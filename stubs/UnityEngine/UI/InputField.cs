@@ -1,0 +1,70 @@
+// Stand-in for Unity's UnityEngine.UI.InputField: holds the text typed (a host sets it), within the
+// character limit, and shows it in its text component.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class InputField : Selectable
+    {
+        public enum LineType
+        {
+            SingleLine = 0,
+            MultiLineSubmit = 1,
+            MultiLineNewline = 2
+        }
+
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        [Serializable]
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        private string _text = "";
+
+        public Text textComponent { get; set; }
+
+        public Graphic placeholder { get; set; }
+
+        public int characterLimit { get; set; }
+
+        public LineType lineType { get; set; }
+
+        public bool isFocused { get; private set; }
+
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+
+        public OnChangeEvent onValueChange { get; set; } = new OnChangeEvent();
+
+        public string text
+        {
+            get { return _text; }
+            set
+            {
+                var v = value ?? "";
+                if (characterLimit > 0 && v.Length > characterLimit)
+                    v = v.Substring(0, characterLimit);
+                if (v == _text)
+                    return;
+                _text = v;
+                if (textComponent != null)
+                    textComponent.text = v;
+                onValueChange.Invoke(v);
+            }
+        }
+
+        public void ActivateInputField()
+        {
+            isFocused = true;
+        }
+
+        public void DeactivateInputField()
+        {
+            isFocused = false;
+        }
+    }
+}
