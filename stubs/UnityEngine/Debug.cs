@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static void LogException(System.Exception exception)
         {
-            Application.Write(exception.Message, exception.StackTrace, LogType.Exception);
+            Application.Write(exception.GetType().Name + ": " + exception.Message, exception.StackTrace, LogType.Exception);
         }
     }
 }

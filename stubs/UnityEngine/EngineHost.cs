@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -95,6 +96,17 @@ namespace UnityEngine
             _destroyQueue.Clear();
             _delayedDestroys.Clear();
             Time.Reset();
+            QuitRequested = false;
+        }
+
+        /// <summary>A tap on the object, as the input module sends it: pointer down, up and click, each to
+        /// the nearest object up the hierarchy that handles it.</summary>
+        public static void Click(GameObject target)
+        {
+            var data = new PointerEventData(EventSystem.current) {pointerPress = target, eligibleForClick = true, clickCount = 1};
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
         }
 
         /// <summary>The active objects in hierarchy order, indented, with their texts and Button/Toggle markers.</summary>

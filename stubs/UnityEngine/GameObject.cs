@@ -126,7 +126,8 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type)
         {
-            return GetComponentsInChildren(type, false).FirstOrDefault();
+            var found = GetComponentsInChildren(type, false).FirstOrDefault();
+            return found == null && _placeholder ? GetComponent(type) : found;
         }
 
         public T GetComponentInChildren<T>()

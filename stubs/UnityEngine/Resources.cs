@@ -1,12 +1,14 @@
 // Stand-in for Unity's UnityEngine.Resources: text assets from the Resources folder beside the
 // assemblies; every other asset is a blank placeholder (an empty prefab, sprite, material...).
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
 {
     public static class Resources
     {
+        private static readonly Dictionary<string, Object> Placeholders = new Dictionary<string, Object>();
         private static readonly string[] TextExtensions = {".json", ".txt", ".bytes", ""};
 
         public static Object Load(string path)
@@ -48,7 +50,17 @@ namespace UnityEngine
             return new AsyncOperation();
         }
 
+        // The same path and type give the same placeholder, as Unity gives the same asset.
         internal static Object Blank(string path, Type type)
+        {
+            Object asset;
+            var key = type.FullName + ":" + path;
+            if (!Placeholders.TryGetValue(key, out asset) || asset == null)
+                Placeholders[key] = asset = CreateBlank(path, type);
+            return asset;
+        }
+
+        private static Object CreateBlank(string path, Type type)
         {
             var name = Path.GetFileNameWithoutExtension(path);
             if (type == typeof(GameObject) || type == typeof(Object))

@@ -122,7 +122,14 @@ namespace UnityEngine
                         break;
                     }
                 if (next == null)
-                    return null;
+                {
+                    // A blank prefab has whatever child the code looks for.
+                    if (!gameObject._placeholder)
+                        return null;
+                    var child = new GameObject(part) {_placeholder = true};
+                    child.transform.SetParent(t, false);
+                    next = child.transform;
+                }
                 t = next;
             }
             return t;
