@@ -602,7 +602,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type))
                 return Create(type, name);
-            if (type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !chain.Contains(type))
+            if (type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System") && !chain.Contains(type))
             {
                 var instance = Create(type, name);
                 if (instance != null && depth < FillDepth)

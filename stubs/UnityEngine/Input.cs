@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input: no device here, so no touches, no buttons, mouse at 0.
+// Stand-in for Unity's UnityEngine.Input: no device here, so no touches, no buttons or keys, mouse at 0.
 namespace UnityEngine
 {
     public static class Input
@@ -24,6 +24,11 @@ namespace UnityEngine
         }
 
         public static bool GetMouseButtonUp(int button)
+        {
+            return false;
+        }
+
+        public static bool GetKeyDown(KeyCode key)
         {
             return false;
         }

@@ -1,17 +1,14 @@
 // Stand-in for Unity's UnityEngine.Object: destroyed objects compare equal to null; Instantiate clones
 // GameObject hierarchies; Destroy runs at the end of the frame.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
     public class Object
     {
         private static int _nextId;
-        private readonly int _id = ++_nextId;
+        private int _id = ++_nextId;
         private string _name;
         internal bool _destroyed;
         internal bool _destroyQueued;
@@ -70,7 +67,7 @@ namespace UnityEngine
         internal Object ShallowCopy()
         {
             var copy = (Object) MemberwiseClone();
-            typeof(Object).GetField("_id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++_nextId);
+            copy._id = ++_nextId;
             return copy;
         }
 
