@@ -69,6 +69,8 @@ namespace UnityEngine
                 }
                 else if (current is WaitForEndOfFrame)
                     EndOfFrame = true;
+                else if (current is WWW www)
+                    WaitUntil = () => www.isDone;
                 return;
             }
         }
