@@ -74,6 +74,16 @@ namespace UnityEngine
             }
         }
 
+        // Active up to the root, whether in the scene or in a prefab.
+        internal bool ActiveInTree
+        {
+            get
+            {
+                var parent = transform.parent;
+                return _activeSelf && !_destroyed && (parent == null || parent.gameObject.ActiveInTree);
+            }
+        }
+
         public bool isStatic { get; set; }
 
         public void SetActive(bool value)
@@ -149,7 +159,7 @@ namespace UnityEngine
 
         private static void Collect(GameObject go, Type type, bool includeInactive, List<Component> result)
         {
-            if (!includeInactive && !go.activeInHierarchy && !go._isAsset)
+            if (!includeInactive && !go.ActiveInTree)
                 return;
             result.AddRange(go.GetComponents(type));
             foreach (var child in go.transform._children.ToArray())

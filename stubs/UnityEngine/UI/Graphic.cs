@@ -14,7 +14,20 @@ namespace UnityEngine.UI
             set { _color = value; }
         }
 
-        public virtual Material material { get; set; }
+        private static Material _defaultMaterial;
+        private Material _material;
+
+        public static Material defaultGraphicMaterial
+        {
+            get { return _defaultMaterial ?? (_defaultMaterial = new Material((Shader) null) {name = "Default UI Material"}); }
+        }
+
+        // Without a material of its own a graphic draws with the default one.
+        public virtual Material material
+        {
+            get { return _material ?? defaultGraphicMaterial; }
+            set { _material = value; }
+        }
 
         public bool raycastTarget { get; set; } = true;
 
