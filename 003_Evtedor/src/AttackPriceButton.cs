@@ -8,7 +8,6 @@ using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Shows the attack cost and refreshes it whenever the player's level changes.

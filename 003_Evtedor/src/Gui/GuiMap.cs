@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Gui;
-using UI;
-using UI.EventDialogs;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;

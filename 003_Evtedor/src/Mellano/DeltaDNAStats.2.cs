@@ -4,7 +4,6 @@ using DeltaDNA;
 using UnityEngine;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
-using ProtoBuf;
 using Evtedor.SharedLogic;
 using System.Reflection;
 using Evtedor.Configuration;

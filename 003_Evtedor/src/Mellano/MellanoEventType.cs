@@ -2,7 +2,6 @@ using lanvetor;
 using Elravan.Common;
 using Elravan.Server.Events;
 using Elravan.Utils;
-using Virality;
 using lanvetor.evtedor.gameData;
 using Evtedor.Mellano.Events;
 using Evtedor.Common;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Gui.Perks;
-using Ninject;
 using Elravan.Common;
 using Elravan.Locale;
 using Evtedor.Configuration;

@@ -1,5 +1,4 @@
 using System;
-using Ninject;
 using Elravan.Common;
 using Evtedor.Configuration;
 using Evtedor.Models.MapItemTickStateStrategies;

@@ -1,6 +1,5 @@
 using System.Linq;
 using JsonFx.Json;
-using Ninject;
 using Elravan.Common;
 using Elravan.Locale;
 using Evtedor.SharedLogic;

@@ -3,7 +3,6 @@ using Evtedor.Gui.Controllers;
 using Evtedor.SharedLogic;
 using System.Collections.Generic;
 using JsonFx.Json;
-using kc_shared_resources.balls_def.ball_property_defs;
 using elravan.clientapi;
 using Elravan.Payments;
 using Evtedor;

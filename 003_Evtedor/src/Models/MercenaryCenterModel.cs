@@ -1,5 +1,4 @@
 using System;
-using kc_shared_resources.balls_def.ball_property_defs;
 using elravan.clientapi;
 using elravan.clientapi.mapitem.actions;
 using Elravan.Common;

@@ -16,7 +16,6 @@ using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.Events;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

@@ -1,6 +1,5 @@
 using Evtedor.Battle.View;
 using Evtedor.Battle.Fx;
-using com.haxepunk;
 
 namespace Evtedor.Battle.Fx
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.haxepunk;
 
 namespace Evtedor.Battle.Fx
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using SharedLogic.SceneObjects;
 using Elravan.SharedLogic.Objects.Instances.Maps;
 using Evtedor.Battle.View;
-using com.haxepunk;
 
 using CameraManager = Evtedor.Common.CameraManager;
 

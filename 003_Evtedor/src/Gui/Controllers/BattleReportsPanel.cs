@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IO.Swagger.Model;
 using Elravan.Configuration.Model;
 using Evtedor.Configuration.Model;
 using Evtedor.Constants;
@@ -13,7 +12,6 @@ using Evtedor.Utils;
 using Evtedor.Utils.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Experimental.UIElements;
 using UnityEngine.UI;
 using Object = System.Object;
 

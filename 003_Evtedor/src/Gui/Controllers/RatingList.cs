@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using Evtedor.Social;
 using Elravan.Gui.Carousel;
-using Typing.Kefir.Internal;
 using Elravan.Gui;
 using Assets.Evtedor.Gui.Controllers;
 using Evtedor.Gui.Carousel;

@@ -12,7 +12,6 @@ using Elravan.Gui;
 using Evtedor.Models;
 using Evtedor.Gui.Utils;
 using Evtedor.Tools;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 

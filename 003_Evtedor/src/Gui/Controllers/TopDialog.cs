@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FyberPlugin;
 using Elravan.Gui;
 using Elravan.Logger;
 using Elravan.Resources;

@@ -14,8 +14,6 @@ using Evtedor.GruntManagement.Data.GameData;
 using Evtedor.SharedLogicExtention.Enums.AbilitySystem;
 using Evtedor.UI;
 using Elravan.SharedLogic;
-using slData;
-using slData.DefData;
 using UnityEngine;
 using Elravan.Battle;
 using Evtedor.SharedLogic;

@@ -20,7 +20,6 @@ using Evtedor.SharedLogicExtention.Constants;
 using Evtedor.SharedLogicExtention.Enums.AbilitySystem;
 using Evtedor.UI;
 using lanvetor;
-using slserver;
 using UnityEngine;
 #if !STANDALONE_MAGNUM_SERVER
 using Elravan.Magnum.Client;

@@ -13,8 +13,6 @@ using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.resource;
-using SLUtils;
-using UnityEngine.Assertions;
 
 namespace Evtedor.Tutorial.Helpers
 {

@@ -8,7 +8,6 @@ using lanvetor;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using SharedLogic;
 
 namespace Evtedor.Gui.Controllers.Clans
 {

@@ -5,7 +5,6 @@ using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using status;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
