@@ -3,13 +3,13 @@ using System;
 namespace Elravan.Common
 {
     /// <summary>
-    /// The game's clock: Unix time in seconds.
+    /// The game's clock: Unix time in milliseconds, the unit of the shared logic's times.
     /// </summary>
     public class TimeProvider
     {
         public long GetTime()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
     }
 }

@@ -391,7 +391,7 @@ namespace Evtedor.Gui.Controllers
 				_logic.Commands.BuyChestPack(_chestId);
 
 				// Opens the chests one after another, once for each chest in the pack.
-				var seq = new Elravan.Common.TaskQueue<IBattleEndRewardAnimationTask>(1, false, Elravan.Common.TaskQueueMode.Seq);
+				var seq = new Elravan.Common.TaskQueue<IBattleEndRewardAnimationTask>(1, false, Elravan.Common.TaskQueueMode.Sequential);
 				for (int i = 0; i < _chestDef.packAmount; i++)
 				{
 					var task = new OpenChestTask(_logic, _guiManager, _dataCenter);

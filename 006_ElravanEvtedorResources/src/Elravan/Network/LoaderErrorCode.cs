@@ -1,0 +1,13 @@
+namespace Elravan.Network
+{
+    /// <summary>
+    /// Why a RequestLoader failed.
+    /// </summary>
+    public enum LoaderErrorCode
+    {
+        None,
+        Cancelled,
+        NetworkError,
+        DESERIALIZATION_FAILURE
+    }
+}

@@ -1,0 +1,8 @@
+namespace Elravan.Network.WebRequestBridge
+{
+    public enum RequestType
+    {
+        GET,
+        POST
+    }
+}
