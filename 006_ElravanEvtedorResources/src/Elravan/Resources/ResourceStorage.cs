@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Elravan.Common.Resources;
 using Elravan.Evtedor.Resources;
@@ -69,7 +70,10 @@ namespace Elravan.Resources
                     provider = new Elravan.Evtedor.Resources.Local.BundleProvider(path, content);
                     break;
             }
-            _instance = new ResourceStorage(provider.CreateBundleCollection());
+            // A local bundle folder that isn't there leaves every name to the built-in Resources.
+            bool noFolder = loaderType == ResourceLoaderType.Local
+                && !Directory.Exists(Path.Combine(Environment.CurrentDirectory, path));
+            _instance = new ResourceStorage(noFolder ? new BundleCollection() : provider.CreateBundleCollection());
             return _instance;
         }
 
