@@ -1,0 +1,299 @@
+// Stand-in for the game's server: the players, the clans and the answers to each request path.
+// The defs and a new player's state come from data/defs.json and data/state.json.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace LocalServer
+{
+    public class World
+    {
+        private readonly object _lock = new object();
+        private readonly string _dataPath;
+        private readonly long _lockMillis;
+        private readonly string _region;
+        private readonly Dictionary<string, Player> _bySession = new Dictionary<string, Player>();
+        private readonly Dictionary<string, Player> _byUser = new Dictionary<string, Player>();
+        private int _nextId = 1000;
+
+        public readonly Clans Clans;
+        public readonly Analytics Analytics = new Analytics();
+
+        public World(JsonObject settings, string dataPath)
+        {
+            _dataPath = dataPath;
+            _lockMillis = (long)settings["lockMapSeconds"] * 1000;
+            _region = (string)settings["region"];
+            Clans = new Clans(this);
+        }
+
+        public static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        public string NewId()
+        {
+            return (++_nextId).ToString();
+        }
+
+        public static JsonObject Error(string error, string message)
+        {
+            return new JsonObject { ["error"] = error, ["message"] = message };
+        }
+
+        public Player FindPlayer(string userId)
+        {
+            lock (_lock)
+            {
+                Player player;
+                return userId != null && _byUser.TryGetValue(userId, out player) ? player : null;
+            }
+        }
+
+        public Player FindBySession(string sessionId)
+        {
+            lock (_lock)
+            {
+                Player player;
+                return sessionId != null && _bySession.TryGetValue(sessionId, out player) ? player : null;
+            }
+        }
+
+        private Player FindByMap(string mapId)
+        {
+            return _byUser.Values.FirstOrDefault(p => p.MapId == mapId);
+        }
+
+        public JsonNode Handle(string path, Dictionary<string, string> fields)
+        {
+            lock (_lock)
+            {
+                switch (path)
+                {
+                    case "/auth":
+                        return Auth(Field(fields, "userId"));
+                    case "/clan/info":
+                        return Clans.Info(Field(fields, "clanId"));
+                    case "/clan/list":
+                        return Clans.List(Field(fields, "filters"));
+                    case "/clan/top":
+                        return Clans.Top(Field(fields, "region"));
+                    case "/player/info":
+                        return PlayerInfo(Field(fields, "users"));
+                    case "/replay":
+                        return Error("NotFound", "no replay " + Field(fields, "battleId"));
+                }
+                Player player;
+                var sessionId = Field(fields, "sessionId");
+                if (sessionId == null || !_bySession.TryGetValue(sessionId, out player))
+                {
+                    return path == "/world" || path == "/batch" || path == "/ping" || path == "/switch" || path == "/command"
+                        ? Error("SessionExpired", "unknown session")
+                        : null;
+                }
+                switch (path)
+                {
+                    case "/world":
+                        return new JsonObject
+                        {
+                            ["defs"] = ReadData("defs.json"),
+                            ["state"] = player.State.DeepClone(),
+                            ["services"] = player.TakeServices(),
+                            ["time"] = Now(),
+                        };
+                    case "/batch":
+                        return Batch(player, JsonNode.Parse(Field(fields, "batch") ?? "[]").AsArray());
+                    case "/ping":
+                        return new JsonObject { ["time"] = Now() };
+                    case "/switch":
+                        return Switch(player, Field(fields, "mapId"));
+                    case "/command":
+                        return Command(player, Field(fields, "name"), JsonNode.Parse(Field(fields, "params") ?? "[]").AsArray(), fields);
+                }
+                return null;
+            }
+        }
+
+        private static string Field(Dictionary<string, string> fields, string name)
+        {
+            string value;
+            return fields.TryGetValue(name, out value) ? value : null;
+        }
+
+        private JsonNode ReadData(string name)
+        {
+            var file = Path.Combine(_dataPath, name);
+            return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : new JsonObject();
+        }
+
+        private JsonNode Auth(string userId)
+        {
+            Player player;
+            if (userId == null || !_byUser.TryGetValue(userId, out player))
+            {
+                player = new Player { UserId = NewId() };
+                player.MapId = "map" + player.UserId;
+                player.State = ReadData("state.json") as JsonObject ?? new JsonObject();
+                var self = player.Self;
+                if (self != null)
+                {
+                    self["userId"] = player.UserId;
+                    self["primaryMap"] = player.MapId;
+                    if (player.Profile != null && player.Profile["region"] == null)
+                    {
+                        player.Profile["region"] = _region;
+                    }
+                }
+                var map = player.State["map"] as JsonObject;
+                if (map != null)
+                {
+                    map["id"] = player.MapId;
+                }
+                _byUser[player.UserId] = player;
+            }
+            if (player.SessionId != null)
+            {
+                _bySession.Remove(player.SessionId);
+            }
+            player.SessionId = Guid.NewGuid().ToString("N");
+            _bySession[player.SessionId] = player;
+            return new JsonObject { ["sessionId"] = player.SessionId, ["userId"] = player.UserId, ["time"] = Now() };
+        }
+
+        /// <summary>
+        /// Takes the items not taken before (a batch sent again after a lost answer repeats them),
+        /// in order. While another player holds a lock on the map, the batch is refused.
+        /// </summary>
+        private JsonNode Batch(Player player, JsonArray batch)
+        {
+            if (player.LockedBy != null && player.LockedUntil > Now())
+            {
+                return Error("UnderAttack", ((player.LockedUntil - Now()) / 1000).ToString());
+            }
+            foreach (var node in batch)
+            {
+                var item = node.AsObject();
+                var key = item["id"] + ":" + item["time"] + ":" + item["name"];
+                if (!player.TakenKeys.Add(key))
+                {
+                    continue;
+                }
+                player.Commands.Add(item);
+                if ((string)item["name"] == "createClan")
+                {
+                    var args = JsonNode.Parse(item["params"].ToJsonString()).AsArray();
+                    Clans.Create(player, args);
+                }
+            }
+            return Answer(player);
+        }
+
+        public JsonObject Answer(Player player)
+        {
+            var answer = new JsonObject
+            {
+                ["changes"] = new JsonArray(),
+                ["clanChanges"] = Clans.TakeChanges(player),
+                ["services"] = player.TakeServices(),
+                ["notifications"] = new JsonArray(),
+            };
+            var clan = Clans.Get(player.ClanId);
+            if (clan != null)
+            {
+                answer["clanStateVersion"] = (int)clan["version"];
+            }
+            return answer;
+        }
+
+        private JsonNode Switch(Player player, string mapId)
+        {
+            var owner = mapId == player.MapId ? player : FindByMap(mapId);
+            if (owner == null)
+            {
+                return Error("MapNotFound", mapId);
+            }
+            return new JsonObject { ["state"] = owner.State.DeepClone(), ["services"] = player.TakeServices() };
+        }
+
+        private JsonNode Command(Player player, string name, JsonArray args, Dictionary<string, string> fields)
+        {
+            player.ServerCommands.Add(new JsonObject
+            {
+                ["id"] = Field(fields, "id"),
+                ["time"] = Field(fields, "time"),
+                ["name"] = name,
+                ["params"] = args.DeepClone(),
+            });
+            if (name == "lockMap")
+            {
+                return LockMap(player, (string)args[0]);
+            }
+            var failure = Clans.Run(player, name, args);
+            return failure != null ? Error("CommandFailed", failure) : Answer(player);
+        }
+
+        /// <summary>
+        /// A player's map can be locked by one attacker at a time; an NPC map (no owner) is always
+        /// ready.
+        /// </summary>
+        private JsonNode LockMap(Player player, string mapId)
+        {
+            var owner = FindByMap(mapId);
+            var status = "ready";
+            if (owner != null)
+            {
+                if (owner.LockedBy != null && owner.LockedBy != player.UserId && owner.LockedUntil > Now())
+                {
+                    status = "mapLocked";
+                }
+                else
+                {
+                    owner.LockedBy = player.UserId;
+                    owner.LockedUntil = Now() + _lockMillis;
+                }
+            }
+            player.PendingServices.Add(Service("lockMap", new JsonObject { ["status"] = status, ["mapId"] = mapId }));
+            return Answer(player);
+        }
+
+        public JsonObject Service(string type, JsonNode data)
+        {
+            return new JsonObject { ["id"] = "s" + NewId(), ["type"] = type, ["data"] = data };
+        }
+
+        private JsonNode PlayerInfo(string users)
+        {
+            var answer = new JsonObject();
+            foreach (var node in JsonNode.Parse(users ?? "[]").AsArray())
+            {
+                var player = FindPlayerUnlocked((string)node);
+                if (player == null)
+                {
+                    continue;
+                }
+                var profile = player.Profile ?? new JsonObject();
+                answer[player.UserId] = new JsonObject
+                {
+                    ["name"] = player.Name,
+                    ["mapId"] = player.MapId,
+                    ["exp"] = profile["exp"]?.DeepClone() ?? 0,
+                    ["rating"] = profile["rating"]?.DeepClone() ?? 0,
+                    ["flagId"] = profile["flagId"]?.DeepClone() ?? 0,
+                    ["league"] = profile["league"]?.DeepClone() ?? 0,
+                    ["clanDonateExp"] = profile["clanDonateExp"]?.DeepClone() ?? 0,
+                    ["links"] = profile["links"]?.DeepClone() ?? new JsonObject(),
+                };
+            }
+            return answer;
+        }
+
+        private Player FindPlayerUnlocked(string userId)
+        {
+            Player player;
+            return userId != null && _byUser.TryGetValue(userId, out player) ? player : null;
+        }
+    }
+}
