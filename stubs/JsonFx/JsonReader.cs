@@ -16,6 +16,20 @@ namespace JsonFx.Json
             return JsonConvert.DeserializeObject<T>(value, JsonFxContract.Settings);
         }
 
+        /// <summary>
+        /// As JsonFx does, an array whose items are all of one type comes as an array of that type
+        /// (Dictionary&lt;string, object&gt;[], string[]...).
+        /// </summary>
+        private static object TypedArray(object[] items)
+        {
+            var type = items.Length > 0 && items[0] != null ? items[0].GetType() : null;
+            if (type == null || items.Any(item => item == null || item.GetType() != type))
+                return items;
+            var typed = System.Array.CreateInstance(type, items.Length);
+            System.Array.Copy(items, typed, items.Length);
+            return typed;
+        }
+
         internal static object Untyped(JToken token)
         {
             switch (token.Type)
@@ -23,7 +37,7 @@ namespace JsonFx.Json
                 case JTokenType.Object:
                     return ((JObject) token).Properties().ToDictionary(p => p.Name, p => Untyped(p.Value));
                 case JTokenType.Array:
-                    return token.Select(Untyped).ToArray();
+                    return TypedArray(token.Select(Untyped).ToArray());
                 case JTokenType.Integer:
                     var number = token.Value<long>();
                     return number >= int.MinValue && number <= int.MaxValue ? (object) (int) number : number;
