@@ -1,4 +1,3 @@
-using Elravan.Gui.Views;
 using Elravan.Server;
 
 namespace Evtedor.Utils
