@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Elravan.Network;
+using Elravan.Network.WebRequestBridge;
 using Evtedor.Configuration;
 using JsonFx.Json;
 
