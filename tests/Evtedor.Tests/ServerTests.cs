@@ -10,6 +10,9 @@ using LocalServer;
 using UnityEngine;
 using Xunit;
 
+// PlayerPrefs, the engine's frames and the server's ports are one for the whole process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Evtedor.Tests
 {
     /// <summary>
