@@ -349,7 +349,7 @@ namespace Evtedor
             // Falls back to the initializer's GUI manager because this can run before
             // initialization has finished.
             GuiManager guiManager = _guiManager ?? _initializer.GuiManager;
-            SimpleDialog dialog = guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+            SimpleDialog dialog = guiManager.Show<SimpleDialog>(DisplayMode.Modal);
             dialog.IsModal = false;
             // The app reloads both when the dialog is closed and when its timer runs out.
             dialog.OnCloseCallback += OnUnderAttackMessageReload;
@@ -650,7 +650,7 @@ namespace Evtedor
 			// The player is stopped here before any gold is spent if every squad is empty.
 			if (!HasUnits())
             {
-                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                 dialog.InitYesNoDialog(
                     "battle_no_units_dialog_title",
                     "battle_no_units_dialog_text",
@@ -684,7 +684,7 @@ namespace Evtedor
             // Check shield
             if (checkShield && _dataCenter.BuffModel.IsBuffOfTypeActive("shield"))
             {
-                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                 dialog.InitYesNoDialog(
                     "dialog_attack_with_shield_title",
                     "dialog_attack_with_shield_description",
@@ -707,14 +707,14 @@ namespace Evtedor
                         if (GameState.IsGlobalMap)
                         {
                             screenMarket.CloseCallback +=
-                                () => _guiManager.Show<ScreenGlobal>(DisplayMode.Popup, false).Init();
+                                () => _guiManager.Show<ScreenGlobal>(DisplayMode.ReplaceStack, false).Init();
                         }
                         else if (GameState.IsPreview)
                         {
                             screenMarket.CloseCallback += () =>
                             {
                                 Type screenType = ScreenPreview.LastScreenPrivewType();
-                                ((ScreenPreview) _guiManager.Show(screenType, DisplayMode.Popup)).Reinit();
+                                ((ScreenPreview) _guiManager.Show(screenType, DisplayMode.ReplaceStack)).Reinit();
                             };
                         }
                     });
@@ -1033,7 +1033,7 @@ namespace Evtedor
                 cellId,
                 null,
                 id,
-                () => _guiManager.Show<ScreenCellPreview>(DisplayMode.Popup).Init(cellId, id),
+                () => _guiManager.Show<ScreenCellPreview>(DisplayMode.ReplaceStack).Init(cellId, id),
                 GameState.State.MapPreview);
         }
 
@@ -1043,7 +1043,7 @@ namespace Evtedor
                 null,
                 battleReportId,
                 id,
-                () => _guiManager.Show<ScreenRevengePreview>(DisplayMode.Popup).Init(battleReportId, id),
+                () => _guiManager.Show<ScreenRevengePreview>(DisplayMode.ReplaceStack).Init(battleReportId, id),
                 GameState.State.MapPreview);
         }
 
@@ -1054,7 +1054,7 @@ namespace Evtedor
                 null,
                 null,
                 mapId,
-                () => _guiManager.Show<ScreenForeignPreview>(DisplayMode.Popup).Init(mapId, backButonType),
+                () => _guiManager.Show<ScreenForeignPreview>(DisplayMode.ReplaceStack).Init(mapId, backButonType),
                 GameState.State.MapPreview);
         }
 
@@ -1158,7 +1158,7 @@ namespace Evtedor
                     ReloadAppRequest = null;
                 }
 
-                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                 dialog.IsModal = false;
                 List<NpcCanvas> instances = NpcCanvas.GetActiveInstances();
                 foreach (NpcCanvas instance in instances)
@@ -1484,7 +1484,7 @@ namespace Evtedor
 
         public static void ExitDialog()
         {
-            SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+            SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
             dialog.InitOkDialog(
                 "exit_dialog_title",
                 "exit_dialog_description",

@@ -56,7 +56,7 @@ class TestAdManager : MonoBehaviour, IAdProvider
     {
         Debug.Log("Showing ad");
         _shwoingPlacement = args;
-        TestAdDialog dialog = GuiManager.Show<TestAdDialog>(Elravan.Gui.DisplayMode.PopUpWindow, true);
+        TestAdDialog dialog = GuiManager.Show<TestAdDialog>(Elravan.Gui.DisplayMode.Modal, true);
         dialog.OnAdWatchedEvent += onAdWached;
         dialog.OnCloseEvent += onAdClosed;
     }

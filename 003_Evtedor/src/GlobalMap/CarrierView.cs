@@ -68,7 +68,7 @@ namespace Evtedor.GlobalMap
 				// once home has loaded.
 				GameStateManager.ReturnHome(() =>
 				{
-					_guiManager.Show< RestoreCarrierDialog >( DisplayMode.Instant, true ).Init();
+					_guiManager.Show< RestoreCarrierDialog >( DisplayMode.Modal, true ).Init();
 				} );
 			}
 		}
@@ -77,7 +77,7 @@ namespace Evtedor.GlobalMap
 		{
 			GameStateManager.ReturnHome(() =>
 			{ 
-				_guiManager.Show< ClanDialog >( DisplayMode.Instant, true ).Init( 0, true, true );
+				_guiManager.Show< ClanDialog >( DisplayMode.Modal, true ).Init( 0, true, true );
 			} );
 		}  
 

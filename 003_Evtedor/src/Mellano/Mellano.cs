@@ -84,7 +84,7 @@ namespace Evtedor.Mellano {
 			// code.
 			evt.ErrorCode = (message + stackTrace).GetHashCode().ToString();
 			evt.ErrorMessage = message;
-			evt.LastWindow = _guiManager.LastOpenedGui;
+			evt.LastWindow = GuiManager.LastOpenedGui;
 			evt.StackTrace = stackTrace;
 			
 			var loader = new RawLoader();

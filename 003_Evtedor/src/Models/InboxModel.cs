@@ -164,7 +164,7 @@ namespace Evtedor.Models
 				{
 					if (message.viewed != true)
 					{
-						_guiManager.Show<InboxWindow>(DisplayMode.Scene).Init(message.id);
+						_guiManager.Show<InboxWindow>(DisplayMode.Hide).Init(message.id);
 						return;
 					}
 				}

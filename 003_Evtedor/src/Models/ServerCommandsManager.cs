@@ -80,18 +80,18 @@ namespace Evtedor.Models
             {
                 case "MinLevel":
                 case "MinRating":
-                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog);
+                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                     dialog.InitOkDialog("clan_join_error_title", "clan_join_error_rating", "close_button");
                     break;
 
                 case "MaxMembers":
-                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog);
+                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                     dialog.InitOkDialog("clan_join_error_title", "clan_join_error_maxmembers", "close_button");
                     break;
 
                 case "UnknownError":
                     _guiManager.CloseAllDialogs();
-                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog);
+                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                     dialog.InitOkDialog("error_title", "clan_unknown_logic_error", "ok_button");
                     break;
 
@@ -102,7 +102,7 @@ namespace Evtedor.Models
 
                 default:
                     _guiManager.CloseAllDialogs();
-                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog);
+                    dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                     // Unknown codes map to a locale key built from the message, falling back to a
                     // generic text when no such key exists.
                     localeKey = "clan_command_error_" + msg;

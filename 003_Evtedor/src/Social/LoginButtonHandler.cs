@@ -26,7 +26,7 @@ namespace Evtedor.Social
                 return;
             }
 
-            var yesnoDialog = guiManager.Show<SimpleDialog>( DisplayMode.Singleton, true );
+            var yesnoDialog = guiManager.Show<SimpleDialog>( DisplayMode.Modal, true );
 
             // The Game Center branch is never reached here because of the early return above; any
             // other platform shows the Google label.

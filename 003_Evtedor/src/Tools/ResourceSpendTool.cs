@@ -163,7 +163,7 @@ namespace Evtedor.Tools
             if (!ResourcesEnough && HasFreeBuilders)
             {
                 int realNeeded = _sumCost.GetResource("real");
-                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.DIALOG);
+                SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
                 dialog.InitOkDialogWithArgs("real_usage_dialog_label", "res_required_dialog_question", realNeeded.ToString(), new object[] { realNeeded });
                 dialog.InitCostCheck(_sumCost);
                 dialog.InitResView(_deficitResources, "real");
@@ -176,7 +176,7 @@ namespace Evtedor.Tools
                                       new ButtonEntry("add_builders_button", "builder"),
                                       delegate
                                           {
-                                              ScreenMarket market = _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.SCREEN, true);
+                                              ScreenMarket market = _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide, true);
                                               market.Init(MarketType.Premium, "builders_base_name", false, true);
                                           }
                                     );

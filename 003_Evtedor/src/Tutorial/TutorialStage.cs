@@ -374,7 +374,7 @@ namespace Evtedor.Tutorial
                                         // current at that moment.
                                         var uDef = _sharedLogic.Defs.units[unitName];
                                         var entry = InfoDialogEntry.Create(uDef, unitName, _dataCenter.ResearchModel.GetUnitLevel(unitName), -1, _sharedLogic.Defs, _sharedLogic);
-                                        var dialog = _guiManager.Show<ResearchItemInfoDialog>(Elravan.Gui.DisplayMode.FullScreen);
+                                        var dialog = _guiManager.Show<ResearchItemInfoDialog>(Elravan.Gui.DisplayMode.Hide);
                                         dialog.Init(entry, () => { }, true);
                                 });
                         }

@@ -237,7 +237,7 @@ namespace Evtedor.Views
 
         private void OnChangeSquadHeroClick()
         {
-            var selectScreen = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Commands);
+            var selectScreen = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Hide);
             selectScreen.Init(new HeroActionData { Type = HeroActionType.Squad, SquadId = _trainingGroundId }, null, false);
         }
 

@@ -86,7 +86,7 @@ namespace Evtedor.Battle.Initialization
         {
             InvokeBattleStartedEvent();
             // Reuses a loading screen that is already open instead of stacking a second one.
-            _screenLoading = _guiManager.TryGet<ScreenLoading>() ?? _guiManager.Show<ScreenLoading>(DisplayMode.OneScreen);
+            _screenLoading = _guiManager.TryGet<ScreenLoading>() ?? _guiManager.Show<ScreenLoading>(DisplayMode.Hide);
 
             // Map model and views are disposed before the battle location loads in their place.
             _dataCenter.MapModel.Dispose();
@@ -214,7 +214,7 @@ namespace Evtedor.Battle.Initialization
             _guiManager.TryGet<ScreenPreview>(screen => screen.Close());
             _guiManager.TryGet<ScreenReplay>(screen => screen.Close());
 
-            _screenLoading = _guiManager.Show<ScreenLoading>(DisplayMode.OneScreen);
+            _screenLoading = _guiManager.Show<ScreenLoading>(DisplayMode.Hide);
             // Auto-sending stays off for the whole battle, so commands pile up until the end
             // batch. OnBattleEnded and Uninit switch it back on.
             _processingQueue.SetAutoSending(false);
@@ -336,7 +336,7 @@ namespace Evtedor.Battle.Initialization
             _loadLocationTask.LightmapSettings.Initialize();
             _location = _loadLocationTask.Location;
 
-            _battleScreen = _guiManager.Show<ScreenBattle>(DisplayMode.OneScreen);
+            _battleScreen = _guiManager.Show<ScreenBattle>(DisplayMode.Hide);
             _battleScreen.Init(_battleTool, _timeManager, _cellId, _battleReportId);
 
             _guiManager.Close(_screenLoading);

@@ -69,7 +69,7 @@ namespace Evtedor.Gui.Controllers
                 // so the info dialog shows the current level.
                 view.Init(icon, abilityDef.name, () =>
                 {
-                    var dialog = _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.PopupLocked);
+                    var dialog = _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.Modal);
                     string key = _cellDef.repairReward.ability;
                     dialog.Init(InfoDialogEntry.Create(abilityDef, key, _dataCenter.ResearchModel.GetActionLevel(key), null));
                 });

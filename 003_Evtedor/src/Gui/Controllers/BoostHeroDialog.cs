@@ -138,7 +138,7 @@ namespace Evtedor.Gui.Controllers
             {
                 // With no merc center at all there is nothing to look at on the map, so the player
                 // is sent to the Support market instead.
-                gotoMercCenter = () => guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Append).Init(MarketType.Support);
+                gotoMercCenter = () => guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide).Init(MarketType.Support);
             }
 
             // carrier map has limited map size => we should always goto farm for acc with multiple farms
@@ -219,7 +219,7 @@ namespace Evtedor.Gui.Controllers
             // new one.
             Close();
 
-            var dialog = _guiManager.TryGetOrCreate<ScreenHeroSelect>(DisplayMode.Append);
+            var dialog = _guiManager.TryGetOrCreate<ScreenHeroSelect>(DisplayMode.Hide);
             dialog.Init(new HeroActionData
             {
                 Type = HeroActionType.Select,
@@ -529,13 +529,13 @@ namespace Evtedor.Gui.Controllers
                             DisableAnimation();
                             Close();
 
-                            GameStateManager.ReturnHome(() => _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Append).Init(MarketType.Premium));
+                            GameStateManager.ReturnHome(() => _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide).Init(MarketType.Premium));
                         };
                     };
                 }
                 else
                 {
-                    action = () => _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Append).Init(MarketType.Premium);
+                    action = () => _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide).Init(MarketType.Premium);
                 }
 
                 ShowNotAvailable("boost_hero_dialog_no_consumables", action);

@@ -216,17 +216,17 @@ namespace Evtedor.Gui.Controllers
     {
       if (clan != null)
       {
-        ClanInfoDialog clanDialog = _guiManager.Show<ClanInfoDialog>(DisplayMode.DismissAnother);
+        ClanInfoDialog clanDialog = _guiManager.Show<ClanInfoDialog>(DisplayMode.Modal);
         clanDialog.Init(clan, () =>
         {
           clanDialog.Close();
-          ChatWindow chatDialog = _guiManager.Show<ChatWindow>(DisplayMode.Instant);
+          ChatWindow chatDialog = _guiManager.Show<ChatWindow>(DisplayMode.Modal);
           chatDialog.Init();
         });
       }
       else
       {
-        SimpleDialog errorDialog = _guiManager.Show<SimpleDialog>(DisplayMode.Instant);
+        SimpleDialog errorDialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
         errorDialog.InitOkDialog("error_title", "clan_command_error_ClanRemoved", "close_button");
       }
     }
@@ -239,7 +239,7 @@ namespace Evtedor.Gui.Controllers
     private void OnRemove()
     {
       _tooltip.Close();
-      SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Instant);
+      SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
       dialog.InitYesNoDialog("clan_remove_member_warring_title", "clan_remove_member_warring_text", "yes_button", "no_button");
       dialog.OnYesCallback += () => {
         _dataCenter.ClanManager.RemoveClanMember(_chatMessage.UserId, () => {

@@ -82,7 +82,7 @@ namespace Evtedor.Gui.Controllers {
             var cost = GetResetCost();
             var costModel = PlayerResources.Create(new Dictionary<string, int> { { "real", cost } });
 
-            var renewModal = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog, false);
+            var renewModal = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, false);
             renewModal.InitOkDialogWithArgs("clan_donate_window_reset_title",
                 Elravan.Locale.Locale.TryGet("clan_donate_window_reset_desc", cost.ToString(),
                     _logic.Data.self.player.resources["real"]),
@@ -457,10 +457,10 @@ namespace Evtedor.Gui.Controllers {
                 Action actionOK = canOpenMarket
                     ? () => {
                         _close();
-                        _guiManager.Show<ScreenMarket>(DisplayMode.Screen, true).Init(MarketType.ClanEconomy, true, true);
+                        _guiManager.Show<ScreenMarket>(DisplayMode.Hide, true).Init(MarketType.ClanEconomy, true, true);
                     }
                     : (Action) (() => { _close(); });
-                var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog, false);
+                var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, false);
                 dialog.InitOkDialog("storage_limits_reached_title", "storage_limits_reached_text", okButton);
                 dialog.OnOkCallback += actionOK;
             }
@@ -468,7 +468,7 @@ namespace Evtedor.Gui.Controllers {
 
         private void ConfirmDonate(PlayerResources cost, bool enough) {
             if (enough) {
-                var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Dialog, false);
+                var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, false);
                 dialog.InitYesNoDialog("clan_donate_window_confirm_title", "clan_donate_window_confirm_desc",
                     "yes_button", "no_button");
                 dialog.InitResView(cost, "real");

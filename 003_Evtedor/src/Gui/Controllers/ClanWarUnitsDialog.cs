@@ -263,7 +263,7 @@ namespace Evtedor.Gui.Controllers
             {
                 _currentSquadHero = _logic.Data.self.clanWarSquads[attackIndex][squadId].heroId;
             }
-            var dialog = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Fullscreen);
+            var dialog = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Hide);
             dialog.Init(new HeroActionData()
             {
                 Type = HeroActionType.Select,

@@ -276,7 +276,7 @@ namespace Evtedor.Gui.Controllers {
         public void Level() {
             // Closes first so the preview is torn down before the boost dialog opens.
             Close();
-            var controller = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, DisplayMode.Popup);
+            var controller = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, DisplayMode.Modal);
 			if (controller == null) {
 				return;
 			}

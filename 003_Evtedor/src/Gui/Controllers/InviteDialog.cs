@@ -108,7 +108,7 @@ namespace Evtedor.Gui.Controllers
             {
                 // Any failure, including corrupt stored JSON, shows a dialog and clears the
                 // history so the next invite starts fresh.
-                var notification = _guiManager.Show<SimpleDialog>( DisplayMode.Singleton, true );
+                var notification = _guiManager.Show<SimpleDialog>( DisplayMode.Modal, true );
                 notification.InitOkDialog("invite_friends_failed_title", "invite_friends_failed_text", "ok_button");
 
                 PlayerPrefs.DeleteKey( "invitedFriends" );

@@ -39,7 +39,7 @@ namespace Evtedor.Gui.Controllers {
 		}
 
 		public void RewardsClicked() {
-			var dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.Popup, true);
+			var dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.Modal, true);
 			// Closing a child dialog also closes this one, while going back from it refreshes the
 			// counters it may have changed.
 			dialog.OnClosed += Close;
@@ -48,7 +48,7 @@ namespace Evtedor.Gui.Controllers {
 		}
 
 		public void FriendsClicked() {
-			var dialog = _guiManager.Show<InviteListDialog>(DisplayMode.Popup, true);
+			var dialog = _guiManager.Show<InviteListDialog>(DisplayMode.Modal, true);
 			dialog.OnClosed += Close;
 			dialog.OnBack += SetCounters;
 			dialog.Init();

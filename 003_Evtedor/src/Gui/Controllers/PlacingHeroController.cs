@@ -93,7 +93,7 @@ namespace Evtedor.Gui.Controllers
 					if (requiredHeadquartersLevel > headquartersLevel && dataCenter.MapModel.IsPrimaryOwnedMap())
 					{
 						onClose();
-						SimpleDialog simpleDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true);
+						SimpleDialog simpleDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
 						simpleDialog.InitYesNoDialogWithArgs("max_hero_placed_label", "not_enough_hero_place_upgradable", "goto_button", "cancel_button", new object[]
 						{
 							requiredHeadquartersLevel + 1
@@ -108,14 +108,14 @@ namespace Evtedor.Gui.Controllers
 								SpeedupDialog.Show(guiManager, new Evtedor.Gui.Data.StringsEntry("speed_up_dialog_label", "upgrade_speed_up_dialog_question", headquartersModel.MapItemDef.name), headquartersModel.TickingStateInfo.GetSpeedUpCost(), new Action(headquartersModel.SpeedUp), null, null);
 								return;
 							}
-							guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.Center, true).Init(dataCenter.MapModel.HeadquartersModel);
+							guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.Modal, true).Init(dataCenter.MapModel.HeadquartersModel);
 						};
 						return;
 					}
 				}
 				else if (isCarrier)
 				{
-					SimpleDialog carrierDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true);
+					SimpleDialog carrierDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
 					carrierDialog.InitOkDialog("max_hero_placed_label", "not_enough_hero_place_carrier", "ok_button");
 					return;
 				}
@@ -141,7 +141,7 @@ namespace Evtedor.Gui.Controllers
 					{
 						localeKey = "change_hero_mine_place";
 					}
-					SimpleDialog busyDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true);
+					SimpleDialog busyDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
 					busyDialog.InitYesNoDialogWithArgs("hero_already_busy_label", localeKey, "goto_button", "change_hero_place_button", new object[]
 					{
 						Elravan.Locale.Locale.TryGet(((UnitDefBase)heroDef).name, new object[0])
@@ -162,7 +162,7 @@ namespace Evtedor.Gui.Controllers
 				// enough, so upgrading won't help.
 				if (placedCount >= placeLimit)
 				{
-					guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true).InitOkDialog("max_hero_placed_label", "not_enough_hero_place", "ok_button");
+					guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true).InitOkDialog("max_hero_placed_label", "not_enough_hero_place", "ok_button");
 					return;
 				}
 			}
@@ -205,7 +205,7 @@ namespace Evtedor.Gui.Controllers
 			}
 			else if (heroActionData.Type == HeroActionType.Carrier && !dataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes(true))
 			{
-				SimpleDialog lockedDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true);
+				SimpleDialog lockedDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
 				// If the player's hero died in the war there is nothing to jump to, so the button
 				// only closes.
 				if (PlacingHeroController.IsClanWarHeroDead(sharedLogic))
@@ -248,7 +248,7 @@ namespace Evtedor.Gui.Controllers
 					localeKey = "change_hero_carrier_place";
 					break;
 				}
-				SimpleDialog busyDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Center, true);
+				SimpleDialog busyDialog = guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
 				busyDialog.InitYesNoDialogWithArgs("hero_already_busy_label", localeKey, "goto_button", "change_hero_place_button", new object[]
 				{
 					Elravan.Locale.Locale.TryGet(((UnitDefBase)heroDef).name, new object[0])

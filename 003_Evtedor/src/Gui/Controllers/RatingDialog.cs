@@ -45,7 +45,7 @@ namespace Evtedor.Gui.Controllers
                 times < dataCenter.Defs.commonVariables.maxRateUsShowTimes) 
             {
 
-                var dialog = guiManager.Show<RatingDialog> (DisplayMode.Popup);                
+                var dialog = guiManager.Show<RatingDialog> (DisplayMode.Modal);                
                 dialog.Init();
                 return false;
 		    }

@@ -252,7 +252,7 @@ namespace Evtedor.Gui.Controllers
 		{
 			var price = GetInstantUpgradeCost();
 			var priceReal = price.GetResource("real");
-			var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Event, true);
+			var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
 
 			dialog.InitOkDialogWithArgs("instant_upgrade_label",
 				"instant_upgrade_dialog_question",
@@ -294,7 +294,7 @@ namespace Evtedor.Gui.Controllers
 				}
 
 				var diff = upgradeCostGold.GetResource("real");
-				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Event, true);
+				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
 
 				dialog.InitOkDialogWithArgs(title, content,
 					diff.ToString(),

@@ -248,7 +248,7 @@ namespace Evtedor.Gui.Controllers
 				_warPanel.GotoClick += Evtedor.GameStateManager.OpenClanGlobalMap;
 				_warPanel.EnemyWatch += () =>
 				{
-					_guiManager.Show<ClanInfoDialog>(mode: Elravan.Gui.DisplayMode.ModalQueued, savePrevious: true).Init(info.clanData);
+					_guiManager.Show<ClanInfoDialog>(mode: Elravan.Gui.DisplayMode.Modal, savePrevious: true).Init(info.clanData);
 				};
 
 				DisposeClanInfoRequest();
@@ -416,7 +416,7 @@ namespace Evtedor.Gui.Controllers
 
 		public void OnAddToBankClicked()
 		{
-			var wnd = _guiManager.Show<ClanDonateWindow>(mode: Elravan.Gui.DisplayMode.ModalQueued, savePrevious: true);
+			var wnd = _guiManager.Show<ClanDonateWindow>(mode: Elravan.Gui.DisplayMode.Modal, savePrevious: true);
 			wnd.Init();
 		}
 

@@ -753,7 +753,7 @@ namespace Evtedor.Gui.Controllers
 		private void OnOpenChestComplete()
 		{
 			this._guiManager.Close(this);
-			ScreenHeroSelect screenHeroSelect = this._guiManager.Show<ScreenHeroSelect>(DisplayMode.Popup, true);
+			ScreenHeroSelect screenHeroSelect = this._guiManager.Show<ScreenHeroSelect>(DisplayMode.Hide, true);
 			screenHeroSelect.Init(this._targetHeroActionData, null, false, false);
 		}
 
@@ -773,12 +773,12 @@ namespace Evtedor.Gui.Controllers
 					this.Close();
 					GameStateManager.ReturnHome(delegate
 					{
-						this._guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Popup, true).Init(MarketType.Premium, true, false);
+						this._guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide, true).Init(MarketType.Premium, true, false);
 					});
 				};
 				return;
 			}
-			this._guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Popup, true).Init(MarketType.Premium, true, false);
+			this._guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide, true).Init(MarketType.Premium, true, false);
 		}
 
 		private void OnHero(string heroId, HeroActionData heroActionData)

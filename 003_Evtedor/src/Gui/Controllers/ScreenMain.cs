@@ -446,17 +446,17 @@ namespace Evtedor.Gui.Controllers {
             // The button is only meant to appear while a gift with a reward exists. Otherwise this
             // throws.
             if (gift == null) throw new Exception("No reward with gift found");
-            var wnd = _guiManager.Show<InboxWindow>(DisplayMode.SCREEN);
+            var wnd = _guiManager.Show<InboxWindow>(DisplayMode.Hide);
             wnd.Init(gift.id);
         }
 
 	    public void GlobalOfferPressed() {
-			OfferDialog popup = _guiManager.Show<OfferDialog>(DisplayMode.SCREEN);
+			OfferDialog popup = _guiManager.Show<OfferDialog>(DisplayMode.Hide);
 			popup.InitGlobal();
 		}
 
 		public void LocalOfferPressed() {
-			OfferDialog popup = _guiManager.Show<OfferDialog>(DisplayMode.SCREEN);
+			OfferDialog popup = _guiManager.Show<OfferDialog>(DisplayMode.Hide);
 			popup.InitLocal();
 		}
         
@@ -565,12 +565,12 @@ namespace Evtedor.Gui.Controllers {
         }
 
         public void OnAddRealsClicked() {
-            var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.POPUP);
+            var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.Hide);
             screen.Init(MarketType.Premium, "real", isPay: true, forceClose: false);
         }
 
         public void OnAddShieldsClicked() {
-            var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.POPUP);
+            var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.Hide);
             screen.Init(MarketType.Premium, "shield", isPay: true, forceClose: false);
         }
 
@@ -579,7 +579,7 @@ namespace Evtedor.Gui.Controllers {
             if (builders == null || builders.Count < 1) {
                 Debug.LogWarning("Builders base hasn't been found!");
             } else if (builders[0].IsUpgradable) {
-                var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.POPUP);
+                var screen = _guiManager.TryGet<ScreenMarket>() ?? _guiManager.Show<ScreenMarket>(DisplayMode.Hide);
                 screen.Init(MarketType.Premium, "builders_base_name", isPay: false, forceClose: false);
             }
         }

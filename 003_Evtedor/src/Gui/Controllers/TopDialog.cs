@@ -73,7 +73,7 @@ namespace Evtedor.Gui.Controllers
 			dataCenter.Tournament.CheckTournamentEnd(
 				() =>
 				{
-					guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+					guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 				});
 		}
 		
@@ -90,7 +90,7 @@ namespace Evtedor.Gui.Controllers
 			
 			if (dataCenter.Tournament.State == TournamentModel.TournamentState.NotStarted)
 			{
-				guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+				guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 			}
 			else
 			{
@@ -98,7 +98,7 @@ namespace Evtedor.Gui.Controllers
 				{
 					if (dataCenter.Tournament.State == TournamentModel.TournamentState.Ended)
 					{
-						guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+						guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 					}
 				});
 			}
@@ -106,7 +106,7 @@ namespace Evtedor.Gui.Controllers
 
 		public static void ShowClansTop(GuiManager guiManager)
 		{
-			guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_clansTopIndex);
+			guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_clansTopIndex);
 		}
 		
 		/// <summary>
@@ -371,11 +371,11 @@ namespace Evtedor.Gui.Controllers
 		public void GoToInvites()
 		{
 			Close();
-			InviteRewardsDialog dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.PUT_ON_TOP, true);
+			InviteRewardsDialog dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.Modal, true);
 			dialog.Init();
 			dialog.OnBack += () =>
 			{
-				_guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_friendsTabIndex);
+				_guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_friendsTabIndex);
 			};
 		}
 

@@ -416,7 +416,7 @@ namespace Evtedor.Gui.Controllers
 			var trainingGrounds = _trainingGrounds.Values.ToList();
 			var trainingGroundItemId = this._trainingGround.ItemId;
 			
-			this._guiManager.Show<ScreenHeroSelect>( DisplayMode.Screen ).Init( this.CurrentHeroData, ()=>
+			this._guiManager.Show<ScreenHeroSelect>( DisplayMode.Hide ).Init( this.CurrentHeroData, ()=>
 				this._guiManager.Show<TrainingDialog>().Init(trainingGrounds, trainingGroundItemId) );
 		}
 

@@ -414,7 +414,7 @@ namespace Evtedor.Gui.Controllers
             var price = _model.GetInstantUpgradeCost();
             var realCost = price.GetResource("real");
 
-            var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.AddToStack, true);
+            var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
             dialog.InitOkDialogWithArgs("instant_upgrade_label", "instant_upgrade_dialog_question", realCost.ToString(),
                 Locale.TryGet(_model.MapItemDef.name), realCost);
             dialog.InitCostCheck(price);

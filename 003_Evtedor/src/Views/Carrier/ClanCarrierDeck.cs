@@ -66,7 +66,7 @@ namespace Evtedor.Views.Carrier
 					int? restrickHqLevel = cleaner.MapItemLevelDef.upgrade.restriction.headquarterLevel + 1;
 					_guiManager.ShowAlert(Elravan.Locale.Locale.TryGet("carrier_locked_by_hq_warning", restrickHqLevel));
 				}
-				else  _guiManager.Show<ScreenMarket>(DisplayMode.Overlay, true).Init(MarketType.ClanSupport, isForceMode: true, saveSelectionOnClose: true);
+				else  _guiManager.Show<ScreenMarket>(DisplayMode.Hide, true).Init(MarketType.ClanSupport, isForceMode: true, saveSelectionOnClose: true);
 			}
 			else if (_status == Status.Locked)
 			{

@@ -82,7 +82,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
             _dataCenter.ClanManager.GetClanInfo(_battleReport.aggressorClanId, false,
                 info =>
                 {
-                    _guiManager.Show<ClanInfoDialog>(DisplayMode.POPUP).Init(info.clanData);
+                    _guiManager.Show<ClanInfoDialog>(DisplayMode.Modal).Init(info.clanData);
                     
                 }, true);
         }

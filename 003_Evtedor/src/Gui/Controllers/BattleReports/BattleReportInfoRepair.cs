@@ -69,7 +69,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
                     () =>
                     {
                         // The -1 is passed as is to InfoDialogEntry.Create.
-                        _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.POPUP).Init(InfoDialogEntry.Create(
+                        _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.Modal).Init(InfoDialogEntry.Create(
                                     abilityDef, _cellDef.repairReward.ability,
                                     _dataCenter.ResearchModel.GetActionLevel(_cellDef.repairReward.ability), -1,
                                     _dataCenter.Defs));

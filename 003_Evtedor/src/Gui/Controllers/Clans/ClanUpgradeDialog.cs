@@ -372,7 +372,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			}
 			else
 			{
-				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Greed);
+				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
 				var title = string.Empty;
 				var message = string.Empty;
 				var buttonText = "goto_button";
@@ -439,7 +439,7 @@ namespace Evtedor.Gui.Controllers.Clans
 
 					buttonAction = () =>
 					{
-						_guiManager.Show<ClanDonateWindow>(DisplayMode.Greed, true).Init();
+						_guiManager.Show<ClanDonateWindow>(DisplayMode.Modal, true).Init();
 					};
 				}
 

@@ -154,7 +154,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			// A null clan means the clan could not be found, so an error dialog is shown instead.
 			if (clan != null)
 			{
-				var clanInfoDialog = _guiManager.Show<ClanInfoDialog>(DisplayMode.Overlay, true);
+				var clanInfoDialog = _guiManager.Show<ClanInfoDialog>(DisplayMode.Modal, true);
 				clanInfoDialog.Init(clan, () =>
 				{
 					// The info dialog's close action reopens the clans top before closing itself.
@@ -164,7 +164,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			}
 			else
 			{
-				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Greed, true);
+				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
 				dialog.InitOkDialog("error_title", "clan_command_error_ClanRemoved", "close_button");
 			}
 		}

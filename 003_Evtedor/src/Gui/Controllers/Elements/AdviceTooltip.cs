@@ -215,7 +215,7 @@ namespace Evtedor.Gui.Controllers.Elements
             {
                 GameStateManager.ReturnHome();
             }
-            var dialog = _guiManager.Show<ResearchDialog>(Elravan.Gui.DisplayMode.FullScreen);
+            var dialog = _guiManager.Show<ResearchDialog>(Elravan.Gui.DisplayMode.Hide);
             dialog.Init(tabIndex);
         }
 
@@ -227,7 +227,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             MapItemDef def = _logic.Defs.mapItems[defId];
-            var screen = _guiManager.TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.MainScreen);
+            var screen = _guiManager.TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.Hide);
             screen.Init(def.marketType);
             screen.ShowItem(defId, false, true);
         }
@@ -240,7 +240,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             Evtedor.Common.CameraManager.Instance.SetLookPoint(_dataCenter.MapView.GetMapItemPosition(itemId));
-            var dialog = _guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.FullScreen);
+            var dialog = _guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.Hide);
             dialog.Init(_dataCenter.MapModel.GetMapItem(itemId));
         }
 

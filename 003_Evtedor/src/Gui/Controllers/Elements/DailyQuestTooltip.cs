@@ -132,13 +132,13 @@ namespace Evtedor.Gui.Controllers.Elements
 
         private void GotoChest()
         {
-            _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Prepend, true).Init(
+            _guiManager.TryGetOrCreate<ScreenMarket>(DisplayMode.Hide, true).Init(
                 MarketType.Premium, "chest", true, false);
         }
 
         private void GotoBoostHero()
         {
-            var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, DisplayMode.DontHide);
+            var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, DisplayMode.Normal);
             if (dialog != null)
             {
                 dialog.Init(null);

@@ -212,7 +212,7 @@ namespace Evtedor.Gui.Controllers.Elements
                     .Init(icon, abilityDef.name, () =>
                 {
                     _guiManager
-                        .Show<ResearchItemInfoDialog>(Elravan.Gui.DisplayMode.Popup)
+                        .Show<ResearchItemInfoDialog>(Elravan.Gui.DisplayMode.Modal)
                         .Init(InfoDialogEntry.Create(abilityDef, _def.repairReward.ability, _dataCenter.ResearchModel.GetActionLevel(_def.repairReward.ability), -1, _dataCenter.Defs));
                 });
             }

@@ -405,7 +405,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
 		public void OnInfo()
 		{
-			var dialog = _guiManager.Show<ChestInfoDialog>(DisplayMode.DisableModalOverlay);
+			var dialog = _guiManager.Show<ChestInfoDialog>(DisplayMode.Normal);
 			if(_freeChest)
 				dialog.InitFree(_chestId, this);
 			else

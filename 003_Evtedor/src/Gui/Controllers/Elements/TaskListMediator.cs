@@ -189,12 +189,12 @@ namespace Evtedor.Gui.Controllers.Elements
 
 		public void OnInbox()
 		{
-			_guiManager.Show<InboxWindow>(Elravan.Gui.DisplayMode.UsePreviousVisible).Init();
+			_guiManager.Show<InboxWindow>(Elravan.Gui.DisplayMode.Modal).Init();
 		}
 
 		public void OnSettings()
 		{
-			_guiManager.Show<OptionsDialog>(Elravan.Gui.DisplayMode.UsePreviousVisible).Init();
+			_guiManager.Show<OptionsDialog>(Elravan.Gui.DisplayMode.Modal).Init();
 		}
 
 		public void UpdateInbox()

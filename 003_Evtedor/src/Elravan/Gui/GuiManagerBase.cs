@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Elravan.Gui
+{
+    /// <summary>
+    /// Opens screens and dialogs from the layouts the GUI map names and keeps the stack of the
+    /// open ones: which are hidden under a full screen, which have a modal backdrop, and which
+    /// one is on top. The Android back button goes to the top window.
+    /// </summary>
+    public abstract class GuiManagerBase : MonoBehaviour
+    {
+        private class Entry
+        {
+            public GuiControllerBase Controller;
+            public DisplayMode Mode;
+            public bool Kept;
+            public bool HiddenByManager;
+            public GameObject Backdrop;
+        }
+
+        private readonly List<Entry> _stack = new List<Entry>();
+        private bool _backButtonDisabled = true;
+        private GuiControllerBase _top;
+
+        /// <summary>The type name of the GUI opened last.</summary>
+        public static string LastOpenedGui { get; private set; }
+
+        /// <summary>Raised with the new top GUI (null when none is open) whenever it changes.</summary>
+        public event Action<GuiControllerBase> TopChanged;
+
+        /// <summary>Raised when a GUI is added to (true) or removed from (false) the stack.</summary>
+        public event Action<GuiControllerBase, bool> OnGuiStackChanged;
+
+        protected abstract IGuiMap GuiMap { get; }
+
+        /// <summary>Hands in what the controller needs before the caller gets it.</summary>
+        protected virtual void InitController(GuiControllerBase controller)
+        {
+        }
+
+        /// <summary>Creates the backdrop behind a dialog opened with DisplayMode.Modal.</summary>
+        protected virtual GameObject CreateBackdrop(GuiControllerBase controller)
+        {
+            return null;
+        }
+
+        #region Show
+
+        /// <summary>
+        /// Opens the GUI of type T on top. With savePrevious the GUI stays open when a later
+        /// GUI replaces the stack.
+        /// </summary>
+        public T Show<T>(DisplayMode mode = DisplayMode.Normal, bool savePrevious = false) where T : GuiControllerBase
+        {
+            return (T)Show(typeof(T), mode, savePrevious);
+        }
+
+        public GuiControllerBase Show(Type guiType, DisplayMode mode = DisplayMode.Normal, bool savePrevious = false)
+        {
+            string prefabName = GuiMap.GetPrefabName(guiType);
+            if (prefabName == null)
+            {
+                throw new ArgumentException("No GUI layout for " + guiType.Name);
+            }
+            var prefab = Resources.Load<GameObject>(prefabName);
+            if (prefab == null)
+            {
+                throw new ArgumentException("GUI layout not found: " + prefabName);
+            }
+
+            if (mode == DisplayMode.ReplaceStack || mode == DisplayMode.ReplaceAll)
+            {
+                for (int i = _stack.Count - 1; i >= 0; i--)
+                {
+                    if (i < _stack.Count && (mode == DisplayMode.ReplaceAll || !_stack[i].Kept))
+                    {
+                        Remove(_stack[i]);
+                    }
+                }
+            }
+
+            var instance = (GameObject)Instantiate(prefab);
+            instance.name = prefab.name;
+            var controller = (GuiControllerBase)instance.GetComponent(guiType);
+            if (controller == null)
+            {
+                controller = (GuiControllerBase)instance.AddComponent(guiType);
+            }
+            controller.Manager = this;
+            InitController(controller);
+
+            var entry = new Entry { Controller = controller, Mode = mode, Kept = savePrevious };
+            if (mode == DisplayMode.Modal)
+            {
+                entry.Backdrop = CreateBackdrop(controller);
+                if (entry.Backdrop != null)
+                {
+                    Place(entry.Backdrop.transform, false);
+                }
+            }
+            Place(instance.transform, controller.InOwnCanvas());
+
+            _stack.Add(entry);
+            LastOpenedGui = guiType.Name;
+            UpdateVisibility();
+            if (OnGuiStackChanged != null)
+            {
+                OnGuiStackChanged(controller, true);
+            }
+            UpdateTop();
+            return controller;
+        }
+
+        private void Place(Transform guiTransform, bool ownCanvas)
+        {
+            if (!ownCanvas)
+            {
+                guiTransform.SetParent(transform, false);
+            }
+            guiTransform.SetAsLastSibling();
+        }
+
+        #endregion
+
+        #region Lookup
+
+        /// <summary>Returns the open GUI of type T nearest the top, or null.</summary>
+        public T TryGet<T>() where T : GuiControllerBase
+        {
+            for (int i = _stack.Count - 1; i >= 0; i--)
+            {
+                var controller = _stack[i].Controller as T;
+                if (controller != null)
+                {
+                    return controller;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Calls action with the open GUI of type T, if one is open.</summary>
+        public void TryGet<T>(Action<T> action) where T : GuiControllerBase
+        {
+            T controller = TryGet<T>();
+            if (controller != null)
+            {
+                action(controller);
+            }
+        }
+
+        /// <summary>Returns the open GUI of type T, opening it when none is.</summary>
+        public T TryGetOrCreate<T>(DisplayMode mode = DisplayMode.Normal, bool savePrevious = false) where T : GuiControllerBase
+        {
+            return TryGet<T>() ?? Show<T>(mode, savePrevious);
+        }
+
+        /// <summary>True when a window (a dialog or a full screen) is open.</summary>
+        public bool HasOpenWindows()
+        {
+            return _stack.Exists(IsWindow);
+        }
+
+        private static bool IsWindow(Entry entry)
+        {
+            return entry.Mode == DisplayMode.Modal || entry.Mode == DisplayMode.Hide;
+        }
+
+        #endregion
+
+        #region Close
+
+        /// <summary>Closes the GUI; a GUI that is not open is left alone.</summary>
+        public void Close(GuiControllerBase controller)
+        {
+            var entry = _stack.Find(e => ReferenceEquals(e.Controller, controller));
+            if (entry != null)
+            {
+                Remove(entry);
+                UpdateVisibility();
+                UpdateTop();
+            }
+        }
+
+        public void CloseAll()
+        {
+            CloseWhere(e => true);
+        }
+
+        /// <summary>Closes the windows: the dialogs and full screens over the base screens.</summary>
+        public void CloseAllDialogs()
+        {
+            CloseWhere(IsWindow);
+        }
+
+        private void CloseWhere(Predicate<Entry> match)
+        {
+            for (int i = _stack.Count - 1; i >= 0; i--)
+            {
+                if (i < _stack.Count && match(_stack[i]))
+                {
+                    Remove(_stack[i]);
+                }
+            }
+            UpdateVisibility();
+            UpdateTop();
+        }
+
+        private void Remove(Entry entry)
+        {
+            _stack.Remove(entry);
+            GuiControllerBase controller = entry.Controller;
+            controller._closing = true;
+            if (entry.Backdrop != null)
+            {
+                Destroy(entry.Backdrop);
+            }
+            if (OnGuiStackChanged != null)
+            {
+                OnGuiStackChanged(controller, false);
+            }
+            controller.AnimateClose(() =>
+            {
+                controller.Dispose();
+                if (controller != null)
+                {
+                    Destroy(controller.gameObject);
+                }
+            });
+        }
+
+        #endregion
+
+        /// <summary>Everything above the topmost GUI opened with DisplayMode.Hide is shown, the rest hidden.</summary>
+        private void UpdateVisibility()
+        {
+            bool hidden = false;
+            for (int i = _stack.Count - 1; i >= 0; i--)
+            {
+                Entry entry = _stack[i];
+                GameObject go = entry.Controller.gameObject;
+                if (hidden && go.activeSelf)
+                {
+                    go.SetActive(false);
+                    entry.HiddenByManager = true;
+                }
+                else if (!hidden && entry.HiddenByManager)
+                {
+                    go.SetActive(true);
+                    entry.HiddenByManager = false;
+                }
+                if (entry.Backdrop != null)
+                {
+                    entry.Backdrop.SetActive(!hidden);
+                }
+                if (entry.Mode == DisplayMode.Hide)
+                {
+                    hidden = true;
+                }
+            }
+        }
+
+        private void UpdateTop()
+        {
+            GuiControllerBase top = _stack.Count > 0 ? _stack[_stack.Count - 1].Controller : null;
+            if (!ReferenceEquals(top, _top))
+            {
+                _top = top;
+                if (TopChanged != null)
+                {
+                    TopChanged(top);
+                }
+            }
+        }
+
+        #region Back button
+
+        /// <summary>Back button handling starts turned off, until the game has its screens ready.</summary>
+        public void DisableBackButtonProcessing(bool disable)
+        {
+            _backButtonDisabled = disable;
+        }
+
+        /// <summary>The top window gets the back button; the base screens under it do not.</summary>
+        protected void ProcessBackButton()
+        {
+            if (_backButtonDisabled)
+            {
+                return;
+            }
+            Entry top = _stack.FindLast(IsWindow);
+            if (top != null)
+            {
+                top.Controller.OnAndroidBackButton();
+            }
+        }
+
+        #endregion
+    }
+}
