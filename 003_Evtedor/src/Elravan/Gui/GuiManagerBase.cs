@@ -162,9 +162,14 @@ namespace Elravan.Gui
             return _stack.Exists(IsWindow);
         }
 
-        private static bool IsWindow(Entry entry)
+        /// <summary>
+        /// The windows are the dialogs and full screens opened over the base screen (the one
+        /// that last replaced the stack); the GUIs under it are part of the base.
+        /// </summary>
+        private bool IsWindow(Entry entry)
         {
-            return entry.Mode == DisplayMode.Modal || entry.Mode == DisplayMode.Hide;
+            return entry.Mode != DisplayMode.Normal && entry.Mode != DisplayMode.ReplaceStack
+                && _stack.IndexOf(entry) > _stack.FindLastIndex(e => e.Mode == DisplayMode.ReplaceStack);
         }
 
         #endregion
