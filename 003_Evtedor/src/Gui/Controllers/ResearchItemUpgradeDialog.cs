@@ -251,7 +251,7 @@ namespace Evtedor.Gui.Controllers
 		{
 			var price = GetInstantUpgradeCost();
 			var priceReal = price.GetResource("real");
-			var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Event, true);
+			var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
 
 			dialog.InitOkDialogWithArgs("instant_upgrade_label",
 				"instant_upgrade_dialog_question",
@@ -293,7 +293,7 @@ namespace Evtedor.Gui.Controllers
 				}
 
 				var diff = upgradeCostGold.GetResource("real");
-				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Event, true);
+				var dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal, true);
 
 				dialog.InitOkDialogWithArgs(title, content,
 					diff.ToString(),
