@@ -1,0 +1,124 @@
+using elravan.clientapi;
+using System;
+using System.Collections.Generic;
+
+namespace lanvetor.evtedor.gameData
+{
+	/// <summary>
+	/// What a battle for a cell can win: rating and resources.
+	/// </summary>
+	public class BattleRewardAtStake: IDispatcher
+	{
+		public event Action<int?> ratingChanged;
+
+		public event Action<DispatchingDictionary<string, int, int?>> resourcesChanged;
+
+		public int? rating
+		{
+			get
+			{
+				return this._get_rating();
+			}
+		}
+
+		public DispatchingDictionary<string, int, int?> resources
+		{
+			get
+			{
+				return this._get_resources();
+			}
+		}
+
+		protected int? _rating;
+
+		protected DispatchingDictionary<string, int, int?> _resources;
+
+		public BattleRewardAtStake(object value)
+		{
+			if (haxe.root.Reflect.hasField(value, "rating"))
+			{
+				this._rating = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "rating", 998913053, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "resources"))
+			{
+				this._resources = new DispatchingDictionary<string, int, int?>((string k) => k, new BattleRewardAtStake_Dispatch_514__Fun().Delegate, haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+			}
+		}
+
+		protected int? _get_rating()
+		{
+			return this._rating;
+		}
+
+		protected DispatchingDictionary<string, int, int?> _get_resources()
+		{
+			return this._resources;
+		}
+
+		/// <summary>
+		/// Pops one name: a leaf sets the field and raises its event; a deeper path goes on to the
+		/// field's own Dispatch. An unknown name is pushed back and false returned.
+		/// </summary>
+		public virtual bool Dispatch(Stack<string> path, object value)
+		{
+			string field = path.Pop();
+			bool cond = path.Count > 0;
+			switch (field)
+			{
+			    case "rating" :
+			    {
+			        if (!cond)
+			        {
+			            this._rating = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            if (this.ratingChanged != null)
+			            {
+			                this.ratingChanged(this._rating);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: rating");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "resources" :
+			    {
+			        if (!cond)
+			        {
+			            this._resources = (value == null) ? null : new DispatchingDictionary<string, int, int?>((string k) => k, new BattleRewardAtStake_Dispatch_514__Fun().Delegate, value);
+			            if (this.resourcesChanged != null)
+			            {
+			                this.resourcesChanged(this._resources);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._resources == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: resources");
+			            }
+			            
+			            return this._resources.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    default :
+			    {
+			        path.Push(field);
+			        return false;
+			    }
+			    
+			}
+			
+			return true;
+		}
+	}
+}
