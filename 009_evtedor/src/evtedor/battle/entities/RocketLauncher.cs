@@ -41,8 +41,8 @@ namespace evtedor.battle.entities {
 			if (distSq <= this.damageRangeSq) {
 				unit.changeHealth(-this.damage);
 				if (global::evtedor.battle.State.instance.eventHandler != null) {
-					global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-					string __temp_funcInst_id120 = unit.id;
+					global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+					int __temp_funcInst_id120 = unit.id;
 					eventHandler.UnitHit(__temp_funcInst_id120, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 				}
 				

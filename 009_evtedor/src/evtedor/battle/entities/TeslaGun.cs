@@ -110,8 +110,8 @@ namespace evtedor.battle.entities {
 					unit.shock(null);
 					unit.changeHealth(-this._g.stats.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id123 = unit.id;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						int __temp_funcInst_id123 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id123, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					
@@ -130,7 +130,7 @@ namespace evtedor.battle.entities {
 				
 				// The end time is the current battle time plus duration. The same units array is
 				// shared with the release callback.
-				global::evtedor.battle.TimeoutEvent value = new global::evtedor.battle.TimeoutEvent(global::evtedor.battle.State.instance.time + ((double) (this._g.stats.duration) ), new global::evtedor.battle.entities.TeslaGun_makeShot_37__Fun(units), timeoutId);
+				global::evtedor.battle.TimeoutEvent value = new global::evtedor.battle.TimeoutEvent(global::evtedor.battle.State.instance.time + this._g.stats.duration, new global::evtedor.battle.entities.TeslaGun_makeShot_37__Fun(units), timeoutId);
 				_g1.timeout[pos] = value;
 			}
 			

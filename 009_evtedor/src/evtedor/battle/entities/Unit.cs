@@ -36,8 +36,8 @@ namespace evtedor.battle.entities {
 				if (this.rangeSq[0] < this.damageRangeSq) {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id705 = unit.id;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						int __temp_funcInst_id705 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id705, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					
@@ -137,8 +137,8 @@ namespace evtedor.battle.entities {
 						// Passes the attacker's energyGain along with the damage.
 						building1.changeHealth(-this.damage, this.@_g.stats.energyGain);
 						if (global::evtedor.battle.State.instance.eventHandler != null) {
-							global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-							string __temp_funcInst_id708 = building1.id;
+							global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+							int __temp_funcInst_id708 = building1.id;
 							eventHandler.ObjectHit(__temp_funcInst_id708, ( ( (double) (building1.health) ) / ( (double) (building1.stats.health) ) ));
 						}
 						
@@ -255,8 +255,8 @@ namespace evtedor.battle.entities {
 				if (this.rangeSq[0] < this.damageRangeSq) {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id716 = unit.id;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						int __temp_funcInst_id716 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id716, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					
@@ -498,8 +498,8 @@ namespace evtedor.battle.entities {
 		public override object __hx_invoke0_o() {
 			this.target.changeHealth(-this.damage, this.@_g.stats.energyGain);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-				string __temp_funcInst_id757 = this.target.id;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				int __temp_funcInst_id757 = this.target.id;
 				eventHandler.ObjectHit(__temp_funcInst_id757, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
 			
@@ -526,8 +526,8 @@ namespace evtedor.battle.entities {
 		public override object __hx_invoke0_o() {
 			this.target.changeHealth(-this.damage);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-				string __temp_funcInst_id762 = this.target.id;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				int __temp_funcInst_id762 = this.target.id;
 				eventHandler.UnitHit(__temp_funcInst_id762, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
 			

@@ -1,0 +1,8 @@
+namespace evtedor.battle {
+	public class CarrierCleanerLevelDef : MapObjectLevelDef {
+		public CarrierCleanerLevelDef() {
+		}
+
+		public int clearCounter;
+	}
+}

@@ -1,0 +1,22 @@
+namespace evtedor.battle {
+	/// <summary>
+	/// Everything a battle reads and never changes, by id: maps, actions, map objects, units,
+	/// heroes and skills.
+	/// </summary>
+	public class Defs : global::haxe.lang.HxObject {
+		public Defs() {
+		}
+
+		public global::haxe.ds.StringMap maps;
+
+		public global::haxe.ds.StringMap actions;
+
+		public global::haxe.ds.StringMap objects;
+
+		public global::haxe.ds.StringMap units;
+
+		public global::haxe.ds.StringMap heroes;
+
+		public global::haxe.ds.StringMap skills;
+	}
+}
