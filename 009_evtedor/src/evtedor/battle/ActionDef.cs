@@ -28,5 +28,12 @@ namespace evtedor.battle {
 		public int shotSpeedup;
 
 		public global::haxe.ds.IntMap levels;
+
+		/// <summary>
+		/// The action's reach in hundredths of a cell.
+		/// </summary>
+		public virtual int getRealRange() {
+			return this.range;
+		}
 	}
 }

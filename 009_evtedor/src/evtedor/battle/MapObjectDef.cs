@@ -50,6 +50,13 @@ namespace evtedor.battle {
 
 		public int burstReload;
 
+		/// <summary>
+		/// The footprint's side in cells.
+		/// </summary>
+		public virtual int getRealSize() {
+			return this.size;
+		}
+
 		public global::haxe.lang.Function ctor {
 			get { return new MapObjectDef_ctor_Fun(); }
 		}

@@ -77,6 +77,11 @@ namespace evtedor.battle {
 
 		public AttackerMods mods;
 
+		/// <summary>
+		/// The player's actions at their levels, boosts included, by action id (mods.abils).
+		/// </summary>
+		public global::haxe.ds.StringMap actions;
+
 		public global::evtedor.battle.entities.MapObject[] objects;
 
 		public global::evtedor.battle.entities.HQ hq;
@@ -163,9 +168,20 @@ namespace evtedor.battle {
 			this.mods = new AttackerMods();
 			this.mods.squads = new SquadStats[this.init.squads.length];
 			this.mods.abils = new global::haxe.ds.StringMap();
+			this.actions = this.mods.abils;
 			foreach (string action in State.keys(this.defs.actions)) {
 				int level = this.init.actions != null && this.init.actions.exists(action) ? global::haxe.lang.Runtime.toInt(this.init.actions.@get(action)) : 0;
-				this.mods.abils.@set(action, new AbilStats(level));
+				AbilStats stats = new AbilStats(level);
+				ActionDef def = (ActionDef) this.defs.actions.@get(action);
+				ActionLevelDef levelDef = def.levels == null ? null : (ActionLevelDef) def.levels.@get(level);
+				if (levelDef != null) {
+					stats.count = levelDef.count;
+					stats.duration = levelDef.duration;
+					stats.damage = levelDef.damage;
+					stats.cooldown = levelDef.cooldown;
+					stats.cooldownInc = levelDef.cooldownInc;
+				}
+				this.mods.abils.@set(action, stats);
 			}
 			for (int i = 0; i < this.init.squads.length; i++) {
 				Squad squad = new Squad(i, (SquadState) this.init.squads.__get(i));
@@ -527,24 +543,23 @@ namespace evtedor.battle {
 		}
 
 		/// <summary>
-		/// A new squad of the action's unit, as many as its level's count, dropped around the
-		/// point.
+		/// A new squad of the action's unit, as many as the action's count, dropped around the
+		/// point, landing its duration after they jump.
 		/// </summary>
 		private bool doParatroops(string name, ActionDef def, int px, int py) {
 			UnitDef unitDef = def.unit == null ? null : (UnitDef) this.defs.units.@get(def.unit);
 			AbilStats abil = (AbilStats) this.mods.abils.@get(name);
-			ActionLevelDef level = def.levels == null || abil == null ? null : (ActionLevelDef) def.levels.@get(abil.level);
-			if (unitDef == null || level == null) {
+			if (unitDef == null || abil == null || abil.count <= 0) {
 				return false;
 			}
 			SquadState state = new SquadState();
 			state.id = -1;
 			state.def = def.unit;
 			state.level = abil.level;
-			state.count = level.count + abil.count;
+			state.count = abil.count;
 			Squad squad = new Squad(this.squads.length, state);
 			this.squads.push(squad);
-			squad.drop(px, py, def.spread, def.period, level.duration + abil.duration, def.delay);
+			squad.drop(px, py, def.spread, def.period, abil.duration, def.delay);
 			return true;
 		}
 

@@ -1,13 +1,13 @@
 namespace evtedor.battle.skills {
 	/// <summary>
-	/// Boosts the action's cooldown: it comes back power percent sooner.
+	/// Shortens the action's cooldown by power percent.
 	/// </summary>
 	public class AbilBoostCooldown : AbilBoost {
 		public AbilBoostCooldown() {
 		}
 
 		public override void mod(global::evtedor.battle.AbilStats stats, int power) {
-			stats.cooldown -= power;
+			stats.cooldown -= stats.cooldown * power / 100;
 		}
 	}
 }
