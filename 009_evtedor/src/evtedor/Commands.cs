@@ -1110,7 +1110,7 @@ namespace evtedor {
 							#line 439 "src/evtedor/Commands.hx"
 							_g++;
 							#line 440 "src/evtedor/Commands.hx"
-							global::evtedor.modules.AddHeroResult addResult = _gthis.context.modules.heroes.addHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(addHeroResult, "defId", 1461859584, true)), global::haxe.root.Reflect.hasField(addHeroResult, "boost") ? global::haxe.lang.Runtime.getField(addHeroResult, "boost", 922232611, true) : default(object), global::evtedor.modules.AddHeroDuplicateMode.Fuse);
+							global::evtedor.modules.heroModule.AddHeroResult addResult = _gthis.context.modules.heroes.addHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(addHeroResult, "defId", 1461859584, true)), global::haxe.root.Reflect.hasField(addHeroResult, "boost") ? global::haxe.lang.Runtime.getField(addHeroResult, "boost", 922232611, true) : default(object), global::evtedor.modules.heroModule.AddHeroDuplicateMode.Fuse);
 							#line 442 "src/evtedor/Commands.hx"
 							object openResult = default(object);
 							#line 443 "src/evtedor/Commands.hx"
@@ -2361,7 +2361,7 @@ namespace evtedor {
 						continue;
 					}
 					#line 1106 "src/evtedor/Commands.hx"
-					_gthis.context.modules.heroes.addHero(hero, default(object), global::evtedor.modules.AddHeroDuplicateMode.Fuse);
+					_gthis.context.modules.heroes.addHero(hero, default(object), global::evtedor.modules.heroModule.AddHeroDuplicateMode.Fuse);
 				}
 			}
 			}

@@ -232,11 +232,11 @@ namespace lanvetor{
 			executor(("startBattleReportBattle"), ( new global::haxe.root.Array(new object[]{battleReportId, spendReal}) ));
 		}
 		
-		public virtual global::lanvetor.evtedor.modules.battleModule.EndBattleResult BattleEnd(object[] actions, int duration){
+		public virtual global::evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult BattleEnd(object[] actions, int duration){
 			// The actions array is converted to a Haxe array and nested as the first argument, so
 			// the executor receives two arguments, not one per action. Whatever the executor
 			// returns is wrapped unchecked in EndBattleResult.
-			return new global::lanvetor.evtedor.modules.battleModule.EndBattleResult(this.executor(("battleEnd"), ( new global::haxe.root.Array(new object[]{ToHaxeArray(actions), duration}) )));
+			return new global::evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult(this.executor(("battleEnd"), ( new global::haxe.root.Array(new object[]{ToHaxeArray(actions), duration}) )));
 		}
 		
 		public virtual void OpenGlobalMapCell(string cellId, bool spendReal){
@@ -346,11 +346,11 @@ namespace lanvetor{
 			executor(("collectClanWarReward"), ( new global::haxe.root.Array(new object[]{}) ));
 		}
 		
-		public virtual global::lanvetor.evtedor.modules.heroesModule.BoostResult BoostHero(string heroId, global::System.Collections.Generic.Dictionary<string,int> consumables, string[] heroes, bool spendReal){
+		public virtual global::evtedor.lanvetor.commonTypes.modules_HeroesModule_BoostResult BoostHero(string heroId, global::System.Collections.Generic.Dictionary<string,int> consumables, string[] heroes, bool spendReal){
 			// The dictionary becomes a dynamic object and heroes a Haxe array, so the executor
 			// receives four arguments in the order heroId, consumables, heroes, spendReal.
 			object consumablesObject = ToDynamicObject(consumables);
-			return new global::lanvetor.evtedor.modules.heroesModule.BoostResult(this.executor(("boostHero"), ( new global::haxe.root.Array(new object[]{heroId, consumablesObject, ToHaxeArray(heroes), spendReal}) )));
+			return new global::evtedor.lanvetor.commonTypes.modules_HeroesModule_BoostResult(this.executor(("boostHero"), ( new global::haxe.root.Array(new object[]{heroId, consumablesObject, ToHaxeArray(heroes), spendReal}) )));
 		}
 		
 		public virtual void ActivateBuff(string buffId, bool free){
@@ -393,9 +393,9 @@ namespace lanvetor{
 			executor(("removeFinishedQuest"), ( new global::haxe.root.Array(new object[]{questId}) ));
 		}
 		
-		public virtual global::lanvetor.evtedor.modules.dailyQuestsModule.CollectQuestRewardResult CollectDailyQuestReward(string questId){
+		public virtual global::evtedor.lanvetor.commonTypes.modules_DailyQuestsModule_CollectQuestRewardResult CollectDailyQuestReward(string questId){
 			// The executor's result is wrapped unchecked in CollectQuestRewardResult.
-			return new global::lanvetor.evtedor.modules.dailyQuestsModule.CollectQuestRewardResult(executor(("collectDailyQuestReward"), ( new global::haxe.root.Array(new object[]{questId}) )));
+			return new global::evtedor.lanvetor.commonTypes.modules_DailyQuestsModule_CollectQuestRewardResult(executor(("collectDailyQuestReward"), ( new global::haxe.root.Array(new object[]{questId}) )));
 		}
 		
 		public virtual void CollectHeroTombs(){
@@ -477,9 +477,9 @@ namespace lanvetor{
 			executor(("tickTournamentEnd"), ( new global::haxe.root.Array(new object[]{}) ));
 		}
 		
-		public virtual global::lanvetor.evtedor.modules.tournamentModule.TournamentRewardReceiveResult ReceiveTournamentReward(){
+		public virtual global::evtedor.lanvetor.commonTypes.modules_TournamentModule_TournamentRewardReceiveResult ReceiveTournamentReward(){
 			// The executor's result is wrapped unchecked in TournamentRewardReceiveResult.
-			return new global::lanvetor.evtedor.modules.tournamentModule.TournamentRewardReceiveResult(this.executor(("receiveTournamentReward"), ( new global::haxe.root.Array(new object[]{}) )));
+			return new global::evtedor.lanvetor.commonTypes.modules_TournamentModule_TournamentRewardReceiveResult(this.executor(("receiveTournamentReward"), ( new global::haxe.root.Array(new object[]{}) )));
 		}
 		
 		public virtual void PreprocessPrizePack(string name){

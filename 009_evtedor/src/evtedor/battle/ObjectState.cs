@@ -1,5 +1,4 @@
 using evtedor.battle;
-using haxe.exceptions;
 using evtedor.battle;
 
 namespace evtedor.battle {

@@ -19,7 +19,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public AdvicesModule(global::evtedor.modules.Context context) {
+		public AdvicesModule(global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.AdvicesModule.__hx_ctor_evtedor_modules_AdvicesModule(this, context);
 			}
@@ -30,7 +30,7 @@ namespace evtedor.modules {
 		/// Shared constructor body. Every later call dereferences context, so it must be set before
 		/// chooseAdvice runs.
 		/// </summary>
-		public static   void __hx_ctor_evtedor_modules_AdvicesModule(global::evtedor.modules.AdvicesModule __hx_this, global::evtedor.modules.Context context) {
+		public static   void __hx_ctor_evtedor_modules_AdvicesModule(global::evtedor.modules.AdvicesModule __hx_this, global::evtedor.Context context) {
 			unchecked {
 				__hx_this.context = context;
 			}
@@ -415,7 +415,7 @@ namespace evtedor.modules {
 					while (( _g < ((int) (_g1.length) ) )) {
 						string cellId = global::haxe.lang.Runtime.toString(_g1.__get(_g));
 						 ++ _g;
-						object openCell = global::evtedor.modules.CastTools.as_KeyMapCell(global::haxe.root.Reflect.field(openCells, cellId));
+						object openCell = global::evtedor.CastTools.as_KeyMapCell(global::haxe.root.Reflect.field(openCells, cellId));
 						if (( openCell == null )) {
 							continue;
 						}
@@ -770,7 +770,7 @@ namespace evtedor.modules {
 						object mapItem = global::haxe.root.Reflect.field(mapItems, itemId);
 						// A map item whose definition is registered as HeadquartersDef is skipped,
 						// because upgradeHq covers it.
-						if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true))))) == "HeadquartersDef" )) {
+						if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true))))) == "HeadquartersDef" )) {
 							continue;
 						}
 						
@@ -824,7 +824,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/AdvicesModule.hx:307: characters 18-66)");
 				}
 				
-				if (global::evtedor.modules.CastTools.is_MineDef(mapItemDef)) {
+				if (global::evtedor.CastTools.is_MineDef(mapItemDef)) {
 					return false;
 				}
 				
@@ -975,7 +975,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public  global::evtedor.modules.Context context;
+		public  global::evtedor.Context context;
 		
 		/// <summary>
 		/// The hash 427267567 is the one this class pairs with "context" in both the getter and the
@@ -985,7 +985,7 @@ namespace evtedor.modules {
 			unchecked {
 				int i = hash;
 				if (( i == 427267567 )) {
-					this.context = ((global::evtedor.modules.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				

@@ -1,18 +1,6 @@
-using ds;
 using haxe.lang;
-using hsluv;
-using hsluv.decorator;
 using evtedor.battle;
-using evtedor.battleinit;
-using evtedor.battlelog;
-using evtedor.battleoutput;
-using evtedor.battlestartprops;
-using evtedor.constants;
-using evtedor.entity;
-using evtedor.errors;
-using evtedor.math;
 using evtedor.modules;
-using evtedor.tutorial;
 
 namespace evtedor.modules {
 	public class BattleModule_calculateEndBattleReward_333__Fun : Function {

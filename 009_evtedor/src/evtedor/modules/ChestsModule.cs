@@ -11,13 +11,13 @@ namespace evtedor.modules
 		}
 		
 		
-		public ChestsModule(global::evtedor.modules.Context context)
+		public ChestsModule(global::evtedor.Context context)
 		{
 			global::evtedor.modules.ChestsModule.__hx_ctor_evtedor_modules_ChestsModule(this, context);
 		}
 		
 		
-		public static   void __hx_ctor_evtedor_modules_ChestsModule(global::evtedor.modules.ChestsModule __hx_this, global::evtedor.modules.Context context)
+		public static   void __hx_ctor_evtedor_modules_ChestsModule(global::evtedor.modules.ChestsModule __hx_this, global::evtedor.Context context)
 		{
 			// Every method reads its defs, storage and sibling modules through this context.
 			__hx_this.context = context;
@@ -68,7 +68,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Невозможно купить сундук. Он уже не активен");
 			}
 			
-			this.context.modules.player.spendResources(cost, global::elravan.ingame.ResourceChangeReason.ChestBuy(defId), null);
+			this.context.modules.player.spendResources(cost, global::evtedor.ResourceChangeReason.ChestBuy(defId), null);
 			
 			this.addChests(defId, amount, global::evtedor.ChestAddReason.Buy);
 		}
@@ -119,7 +119,7 @@ namespace evtedor.modules
 			// A missing count is treated as 0 before adding.
 			this.context.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "chests", chestId}), (global::haxe.lang.Runtime.toInt(( (prev != null) ? (prev) : ((object) (0)) )) + count));
 			global::haxe.root.Array<object> _this = this.context.storage.changes;
-			object o = global::elravan.core.Change.ClientEvent(global::elravan.ingame.ClientEvent.ChestAdded(chestId, count, reason));
+			object o = global::elravan.core.Change.ClientEvent(global::evtedor.ClientEvent.ChestAdded(chestId, count, reason));
 			_this.push(o);
 		}
 		
@@ -147,7 +147,7 @@ namespace evtedor.modules
 			// event is pushed only after the rewards are granted.
 			global::haxe.root.Array<object> result = this.receiveChestReward(chestId);
 			global::haxe.root.Array<object> _this = this.context.commandEvents.events;
-			object o = global::evtedor.modules.Event.OpenChest(chestId);
+			object o = global::evtedor.Event.OpenChest(chestId);
 			_this.push(o);
 			return result;
 		}
@@ -192,7 +192,7 @@ namespace evtedor.modules
 				object h = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(rewardCategory, "reward", 186260335, true), "hero", 1158363130, true);
 				string heroId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(h, "heroId", 138734197, true));
 				object boost = ( global::haxe.root.Reflect.hasField(h, "boost") ? (global::haxe.lang.Runtime.getField(h, "boost", 922232611, true)) : (null) );
-				global::evtedor.modules.AddHeroResult addHeroResult = this.context.modules.heroes.addHero(heroId, boost, default(global::evtedor.modules.RankOption));
+				global::evtedor.modules.heroModule.AddHeroResult addHeroResult = this.context.modules.heroes.addHero(heroId, boost, default(global::evtedor.modules.RankOption));
 				// Case 0 means the hero was added as a whole hero. Case 1 means it was turned into
 				// parts, and the result is reported as a heroPart reward.
 				switch (addHeroResult.index) {
@@ -696,7 +696,7 @@ namespace evtedor.modules
 		public override   object __hx_setField(string field, int hash, object value, bool handleProperties)
 		{
 			if (hash == 427267567) {
-				this.context = ((global::evtedor.modules.Context) (value) );
+				this.context = ((global::evtedor.Context) (value) );
 				return value;
 			}
 			
@@ -957,13 +957,13 @@ namespace evtedor.modules
 		}
 		
 		
-		public override   void __hx_getFields(global::haxe.root.Array<string> baseArr)
+		public override   void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			baseArr.push("context");
 			base.__hx_getFields(baseArr);
 		}
 		
 		
-		public    global::evtedor.modules.Context context;
+		public    global::evtedor.Context context;
 	}
 }

@@ -1,9 +1,4 @@
 using haxe.lang;
-using evtedor.battleoutput;
-using evtedor.constants;
-using evtedor.entity;
-using evtedor.errors;
-using evtedor.math;
 
 namespace evtedor.modules {
 	public class ChestsModule_getChestReward_125__Fun : Function {

@@ -25,7 +25,7 @@ namespace evtedor.modules {
 			double key = ( (__fn_dyn3 == global::haxe.lang.Runtime.undefined) ? (__fn_float3) : (((double) (global::haxe.lang.Runtime.toDouble(__fn_dyn3)) )) );
 			object value = ( (__fn_dyn2 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float2) )) : (__fn_dyn2) );
 			string k = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-			object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(value);
+			object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(value);
 			if (( mineDef != null )) {
 				// Mines that do not produce resType are skipped entirely, so their lastTributeTime
 				// and accumulatedBonus stay untouched.
@@ -38,7 +38,7 @@ namespace evtedor.modules {
 					else {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/GlobalMapModule.hx:678: characters 31-89)");
 					}
-					global::evtedor.lanvetor.MineMapCell mineMapCell = global::evtedor.modules.CastTools.as_MineMapCell(@object);
+					global::evtedor.lanvetor.MineMapCell mineMapCell = global::evtedor.CastTools.as_MineMapCell(@object);
 					int rate = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType));
 					int capacity = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "capacity", 1136329018, true), this.resType));
 					// A cell without accumulatedBonus counts as zero stored bonus for every
@@ -244,7 +244,7 @@ namespace evtedor.modules {
 			double key = ( (__fn_dyn3 == global::haxe.lang.Runtime.undefined) ? (__fn_float3) : (((double) (global::haxe.lang.Runtime.toDouble(__fn_dyn3)) )) );
 			object value = ( (__fn_dyn2 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float2) )) : (__fn_dyn2) );
 			string k = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-			object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(value);
+			object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(value);
 			if (( (( mineDef != null )) && ( global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.type) ) )) {
 				int[] _this = this.rate;
 				_this[0] = ( _this[0] + global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.type)) );
@@ -297,7 +297,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/OffersModule.hx:67: characters 30-78)");
 				}
 				
-				global::evtedor.lanvetor.defTypes.BuildersBaseDef buildersBaseDef = global::evtedor.modules.CastTools.as_BuildersBaseDef(mapItemDef);
+				global::evtedor.lanvetor.defTypes.BuildersBaseDef buildersBaseDef = global::evtedor.CastTools.as_BuildersBaseDef(mapItemDef);
 				// Map items whose def is not a builders' base are skipped.
 				if (( buildersBaseDef == default(global::evtedor.lanvetor.defTypes.BuildersBaseDef) )) {
 					continue;

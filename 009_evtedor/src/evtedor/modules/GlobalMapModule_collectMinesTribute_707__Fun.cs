@@ -19,7 +19,7 @@ namespace evtedor.modules{
 			double lastTributeTime = ( (( __fn_dyn3 == global::haxe.lang.Runtime.undefined )) ? (( double )(__fn_float3) ) : global::haxe.lang.Runtime.toDouble(__fn_dyn3) );
 			object cellDef = ( (( __fn_dyn2 == global::haxe.lang.Runtime.undefined )) ? (( object )(__fn_float2) ) : ((object) (__fn_dyn2) ));
 			string cellId = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? global::haxe.lang.Runtime.toString(( object )(__fn_float1)) : global::haxe.lang.Runtime.toString(__fn_dyn1) );
-			object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+			object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 			// Cells that are not mines, or mines that do not produce this resource, are skipped
 			// and their timers are kept.
 			if (mineDef != default(object) && global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
@@ -35,7 +35,7 @@ namespace evtedor.modules{
 					throw haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/GlobalMapModule.hx:711: characters 31-89)");
 				}
 				
-				object cell = global::evtedor.modules.CastTools.as_MineMapCell(cellData);
+				object cell = global::evtedor.CastTools.as_MineMapCell(cellData);
 				int outputRate = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType));
 				int resCapacity = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(global::haxe.lang.Runtime.getField(mineDef, "capacity", 1136329018, true), this.resType));
 				object accumulatedBonus = ( global::haxe.root.Reflect.hasField(cell, "accumulatedBonus") ? global::haxe.lang.Runtime.getField(cell, "accumulatedBonus", 1245937341, true) : new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}) );

@@ -19,7 +19,7 @@ namespace evtedor.modules{
 			double lastTributeTime = ( (( __fn_dyn3 == global::haxe.lang.Runtime.undefined )) ? (( double )(__fn_float3) ) : global::haxe.lang.Runtime.toDouble(__fn_dyn3) );
 			object cellDef = ( (( __fn_dyn2 == global::haxe.lang.Runtime.undefined )) ? (( object )(__fn_float2) ) : ((object) (__fn_dyn2) ));
 			string cellId = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? global::haxe.lang.Runtime.toString(( object )(__fn_float1)) : global::haxe.lang.Runtime.toString(__fn_dyn1) );
-			object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+			object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 			if (mineDef != default(object) && global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.type)) {
 				object storedHeroes = this._gthis.context.storage._get(( (global::haxe.root.Array) (new global::haxe.root.Array(new object[]{"self", "heroes"})) ));
 				object heroes = default(object);

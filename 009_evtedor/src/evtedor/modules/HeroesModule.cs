@@ -11,7 +11,7 @@ namespace evtedor.modules{
 		{
 		}
 		
-		public HeroesModule(evtedor.modules.Context context)
+		public HeroesModule(evtedor.Context context)
 		{
 			unchecked
 			{
@@ -20,7 +20,7 @@ namespace evtedor.modules{
 		}
 
 
-		public static   void __hx_ctor_evtedor_modules_HeroesModule(global::evtedor.modules.HeroesModule __hx_this, global::evtedor.modules.Context context)
+		public static   void __hx_ctor_evtedor_modules_HeroesModule(global::evtedor.modules.HeroesModule __hx_this, global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -35,7 +35,7 @@ namespace evtedor.modules{
 		/// duplicate is turned into hero parts according to duplicateMode, which defaults to
 		/// Normal.
 		/// </summary>
-		public virtual  global::evtedor.modules.AddHeroResult addHero(string heroId, object boost, global::evtedor.modules.AddHeroDuplicateMode duplicateMode)
+		public virtual  global::evtedor.modules.heroModule.AddHeroResult addHero(string heroId, object boost, global::evtedor.modules.heroModule.AddHeroDuplicateMode duplicateMode)
 		{
 			unchecked
 			{
@@ -43,11 +43,11 @@ namespace evtedor.modules{
 				object hero = ( (( storedHero != null )) ? (storedHero) : (default(object)) );
 				if (( hero == null )) {
 					this.addNewHero(heroId, boost);
-					return global::evtedor.modules.AddHeroResult.AddedHero;
+					return global::evtedor.modules.heroModule.AddHeroResult.AddedHero;
 				}
 				// A null mode is treated as Normal (index 0).
-				if (( duplicateMode == default(global::evtedor.modules.AddHeroDuplicateMode) )) {
-					duplicateMode = global::evtedor.modules.AddHeroDuplicateMode.Normal;
+				if (( duplicateMode == default(global::evtedor.modules.heroModule.AddHeroDuplicateMode) )) {
+					duplicateMode = global::evtedor.modules.heroModule.AddHeroDuplicateMode.Normal;
 				}
 				int fusedLevelsCount = 0;
 				// The boost's fusionCounter selects the duplicate reward row in Normal mode and
@@ -108,7 +108,7 @@ namespace evtedor.modules{
 				
 				// Returned for both modes. addHeroParts may itself have fused the hero or granted
 				// consumables.
-				return global::evtedor.modules.AddHeroResult.AddedParts(acceptResult);
+				return global::evtedor.modules.heroModule.AddHeroResult.AddedParts(acceptResult);
 			}
 		}
 
@@ -214,7 +214,7 @@ namespace evtedor.modules{
 				}
 				
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "heroes", heroId}), hero);
-				this.context.commandEvents.events.push(global::evtedor.modules.Event.AddHero(heroId));
+				this.context.commandEvents.events.push(global::evtedor.Event.AddHero(heroId));
 			}
 		}
 
@@ -480,7 +480,7 @@ namespace evtedor.modules{
 						string id = global::haxe.lang.Runtime.toString(itemIds.__get(itemIndex));
 						itemIndex++;
 						// Map items that are not resource generators cast to null and are skipped.
-						object resGeneratorLike = global::evtedor.modules.CastTools.as_ResGenerator(global::haxe.root.Reflect.field(mapItems, id));
+						object resGeneratorLike = global::evtedor.CastTools.as_ResGenerator(global::haxe.root.Reflect.field(mapItems, id));
 						if (( resGeneratorLike == default(object) )) {
 							continue;
 						}
@@ -493,7 +493,7 @@ namespace evtedor.modules{
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/HeroesModule.hx:232: characters 30-75)");
 						}
 						
-						object generatorDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(itemDef);
+						object generatorDef = global::evtedor.CastTools.as_ResGeneratorDef(itemDef);
 						int rateIndex = 0;
 						// Resource ids come from the generator's current level rate table. The
 						// level indexes defs levels directly, so it must be within that table.
@@ -559,7 +559,7 @@ namespace evtedor.modules{
 						string cellId = global::haxe.lang.Runtime.toString(cellIds.__get(cellIndex));
 						cellIndex++;
 						// Cells that are not mine cells cast to null and are ignored.
-						object openCell = global::evtedor.modules.CastTools.as_MineMapCell(global::haxe.root.Reflect.field(openCells, cellId));
+						object openCell = global::evtedor.CastTools.as_MineMapCell(global::haxe.root.Reflect.field(openCells, cellId));
 						if (( openCell != null )) {
 							object cellDefLike = this.context.defs._get(new global::haxe.root.Array(new object[]{"globalMap", "cells", cellId}));
 							if (( cellDefLike != null )) {
@@ -568,7 +568,7 @@ namespace evtedor.modules{
 								throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/HeroesModule.hx:259: characters 38-86)");
 							}
 							
-							object cellDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDefLike);
+							object cellDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDefLike);
 							bool isHeroCell;
 							// A cell counts as the hero's cell only when its playerMapId equals
 							// the hero's mapId. Cells with no playerMapId are never matched.
@@ -1116,7 +1116,7 @@ namespace evtedor.modules{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/HeroesModule.hx:515: characters 28-92)");
 				}
 				
-				object mercenaryCenterDef = global::evtedor.modules.CastTools.to_MercenaryCenterDef(mercenaryCenterDefLike);
+				object mercenaryCenterDef = global::evtedor.CastTools.to_MercenaryCenterDef(mercenaryCenterDefLike);
 				global::haxe.root.Array levelsCount = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(mercenaryCenterDef, "levels", 609205871, true)) );
 				// A center level past the defs table uses the last row.
 				int mercLevel = ((int) (global::haxe.lang.Runtime.getField_f(levelsCount.__get(( (mercCenterLevel < levelsCount.length) ? mercCenterLevel : (levelsCount.length - 1) )), "maxHeroLevel", 1178174438, true)) );
@@ -1161,7 +1161,7 @@ namespace evtedor.modules{
 				// Everything is computed and validated first. The throws in calculateHeroBoost
 				// happen before any gold or items are spent.
 				object boostResult = this.calculateHeroBoost(heroId, consumables, heroes);
-				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("gold", ((object) ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "goldCost", 2052410637, true)) ) )), global::evtedor.modules.ResourceChangeReason.HeroBoost(heroId), ((object) (spendReal) ));
+				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("gold", ((object) ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "goldCost", 2052410637, true)) ) )), global::evtedor.ResourceChangeReason.HeroBoost(heroId), ((object) (spendReal) ));
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "heroes", heroId, "exp"}), ((object) (global::haxe.lang.Runtime.getField_f(boostResult, "newExp", 1905750045, true)) ));
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "heroes", heroId, "level"}), ((object) (global::haxe.lang.Runtime.getField_f(boostResult, "newLevel", 363682052, true)) ));
 				if (( ! ((global::haxe.lang.Runtime.eq((object) (global::haxe.lang.Runtime.toString(this.context.storage._get(new global::haxe.root.Array(new object[]{"self", "clanId"})))), (object) (default(string)))) ) )) {
@@ -1194,7 +1194,7 @@ namespace evtedor.modules{
 					
 				}
 				
-				this.context.commandEvents.events.push(global::evtedor.modules.Event.BoostHero(heroId, ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "newLevel", 363682052, true)) ) - ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "oldLevel", 1496199005, true)) )));
+				this.context.commandEvents.events.push(global::evtedor.Event.BoostHero(heroId, ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "newLevel", 363682052, true)) ) - ((int) (global::haxe.lang.Runtime.getField_f(boostResult, "oldLevel", 1496199005, true)) )));
 				return boostResult;
 			}
 		}
@@ -1483,7 +1483,7 @@ namespace evtedor.modules{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/HeroesModule.hx:687: characters 27-76)");
 				}
 				
-				object result = new global::haxe.lang.DynamicObject(new int[]{1191829844}, new object[]{global::evtedor.modules.AddHeroPartsResultKind.AddedParts}, new int[]{1426264536}, new double[]{((double) (addedAmount) )});
+				object result = new global::haxe.lang.DynamicObject(new int[]{1191829844}, new object[]{global::evtedor.modules.heroModule.AddHeroPartsResultKind.AddedParts}, new int[]{1426264536}, new double[]{((double) (addedAmount) )});
 				// Each pass re-reads the hero because addNewHero and fuseHero change storage.
 				while (( restAmount > 0 )) {
 					object storedHero = this.context.storage._get(new global::haxe.root.Array(new object[]{"self", "heroes", heroId}));
@@ -1496,7 +1496,7 @@ namespace evtedor.modules{
 						
 						restAmount = ( restAmount - firstRequiredPartsCount );
 						this.addNewHero(heroId, default(object));
-						global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.AddHeroPartsResultKind.AddedHero);
+						global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.heroModule.AddHeroPartsResultKind.AddedHero);
 					}
 					else {
 						int fusedCount = ( (( global::haxe.root.Reflect.hasField(hero, "fusionCounter") )) ? (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(hero, "fusionCounter", 245947224, true))) : (0) );
@@ -1521,10 +1521,10 @@ namespace evtedor.modules{
 							
 							restAmount = ( restAmount - requiredPartsCount );
 							this.fuseHero(hero);
-							global::evtedor.modules.AddHeroPartsResultKind currentKind = ((global::evtedor.modules.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) );
+							global::evtedor.modules.heroModule.AddHeroPartsResultKind currentKind = ((global::evtedor.modules.heroModule.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) );
 							// Index 2 is FusedHero, so repeated fusions in one call count up, for
 							// example FusedHero(1) then FusedHero(2).
-							global::haxe.lang.Runtime.setField(result, "kind", 1191829844, ( ( currentKind.index == 2 ) ? (global::evtedor.modules.AddHeroPartsResultKind.FusedHero(( global::haxe.lang.Runtime.toInt(currentKind.@params[0]) + 1 ))) : (global::evtedor.modules.AddHeroPartsResultKind.FusedHero(1)) ));
+							global::haxe.lang.Runtime.setField(result, "kind", 1191829844, ( ( currentKind.index == 2 ) ? (global::evtedor.modules.heroModule.AddHeroPartsResultKind.FusedHero(( global::haxe.lang.Runtime.toInt(currentKind.@params[0]) + 1 ))) : (global::evtedor.modules.heroModule.AddHeroPartsResultKind.FusedHero(1)) ));
 						}
 						else {
 							// Example: 7 leftover parts at 3 parts per consumable give ceil(7 / 3)
@@ -1534,11 +1534,11 @@ namespace evtedor.modules{
 							restAmount = 0;
 							// FusedHero becomes FusedAndConsumable and plain AddedParts becomes
 							// Consumable. AddedHero keeps its kind.
-							if (( ((global::evtedor.modules.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) ).index == 2 )) {
-								global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.AddHeroPartsResultKind.FusedAndConsumable(global::haxe.lang.Runtime.toInt(global::haxe.root.Type.enumParameters(global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)).__get(0)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(rarityConfig, "consumableId", 103682910, true)), neededConsumablesCount));
+							if (( ((global::evtedor.modules.heroModule.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) ).index == 2 )) {
+								global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.heroModule.AddHeroPartsResultKind.FusedAndConsumable(global::haxe.lang.Runtime.toInt(global::haxe.root.Type.enumParameters(global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)).__get(0)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(rarityConfig, "consumableId", 103682910, true)), neededConsumablesCount));
 							}
-							else if (( ((object) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) ) == ((object) (global::evtedor.modules.AddHeroPartsResultKind.AddedParts) ) )) {
-								global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.AddHeroPartsResultKind.Consumable(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(rarityConfig, "consumableId", 103682910, true)), neededConsumablesCount));
+							else if (( ((object) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) ) == ((object) (global::evtedor.modules.heroModule.AddHeroPartsResultKind.AddedParts) ) )) {
+								global::haxe.lang.Runtime.setField(result, "kind", 1191829844, global::evtedor.modules.heroModule.AddHeroPartsResultKind.Consumable(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(rarityConfig, "consumableId", 103682910, true)), neededConsumablesCount));
 							}
 							
 						}
@@ -1571,7 +1571,7 @@ namespace evtedor.modules{
 		{
 			unchecked
 			{
-				global::evtedor.modules.AddHeroPartsResultKind resultKind = ((global::evtedor.modules.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) );
+				global::evtedor.modules.heroModule.AddHeroPartsResultKind resultKind = ((global::evtedor.modules.heroModule.AddHeroPartsResultKind) (global::haxe.lang.Runtime.getField(result, "kind", 1191829844, true)) );
 				object abstractResultKind = default(object);
 				switch (resultKind.index) {
 					case 0:
@@ -1689,7 +1689,7 @@ namespace evtedor.modules{
 					}
 					
 					int price = this.context.modules.resourceExchange.exchangeTime(restTime, cooldown);
-					this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (price) )), global::evtedor.modules.ResourceChangeReason.HeroDeathSpeedup(heroId), default(object));
+					this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (price) )), global::evtedor.ResourceChangeReason.HeroDeathSpeedup(heroId), default(object));
 				}
 				
 				this.context.storage._delete(new global::haxe.root.Array(new object[]{"self", "heroes", heroId, "deathEndTime"}));
@@ -1763,7 +1763,7 @@ namespace evtedor.modules{
 		{
 			unchecked
 			{
-				this.addHero(heroId, default(object), global::evtedor.modules.AddHeroDuplicateMode.Fuse);
+				this.addHero(heroId, default(object), global::evtedor.modules.heroModule.AddHeroDuplicateMode.Fuse);
 			}
 		}
 
@@ -1774,7 +1774,7 @@ namespace evtedor.modules{
 		public override   object __hx_setField(string field, int hash, object @value, bool handleProperties)
 		{
 			if (( hash == 427267567 )) {
-				this.context = ((global::evtedor.modules.Context) (@value) );
+				this.context = ((global::evtedor.Context) (@value) );
 				return value;
 			}
 			
@@ -2228,7 +2228,7 @@ namespace evtedor.modules{
 				
 				case 21527227:
 				{
-					return this.addHero(global::haxe.lang.Runtime.toString(dynargs.__get(0)), dynargs.__get(1), ((global::evtedor.modules.AddHeroDuplicateMode) (dynargs.__get(2)) ));
+					return this.addHero(global::haxe.lang.Runtime.toString(dynargs.__get(0)), dynargs.__get(1), ((global::evtedor.modules.heroModule.AddHeroDuplicateMode) (dynargs.__get(2)) ));
 				}
 				
 				
@@ -2250,7 +2250,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public  global::evtedor.modules.Context context;
+		public  global::evtedor.Context context;
 		
 		private static   System.Collections.Generic.Dictionary<string, int> fieldHashCache;
 	}

@@ -9,12 +9,12 @@ namespace evtedor.modules {
 		}
 		
 		
-		public MapModule(global::Context context) {
+		public MapModule(global::evtedor.Context context) {
 			global::evtedor.modules.MapModule.__hx_ctor_evtedor_modules_MapModule(this, context);
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_MapModule(global::evtedor.modules.MapModule __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_modules_MapModule(global::evtedor.modules.MapModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -116,11 +116,11 @@ namespace evtedor.modules {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/MapModule.hx:74: characters 27-84)");
 					}
 					
-					this.context.modules.player.addOneResource("real", realReward, global::evtedor.interfaces.ResourceChangeReason.HeroTombCollect(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(heroTomb, "rarity", 976735275, true))));
+					this.context.modules.player.addOneResource("real", realReward, global::evtedor.ResourceChangeReason.HeroTombCollect(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(heroTomb, "rarity", 976735275, true))));
 					// Deleting while walking is fine here because the key list was taken
 					// beforehand.
 					this.context.mapStorage.deleteItem(global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(itemIdStr)));
-					this.context.commandEvents.events.push(global::evtedor.events.CommandEvents.Event.CollectHeroTomb(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(heroTomb, "rarity", 976735275, true))));
+					this.context.commandEvents.events.push(global::evtedor.Event.CollectHeroTomb(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(heroTomb, "rarity", 976735275, true))));
 				}
 			}
 		}
@@ -130,7 +130,7 @@ namespace evtedor.modules {
 		/// Instant actions are paid entirely in real currency: the resource cost converted plus the
 		/// time converted. Otherwise the given resources are spent.
 		/// </summary>
-		public virtual void spendCost(object cost, global::evtedor.interfaces.ResourceChangeReason reason, int duration, bool instant, bool spendReal) {
+		public virtual void spendCost(object cost, global::evtedor.ResourceChangeReason reason, int duration, bool instant, bool spendReal) {
 			if (instant) {
 				int resourcesCost = this.context.modules.resourceExchange.getResourcesCost(cost);
 				int timeCost = this.context.modules.resourceExchange.exchangeTime(duration, duration);
@@ -200,7 +200,7 @@ namespace evtedor.modules {
 			}
 			
 			// Refund is half of the cost for the item's current level.
-			this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgradeDef, "cost", 1103412813, true), 0.5), global::evtedor.interfaces.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))));
+			this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgradeDef, "cost", 1103412813, true), 0.5), global::evtedor.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))));
 			object state = new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{time, 0.0});
 			this.context.mapStorage.setMapItemState(item, state);
 			global::haxe.Log.trace.__hx_invoke2_o(0.0, "upgrade aborted", 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"abortUpgrade", "evtedor.modules.MapModule", "MapModule.hx"}, new int[]{1981972957}, new double[]{129.0}));
@@ -453,7 +453,7 @@ namespace evtedor.modules {
 				global::haxe.root.Reflect.setField(dynamicResCount, resourceId, (object) (genRes + userResGenIncrease));
 			}
 			
-			this.context.modules.player.addResources(dynamicResCount, global::evtedor.interfaces.ResourceChangeReason.MapItemCollect(defId));
+			this.context.modules.player.addResources(dynamicResCount, global::evtedor.ResourceChangeReason.MapItemCollect(defId));
 			// The accumulated bonus is paid out in this collection, so it is removed before the
 			// state is rewritten; leaving it would pay it again next time.
 			this.context.storage._delete(new global::haxe.root.Array(new object[]{"map", "items", global::haxe.root.Std.@string((object) itemId), "accumulatedBonus"}));
@@ -723,7 +723,7 @@ namespace evtedor.modules {
 				global::haxe.root.Reflect.setField(retMk, resourceId, (object) (int) (global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(lostMk, resourceId)) * (1.0 - protectedMk)));
 			}
 			
-			this.context.modules.player.removeResources(retMk, global::evtedor.interfaces.ResourceChangeReason.BattleLossApply);
+			this.context.modules.player.removeResources(retMk, global::evtedor.ResourceChangeReason.BattleLossApply);
 			return retMk;
 		}
 		
@@ -1112,7 +1112,7 @@ namespace evtedor.modules {
 			switch (hash) {
 				case 427267567:
 				{
-					this.context = (global::Context) value;
+					this.context = (global::evtedor.Context) value;
 					return value;
 				}
 				
@@ -1368,7 +1368,7 @@ namespace evtedor.modules {
 				
 				case 1819119819:
 				{
-					this.spendCost(dynargs.__get(0), (global::evtedor.interfaces.ResourceChangeReason) dynargs.__get(1), global::haxe.lang.Runtime.toInt(dynargs.__get(2)), global::haxe.lang.Runtime.toBool(dynargs.__get(3)), global::haxe.lang.Runtime.toBool(dynargs.__get(4)));
+					this.spendCost(dynargs.__get(0), (global::evtedor.ResourceChangeReason) dynargs.__get(1), global::haxe.lang.Runtime.toInt(dynargs.__get(2)), global::haxe.lang.Runtime.toBool(dynargs.__get(3)), global::haxe.lang.Runtime.toBool(dynargs.__get(4)));
 					break;
 				}
 				
@@ -1411,6 +1411,6 @@ namespace evtedor.modules {
 		}
 		
 		
-		public global::Context context;
+		public global::evtedor.Context context;
 	}
 }

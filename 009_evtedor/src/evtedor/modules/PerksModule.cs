@@ -7,15 +7,15 @@ namespace evtedor.modules{
 		public PerksModule(global::haxe.lang.EmptyObject empty) {
 		}
 		
-		public PerksModule(global::Context context) {
+		public PerksModule(global::evtedor.Context context) {
 			global::evtedor.modules.PerksModule.__hx_ctor_evtedor_modules_PerksModule(this, context);
 		}
 		
-		public static void __hx_ctor_evtedor_modules_PerksModule(global::evtedor.modules.PerksModule __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_modules_PerksModule(global::evtedor.modules.PerksModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
-		public global::Context context;
+		public global::evtedor.Context context;
 		
 		public virtual void add(string id) {
 			object amount = this.context.storage.@_get(new global::haxe.root.Array(new object[]{"self", "perks", id}));
@@ -224,7 +224,7 @@ namespace evtedor.modules{
 			unchecked {
 				switch (hash) {
 					case 427267567: {
-						this.context = ((global::Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

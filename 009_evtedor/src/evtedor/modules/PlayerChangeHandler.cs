@@ -23,7 +23,7 @@ namespace evtedor.modules{
 		/// <summary>
 		/// Duplicates are not checked, so a listener added twice is called twice per change.
 		/// </summary>
-		public virtual void addListener(global::IPlayerChangeListener listener) {
+		public virtual void addListener(global::evtedor.modules.IPlayerChangeListener listener) {
 			this.listeners.push(listener);
 		}
 		
@@ -38,7 +38,7 @@ namespace evtedor.modules{
 				// The length is read on each pass, so a listener added during notification is also
 				// called in the same pass.
 				while (( index < list.length )) {
-					global::IPlayerChangeListener listener = ((global::IPlayerChangeListener) (list.__get(index)) );
+					global::evtedor.modules.IPlayerChangeListener listener = ((global::evtedor.modules.IPlayerChangeListener) (list.__get(index)) );
 					 ++ index;
 					listener.levelChanged(level);
 				}
@@ -100,7 +100,7 @@ namespace evtedor.modules{
 					}
 					
 					case 1770928053: {
-						this.addListener(((global::IPlayerChangeListener) (dynargs.__get(0)) ));
+						this.addListener(((global::evtedor.modules.IPlayerChangeListener) (dynargs.__get(0)) ));
 						break;
 					}
 					

@@ -26,7 +26,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public PlayerModule(global::evtedor.modules.Context context)
+		public PlayerModule(global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -40,7 +40,7 @@ namespace evtedor.modules
 		/// listeners on the map storage. Each new module therefore adds another set of listeners to
 		/// the same context.
 		/// </summary>
-		public static void __hx_ctor_evtedor_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.modules.Context context)
+		public static void __hx_ctor_evtedor_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -56,7 +56,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.PlayerChangeHandler changeHandler;
 		
@@ -141,7 +141,7 @@ namespace evtedor.modules
 					object flagDef = global::haxe.root.Reflect.field(this.context.defs._get(new global::haxe.root.Array(new object[]{"flags"})), flagDefId);
 					if (global::haxe.root.Reflect.hasField(flagDef, "cost"))
 					{
-						this.spendResources(global::haxe.lang.Runtime.getField(flagDef, "cost", 1103412813, true), global::evtedor.modules.ResourceChangeReason.PlayerFlagSetup(flagDefId), ((object) (spendReal) ));
+						this.spendResources(global::haxe.lang.Runtime.getField(flagDef, "cost", 1103412813, true), global::evtedor.ResourceChangeReason.PlayerFlagSetup(flagDefId), ((object) (spendReal) ));
 					}
 					
 					this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "player", "flagId"}), ((object) (flagDefId) ));
@@ -176,7 +176,7 @@ namespace evtedor.modules
 		/// with 60 held gives a shortfall of 40 gold; its exchange cost is taken from "real", and
 		/// then gold drops from 60 to 0, so the stat records 60 gold plus the "real" spent.
 		/// </summary>
-		public virtual void spendResources(object resources, global::evtedor.modules.ResourceChangeReason reason, object spendReal)
+		public virtual void spendResources(object resources, global::evtedor.ResourceChangeReason reason, object spendReal)
 		{
 			unchecked
 			{
@@ -269,7 +269,7 @@ namespace evtedor.modules
 		/// Removes the given amounts with no affordability check; each resource stops at zero
 		/// instead of failing.
 		/// </summary>
-		public virtual void removeResources(object resources, global::evtedor.modules.ResourceChangeReason reason)
+		public virtual void removeResources(object resources, global::evtedor.ResourceChangeReason reason)
 		{
 			unchecked
 			{
@@ -333,7 +333,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public virtual void addResources(object resources, global::evtedor.modules.ResourceChangeReason source)
+		public virtual void addResources(object resources, global::evtedor.ResourceChangeReason source)
 		{
 			unchecked
 			{
@@ -366,7 +366,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public virtual void addOneResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source)
+		public virtual void addOneResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source)
 		{
 			unchecked
 			{
@@ -393,7 +393,7 @@ namespace evtedor.modules
 		/// limit, the clamp can make this negative: 120 held, limit 100, +5 stores 100 and returns
 		/// -20.
 		/// </summary>
-		public virtual int addResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source)
+		public virtual int addResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source)
 		{
 			unchecked
 			{
@@ -414,7 +414,7 @@ namespace evtedor.modules
 				int added = newValue - originalValue;
 				// The gain event is pushed on every call, including when nothing was added because
 				// storage is full.
-				this.context.commandEvents.events.push(global::evtedor.modules.Event.GainResource(resourceName, added, source));
+				this.context.commandEvents.events.push(global::evtedor.Event.GainResource(resourceName, added, source));
 				return added;
 			}
 		}
@@ -426,7 +426,7 @@ namespace evtedor.modules
 		/// changeHandler are notified only when that derived level differs, so gains within a level
 		/// trigger nothing.
 		/// </summary>
-		public virtual void addExp(int amount, global::evtedor.modules.ResourceChangeReason reason)
+		public virtual void addExp(int amount, global::evtedor.ResourceChangeReason reason)
 		{
 			unchecked
 			{
@@ -477,7 +477,7 @@ namespace evtedor.modules
 				}
 				
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "player", "rating"}), ((object) (newValue) ));
-				this.context.commandEvents.events.push(global::evtedor.modules.Event.ChangeRating(newValue - oldValue, newValue));
+				this.context.commandEvents.events.push(global::evtedor.Event.ChangeRating(newValue - oldValue, newValue));
 			}
 		}
 		
@@ -688,7 +688,7 @@ namespace evtedor.modules
 				}
 				
 				global::haxe.root.Array resetCosts = ((global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{"clan", "clanDonateLimitResetCost"}))) );
-				this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(resetCosts.__get(((limitResets >= resetCosts.length)) ? (resetCosts.length - 1) : (limitResets)))) )), global::evtedor.modules.ResourceChangeReason.ClanDonate, default(object));
+				this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(resetCosts.__get(((limitResets >= resetCosts.length)) ? (resetCosts.length - 1) : (limitResets)))) )), global::evtedor.ResourceChangeReason.ClanDonate, default(object));
 				// The donation time is kept, so the cooldown timer is not restarted by a paid
 				// reset.
 				this.context.storage._delete(new global::haxe.root.Array(new object[]{"self", "clanDonateResources"}));
@@ -756,7 +756,7 @@ namespace evtedor.modules
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:467: characters 31-79)");
 					}
 					
-					object resDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(def);
+					object resDef = global::evtedor.CastTools.as_ResGeneratorDef(def);
 					if (resDef == default(object))
 					{
 						// Items that are not resource generators add nothing to the rates.
@@ -839,7 +839,7 @@ namespace evtedor.modules
 						int currentCount = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(clanWarRewards, resName));
 						// Space is measured before adding, and each resource is handled on its
 						// own, so one resource filling up does not affect the others.
-						me.addResource(resName, ((int) (global::System.Math.Min(((double) (currentCount) ), ((double) (capacity) ))) ), global::evtedor.modules.ResourceChangeReason.ClanWarReward(userId));
+						me.addResource(resName, ((int) (global::System.Math.Min(((double) (currentCount) ), ((double) (capacity) ))) ), global::evtedor.ResourceChangeReason.ClanWarReward(userId));
 						if (currentCount > capacity)
 						{
 							global::haxe.root.Reflect.setField(remainRewards, resName, ((object) (currentCount - capacity) ));
@@ -881,7 +881,7 @@ namespace evtedor.modules
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -1178,27 +1178,27 @@ namespace evtedor.modules
 					
 					case 519970044:
 					{
-						this.addExp(global::haxe.lang.Runtime.toInt(dynargs.__get(0)), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(1)) ));
+						this.addExp(global::haxe.lang.Runtime.toInt(dynargs.__get(0)), ((global::evtedor.ResourceChangeReason) (dynargs.__get(1)) ));
 						break;
 					}
 					
 					
 					case 1140626447:
 					{
-						return this.addResource(global::haxe.lang.Runtime.toString(dynargs.__get(0)), global::haxe.lang.Runtime.toInt(dynargs.__get(1)), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(2)) ));
+						return this.addResource(global::haxe.lang.Runtime.toString(dynargs.__get(0)), global::haxe.lang.Runtime.toInt(dynargs.__get(1)), ((global::evtedor.ResourceChangeReason) (dynargs.__get(2)) ));
 					}
 					
 					
 					case 1003983027:
 					{
-						this.addOneResource(global::haxe.lang.Runtime.toString(dynargs.__get(0)), global::haxe.lang.Runtime.toInt(dynargs.__get(1)), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(2)) ));
+						this.addOneResource(global::haxe.lang.Runtime.toString(dynargs.__get(0)), global::haxe.lang.Runtime.toInt(dynargs.__get(1)), ((global::evtedor.ResourceChangeReason) (dynargs.__get(2)) ));
 						break;
 					}
 					
 					
 					case 956627332:
 					{
-						this.addResources(((object) (dynargs.__get(0)) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(1)) ));
+						this.addResources(((object) (dynargs.__get(0)) ), ((global::evtedor.ResourceChangeReason) (dynargs.__get(1)) ));
 						break;
 					}
 					
@@ -1218,7 +1218,7 @@ namespace evtedor.modules
 					
 					case 2060415745:
 					{
-						this.removeResources(((object) (dynargs.__get(0)) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(1)) ));
+						this.removeResources(((object) (dynargs.__get(0)) ), ((global::evtedor.ResourceChangeReason) (dynargs.__get(1)) ));
 						break;
 					}
 					
@@ -1231,7 +1231,7 @@ namespace evtedor.modules
 					
 					case 1086733479:
 					{
-						this.spendResources(((object) (dynargs.__get(0)) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs.__get(1)) ), ((object) (dynargs.__get(2)) ));
+						this.spendResources(((object) (dynargs.__get(0)) ), ((global::evtedor.ResourceChangeReason) (dynargs.__get(1)) ), ((object) (dynargs.__get(2)) ));
 						break;
 					}
 					

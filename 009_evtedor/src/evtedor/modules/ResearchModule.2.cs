@@ -87,7 +87,7 @@ namespace evtedor.modules {
 			// The state is written before the refund is credited. If addResources throws, this
 			// write has already happened and is not undone here.
 			this._gthis.context.storage._set(new haxe.root.Array<object>(new object[]{"self", "actions", this.actionDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund, evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return default(object);
 		}
 		
@@ -185,7 +185,7 @@ namespace evtedor.modules {
 		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
 			object a = ( (__fn_dyn1 == haxe.lang.Runtime.undefined) ? ( ((object) (__fn_float1) ) ) : __fn_dyn1 );
 			this._gthis.context.storage._set(new haxe.root.Array<object>(new object[]{"self", "units", this.unitDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund, evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return default(object);
 		}
 		
@@ -292,7 +292,7 @@ namespace evtedor.modules {
 		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
 			object a = ( (__fn_dyn1 == haxe.lang.Runtime.undefined) ? ( ((object) (__fn_float1) ) ) : __fn_dyn1 );
 			this._gthis.context.storage._set(new haxe.root.Array<object>(new object[]{"self", "mines", this.mineDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund, evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return default(object);
 		}
 		

@@ -242,7 +242,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public override void __hx_getFields(haxe.root.Array<object> baseArr) {
+		public override void __hx_getFields(haxe.root.Array baseArr) {
 			baseArr.push("defs");
 			{
 				base.__hx_getFields(baseArr);

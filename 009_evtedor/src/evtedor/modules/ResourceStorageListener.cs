@@ -13,7 +13,7 @@ namespace evtedor.modules
 		{
 		}
 		
-		public ResourceStorageListener(evtedor.modules.Context ctx)
+		public ResourceStorageListener(evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -22,7 +22,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_ResourceStorageListener(evtedor.modules.ResourceStorageListener __hx_this, evtedor.modules.Context ctx)
+		public static void __hx_ctor_evtedor_modules_ResourceStorageListener(evtedor.modules.ResourceStorageListener __hx_this, evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -33,7 +33,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		/// <summary>
 		/// Adds the capacity of the item's current level. An item placed already in the building
 		/// state is skipped here and is counted later by itemStateChanged.
@@ -59,7 +59,7 @@ namespace evtedor.modules
 				}
 				
 				// Items whose definition is not a storage definition leave the limits untouched.
-				object storageData = evtedor.modules.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+				object storageData = evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 				if (((object) (storageData) ) == null)
 				{
 					return;
@@ -92,7 +92,7 @@ namespace evtedor.modules
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:537: characters 18-63)");
 				}
 				
-				object storageData = evtedor.modules.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+				object storageData = evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 				if (((object) (storageData) ) == null)
 				{
 					return;
@@ -121,7 +121,7 @@ namespace evtedor.modules
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:546: characters 18-63)");
 				}
 				
-				object storageData = evtedor.modules.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+				object storageData = evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 				if (((object) (storageData) ) == null)
 				{
 					return;
@@ -156,7 +156,7 @@ namespace evtedor.modules
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:558: characters 18-63)");
 				}
 				
-				object storageData = evtedor.modules.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+				object storageData = evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 				if (((object) (storageData) ) == null)
 				{
 					return;
@@ -205,7 +205,7 @@ namespace evtedor.modules
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:573: characters 22-67)");
 						}
 						
-						object storageData = evtedor.modules.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+						object storageData = evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 						if (((object) (storageData) ) == null)
 						{
 							continue;
@@ -229,7 +229,7 @@ namespace evtedor.modules
 				{
 					case 427267567:
 					{
-						this.context = ((evtedor.modules.Context) (value) );
+						this.context = ((evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -286,7 +286,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array<object> dynargs)
+		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array dynargs)
 		{
 			unchecked
 			{
@@ -338,7 +338,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+		public override void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			unchecked
 			{

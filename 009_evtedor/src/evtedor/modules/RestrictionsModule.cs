@@ -8,12 +8,12 @@ namespace evtedor.modules {
 		}
 		
 		
-		public RestrictionsModule(evtedor.modules.Context context) {
+		public RestrictionsModule(evtedor.Context context) {
 			evtedor.modules.RestrictionsModule.__hx_ctor_evtedor_modules_RestrictionsModule(this, context);
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_RestrictionsModule(evtedor.modules.RestrictionsModule __hx_this, evtedor.modules.Context context) {
+		public static void __hx_ctor_evtedor_modules_RestrictionsModule(evtedor.modules.RestrictionsModule __hx_this, evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -222,13 +222,13 @@ namespace evtedor.modules {
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties) {
 			switch (hash) {
 				case 427267567:
 				{
-					this.context = ((evtedor.modules.Context) (value) );
+					this.context = ((evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -385,7 +385,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public override void __hx_getFields(haxe.root.Array<object> baseArr) {
+		public override void __hx_getFields(haxe.root.Array baseArr) {
 			baseArr.push("context");
 			{
 				base.__hx_getFields(baseArr);

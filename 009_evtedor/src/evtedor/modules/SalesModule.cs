@@ -4,12 +4,12 @@ namespace evtedor.modules {
 		}
 		
 		
-		public SalesModule(evtedor.modules.Context ctx) {
+		public SalesModule(evtedor.Context ctx) {
 			evtedor.modules.SalesModule.__hx_ctor_evtedor_modules_SalesModule(this, ctx);
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_SalesModule(evtedor.modules.SalesModule __hx_this, evtedor.modules.Context ctx) {
+		public static void __hx_ctor_evtedor_modules_SalesModule(evtedor.modules.SalesModule __hx_this, evtedor.Context ctx) {
 			__hx_this.context = ctx;
 		}
 		
@@ -65,13 +65,13 @@ namespace evtedor.modules {
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties) {
 			switch (hash) {
 				case 427267567:
 				{
-					this.context = ((evtedor.modules.Context) (value) );
+					this.context = ((evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -140,7 +140,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public override void __hx_getFields(haxe.root.Array<object> baseArr) {
+		public override void __hx_getFields(haxe.root.Array baseArr) {
 			baseArr.push("context");
 			{
 				base.__hx_getFields(baseArr);

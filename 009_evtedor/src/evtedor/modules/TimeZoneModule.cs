@@ -13,17 +13,17 @@ namespace evtedor.modules
         {
         }
 
-        public TimeZoneModule(global::evtedor.modules.Context context)
+        public TimeZoneModule(global::evtedor.Context context)
         {
             global::evtedor.modules.TimeZoneModule.__hx_ctor_evtedor_modules_TimeZoneModule(this, context);
         }
 
-        public static void __hx_ctor_evtedor_modules_TimeZoneModule(global::evtedor.modules.TimeZoneModule __hx_this, global::evtedor.modules.Context context)
+        public static void __hx_ctor_evtedor_modules_TimeZoneModule(global::evtedor.modules.TimeZoneModule __hx_this, global::evtedor.Context context)
         {
             __hx_this.context = context;
         }
 
-        public global::evtedor.modules.Context context;
+        public global::evtedor.Context context;
 
         /// <summary>
         /// Increments self.dailySession once the local day containing sessionStartTime has passed.
@@ -87,7 +87,7 @@ namespace evtedor.modules
             {
                 case 427267567:
                 {
-                    this.context = ((global::evtedor.modules.Context) (value) );
+                    this.context = ((global::evtedor.Context) (value) );
                     return value;
                 }
 
@@ -138,7 +138,7 @@ namespace evtedor.modules
             return default(object);
         }
 
-        public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+        public override void __hx_getFields(global::haxe.root.Array baseArr)
         {
             baseArr.push("context");
             {

@@ -15,12 +15,12 @@ namespace evtedor.modules
         {
         }
 
-        public TournamentModule(global::evtedor.modules.Context context)
+        public TournamentModule(global::evtedor.Context context)
         {
             global::evtedor.modules.TournamentModule.__hx_ctor_evtedor_modules_TournamentModule(this, context);
         }
 
-        public static void __hx_ctor_evtedor_modules_TournamentModule(global::evtedor.modules.TournamentModule __hx_this, global::evtedor.modules.Context context)
+        public static void __hx_ctor_evtedor_modules_TournamentModule(global::evtedor.modules.TournamentModule __hx_this, global::evtedor.Context context)
         {
             __hx_this.context = context;
         }
@@ -37,7 +37,7 @@ namespace evtedor.modules
             return ((((double) (n) ) * 86400000) - (((n - 4) % 7) * 86400000.0));
         }
 
-        public global::evtedor.modules.Context context;
+        public global::evtedor.Context context;
 
         /// <summary>
         /// Asks the server for a tournament after a battle, but only if the player is at least at
@@ -264,7 +264,7 @@ namespace evtedor.modules
             {
                 case 427267567:
                 {
-                    this.context = ((global::evtedor.modules.Context) (value) );
+                    this.context = ((global::evtedor.Context) (value) );
                     return value;
                 }
 
@@ -358,7 +358,7 @@ namespace evtedor.modules
             return default(object);
         }
 
-        public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+        public override void __hx_getFields(global::haxe.root.Array baseArr)
         {
             baseArr.push("context");
             {

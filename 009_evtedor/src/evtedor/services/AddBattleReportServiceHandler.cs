@@ -8,11 +8,11 @@ namespace evtedor.services {
         public AddBattleReportServiceHandler(haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
 
-        public AddBattleReportServiceHandler(global::evtedor.modules.algorithms.Context context) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public AddBattleReportServiceHandler(global::evtedor.Context context) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.services.AddBattleReportServiceHandler.__hx_ctor_evtedor_services_AddBattleReportServiceHandler(this, context);
         }
 
-        public static void __hx_ctor_evtedor_services_AddBattleReportServiceHandler(global::evtedor.services.AddBattleReportServiceHandler __hx_this, global::evtedor.modules.algorithms.Context context) {
+        public static void __hx_ctor_evtedor_services_AddBattleReportServiceHandler(global::evtedor.services.AddBattleReportServiceHandler __hx_this, global::evtedor.Context context) {
             global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
         }
 

@@ -6,10 +6,10 @@ namespace evtedor.services {
 		/// </summary>
 		public ClanWarCompleteServiceHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public ClanWarCompleteServiceHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public ClanWarCompleteServiceHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.ClanWarCompleteServiceHandler.__hx_ctor_evtedor_services_ClanWarCompleteServiceHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_ClanWarCompleteServiceHandler(global::evtedor.services.ClanWarCompleteServiceHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_ClanWarCompleteServiceHandler(global::evtedor.services.ClanWarCompleteServiceHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		/// <summary>
@@ -31,7 +31,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{1567029707}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		
@@ -97,10 +97,10 @@ namespace evtedor.services {
 	public class ClearHeroServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public ClearHeroServiceHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public ClearHeroServiceHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public ClearHeroServiceHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.ClearHeroServiceHandler.__hx_ctor_evtedor_services_ClearHeroServiceHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_ClearHeroServiceHandler(global::evtedor.services.ClearHeroServiceHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_ClearHeroServiceHandler(global::evtedor.services.ClearHeroServiceHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		
@@ -112,8 +112,8 @@ namespace evtedor.services {
 		public virtual void applyResult(double time, object data) {
 			global::evtedor.services.ClearHeroServiceHandler handler = this;
 			if (( this.context.mapStorage._get(new global::haxe.root.Array(new object[]{"items", global::haxe.root.Std.@string(global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField_f(data, "mapItemToDelId", 2069636348, true)))})) != null )) {
-				global::Context ctx = this.context;
-				global::Context restoreCtx = ctx;
+				global::evtedor.Context ctx = this.context;
+				global::evtedor.Context restoreCtx = ctx;
 				// Storage modification checks are switched off around deleteItem. The finally
 				// block sets the flag back to true even if the delete throws, whatever its value
 				// was before.
@@ -144,7 +144,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{952901671}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		
@@ -242,10 +242,10 @@ namespace evtedor.services {
 	public class CreateClanServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public CreateClanServiceHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public CreateClanServiceHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public CreateClanServiceHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.CreateClanServiceHandler.__hx_ctor_evtedor_services_CreateClanServiceHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_CreateClanServiceHandler(global::evtedor.services.CreateClanServiceHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_CreateClanServiceHandler(global::evtedor.services.CreateClanServiceHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		
@@ -260,7 +260,7 @@ namespace evtedor.services {
 				{
 					// The error text is only forwarded to the client as a ClanCreateError event,
 					// and no state is changed.
-					this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(global::ClientEvent.ClanCreateError(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "error", 1932118984, true)))));
+					this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(global::evtedor.ClientEvent.ClanCreateError(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "error", 1932118984, true)))));
 					break;
 				}
 				
@@ -319,7 +319,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{1414539506}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		
@@ -412,10 +412,10 @@ namespace evtedor.services {
 	public class GetClanServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public GetClanServiceHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public GetClanServiceHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public GetClanServiceHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.GetClanServiceHandler.__hx_ctor_evtedor_services_GetClanServiceHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_GetClanServiceHandler(global::evtedor.services.GetClanServiceHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_GetClanServiceHandler(global::evtedor.services.GetClanServiceHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		
@@ -464,7 +464,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{340072332}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		
@@ -557,10 +557,10 @@ namespace evtedor.services {
 	public class InboxHandler : global::evtedor.EvtedorServiceHandler {
 		public InboxHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public InboxHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public InboxHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.InboxHandler.__hx_ctor_evtedor_services_InboxHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_InboxHandler(global::evtedor.services.InboxHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_InboxHandler(global::evtedor.services.InboxHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		
@@ -607,7 +607,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{1041440582}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		
@@ -726,10 +726,10 @@ namespace evtedor.services {
 	public class InviteLevelRewardServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public InviteLevelRewardServiceHandler(global::haxe.lang.EmptyObject empty): base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public InviteLevelRewardServiceHandler(global::Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public InviteLevelRewardServiceHandler(global::evtedor.Context context): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.services.InviteLevelRewardServiceHandler.__hx_ctor_evtedor_services_InviteLevelRewardServiceHandler(this, context);
 		}
-		public static void __hx_ctor_evtedor_services_InviteLevelRewardServiceHandler(global::evtedor.services.InviteLevelRewardServiceHandler __hx_this, global::Context context) {
+		public static void __hx_ctor_evtedor_services_InviteLevelRewardServiceHandler(global::evtedor.services.InviteLevelRewardServiceHandler __hx_this, global::evtedor.Context context) {
 			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(__hx_this, context);
 		}
 		
@@ -806,7 +806,7 @@ namespace evtedor.services {
 			wrapped = new global::haxe.lang.DynamicObject(new int[]{332921034}, new object[]{payload}, new int[]{}, new double[]{});
 			object data = wrapped;
 			value = new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, type}, new int[]{}, new double[]{});
-			global::Context ctx = this.context;
+			global::evtedor.Context ctx = this.context;
 			ctx.storage._set(path, value);
 		}
 		

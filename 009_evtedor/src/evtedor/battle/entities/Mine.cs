@@ -79,7 +79,7 @@ namespace evtedor.battle.entities {
 				// and armour 25 gives 200*75/100 = 150; armour 100 gives 0.
 				unit1.changeHealth(-(this._g.stats.damage * (100 - unit1.stats.mineArmour) / 100));
 				if (global::evtedor.battle.State.instance.eventHandler != null) {
-					global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+					global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 					string __temp_funcInst_id111 = unit1.id;
 					// Reports the remaining health as a fraction of maximum health. stats.health
 					// of zero would make this a division by zero in double arithmetic.
@@ -115,7 +115,7 @@ namespace evtedor.battle.entities {
 			int explodeRangeSq = defRangeSq;
 			global::evtedor.battle.State.instance.attackersBVH.query(this._g.posX, this._g.posY, explodeRangeSq, new global::evtedor.battle.entities.Mine_trigger_48__Fun(global::haxe.lang.Runtime.toInt(explodeRangeSq), this._g));
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 				string __temp_funcInst_id112 = this._g.id;
 				eventHandler.ObjectDestroy(__temp_funcInst_id112);
 			}

@@ -41,7 +41,7 @@ namespace evtedor.battle.entities {
 			if (distSq <= this.damageRangeSq) {
 				unit.changeHealth(-this.damage);
 				if (global::evtedor.battle.State.instance.eventHandler != null) {
-					global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+					global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 					string __temp_funcInst_id120 = unit.id;
 					eventHandler.UnitHit(__temp_funcInst_id120, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 				}

@@ -110,7 +110,7 @@ namespace evtedor.battle.entities {
 					unit.shock(null);
 					unit.changeHealth(-this._g.stats.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 						string __temp_funcInst_id123 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id123, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}

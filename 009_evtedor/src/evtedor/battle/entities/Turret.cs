@@ -138,7 +138,7 @@ namespace evtedor.battle.entities {
 		public override object __hx_invoke0_o() {
 			this.target.changeHealth(-this.damage);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 				string __temp_funcInst_id251 = this.target.id;
 				eventHandler.UnitHit(__temp_funcInst_id251, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}

@@ -36,7 +36,7 @@ namespace evtedor.battle.entities {
 				if (this.rangeSq[0] < this.damageRangeSq) {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 						string __temp_funcInst_id705 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id705, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
@@ -137,7 +137,7 @@ namespace evtedor.battle.entities {
 						// Passes the attacker's energyGain along with the damage.
 						building1.changeHealth(-this.damage, this.@_g.stats.energyGain);
 						if (global::evtedor.battle.State.instance.eventHandler != null) {
-							global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+							global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 							string __temp_funcInst_id708 = building1.id;
 							eventHandler.ObjectHit(__temp_funcInst_id708, ( ( (double) (building1.health) ) / ( (double) (building1.stats.health) ) ));
 						}
@@ -255,7 +255,7 @@ namespace evtedor.battle.entities {
 				if (this.rangeSq[0] < this.damageRangeSq) {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 						string __temp_funcInst_id716 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id716, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
@@ -498,7 +498,7 @@ namespace evtedor.battle.entities {
 		public override object __hx_invoke0_o() {
 			this.target.changeHealth(-this.damage, this.@_g.stats.energyGain);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 				string __temp_funcInst_id757 = this.target.id;
 				eventHandler.ObjectHit(__temp_funcInst_id757, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
@@ -526,7 +526,7 @@ namespace evtedor.battle.entities {
 		public override object __hx_invoke0_o() {
 			this.target.changeHealth(-this.damage);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
+				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
 				string __temp_funcInst_id762 = this.target.id;
 				eventHandler.UnitHit(__temp_funcInst_id762, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}

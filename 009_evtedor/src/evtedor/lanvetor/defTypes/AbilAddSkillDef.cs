@@ -1,12 +1,12 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Additive skill with a required stat name and an optional abil name. The additions array
 	/// comes from the base constructor.
 	/// </summary>
-	public class AbilAddSkillDef : global::evtedor.lanvetor.defTypes.AdditionSkillDef
+	public class AbilAddSkillDef : global::lanvetor.evtedor.defData.AdditionSkillDef
 	{
 		public AbilAddSkillDef(object value) : base(value)
 		{

@@ -1,12 +1,12 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Multiplier skill with a required stat name and an optional abil name. The rest comes from
 	/// the base type.
 	/// </summary>
-	public class AbilMultSkillDef : global::evtedor.lanvetor.defTypes.MultiplierSkillDef
+	public class AbilMultSkillDef : global::lanvetor.evtedor.defData.MultiplierSkillDef
 	{
 		public AbilMultSkillDef(object value) : base(value)
 		{

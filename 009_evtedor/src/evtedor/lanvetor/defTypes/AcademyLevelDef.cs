@@ -1,11 +1,11 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Academy level with no fields beyond the base level.
 	/// </summary>
-	public class AcademyLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef
+	public class AcademyLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef
 	{
 		public AcademyLevelDef(object value) : base(value)
 		{

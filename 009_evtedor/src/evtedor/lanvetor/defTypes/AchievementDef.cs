@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Read-only achievement definition. The string fields and weight are required, while
@@ -16,7 +16,7 @@ namespace evtedor.lanvetor.defTypes
 				this._desc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "desc", 1114005073, true));
 				this._kind = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "kind", 1191829844, true));
 				// The logic object is always built, but either of its branches can be missing.
-				this._logic = new global::evtedor.lanvetor.defTypes.AchievementDef_logic(global::haxe.lang.Runtime.getField(value, "logic", 2029246814, true));
+				this._logic = new global::lanvetor.evtedor.defData.AchievementDef_logic(global::haxe.lang.Runtime.getField(value, "logic", 2029246814, true));
 				this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
 				// When this field is absent, the value stays null. That is different from false,
 				// so readers must tell the two apart.
@@ -68,7 +68,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementDef_logic _get_logic()
+		protected  global::lanvetor.evtedor.defData.AchievementDef_logic _get_logic()
 		{
 			unchecked
 			{
@@ -77,7 +77,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.AchievementDef_logic logic
+		public  global::lanvetor.evtedor.defData.AchievementDef_logic logic
 		{
 			get
 			{
@@ -164,7 +164,7 @@ namespace evtedor.lanvetor.defTypes
 		
 		protected  string _kind;
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementDef_logic _logic;
+		protected  global::lanvetor.evtedor.defData.AchievementDef_logic _logic;
 		
 		protected  string _name;
 		

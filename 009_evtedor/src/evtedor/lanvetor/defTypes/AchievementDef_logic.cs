@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Achievement logic with two optional forms, complex and simple. Either, both or neither may
@@ -18,11 +18,11 @@ namespace evtedor.lanvetor.defTypes
 				{
 					global::haxe.root.Array rawComplex = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "complex", 57763376, true)) );
 					int index = rawComplex.length;
-					global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef[] complexLevels = new global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef[index];
+					global::lanvetor.evtedor.defData.ComplexAchievementLevelDef[] complexLevels = new global::lanvetor.evtedor.defData.ComplexAchievementLevelDef[index];
 					// The loop fills from the end and keeps the source order by index.
 					while (((index--) > 0))
 					{
-						complexLevels[index] = new global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef(rawComplex.__get(index));
+						complexLevels[index] = new global::lanvetor.evtedor.defData.ComplexAchievementLevelDef(rawComplex.__get(index));
 					}
 					
 					this._complex = complexLevels;
@@ -31,14 +31,14 @@ namespace evtedor.lanvetor.defTypes
 				// If simple is absent, the property returns null.
 				if (global::haxe.root.Reflect.hasField(value, "simple"))
 				{
-					this._simple = new global::evtedor.lanvetor.defTypes.AchievementDef_logic_simple(global::haxe.lang.Runtime.getField(value, "simple", 947848242, true));
+					this._simple = new global::lanvetor.evtedor.defData.AchievementDef_logic_simple(global::haxe.lang.Runtime.getField(value, "simple", 947848242, true));
 				}
 				
 			}
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef[] _get_complex()
+		protected  global::lanvetor.evtedor.defData.ComplexAchievementLevelDef[] _get_complex()
 		{
 			unchecked
 			{
@@ -47,7 +47,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef[] complex
+		public  global::lanvetor.evtedor.defData.ComplexAchievementLevelDef[] complex
 		{
 			get
 			{
@@ -56,7 +56,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementDef_logic_simple _get_simple()
+		protected  global::lanvetor.evtedor.defData.AchievementDef_logic_simple _get_simple()
 		{
 			unchecked
 			{
@@ -65,7 +65,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.AchievementDef_logic_simple simple
+		public  global::lanvetor.evtedor.defData.AchievementDef_logic_simple simple
 		{
 			get
 			{
@@ -76,8 +76,8 @@ namespace evtedor.lanvetor.defTypes
 		
 		
 		//end of AchievementDef_logic
-		protected  global::evtedor.lanvetor.defTypes.ComplexAchievementLevelDef[] _complex;
+		protected  global::lanvetor.evtedor.defData.ComplexAchievementLevelDef[] _complex;
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementDef_logic_simple _simple;
+		protected  global::lanvetor.evtedor.defData.AchievementDef_logic_simple _simple;
 	}
 }

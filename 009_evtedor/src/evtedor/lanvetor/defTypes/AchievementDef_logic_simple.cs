@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Simple achievement logic, made of one condition and a required list of levels.
@@ -12,16 +12,16 @@ namespace evtedor.lanvetor.defTypes
 		{
 			unchecked
 			{
-				this._condition = new global::evtedor.lanvetor.defTypes.ConditionDef(global::haxe.lang.Runtime.getField(value, "condition", 2083776923, true));
+				this._condition = new global::lanvetor.evtedor.defData.ConditionDef(global::haxe.lang.Runtime.getField(value, "condition", 2083776923, true));
 				global::haxe.root.Array rawLevels = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "levels", 609205871, true)) );
 				int index = rawLevels.length;
-				global::evtedor.lanvetor.defTypes.AchievementLevelDef[] achievementLevels = new global::evtedor.lanvetor.defTypes.AchievementLevelDef[index];
+				global::lanvetor.evtedor.defData.AchievementLevelDef[] achievementLevels = new global::lanvetor.evtedor.defData.AchievementLevelDef[index];
 				while (((index--) > 0))
 				{
 					// Levels are built through the factory by type name, so a subtype of
 					// AchievementLevelDef can be created. The cast fails if the factory returns
 					// another type.
-					achievementLevels[index] = ((global::evtedor.lanvetor.defTypes.AchievementLevelDef) (ChildClassFactory.create<object>("evtedor.lanvetor.defTypes.AchievementLevelDef", rawLevels.__get(index))) );
+					achievementLevels[index] = ((global::lanvetor.evtedor.defData.AchievementLevelDef) (ChildClassFactory.create<object>("lanvetor.evtedor.defData.AchievementLevelDef", rawLevels.__get(index))) );
 				}
 				
 				this._levels = achievementLevels;
@@ -29,7 +29,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.ConditionDef _get_condition()
+		protected  global::lanvetor.evtedor.defData.ConditionDef _get_condition()
 		{
 			unchecked
 			{
@@ -38,7 +38,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.ConditionDef condition
+		public  global::lanvetor.evtedor.defData.ConditionDef condition
 		{
 			get
 			{
@@ -47,7 +47,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementLevelDef[] _get_levels()
+		protected  global::lanvetor.evtedor.defData.AchievementLevelDef[] _get_levels()
 		{
 			unchecked
 			{
@@ -56,7 +56,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.AchievementLevelDef[] levels
+		public  global::lanvetor.evtedor.defData.AchievementLevelDef[] levels
 		{
 			get
 			{
@@ -67,8 +67,8 @@ namespace evtedor.lanvetor.defTypes
 		
 		
 		//end of AchievementDef_logic_simple
-		protected  global::evtedor.lanvetor.defTypes.ConditionDef _condition;
+		protected  global::lanvetor.evtedor.defData.ConditionDef _condition;
 		
-		protected  global::evtedor.lanvetor.defTypes.AchievementLevelDef[] _levels;
+		protected  global::lanvetor.evtedor.defData.AchievementLevelDef[] _levels;
 	}
 }

@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// One achievement level, with a required count and realReward and an optional description.

@@ -1,13 +1,13 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Tower definition with damage-over-time and spread values. Its levels are built as
 	/// TimeTowerLevelDef entries.
 	/// </summary>
-	public class AcidGunDef : global::evtedor.lanvetor.defTypes.TowerDef
+	public class AcidGunDef : global::lanvetor.evtedor.defData.TowerDef
 	{
 		public AcidGunDef(object value) : base(value)
 		{
@@ -42,24 +42,24 @@ namespace evtedor.lanvetor.defTypes
 		/// Overrides the level builder so this tower reads its levels as time-tower levels. Each is
 		/// stored at its own index, and an empty array gives no levels.
 		/// </summary>
-		protected override  global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value)
+		protected override  global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value)
 		{
 			unchecked
 			{
-				global::evtedor.lanvetor.defTypes.TimeTowerLevelDef[] __temp_NR2643 = default(global::evtedor.lanvetor.defTypes.TimeTowerLevelDef[]);
+				global::lanvetor.evtedor.defData.TimeTowerLevelDef[] __temp_NR2643 = default(global::lanvetor.evtedor.defData.TimeTowerLevelDef[]);
 				global::haxe.root.Array __temp_a2644 = ((global::haxe.root.Array) (value) );
 				int __temp_g2645 = __temp_a2644.length;
-				global::evtedor.lanvetor.defTypes.TimeTowerLevelDef[] __temp_a4022 = new global::evtedor.lanvetor.defTypes.TimeTowerLevelDef[__temp_g2645];
+				global::lanvetor.evtedor.defData.TimeTowerLevelDef[] __temp_a4022 = new global::lanvetor.evtedor.defData.TimeTowerLevelDef[__temp_g2645];
 				{
 					while (((__temp_g2645--) > 0))
 					{
-						__temp_a4022[__temp_g2645] = new global::evtedor.lanvetor.defTypes.TimeTowerLevelDef(__temp_a2644.__get(__temp_g2645));
+						__temp_a4022[__temp_g2645] = new global::lanvetor.evtedor.defData.TimeTowerLevelDef(__temp_a2644.__get(__temp_g2645));
 					}
 					
 				}
 				
 				__temp_NR2643 = __temp_a4022;
-				return ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (__temp_NR2643) )) );
+				return ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (__temp_NR2643) )) );
 			}
 		}
 		

@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Read-only action definition. Its numeric fields are required, while the speedups, range
@@ -22,15 +22,15 @@ namespace evtedor.lanvetor.defTypes
 				// If levels is absent, the array stays null, not empty.
 				if (global::haxe.root.Reflect.hasField(value, "levels"))
 				{
-					global::evtedor.lanvetor.defTypes.ActionLevelDef[] __temp_NR3989 = default(global::evtedor.lanvetor.defTypes.ActionLevelDef[]);
+					global::lanvetor.evtedor.defData.ActionLevelDef[] __temp_NR3989 = default(global::lanvetor.evtedor.defData.ActionLevelDef[]);
 					global::haxe.root.Array __temp_a3990 = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "levels", 609205871, true)) );
 					int __temp_g3991 = __temp_a3990.length;
-					global::evtedor.lanvetor.defTypes.ActionLevelDef[] __temp_a4001 = new global::evtedor.lanvetor.defTypes.ActionLevelDef[__temp_g3991];
+					global::lanvetor.evtedor.defData.ActionLevelDef[] __temp_a4001 = new global::lanvetor.evtedor.defData.ActionLevelDef[__temp_g3991];
 					{
 						// Counting down while assigning each slot by index keeps the source order.
 						while (((__temp_g3991--) > 0))
 						{
-							__temp_a4001[__temp_g3991] = new global::evtedor.lanvetor.defTypes.ActionLevelDef(__temp_a3990.__get(__temp_g3991));
+							__temp_a4001[__temp_g3991] = new global::lanvetor.evtedor.defData.ActionLevelDef(__temp_a3990.__get(__temp_g3991));
 						}
 						
 					}
@@ -62,7 +62,7 @@ namespace evtedor.lanvetor.defTypes
 				// If restriction is absent, the property is null.
 				if (global::haxe.root.Reflect.hasField(value, "restriction"))
 				{
-					this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
+					this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "shotSpeedup"))
@@ -180,9 +180,9 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.ActionLevelDef[] _levels;
+		protected  global::lanvetor.evtedor.defData.ActionLevelDef[] _levels;
 		
-		protected  global::evtedor.lanvetor.defTypes.ActionLevelDef[] _get_levels()
+		protected  global::lanvetor.evtedor.defData.ActionLevelDef[] _get_levels()
 		{
 			unchecked
 			{
@@ -191,7 +191,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.ActionLevelDef[] levels
+		public  global::lanvetor.evtedor.defData.ActionLevelDef[] levels
 		{
 			get
 			{
@@ -320,9 +320,9 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+		protected  global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
 		
-		protected  global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction()
+		protected  global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction()
 		{
 			unchecked
 			{
@@ -331,7 +331,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.RestrictionsDef restriction
+		public  global::lanvetor.evtedor.defData.RestrictionsDef restriction
 		{
 			get
 			{

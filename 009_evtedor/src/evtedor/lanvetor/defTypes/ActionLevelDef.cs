@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// One action level. Damage and duration are required, while cooldown, its increment, count and
@@ -36,7 +36,7 @@ namespace evtedor.lanvetor.defTypes
 				// Without an upgrade entry the property is null.
 				if (global::haxe.root.Reflect.hasField(value, "upgrade"))
 				{
-					this._upgrade = new global::evtedor.lanvetor.defTypes.UpgradeDef(global::haxe.lang.Runtime.getField(value, "upgrade", 1664201884, true));
+					this._upgrade = new global::lanvetor.evtedor.defData.UpgradeDef(global::haxe.lang.Runtime.getField(value, "upgrade", 1664201884, true));
 				}
 				
 			}
@@ -133,7 +133,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.UpgradeDef _get_upgrade()
+		protected  global::lanvetor.evtedor.defData.UpgradeDef _get_upgrade()
 		{
 			unchecked
 			{
@@ -142,7 +142,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.UpgradeDef upgrade
+		public  global::lanvetor.evtedor.defData.UpgradeDef upgrade
 		{
 			get
 			{
@@ -163,6 +163,6 @@ namespace evtedor.lanvetor.defTypes
 		
 		protected  int _duration;
 		
-		protected  global::evtedor.lanvetor.defTypes.UpgradeDef _upgrade;
+		protected  global::lanvetor.evtedor.defData.UpgradeDef _upgrade;
 	}
 }

@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// One ad placement option, with its eligibility thresholds, reward and provider parameters.

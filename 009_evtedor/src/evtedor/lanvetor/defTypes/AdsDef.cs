@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// Ad settings: the placement options, the minimum and maximum ad lengths as doubles, and
@@ -13,16 +13,16 @@ namespace evtedor.lanvetor.defTypes
 		{
 			unchecked
 			{
-				global::evtedor.lanvetor.defTypes.AdContentOptionDef[] __temp_NR3984 = default(global::evtedor.lanvetor.defTypes.AdContentOptionDef[]);
+				global::lanvetor.evtedor.defData.AdContentOptionDef[] __temp_NR3984 = default(global::lanvetor.evtedor.defData.AdContentOptionDef[]);
 				global::haxe.root.Array __temp_a3985 = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "adContentOptions", 464414568, true)) );
 				int __temp_g3986 = __temp_a3985.length;
-				global::evtedor.lanvetor.defTypes.AdContentOptionDef[] __temp_a3998 = new global::evtedor.lanvetor.defTypes.AdContentOptionDef[__temp_g3986];
+				global::lanvetor.evtedor.defData.AdContentOptionDef[] __temp_a3998 = new global::lanvetor.evtedor.defData.AdContentOptionDef[__temp_g3986];
 				{
 					// The options are built from the end, at their own indexes, so the source
 					// order is kept.
 					while (((__temp_g3986--) > 0))
 					{
-						__temp_a3998[__temp_g3986] = new global::evtedor.lanvetor.defTypes.AdContentOptionDef(__temp_a3985.__get(__temp_g3986));
+						__temp_a3998[__temp_g3986] = new global::lanvetor.evtedor.defData.AdContentOptionDef(__temp_a3985.__get(__temp_g3986));
 					}
 					
 				}
@@ -63,7 +63,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		protected  global::evtedor.lanvetor.defTypes.AdContentOptionDef[] _get_adContentOptions()
+		protected  global::lanvetor.evtedor.defData.AdContentOptionDef[] _get_adContentOptions()
 		{
 			unchecked
 			{
@@ -72,7 +72,7 @@ namespace evtedor.lanvetor.defTypes
 		}
 		
 		
-		public  global::evtedor.lanvetor.defTypes.AdContentOptionDef[] adContentOptions
+		public  global::lanvetor.evtedor.defData.AdContentOptionDef[] adContentOptions
 		{
 			get
 			{
@@ -137,7 +137,7 @@ namespace evtedor.lanvetor.defTypes
 		
 		
 		//end of AdsDef
-		protected  global::evtedor.lanvetor.defTypes.AdContentOptionDef[] _adContentOptions;
+		protected  global::lanvetor.evtedor.defData.AdContentOptionDef[] _adContentOptions;
 		
 		protected  double _maxAdLangth;
 		

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.root;
 	/// <summary>
 	/// Read-only view of one advice trigger condition. Every field is nullable, and null means the

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Advice entry pairing display text with the condition that triggers it.
 	/// </summary>
@@ -8,7 +8,7 @@ namespace evtedor.lanvetor.defTypes {
 								// condition is required here: it is read without a hasField check
 								// and always wrapped in a new AdviceConditionDef. Only its inner
 								// keys are optional.
-								this._condition = new global::evtedor.lanvetor.defTypes.AdviceConditionDef(global::haxe.lang.Runtime.getField(value, ((string)("condition")), 2083776923, true));
+								this._condition = new global::lanvetor.evtedor.defData.AdviceConditionDef(global::haxe.lang.Runtime.getField(value, ((string)("condition")), 2083776923, true));
 				// desc and longDesc are also read without a presence check, so an absent key gives
 				// whatever toString makes of the missing value rather than skipping the field.
 				this._desc = global::haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, ((string)("desc")), 1114005073, true));
@@ -31,14 +31,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.AdviceConditionDef condition{
+		public   global::lanvetor.evtedor.defData.AdviceConditionDef condition{
 			get {
 				return this._get_condition();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.AdviceConditionDef _get_condition(){
+		protected    global::lanvetor.evtedor.defData.AdviceConditionDef _get_condition(){
 			unchecked {
 				return this._condition;
 			}
@@ -59,7 +59,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.AdviceConditionDef _condition;
+		protected   global::lanvetor.evtedor.defData.AdviceConditionDef _condition;
 		
 		protected   string _desc;
 		

@@ -1,10 +1,10 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Builders base map item. The base class reads the common map item fields, and this class adds
 	/// market display strings and typed level entries.
 	/// </summary>
-	public class BuildersBaseDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+	public class BuildersBaseDef : global::lanvetor.evtedor.defData.MapItemDef {
 		public    BuildersBaseDef(object value) : base(((object) (value) )){
 			unchecked {
 				this._marketDescription = global::haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, ((string)("marketDescription")), 76401824, true));
@@ -40,16 +40,16 @@ namespace evtedor.lanvetor.defTypes {
 		/// BuildersBaseLevelDef entries so each level also carries maxBuilders. The value must be a
 		/// haxe Array, or the cast throws.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			unchecked {
 				// The result array keeps the source order and length, so index i here matches
 				// index i in the data. An empty source array gives an empty array, not null.
-				global::evtedor.lanvetor.defTypes.BuildersBaseLevelDef[] _g = new global::evtedor.lanvetor.defTypes.BuildersBaseLevelDef[((global::haxe.root.Array) (value) ).length];
+				global::lanvetor.evtedor.defData.BuildersBaseLevelDef[] _g = new global::lanvetor.evtedor.defData.BuildersBaseLevelDef[((global::haxe.root.Array) (value) ).length];
 				int _g1 = 0;
 				int _g2 = ((global::haxe.root.Array) (value) ).length;
 				while (_g1 < _g2){
 					int i = _g1++;
-					global::evtedor.lanvetor.defTypes.BuildersBaseLevelDef o = new global::evtedor.lanvetor.defTypes.BuildersBaseLevelDef(((global::haxe.root.Array) (value) ).__get(i));
+					global::lanvetor.evtedor.defData.BuildersBaseLevelDef o = new global::lanvetor.evtedor.defData.BuildersBaseLevelDef(((global::haxe.root.Array) (value) ).__get(i));
 					_g[i] = o;
 				}
 				

@@ -1,9 +1,9 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Level entry for a builders base that adds the builder cap to the common level fields.
 	/// </summary>
-	public class BuildersBaseLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class BuildersBaseLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public    BuildersBaseLevelDef(object value) : base(((object) (value) )){
 			unchecked {
 				// maxBuilders is required, and a float is truncated to int.

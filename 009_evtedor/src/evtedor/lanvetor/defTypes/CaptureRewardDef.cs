@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Capture reward table made of ordered levels and a random spread factor.
@@ -8,12 +8,12 @@ namespace evtedor.lanvetor.defTypes {
 			unchecked {
 								// levels is looked up again on every use, inside the loop too. The
 								// field must be a haxe Array, and element order is kept.
-								global::evtedor.lanvetor.defTypes.CaptureRewardLevel[] _g = new global::evtedor.lanvetor.defTypes.CaptureRewardLevel[((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, ((string)("levels")), 609205871, true)) ).length];
+								global::lanvetor.evtedor.defData.CaptureRewardLevel[] _g = new global::lanvetor.evtedor.defData.CaptureRewardLevel[((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, ((string)("levels")), 609205871, true)) ).length];
 				int _g1 = 0;
 				int _g2 = ((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, ((string)("levels")), 609205871, true)) ).length;
 				while (_g1 < _g2){
 					int i = _g1++;
-					global::evtedor.lanvetor.defTypes.CaptureRewardLevel o = new global::evtedor.lanvetor.defTypes.CaptureRewardLevel(((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, ((string)("levels")), 609205871, true)) ).__get(i));
+					global::lanvetor.evtedor.defData.CaptureRewardLevel o = new global::lanvetor.evtedor.defData.CaptureRewardLevel(((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, ((string)("levels")), 609205871, true)) ).__get(i));
 					_g[i] = o;
 				}
 				
@@ -31,14 +31,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.CaptureRewardLevel[] levels{
+		public   global::lanvetor.evtedor.defData.CaptureRewardLevel[] levels{
 			get {
 				return this._get_levels();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.CaptureRewardLevel[] _get_levels(){
+		protected    global::lanvetor.evtedor.defData.CaptureRewardLevel[] _get_levels(){
 			unchecked {
 				return this._levels;
 			}
@@ -52,7 +52,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.CaptureRewardLevel[] _levels;
+		protected   global::lanvetor.evtedor.defData.CaptureRewardLevel[] _levels;
 		
 		protected   double _randomSpread;
 	}

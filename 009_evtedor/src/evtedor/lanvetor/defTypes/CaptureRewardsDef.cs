@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Capture rewards split by target kind. Both entries are required and parsed with the same
@@ -7,42 +7,42 @@ namespace evtedor.lanvetor.defTypes {
 	public class CaptureRewardsDef : object {
 		public    CaptureRewardsDef(object value){
 			unchecked {
-				this._npcZone = new global::evtedor.lanvetor.defTypes.CaptureRewardDef(global::haxe.lang.Runtime.getField(value, ((string)("npcZone")), 1655614637, true));
-				this._playerBase = new global::evtedor.lanvetor.defTypes.CaptureRewardDef(global::haxe.lang.Runtime.getField(value, ((string)("playerBase")), 601015314, true));
+				this._npcZone = new global::lanvetor.evtedor.defData.CaptureRewardDef(global::haxe.lang.Runtime.getField(value, ((string)("npcZone")), 1655614637, true));
+				this._playerBase = new global::lanvetor.evtedor.defData.CaptureRewardDef(global::haxe.lang.Runtime.getField(value, ((string)("playerBase")), 601015314, true));
 			}
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.CaptureRewardDef playerBase{
+		public   global::lanvetor.evtedor.defData.CaptureRewardDef playerBase{
 			get {
 				return this._get_playerBase();
 			}
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.CaptureRewardDef npcZone{
+		public   global::lanvetor.evtedor.defData.CaptureRewardDef npcZone{
 			get {
 				return this._get_npcZone();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.CaptureRewardDef _get_npcZone(){
+		protected    global::lanvetor.evtedor.defData.CaptureRewardDef _get_npcZone(){
 			unchecked {
 				return this._npcZone;
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.CaptureRewardDef _get_playerBase(){
+		protected    global::lanvetor.evtedor.defData.CaptureRewardDef _get_playerBase(){
 			unchecked {
 				return this._playerBase;
 			}
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.CaptureRewardDef _npcZone;
+		protected   global::lanvetor.evtedor.defData.CaptureRewardDef _npcZone;
 		
-		protected   global::evtedor.lanvetor.defTypes.CaptureRewardDef _playerBase;
+		protected   global::lanvetor.evtedor.defData.CaptureRewardDef _playerBase;
 	}
 }

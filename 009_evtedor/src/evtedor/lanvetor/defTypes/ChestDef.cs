@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Chest definition. buyCost, packCost, rewardCategories and rewardUrns are required. free,
@@ -35,7 +35,7 @@ namespace evtedor.lanvetor.defTypes {
 				// limited is built only when the key exists. Otherwise the property returns null,
 				// and the start time and duration are unavailable.
 				if (global::haxe.root.Reflect.hasField(value, ((string)("limited")))){
-					this._limited = new global::evtedor.lanvetor.defTypes.ChestLimitedDef(haxe.lang.Runtime.getField(value, ((string)("limited")), 250870874, true));
+					this._limited = new global::lanvetor.evtedor.defData.ChestLimitedDef(haxe.lang.Runtime.getField(value, ((string)("limited")), 250870874, true));
 				}
 				
 				this._name = global::haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, ((string)("name")), 1224700491, true));
@@ -63,7 +63,7 @@ namespace evtedor.lanvetor.defTypes {
 				// the order inside each array is kept. For example {common: [a, b]} becomes
 				// ["common"] = [A, B].
 				object _this2 = haxe.lang.Runtime.getField(value, ((string)("rewardCategories")), 2097871659, true);
-				global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.ChestRewardCategory[]> outMap2 = new global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.ChestRewardCategory[]>();
+				global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ChestRewardCategory[]> outMap2 = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ChestRewardCategory[]>();
 				{
 					int _g2 = 0;
 					global::haxe.root.Array in2 = global::haxe.root.Reflect.fields(_this2);
@@ -71,14 +71,14 @@ namespace evtedor.lanvetor.defTypes {
 						string key4 = global::haxe.lang.Runtime.toString(in2.__get(_g2));
 						++_g2;
 						string key5 = ((string) (key4) );
-						global::evtedor.lanvetor.defTypes.ChestRewardCategory[] value3 = new global::evtedor.lanvetor.defTypes.ChestRewardCategory[((global::haxe.root.Array) (global::haxe.root.Reflect.field(_this2, key4)) ).length];
+						global::lanvetor.evtedor.defData.ChestRewardCategory[] value3 = new global::lanvetor.evtedor.defData.ChestRewardCategory[((global::haxe.root.Array) (global::haxe.root.Reflect.field(_this2, key4)) ).length];
 						int _g3 = 0;
 						// Each category value must be a haxe Array, or the cast throws. It is
 						// looked up again on every access in this loop.
 						int _g4 = ((global::haxe.root.Array) (global::haxe.root.Reflect.field(_this2, key4)) ).length;
 						while (_g3 < _g4){
 							int i = _g3++;
-							global::evtedor.lanvetor.defTypes.ChestRewardCategory o = new global::evtedor.lanvetor.defTypes.ChestRewardCategory(((global::haxe.root.Array) (global::haxe.root.Reflect.field(_this2, key4)) ).__get(i));
+							global::lanvetor.evtedor.defData.ChestRewardCategory o = new global::lanvetor.evtedor.defData.ChestRewardCategory(((global::haxe.root.Array) (global::haxe.root.Reflect.field(_this2, key4)) ).__get(i));
 							value3[i] = o;
 						}
 						
@@ -148,7 +148,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.ChestRewardCategory[]> rewardCategories{
+		public   global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ChestRewardCategory[]> rewardCategories{
 			get {
 				return this._get_rewardCategories();
 			}
@@ -190,7 +190,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.ChestLimitedDef limited{
+		public   global::lanvetor.evtedor.defData.ChestLimitedDef limited{
 			get {
 				return this._get_limited();
 			}
@@ -253,7 +253,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.ChestLimitedDef _get_limited(){
+		protected    global::lanvetor.evtedor.defData.ChestLimitedDef _get_limited(){
 			unchecked {
 				return this._limited;
 			}
@@ -295,7 +295,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected    global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.ChestRewardCategory[]> _get_rewardCategories(){
+		protected    global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ChestRewardCategory[]> _get_rewardCategories(){
 			unchecked {
 				return this._rewardCategories;
 			}
@@ -331,7 +331,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected   string _icon;
 		
-		protected   global::evtedor.lanvetor.defTypes.ChestLimitedDef _limited;
+		protected   global::lanvetor.evtedor.defData.ChestLimitedDef _limited;
 		
 		protected   string _name;
 		
@@ -343,7 +343,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected   string _rarity;
 		
-		protected   global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.ChestRewardCategory[]> _rewardCategories;
+		protected   global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ChestRewardCategory[]> _rewardCategories;
 		
 		protected   global::System.Nullable<int> _rewardCount;
 		

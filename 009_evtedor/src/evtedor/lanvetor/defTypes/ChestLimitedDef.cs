@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Time window for a limited chest. duration and startTime are required and kept as doubles,

@@ -1,10 +1,10 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Offer reward that grants a chest. The base class reads the shared offer fields, and this
 	/// class adds the chest id and count.
 	/// </summary>
-	public class ChestOfferRewardDef : global::evtedor.lanvetor.defTypes.CommonOfferRewardDef {
+	public class ChestOfferRewardDef : global::lanvetor.evtedor.defData.CommonOfferRewardDef {
 		public    ChestOfferRewardDef(object value) : base(((object) (value) )){
 			unchecked {
 				// count is required, and a float is truncated to int.

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Weighted entry in a chest reward category.
@@ -8,7 +8,7 @@ namespace evtedor.lanvetor.defTypes {
 			unchecked {
 								// reward is required and always wrapped, so the property is never
 								// null once construction succeeds.
-								global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward o = new global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward(haxe.lang.Runtime.getField(value, ((string)("reward")), 186260335, true));
+								global::lanvetor.evtedor.defData.ChestRewardCategory_reward o = new global::lanvetor.evtedor.defData.ChestRewardCategory_reward(haxe.lang.Runtime.getField(value, ((string)("reward")), 186260335, true));
 				this._reward = o;
 				// uiOrder is optional, and null means no display order was given.
 				if (global::haxe.root.Reflect.hasField(value, ((string)("uiOrder")))){
@@ -36,14 +36,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward reward{
+		public   global::lanvetor.evtedor.defData.ChestRewardCategory_reward reward{
 			get {
 				return this._get_reward();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward _get_reward(){
+		protected    global::lanvetor.evtedor.defData.ChestRewardCategory_reward _get_reward(){
 			unchecked {
 				return this._reward;
 			}
@@ -64,7 +64,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward _reward;
+		protected   global::lanvetor.evtedor.defData.ChestRewardCategory_reward _reward;
 		
 		protected   global::System.Nullable<int> _uiOrder;
 		

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Reward payload. Each of hero, heroBoostConsumable and heroPart is set only when its key is
@@ -10,7 +10,7 @@ namespace evtedor.lanvetor.defTypes {
 								// More than one kind can be present at once, because each key is
 								// checked independently.
 								if (global::haxe.root.Reflect.hasField(value, ((string)("hero")))){
-					global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward_hero o = new global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward_hero(haxe.lang.Runtime.getField(value, ((string)("hero")), 1158363130, true));
+					global::lanvetor.evtedor.defData.ChestRewardCategory_reward_hero o = new global::lanvetor.evtedor.defData.ChestRewardCategory_reward_hero(haxe.lang.Runtime.getField(value, ((string)("hero")), 1158363130, true));
 					this._hero = o;
 				}
 				
@@ -21,7 +21,7 @@ namespace evtedor.lanvetor.defTypes {
 				// heroPart is parsed with HeroPartRewardDef, which other reward definitions may
 				// share.
 				if (global::haxe.root.Reflect.hasField(value, ((string)("heroPart")))){
-					global::evtedor.lanvetor.defTypes.HeroPartRewardDef o1 = new global::evtedor.lanvetor.defTypes.HeroPartRewardDef(haxe.lang.Runtime.getField(value, ((string)("heroPart")), 1472908557, true));
+					global::lanvetor.evtedor.defData.HeroPartRewardDef o1 = new global::lanvetor.evtedor.defData.HeroPartRewardDef(haxe.lang.Runtime.getField(value, ((string)("heroPart")), 1472908557, true));
 					this._heroPart = o1;
 				}
 				
@@ -29,7 +29,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.HeroPartRewardDef heroPart{
+		public   global::lanvetor.evtedor.defData.HeroPartRewardDef heroPart{
 			get {
 				return this._get_heroPart();
 			}
@@ -43,14 +43,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward_hero hero{
+		public   global::lanvetor.evtedor.defData.ChestRewardCategory_reward_hero hero{
 			get {
 				return this._get_hero();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward_hero _get_hero(){
+		protected    global::lanvetor.evtedor.defData.ChestRewardCategory_reward_hero _get_hero(){
 			unchecked {
 				return this._hero;
 			}
@@ -64,17 +64,17 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.HeroPartRewardDef _get_heroPart(){
+		protected    global::lanvetor.evtedor.defData.HeroPartRewardDef _get_heroPart(){
 			unchecked {
 				return this._heroPart;
 			}
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.ChestRewardCategory_reward_hero _hero;
+		protected   global::lanvetor.evtedor.defData.ChestRewardCategory_reward_hero _hero;
 		
 		protected   string _heroBoostConsumable;
 		
-		protected   global::evtedor.lanvetor.defTypes.HeroPartRewardDef _heroPart;
+		protected   global::lanvetor.evtedor.defData.HeroPartRewardDef _heroPart;
 	}
 }

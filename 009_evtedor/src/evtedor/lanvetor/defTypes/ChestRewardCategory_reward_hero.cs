@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using haxe.lang;
 	/// <summary>
 	/// Hero reward with a required hero id and an optional boost.
@@ -8,7 +8,7 @@ namespace evtedor.lanvetor.defTypes {
 			unchecked {
 								// boost stays null when the key is absent.
 								if (global::haxe.root.Reflect.hasField(value, ((string)("boost")))){
-					global::evtedor.lanvetor.defTypes.HeroBoostData o = new global::evtedor.lanvetor.defTypes.HeroBoostData(haxe.lang.Runtime.getField(value, ((string)("boost")), 922232611, true));
+					global::lanvetor.evtedor.defData.HeroBoostData o = new global::lanvetor.evtedor.defData.HeroBoostData(haxe.lang.Runtime.getField(value, ((string)("boost")), 922232611, true));
 					this._boost = o;
 				}
 				
@@ -24,14 +24,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		public   global::evtedor.lanvetor.defTypes.HeroBoostData boost{
+		public   global::lanvetor.evtedor.defData.HeroBoostData boost{
 			get {
 				return this._get_boost();
 			}
 		}
 		
 		
-		protected    global::evtedor.lanvetor.defTypes.HeroBoostData _get_boost(){
+		protected    global::lanvetor.evtedor.defData.HeroBoostData _get_boost(){
 			unchecked {
 				return this._boost;
 			}
@@ -45,7 +45,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected   global::evtedor.lanvetor.defTypes.HeroBoostData _boost;
+		protected   global::lanvetor.evtedor.defData.HeroBoostData _boost;
 		
 		protected   string _heroId;
 	}

@@ -1,8 +1,8 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// Geometry and prefab data for a battle location. Every array getter returns the stored array

@@ -1,8 +1,8 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// Base definition for a placeable map item. Subclasses supply typed levels by overriding
@@ -48,7 +48,7 @@ namespace evtedor.lanvetor.defTypes {
 				// This is a virtual call inside the constructor. An override runs before its own
 				// class's constructor body, so subclass fields are still at their defaults at this
 				// point.
-				this._levels = ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (this._init_levels(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "levels", ((int) (609205871)), true)))) ) );
+				this._levels = ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (this._init_levels(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "levels", ((int) (609205871)), true)))) ) );
 				this._marketType = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "marketType", ((int) (193340054)), true))) );
 				this._name = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", ((int) (1224700491)), true))) );
 				// openGraph, preloadPrefabId, restriction and slotType are all optional and stay
@@ -62,7 +62,7 @@ namespace evtedor.lanvetor.defTypes {
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "restriction")) {
-					this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", ((int) (996864012)), true));
+					this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", ((int) (996864012)), true));
 				}
 				
 				this._shortDesc = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "shortDesc", ((int) (321453293)), true))) );
@@ -94,7 +94,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected string _icon;
 		
-		protected global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _levels;
+		protected global::lanvetor.evtedor.defData.MapItemLevelDef[] _levels;
 		
 		protected string _marketType;
 		
@@ -104,7 +104,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected string _preloadPrefabId;
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
 		
 		protected string _shortDesc;
 		
@@ -138,7 +138,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.RestrictionsDef restriction {
+		public global::lanvetor.evtedor.defData.RestrictionsDef restriction {
 			get {
 				return this._get_restriction();
 			}
@@ -168,7 +168,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.MapItemLevelDef[] levels {
+		public global::lanvetor.evtedor.defData.MapItemLevelDef[] levels {
 			get {
 				return this._get_levels();
 			}
@@ -291,7 +291,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _get_levels() {
+		protected global::lanvetor.evtedor.defData.MapItemLevelDef[] _get_levels() {
 			unchecked {
 				return this._levels;
 			}
@@ -302,18 +302,18 @@ namespace evtedor.lanvetor.defTypes {
 		/// The default implementation builds plain MapItemLevelDef objects through the factory, by
 		/// name. Subclasses return arrays of derived level types, cast to the base array type.
 		/// </summary>
-		protected virtual global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected virtual global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			unchecked {
-				global::evtedor.lanvetor.defTypes.MapItemLevelDef[] tmp;
+				global::lanvetor.evtedor.defData.MapItemLevelDef[] tmp;
 				haxe.root.Array tmp1 = ((global::haxe.root.Array) (value) );
 				int tmp2 = tmp1.length;
-				global::evtedor.lanvetor.defTypes.MapItemLevelDef[] tmp3 = new global::evtedor.lanvetor.defTypes.MapItemLevelDef[tmp2];
+				global::lanvetor.evtedor.defData.MapItemLevelDef[] tmp3 = new global::lanvetor.evtedor.defData.MapItemLevelDef[tmp2];
 				while (tmp2-- > 0) {
-					tmp3[tmp2] = ((global::evtedor.lanvetor.defTypes.MapItemLevelDef) (global::evtedor.lanvetor.defTypes.ChildClassFactory.@create<object>("evtedor.lanvetor.defTypes.MapItemLevelDef", ((object) (tmp1.__get(tmp2)) ))) );
+					tmp3[tmp2] = ((global::lanvetor.evtedor.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.@create<object>("lanvetor.evtedor.defData.MapItemLevelDef", ((object) (tmp1.__get(tmp2)) ))) );
 				}
 				
-				tmp = ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (tmp3) );
-				return ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (tmp) );
+				tmp = ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (tmp3) );
+				return ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (tmp) );
 			}
 		}
 		
@@ -346,7 +346,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction() {
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction() {
 			unchecked {
 				return this._restriction;
 			}

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
 
@@ -16,9 +16,9 @@ namespace evtedor.lanvetor.defTypes {
 				
 				this._health = ((int) (global::haxe.lang.Runtime.getField_f(value, "health", ((int) (2097555612)), true)) );
 				this._restoreDuration = ((int) (global::haxe.lang.Runtime.getField_f(value, "restoreDuration", ((int) (1874669762)), true)) );
-				global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef> tmp;
+				global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef> tmp;
 				object tmp1 = global::haxe.lang.Runtime.getField(value, "states", ((int) (100391234)), true);
-				global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef> tmp2 = new global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef>();
+				global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef> tmp2 = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef>();
 				int tmp3 = 0;
 				// States are keyed by the field names of the nested object. Each value becomes its
 				// own MapItemStateDef, and a repeated key would throw.
@@ -26,14 +26,14 @@ namespace evtedor.lanvetor.defTypes {
 				while (tmp3 < tmp4.length) {
 					string tmp5 = global::haxe.lang.Runtime.toString(tmp4.__get(tmp3));
 					tmp3++;
-					tmp2.Add(tmp5, new global::evtedor.lanvetor.defTypes.MapItemStateDef(global::haxe.root.Reflect.@field(tmp1, tmp5)));
+					tmp2.Add(tmp5, new global::lanvetor.evtedor.defData.MapItemStateDef(global::haxe.root.Reflect.@field(tmp1, tmp5)));
 				}
 				
 				tmp = tmp2;
 				this._states = tmp;
 				// The upgrade is null when absent, for example at a level with no further upgrade.
 				if (global::haxe.root.Reflect.hasField(value, "upgrade")) {
-					this._upgrade = new global::evtedor.lanvetor.defTypes.UpgradeDef(global::haxe.lang.Runtime.getField(value, "upgrade", ((int) (1664201884)), true));
+					this._upgrade = new global::lanvetor.evtedor.defData.UpgradeDef(global::haxe.lang.Runtime.getField(value, "upgrade", ((int) (1664201884)), true));
 				}
 				
 			}
@@ -45,17 +45,17 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected int _restoreDuration;
 		
-		protected global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef> _states;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef> _states;
 		
-		protected global::evtedor.lanvetor.defTypes.UpgradeDef _upgrade;
+		protected global::lanvetor.evtedor.defData.UpgradeDef _upgrade;
 		
-		public global::evtedor.lanvetor.defTypes.UpgradeDef upgrade {
+		public global::lanvetor.evtedor.defData.UpgradeDef upgrade {
 			get {
 				return this._get_upgrade();
 			}
 		}
 		
-		public global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef> states {
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef> states {
 			get {
 				return this._get_states();
 			}
@@ -100,14 +100,14 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::System.Collections.Generic.Dictionary<string, global::evtedor.lanvetor.defTypes.MapItemStateDef> _get_states() {
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.MapItemStateDef> _get_states() {
 			unchecked {
 				return this._states;
 			}
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.UpgradeDef _get_upgrade() {
+		protected global::lanvetor.evtedor.defData.UpgradeDef _get_upgrade() {
 			unchecked {
 				return this._upgrade;
 			}

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
 
@@ -13,7 +13,7 @@ namespace evtedor.lanvetor.defTypes {
 				// The restriction stays null when absent. A null restriction adds no extra limit,
 				// so callers must not dereference it without a check.
 				if (global::haxe.root.Reflect.hasField(value, "restriction")) {
-					this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", ((int) (996864012)), true));
+					this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", ((int) (996864012)), true));
 				}
 				
 				// type and both prefab ids are required, because they are read with no guard.
@@ -24,7 +24,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected string _availablePrefabId;
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
 		
 		protected string _type;
 		
@@ -42,7 +42,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.RestrictionsDef restriction {
+		public global::lanvetor.evtedor.defData.RestrictionsDef restriction {
 			get {
 				return this._get_restriction();
 			}
@@ -61,7 +61,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction() {
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction() {
 			unchecked {
 				return this._restriction;
 			}

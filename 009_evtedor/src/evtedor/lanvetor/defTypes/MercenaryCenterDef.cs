@@ -1,13 +1,13 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// A map item whose levels are MercenaryCenterLevelDef objects. It adds no fields of its own.
 	/// </summary>
-	public class MercenaryCenterDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+	public class MercenaryCenterDef : global::lanvetor.evtedor.defData.MapItemDef {
 		public MercenaryCenterDef(object value):base(value) {
 		}
 		
@@ -15,18 +15,18 @@ namespace evtedor.lanvetor.defTypes {
 		/// Levels are constructed directly rather than through the factory. The returned array is
 		/// typed as the base array.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			unchecked {
-				global::evtedor.lanvetor.defTypes.MercenaryCenterLevelDef[] tmp;
+				global::lanvetor.evtedor.defData.MercenaryCenterLevelDef[] tmp;
 				haxe.root.Array tmp1 = ((global::haxe.root.Array) (value) );
 				int tmp2 = tmp1.length;
-				global::evtedor.lanvetor.defTypes.MercenaryCenterLevelDef[] tmp3 = new global::evtedor.lanvetor.defTypes.MercenaryCenterLevelDef[tmp2];
+				global::lanvetor.evtedor.defData.MercenaryCenterLevelDef[] tmp3 = new global::lanvetor.evtedor.defData.MercenaryCenterLevelDef[tmp2];
 				while (tmp2-- > 0) {
-					tmp3[tmp2] = new global::evtedor.lanvetor.defTypes.MercenaryCenterLevelDef(tmp1.__get(tmp2));
+					tmp3[tmp2] = new global::lanvetor.evtedor.defData.MercenaryCenterLevelDef(tmp1.__get(tmp2));
 				}
 				
-				tmp = ((global::evtedor.lanvetor.defTypes.MercenaryCenterLevelDef[]) (tmp3) );
-				return ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (tmp) );
+				tmp = ((global::lanvetor.evtedor.defData.MercenaryCenterLevelDef[]) (tmp3) );
+				return ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (tmp) );
 			}
 		}
 		

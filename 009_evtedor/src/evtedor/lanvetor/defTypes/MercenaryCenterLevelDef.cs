@@ -1,13 +1,13 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// A map item level that also carries the maximum hero level, truncated to int.
 	/// </summary>
-	public class MercenaryCenterLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class MercenaryCenterLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public MercenaryCenterLevelDef(object value):base(value) {
 			unchecked {
 				this._maxHeroLevel = ((int) (global::haxe.lang.Runtime.getField_f(value, "maxHeroLevel", ((int) (1178174438)), true)) );

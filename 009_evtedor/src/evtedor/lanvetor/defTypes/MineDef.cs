@@ -1,13 +1,13 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// A map item with mine timing and range settings. Its levels are MineLevelDef objects.
 	/// </summary>
-	public class MineDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+	public class MineDef : global::lanvetor.evtedor.defData.MapItemDef {
 		public MineDef(object value):base(value) {
 			unchecked {
 				// These values are read after the base constructor has already called
@@ -62,18 +62,18 @@ namespace evtedor.lanvetor.defTypes {
 		/// The override is called from the base constructor. It uses only its argument and no
 		/// fields of this class.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			unchecked {
-				global::evtedor.lanvetor.defTypes.MineLevelDef[] tmp;
+				global::lanvetor.evtedor.defData.MineLevelDef[] tmp;
 				haxe.root.Array tmp1 = ((global::haxe.root.Array) (value) );
 				int tmp2 = tmp1.length;
-				global::evtedor.lanvetor.defTypes.MineLevelDef[] tmp3 = new global::evtedor.lanvetor.defTypes.MineLevelDef[tmp2];
+				global::lanvetor.evtedor.defData.MineLevelDef[] tmp3 = new global::lanvetor.evtedor.defData.MineLevelDef[tmp2];
 				while (tmp2-- > 0) {
-					tmp3[tmp2] = new global::evtedor.lanvetor.defTypes.MineLevelDef(tmp1.__get(tmp2));
+					tmp3[tmp2] = new global::lanvetor.evtedor.defData.MineLevelDef(tmp1.__get(tmp2));
 				}
 				
-				tmp = ((global::evtedor.lanvetor.defTypes.MineLevelDef[]) (tmp3) );
-				return ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (tmp) );
+				tmp = ((global::lanvetor.evtedor.defData.MineLevelDef[]) (tmp3) );
+				return ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (tmp) );
 			}
 		}
 		

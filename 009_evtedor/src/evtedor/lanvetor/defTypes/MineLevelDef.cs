@@ -1,13 +1,13 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	using global::System;
 	using global::System.Collections.Generic;
-	using evtedor.lanvetor.commonTypes;
-	using evtedor.lanvetor.defTypes;
+	using global::evtedor.lanvetor.commonTypes;
+	using lanvetor.evtedor.defData;
 	
 	/// <summary>
 	/// A mine level with its own cost dictionary and damage value.
 	/// </summary>
-	public class MineLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class MineLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public MineLevelDef(object value):base(value) {
 			unchecked {
 				global::System.Collections.Generic.Dictionary<string, int> tmp;

@@ -2,7 +2,7 @@ using haxe.lang;
 using System;
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Clear-step definition for an obstacle level. Reads a record with "cost" and "reward" maps
 	/// and an optional "restriction", and exposes them unchanged.
@@ -29,7 +29,7 @@ namespace evtedor.lanvetor.defTypes {
 			// Restriction is optional. When the field is absent, _restriction stays null, so
 			// callers must check before reading it.
 			if (( global::haxe.root.Reflect.hasField(value, "restriction") )) {
-				this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "restriction", 996864012, true)) ));
+				this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "restriction", 996864012, true)) ));
 			}
 			{
 				// Reward is read exactly like cost, one int per field name.
@@ -48,7 +48,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected global::System.Collections.Generic.Dictionary<string,int> _cost;
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
 		
 		protected global::System.Collections.Generic.Dictionary<string,int> _reward;
 		
@@ -58,7 +58,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.RestrictionsDef restriction {
+		public global::lanvetor.evtedor.defData.RestrictionsDef restriction {
 			get {
 				return this._get_restriction();
 			}
@@ -75,7 +75,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction() {
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction() {
 			return this._restriction;
 		}
 		

@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Sale offer definition. "profit", "rewards" and "tier" are always read, while "hidden" and
 	/// "restriction" are read only when present.
@@ -16,10 +16,10 @@ namespace evtedor.lanvetor.defTypes {
 			// 2.
 			this._profit = ( ((int) (global::haxe.lang.Runtime.getField_f(((object) (value) ), "profit", 894630852, true)) ) );
 			if (( global::haxe.root.Reflect.hasField(value, "restriction") )) {
-				this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "restriction", 996864012, true)) ));
+				this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "restriction", 996864012, true)) ));
 			}
 			// Rewards are always built, and OfferRewardDef leaves each absent reward kind null.
-			this._rewards = new global::evtedor.lanvetor.defTypes.OfferRewardDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "rewards", 733865508, true)) ));
+			this._rewards = new global::lanvetor.evtedor.defData.OfferRewardDef(( (global::haxe.lang.Runtime.getField(((object) (value) ), "rewards", 733865508, true)) ));
 			this._tier = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((object) (value) ), "tier", 1291633954, true));
 		}
 		
@@ -27,9 +27,9 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected int _profit;
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
 		
-		protected global::evtedor.lanvetor.defTypes.OfferRewardDef _rewards;
+		protected global::lanvetor.evtedor.defData.OfferRewardDef _rewards;
 		
 		protected string _tier;
 		
@@ -39,13 +39,13 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.OfferRewardDef rewards {
+		public global::lanvetor.evtedor.defData.OfferRewardDef rewards {
 			get {
 				return this._get_rewards();
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.RestrictionsDef restriction {
+		public global::lanvetor.evtedor.defData.RestrictionsDef restriction {
 			get {
 				return this._get_restriction();
 			}
@@ -68,12 +68,12 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.OfferRewardDef _get_rewards() {
+		protected global::lanvetor.evtedor.defData.OfferRewardDef _get_rewards() {
 			return this._rewards;
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction() {
+		protected global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction() {
 			return this._restriction;
 		}
 		

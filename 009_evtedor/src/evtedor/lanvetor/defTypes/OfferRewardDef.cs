@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Rewards granted by an offer. Every kind is optional, and a kind missing from the record
 	/// stays null rather than becoming an empty array.
@@ -11,34 +11,34 @@ namespace evtedor.lanvetor.defTypes {
 			if (( global::haxe.root.Reflect.hasField(value, "builders") )) {
 				// Built through ChildClassFactory by type name, so the instance may be a subclass,
 				// and the cast fails if the factory returns an unrelated type.
-				this._builders = ((global::evtedor.lanvetor.defTypes.CommonOfferRewardDef) (global::evtedor.lanvetor.defTypes.ChildClassFactory.create<object>("evtedor.lanvetor.defTypes.CommonOfferRewardDef", ( (global::haxe.lang.Runtime.getField(((object) (value) ), "builders", 1405410552, true)) ))) );
+				this._builders = ((global::lanvetor.evtedor.defData.CommonOfferRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonOfferRewardDef", ( (global::haxe.lang.Runtime.getField(((object) (value) ), "builders", 1405410552, true)) ))) );
 			}
 			if (( global::haxe.root.Reflect.hasField(value, "chests") )) {
 				global::haxe.root.Array chestValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "chests", 974865042, true)) );
 				int chestCount = ( chestValues.length );
-				global::evtedor.lanvetor.defTypes.ChestOfferRewardDef[] chests = new global::evtedor.lanvetor.defTypes.ChestOfferRewardDef[chestCount];
+				global::lanvetor.evtedor.defData.ChestOfferRewardDef[] chests = new global::lanvetor.evtedor.defData.ChestOfferRewardDef[chestCount];
 				// Fills the array from the last index down. The post-decrement makes the first
 				// index used count minus one, and an empty array skips the loop.
 				while (( ( chestCount-- ) > 0 )) {
-					chests[chestCount] = new global::evtedor.lanvetor.defTypes.ChestOfferRewardDef(chestValues.__get(chestCount));
+					chests[chestCount] = new global::lanvetor.evtedor.defData.ChestOfferRewardDef(chestValues.__get(chestCount));
 				}
 				this._chests = chests;
 			}
 			if (( global::haxe.root.Reflect.hasField(value, "heroBoostConsumables") )) {
 				global::haxe.root.Array consumableValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "heroBoostConsumables", 758636583, true)) );
 				int consumableCount = ( consumableValues.length );
-				global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef[] consumables = new global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef[consumableCount];
+				global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef[] consumables = new global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef[consumableCount];
 				while (( ( consumableCount-- ) > 0 )) {
-					consumables[consumableCount] = new global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef(consumableValues.__get(consumableCount));
+					consumables[consumableCount] = new global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef(consumableValues.__get(consumableCount));
 				}
 				this._heroBoostConsumables = consumables;
 			}
 			if (( global::haxe.root.Reflect.hasField(value, "heroes") )) {
 				global::haxe.root.Array heroValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "heroes", 138740456, true)) );
 				int heroCount = ( heroValues.length );
-				global::evtedor.lanvetor.defTypes.HeroOfferRewardDef[] heroes = new global::evtedor.lanvetor.defTypes.HeroOfferRewardDef[heroCount];
+				global::lanvetor.evtedor.defData.HeroOfferRewardDef[] heroes = new global::lanvetor.evtedor.defData.HeroOfferRewardDef[heroCount];
 				while (( ( heroCount-- ) > 0 )) {
-					heroes[heroCount] = new global::evtedor.lanvetor.defTypes.HeroOfferRewardDef(heroValues.__get(heroCount));
+					heroes[heroCount] = new global::lanvetor.evtedor.defData.HeroOfferRewardDef(heroValues.__get(heroCount));
 				}
 				this._heroes = heroes;
 			}
@@ -48,13 +48,13 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.CommonOfferRewardDef _builders;
+		protected global::lanvetor.evtedor.defData.CommonOfferRewardDef _builders;
 		
-		protected global::evtedor.lanvetor.defTypes.ChestOfferRewardDef[] _chests;
+		protected global::lanvetor.evtedor.defData.ChestOfferRewardDef[] _chests;
 		
-		protected global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef[] _heroBoostConsumables;
+		protected global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef[] _heroBoostConsumables;
 		
-		protected global::evtedor.lanvetor.defTypes.HeroOfferRewardDef[] _heroes;
+		protected global::lanvetor.evtedor.defData.HeroOfferRewardDef[] _heroes;
 		
 		protected global::System.Nullable<int> _realBonus;
 		
@@ -64,25 +64,25 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.HeroOfferRewardDef[] heroes {
+		public global::lanvetor.evtedor.defData.HeroOfferRewardDef[] heroes {
 			get {
 				return this._get_heroes();
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef[] heroBoostConsumables {
+		public global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef[] heroBoostConsumables {
 			get {
 				return this._get_heroBoostConsumables();
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.ChestOfferRewardDef[] chests {
+		public global::lanvetor.evtedor.defData.ChestOfferRewardDef[] chests {
 			get {
 				return this._get_chests();
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.CommonOfferRewardDef builders {
+		public global::lanvetor.evtedor.defData.CommonOfferRewardDef builders {
 			get {
 				return this._get_builders();
 			}
@@ -93,22 +93,22 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.HeroOfferRewardDef[] _get_heroes() {
+		protected global::lanvetor.evtedor.defData.HeroOfferRewardDef[] _get_heroes() {
 			return this._heroes;
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.HeroBoostConsumableOfferRewardDef[] _get_heroBoostConsumables() {
+		protected global::lanvetor.evtedor.defData.HeroBoostConsumableOfferRewardDef[] _get_heroBoostConsumables() {
 			return this._heroBoostConsumables;
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.ChestOfferRewardDef[] _get_chests() {
+		protected global::lanvetor.evtedor.defData.ChestOfferRewardDef[] _get_chests() {
 			return this._chests;
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.CommonOfferRewardDef _get_builders() {
+		protected global::lanvetor.evtedor.defData.CommonOfferRewardDef _get_builders() {
 			return this._builders;
 		}
 		

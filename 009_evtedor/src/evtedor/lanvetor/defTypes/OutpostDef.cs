@@ -1,12 +1,12 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Map item whose level table holds OutpostLevelDef entries, built when the base constructor
 	/// calls _init_levels.
 	/// </summary>
-	public class OutpostDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+	public class OutpostDef : global::lanvetor.evtedor.defData.MapItemDef {
 		public OutpostDef(object value) : base(value) {
 		}
 		
@@ -15,12 +15,12 @@ namespace evtedor.lanvetor.defTypes {
 		/// Receives the raw levels value, which must be a haxe Array. Index i of the result matches
 		/// source index i.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			global::haxe.root.Array levelValues = ((global::haxe.root.Array) (value) );
 			int levelCount = ( levelValues.length );
-			global::evtedor.lanvetor.defTypes.OutpostLevelDef[] levels = new global::evtedor.lanvetor.defTypes.OutpostLevelDef[levelCount];
+			global::lanvetor.evtedor.defData.OutpostLevelDef[] levels = new global::lanvetor.evtedor.defData.OutpostLevelDef[levelCount];
 			while (( ( levelCount-- ) > 0 )) {
-				levels[levelCount] = new global::evtedor.lanvetor.defTypes.OutpostLevelDef(levelValues.__get(levelCount));
+				levels[levelCount] = new global::lanvetor.evtedor.defData.OutpostLevelDef(levelValues.__get(levelCount));
 			}
 			return levels;
 		}

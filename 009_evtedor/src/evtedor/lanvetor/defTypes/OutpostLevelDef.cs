@@ -1,10 +1,10 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Outpost level with no fields beyond those of MapItemLevelDef.
 	/// </summary>
-	public class OutpostLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class OutpostLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public OutpostLevelDef(object value) : base(value) {
 		}
 		

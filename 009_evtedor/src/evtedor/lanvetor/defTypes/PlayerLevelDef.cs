@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Per-level player data. Both fields are required numbers, truncated to int.
 	/// </summary>

@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// One prize entry in a pack. All four fields are read unconditionally.
 	/// </summary>

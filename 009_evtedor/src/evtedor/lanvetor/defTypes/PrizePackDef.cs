@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Prize pack holding the "prizes" array, in source order.
 	/// </summary>
@@ -12,23 +12,23 @@ namespace evtedor.lanvetor.defTypes {
 				// empty PrizeDef[].
 				global::haxe.root.Array prizeValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "prizes", 829087137, true)) );
 				int prizeCount = ( prizeValues.length );
-				global::evtedor.lanvetor.defTypes.PrizeDef[] prizes = new global::evtedor.lanvetor.defTypes.PrizeDef[prizeCount];
+				global::lanvetor.evtedor.defData.PrizeDef[] prizes = new global::lanvetor.evtedor.defData.PrizeDef[prizeCount];
 				while (( ( prizeCount-- ) > 0 )) {
-					prizes[prizeCount] = new global::evtedor.lanvetor.defTypes.PrizeDef(prizeValues.__get(prizeCount));
+					prizes[prizeCount] = new global::lanvetor.evtedor.defData.PrizeDef(prizeValues.__get(prizeCount));
 				}
 				this._prizes = prizes;
 			}
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.PrizeDef[] _prizes;
+		protected global::lanvetor.evtedor.defData.PrizeDef[] _prizes;
 		
-		public global::evtedor.lanvetor.defTypes.PrizeDef[] prizes {
+		public global::lanvetor.evtedor.defData.PrizeDef[] prizes {
 			get {
 				return this._get_prizes();
 			}
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.PrizeDef[] _get_prizes() {
+		protected global::lanvetor.evtedor.defData.PrizeDef[] _get_prizes() {
 			return this._prizes;
 		}
 		

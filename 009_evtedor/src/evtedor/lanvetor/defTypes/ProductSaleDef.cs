@@ -2,7 +2,7 @@ using haxe.lang;
 using System;
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Sale definition mapping resource names to int amounts from the "resources" record.
 	/// </summary>

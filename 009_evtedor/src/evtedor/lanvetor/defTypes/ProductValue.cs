@@ -2,7 +2,7 @@ using haxe.lang;
 using System;
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Purchasable product. "icon", "resources" and "usdPrice" are required, and "hidden" is
 	/// optional.

@@ -1,11 +1,11 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Multiplier skill that boosts buildings within a radius. "battleType" and "defId" stay null
 	/// when absent, while "radius" and "stat" are required.
 	/// </summary>
-	public class RangeBuildingBoostSkillDef : global::evtedor.lanvetor.defTypes.MultiplierSkillDef {
+	public class RangeBuildingBoostSkillDef : global::lanvetor.evtedor.defData.MultiplierSkillDef {
 		public RangeBuildingBoostSkillDef(object value) : base(value) {
 			if (( global::haxe.root.Reflect.hasField(value, "battleType") )) {
 				this._battleType = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((object) (value) ), "battleType", 1517674514, true));

@@ -1,11 +1,11 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Resource generator whose level table holds ResGeneratorLevelDef entries.
 	/// </summary>
-	public class ResGeneratorDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+	public class ResGeneratorDef : global::lanvetor.evtedor.defData.MapItemDef {
 		public ResGeneratorDef(object value) : base(value) {
 		}
 		
@@ -13,12 +13,12 @@ namespace evtedor.lanvetor.defTypes {
 		/// <summary>
 		/// Requires an Array, and the result keeps the source index order.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			global::haxe.root.Array levelValues = ((global::haxe.root.Array) (value) );
 			int levelCount = ( levelValues.length );
-			global::evtedor.lanvetor.defTypes.ResGeneratorLevelDef[] levels = new global::evtedor.lanvetor.defTypes.ResGeneratorLevelDef[levelCount];
+			global::lanvetor.evtedor.defData.ResGeneratorLevelDef[] levels = new global::lanvetor.evtedor.defData.ResGeneratorLevelDef[levelCount];
 			while (( ( levelCount-- ) > 0 )) {
-				levels[levelCount] = new global::evtedor.lanvetor.defTypes.ResGeneratorLevelDef(levelValues.__get(levelCount));
+				levels[levelCount] = new global::lanvetor.evtedor.defData.ResGeneratorLevelDef(levelValues.__get(levelCount));
 			}
 			return levels;
 		}

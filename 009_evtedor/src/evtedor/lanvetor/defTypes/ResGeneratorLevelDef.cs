@@ -2,12 +2,12 @@ using haxe.lang;
 using System;
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Generator level. The base class parses common level fields first, then this adds the
 	/// "capacity" and "rate" maps.
 	/// </summary>
-	public class ResGeneratorLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class ResGeneratorLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public ResGeneratorLevelDef(object value) : base(value) {
 			{
 				// Resource name -> int capacity, e.g. { gold: 5000 } gives "gold" -> 5000.

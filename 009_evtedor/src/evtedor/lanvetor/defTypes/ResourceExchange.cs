@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Resource exchange table. "tiers" is a required array, kept in source order.
 	/// </summary>
@@ -10,24 +10,24 @@ namespace evtedor.lanvetor.defTypes {
 			{
 				global::haxe.root.Array tierValues = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(((object) (value) ), "tiers", 271563025, true)) );
 				int tierCount = ( tierValues.length );
-				global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element[] tiers = new global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element[tierCount];
+				global::lanvetor.evtedor.defData.ResourceExchange_tiers_element[] tiers = new global::lanvetor.evtedor.defData.ResourceExchange_tiers_element[tierCount];
 				// Filled back to front, so index i matches source element i.
 				while (( ( tierCount-- ) > 0 )) {
-					tiers[tierCount] = new global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element(tierValues.__get(tierCount));
+					tiers[tierCount] = new global::lanvetor.evtedor.defData.ResourceExchange_tiers_element(tierValues.__get(tierCount));
 				}
 				this._tiers = tiers;
 			}
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element[] _tiers;
+		protected global::lanvetor.evtedor.defData.ResourceExchange_tiers_element[] _tiers;
 		
-		public global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element[] tiers {
+		public global::lanvetor.evtedor.defData.ResourceExchange_tiers_element[] tiers {
 			get {
 				return this._get_tiers();
 			}
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.ResourceExchange_tiers_element[] _get_tiers() {
+		protected global::lanvetor.evtedor.defData.ResourceExchange_tiers_element[] _get_tiers() {
 			return this._tiers;
 		}
 		

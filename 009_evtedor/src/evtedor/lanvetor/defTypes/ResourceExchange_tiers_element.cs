@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// One exchange tier. Both "tier" and "value" are required numbers, truncated to int.
 	/// </summary>

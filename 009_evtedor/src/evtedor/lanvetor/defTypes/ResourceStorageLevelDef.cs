@@ -2,12 +2,12 @@ using haxe.lang;
 using System;
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Storage level. Base level fields come first, then a required "capacity" map of resource name
 	/// -&gt; int.
 	/// </summary>
-	public class ResourceStorageLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+	public class ResourceStorageLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
 		public ResourceStorageLevelDef(object value) : base(value) {
 			{
 				// Each capacity field becomes a dictionary key. An empty record gives an empty

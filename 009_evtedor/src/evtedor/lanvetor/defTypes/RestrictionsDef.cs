@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Unlock conditions. Every field is optional and left null when absent, so a check applies
 	/// only when its field is non-null.
@@ -25,7 +25,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 			// Parsed into CellRestriction only when present.
 			if (( global::haxe.root.Reflect.hasField(value, "openCell") )) {
-				this._openCell = new global::evtedor.lanvetor.defTypes.CellRestriction(( (global::haxe.lang.Runtime.getField(((object) (value) ), "openCell", 1660485260, true)) ));
+				this._openCell = new global::lanvetor.evtedor.defData.CellRestriction(( (global::haxe.lang.Runtime.getField(((object) (value) ), "openCell", 1660485260, true)) ));
 			}
 			if (( global::haxe.root.Reflect.hasField(value, "playerLevel") )) {
 				this._playerLevel = (( (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(((object) (value) ), "playerLevel", 2034350691, true))) ));
@@ -43,7 +43,7 @@ namespace evtedor.lanvetor.defTypes {
 		
 		protected string _moreExpensiveIapNotBought;
 		
-		protected global::evtedor.lanvetor.defTypes.CellRestriction _openCell;
+		protected global::lanvetor.evtedor.defData.CellRestriction _openCell;
 		
 		protected global::System.Nullable<int> _playerLevel;
 		
@@ -61,7 +61,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.CellRestriction openCell {
+		public global::lanvetor.evtedor.defData.CellRestriction openCell {
 			get {
 				return this._get_openCell();
 			}
@@ -101,7 +101,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.CellRestriction _get_openCell() {
+		protected global::lanvetor.evtedor.defData.CellRestriction _get_openCell() {
 			return this._openCell;
 		}
 		

@@ -1,10 +1,10 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Multiplier skill, optionally limited to one resource. "resourceId" stays null when absent.
 	/// </summary>
-	public class RewardIncreaseSkillDef : global::evtedor.lanvetor.defTypes.MultiplierSkillDef {
+	public class RewardIncreaseSkillDef : global::lanvetor.evtedor.defData.MultiplierSkillDef {
 		public RewardIncreaseSkillDef(object value) : base(value) {
 			if (( global::haxe.root.Reflect.hasField(value, "resourceId") )) {
 				this._resourceId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((object) (value) ), "resourceId", 1091300425, true));

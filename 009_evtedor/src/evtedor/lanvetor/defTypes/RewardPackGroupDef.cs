@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Weighted entry in a reward pack group. "weight" is required, while "reward" is optional and
 	/// stays null when absent.
@@ -8,13 +8,13 @@ namespace evtedor.lanvetor.defTypes {
 	public class RewardPackGroupDef {
 		public RewardPackGroupDef(object value) {
 			if (( global::haxe.root.Reflect.hasField(value, "reward") )) {
-				this._reward = new global::evtedor.lanvetor.defTypes.RewardPackGroupDef_reward(( (global::haxe.lang.Runtime.getField(((object) (value) ), "reward", 186260335, true)) ));
+				this._reward = new global::lanvetor.evtedor.defData.RewardPackGroupDef_reward(( (global::haxe.lang.Runtime.getField(((object) (value) ), "reward", 186260335, true)) ));
 			}
 			// Truncated to int.
 			this._weight = ( ((int) (global::haxe.lang.Runtime.getField_f(((object) (value) ), "weight", 27685240, true)) ) );
 		}
 		
-		protected global::evtedor.lanvetor.defTypes.RewardPackGroupDef_reward _reward;
+		protected global::lanvetor.evtedor.defData.RewardPackGroupDef_reward _reward;
 		
 		protected int _weight;
 		
@@ -24,7 +24,7 @@ namespace evtedor.lanvetor.defTypes {
 			}
 		}
 		
-		public global::evtedor.lanvetor.defTypes.RewardPackGroupDef_reward reward {
+		public global::lanvetor.evtedor.defData.RewardPackGroupDef_reward reward {
 			get {
 				return this._get_reward();
 			}
@@ -35,7 +35,7 @@ namespace evtedor.lanvetor.defTypes {
 		}
 		
 		
-		protected global::evtedor.lanvetor.defTypes.RewardPackGroupDef_reward _get_reward() {
+		protected global::lanvetor.evtedor.defData.RewardPackGroupDef_reward _get_reward() {
 			return this._reward;
 		}
 		

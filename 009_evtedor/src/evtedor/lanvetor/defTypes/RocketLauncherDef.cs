@@ -1,11 +1,11 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Tower with a burst reload value, whose levels are built as RocketLauncherLevelDef.
 	/// </summary>
-	public class RocketLauncherDef : global::evtedor.lanvetor.defTypes.TowerDef {
+	public class RocketLauncherDef : global::lanvetor.evtedor.defData.TowerDef {
 		public RocketLauncherDef(object value) : base(value) {
 			// Read after the base constructor has run, so _burstReload is still 0 while the base
 			// constructor calls _init_levels.
@@ -28,12 +28,12 @@ namespace evtedor.lanvetor.defTypes {
 		/// <summary>
 		/// Requires an Array, and the result keeps the source order.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			global::haxe.root.Array levelValues = ((global::haxe.root.Array) (value) );
 			int levelCount = ( levelValues.length );
-			global::evtedor.lanvetor.defTypes.RocketLauncherLevelDef[] levels = new global::evtedor.lanvetor.defTypes.RocketLauncherLevelDef[levelCount];
+			global::lanvetor.evtedor.defData.RocketLauncherLevelDef[] levels = new global::lanvetor.evtedor.defData.RocketLauncherLevelDef[levelCount];
 			while (( ( levelCount-- ) > 0 )) {
-				levels[levelCount] = new global::evtedor.lanvetor.defTypes.RocketLauncherLevelDef(levelValues.__get(levelCount));
+				levels[levelCount] = new global::lanvetor.evtedor.defData.RocketLauncherLevelDef(levelValues.__get(levelCount));
 			}
 			return levels;
 		}

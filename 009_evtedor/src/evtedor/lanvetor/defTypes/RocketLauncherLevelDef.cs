@@ -1,10 +1,10 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Tower level that adds a required "burst" count, truncated to int.
 	/// </summary>
-	public class RocketLauncherLevelDef : global::evtedor.lanvetor.defTypes.TowerLevelDef {
+	public class RocketLauncherLevelDef : global::lanvetor.evtedor.defData.TowerLevelDef {
 		public RocketLauncherLevelDef(object value) : base(value) {
 			this._burst = ( ((int) (global::haxe.lang.Runtime.getField_f(((object) (value) ), "burst", 988919200, true)) ) );
 		}

@@ -1,12 +1,12 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Storage subtype. Overriding _init_levels replaces the factory-based level creation of
 	/// ResourceStorageDef.
 	/// </summary>
-	public class SafeBoxDef : global::evtedor.lanvetor.defTypes.ResourceStorageDef {
+	public class SafeBoxDef : global::lanvetor.evtedor.defData.ResourceStorageDef {
 		public SafeBoxDef(object value) : base(value) {
 		}
 		
@@ -14,12 +14,12 @@ namespace evtedor.lanvetor.defTypes {
 		/// <summary>
 		/// Builds SafeBoxLevelDef directly, in source order.
 		/// </summary>
-		protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels(object value) {
+		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value) {
 			global::haxe.root.Array levelValues = ((global::haxe.root.Array) (value) );
 			int levelCount = ( levelValues.length );
-			global::evtedor.lanvetor.defTypes.SafeBoxLevelDef[] levels = new global::evtedor.lanvetor.defTypes.SafeBoxLevelDef[levelCount];
+			global::lanvetor.evtedor.defData.SafeBoxLevelDef[] levels = new global::lanvetor.evtedor.defData.SafeBoxLevelDef[levelCount];
 			while (( ( levelCount-- ) > 0 )) {
-				levels[levelCount] = new global::evtedor.lanvetor.defTypes.SafeBoxLevelDef(levelValues.__get(levelCount));
+				levels[levelCount] = new global::lanvetor.evtedor.defData.SafeBoxLevelDef(levelValues.__get(levelCount));
 			}
 			return levels;
 		}

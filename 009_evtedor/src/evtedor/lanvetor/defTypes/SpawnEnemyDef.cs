@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Spawn and matchmaking settings. Every field here is required, and none is guarded by
@@ -36,14 +36,14 @@ namespace evtedor.lanvetor.defTypes
             // getField_f returns a double, and the cast to int truncates it, for example 2.9
             // becomes 2.
             this._levelToRealSpawn = ((int) (haxe.lang.Runtime.getField_f(value, "levelToRealSpawn", 493906398, true)) );
-            global::evtedor.lanvetor.defTypes.LevelSpawnOffset[] _matchmakingSettings1 = default(global::evtedor.lanvetor.defTypes.LevelSpawnOffset[]);
+            global::lanvetor.evtedor.defData.LevelSpawnOffset[] _matchmakingSettings1 = default(global::lanvetor.evtedor.defData.LevelSpawnOffset[]);
             global::haxe.root.Array _g7 = ((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, "matchmakingSettings", 248245939, true)) );
             int _g8 = _g7.length;
-            global::evtedor.lanvetor.defTypes.LevelSpawnOffset[] _g9 = new global::evtedor.lanvetor.defTypes.LevelSpawnOffset[_g8];
+            global::lanvetor.evtedor.defData.LevelSpawnOffset[] _g9 = new global::lanvetor.evtedor.defData.LevelSpawnOffset[_g8];
             while (_g8 > 0) {
                 // Each element is parsed as a LevelSpawnOffset, at the same index it had in the
                 // source array.
-                _g9[((int) (_g8 - 1) )] = new global::evtedor.lanvetor.defTypes.LevelSpawnOffset(_g7.__get(((int) (_g8 - 1) )));
+                _g9[((int) (_g8 - 1) )] = new global::lanvetor.evtedor.defData.LevelSpawnOffset(_g7.__get(((int) (_g8 - 1) )));
                 _g8--;
             }
             _matchmakingSettings1 = _g9;
@@ -51,13 +51,13 @@ namespace evtedor.lanvetor.defTypes
             this._maximumNpcRating = ((int) (haxe.lang.Runtime.getField_f(value, "maximumNpcRating", 880071902, true)) );
             // Kept as a double, so fractional seconds survive.
             this._secondsToSpawn = ((double) (haxe.lang.Runtime.getField_f(value, "secondsToSpawn", 427276801, true)) );
-            global::evtedor.lanvetor.defTypes.LevelSpawnRatio[] _spawnPerLevel1 = default(global::evtedor.lanvetor.defTypes.LevelSpawnRatio[]);
+            global::lanvetor.evtedor.defData.LevelSpawnRatio[] _spawnPerLevel1 = default(global::lanvetor.evtedor.defData.LevelSpawnRatio[]);
             global::haxe.root.Array _g10 = ((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, "spawnPerLevel", 1439890626, true)) );
             int _g11 = _g10.length;
-            global::evtedor.lanvetor.defTypes.LevelSpawnRatio[] _g12 = new global::evtedor.lanvetor.defTypes.LevelSpawnRatio[_g11];
+            global::lanvetor.evtedor.defData.LevelSpawnRatio[] _g12 = new global::lanvetor.evtedor.defData.LevelSpawnRatio[_g11];
             while (_g11 > 0) {
                 // Each element is parsed as a LevelSpawnRatio, keeping the source order.
-                _g12[((int) (_g11 - 1) )] = new global::evtedor.lanvetor.defTypes.LevelSpawnRatio(_g10.__get(((int) (_g11 - 1) )));
+                _g12[((int) (_g11 - 1) )] = new global::lanvetor.evtedor.defData.LevelSpawnRatio(_g10.__get(((int) (_g11 - 1) )));
                 _g11--;
             }
             _spawnPerLevel1 = _g12;
@@ -65,20 +65,20 @@ namespace evtedor.lanvetor.defTypes
             this._spawnRnd = ((int) (haxe.lang.Runtime.getField_f(value, "spawnRnd", 2035175853, true)) );
         }
         public     int spawnRnd { get { return this._get_spawnRnd(); } }
-        public     global::evtedor.lanvetor.defTypes.LevelSpawnRatio[] spawnPerLevel { get { return this._get_spawnPerLevel(); } }
+        public     global::lanvetor.evtedor.defData.LevelSpawnRatio[] spawnPerLevel { get { return this._get_spawnPerLevel(); } }
         public     double secondsToSpawn { get { return this._get_secondsToSpawn(); } }
         public     int maximumNpcRating { get { return this._get_maximumNpcRating(); } }
-        public     global::evtedor.lanvetor.defTypes.LevelSpawnOffset[] matchmakingSettings { get { return this._get_matchmakingSettings(); } }
+        public     global::lanvetor.evtedor.defData.LevelSpawnOffset[] matchmakingSettings { get { return this._get_matchmakingSettings(); } }
         public     int levelToRealSpawn { get { return this._get_levelToRealSpawn(); } }
         public     int[] enemiesLimitInSession { get { return this._get_enemiesLimitInSession(); } }
         public     int[] enemiesLimit { get { return this._get_enemiesLimit(); } }
         protected  int[] _enemiesLimit;
         protected  int[] _enemiesLimitInSession;
         protected  int _levelToRealSpawn;
-        protected  global::evtedor.lanvetor.defTypes.LevelSpawnOffset[] _matchmakingSettings;
+        protected  global::lanvetor.evtedor.defData.LevelSpawnOffset[] _matchmakingSettings;
         protected  int _maximumNpcRating;
         protected  double _secondsToSpawn;
-        protected  global::evtedor.lanvetor.defTypes.LevelSpawnRatio[] _spawnPerLevel;
+        protected  global::lanvetor.evtedor.defData.LevelSpawnRatio[] _spawnPerLevel;
         protected  int _spawnRnd;
         protected  int[] _get_enemiesLimit(){
             return this._enemiesLimit;
@@ -95,7 +95,7 @@ namespace evtedor.lanvetor.defTypes
         }
         
         
-        protected  global::evtedor.lanvetor.defTypes.LevelSpawnOffset[] _get_matchmakingSettings(){
+        protected  global::lanvetor.evtedor.defData.LevelSpawnOffset[] _get_matchmakingSettings(){
             return this._matchmakingSettings;
         }
         
@@ -110,7 +110,7 @@ namespace evtedor.lanvetor.defTypes
         }
         
         
-        protected  global::evtedor.lanvetor.defTypes.LevelSpawnRatio[] _get_spawnPerLevel(){
+        protected  global::lanvetor.evtedor.defData.LevelSpawnRatio[] _get_spawnPerLevel(){
             return this._spawnPerLevel;
         }
         

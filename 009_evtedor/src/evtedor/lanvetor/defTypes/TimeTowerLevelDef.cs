@@ -1,11 +1,11 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Tower level with an extra required duration field.
     /// </summary>
-    public class TimeTowerLevelDef : global::evtedor.lanvetor.defTypes.TowerLevelDef {
+    public class TimeTowerLevelDef : global::lanvetor.evtedor.defData.TowerLevelDef {
         public     TimeTowerLevelDef(object value) : base(value) {
             {
                 // The value is truncated to an int, unlike SaleDef.duration, which stays a double.

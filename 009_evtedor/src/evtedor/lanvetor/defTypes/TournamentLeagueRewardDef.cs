@@ -1,7 +1,7 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Both fields are optional. A reward may carry a chest, a real amount, both, or neither.

@@ -1,13 +1,13 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Base tower. Levels are parsed in _init_levels, which the base constructor calls before this
     /// body runs.
     /// </summary>
-    public class TowerDef : global::evtedor.lanvetor.defTypes.MapItemDef {
+    public class TowerDef : global::lanvetor.evtedor.defData.MapItemDef {
         public     TowerDef(object value) : base(value) {
             {
                 // The six combat fields are required, and each is truncated to an int.
@@ -72,17 +72,17 @@ namespace evtedor.lanvetor.defTypes
         /// Builds each level through ChildClassFactory by the TowerLevelDef name. TeslaTowerDef
         /// overrides this method.
         /// </summary>
-        protected override global::evtedor.lanvetor.defTypes.MapItemLevelDef[] _init_levels (  object value ) {
-            global::evtedor.lanvetor.defTypes.TowerLevelDef[] _levels = default(global::evtedor.lanvetor.defTypes.TowerLevelDef[]);
+        protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels (  object value ) {
+            global::lanvetor.evtedor.defData.TowerLevelDef[] _levels = default(global::lanvetor.evtedor.defData.TowerLevelDef[]);
             global::haxe.root.Array _g = ((global::haxe.root.Array) (value) );
             int _g1 = _g.length;
-            global::evtedor.lanvetor.defTypes.TowerLevelDef[] _g2 = new global::evtedor.lanvetor.defTypes.TowerLevelDef[_g1];
+            global::lanvetor.evtedor.defData.TowerLevelDef[] _g2 = new global::lanvetor.evtedor.defData.TowerLevelDef[_g1];
             while (_g1 > 0) {
-                _g2[((int) (_g1 - 1) )] = ((global::evtedor.lanvetor.defTypes.TowerLevelDef) (evtedor.lanvetor.defTypes.ChildClassFactory.create<object> ( "evtedor.lanvetor.defTypes.TowerLevelDef", _g.__get(((int) (_g1 - 1) )) )) );
+                _g2[((int) (_g1 - 1) )] = ((global::lanvetor.evtedor.defData.TowerLevelDef) (global::lanvetor.ChildClassFactory.create<object> ( "lanvetor.evtedor.defData.TowerLevelDef", _g.__get(((int) (_g1 - 1) )) )) );
                 _g1--;
             }
             _levels = _g2;
-            return ((global::evtedor.lanvetor.defTypes.MapItemLevelDef[]) (_levels) );
+            return ((global::lanvetor.evtedor.defData.MapItemLevelDef[]) (_levels) );
         }
         
         

@@ -1,11 +1,11 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Tower level with a required damage value.
     /// </summary>
-    public class TowerLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+    public class TowerLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
         public     TowerLevelDef(object value) : base(value) {
             {
                 // Truncated to an int.

@@ -1,11 +1,11 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// Training ground level with a required capacity.
     /// </summary>
-    public class TrainingGroundLevelDef : global::evtedor.lanvetor.defTypes.MapItemLevelDef {
+    public class TrainingGroundLevelDef : global::lanvetor.evtedor.defData.MapItemLevelDef {
         public     TrainingGroundLevelDef(object value) : base(value) {
             {
                 // Truncated to an int.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
 
     /// <summary>
@@ -11,13 +11,13 @@ namespace evtedor.lanvetor.defTypes
     /// </summary>
     public class TutorStage   {
         public     TutorStage(object value){
-            global::evtedor.lanvetor.defTypes.TutorAction[] _actions1 = default(global::evtedor.lanvetor.defTypes.TutorAction[]);
+            global::lanvetor.evtedor.defData.TutorAction[] _actions1 = default(global::lanvetor.evtedor.defData.TutorAction[]);
             // Required. The actions keep the order given in the data.
             global::haxe.root.Array _g = ((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, "actions", 1731068925, true)) );
             int _g1 = _g.length;
-            global::evtedor.lanvetor.defTypes.TutorAction[] _g2 = new global::evtedor.lanvetor.defTypes.TutorAction[_g1];
+            global::lanvetor.evtedor.defData.TutorAction[] _g2 = new global::lanvetor.evtedor.defData.TutorAction[_g1];
             while (_g1 > 0) {
-                _g2[((int) (_g1 - 1) )] = new global::evtedor.lanvetor.defTypes.TutorAction(_g.__get(((int) (_g1 - 1) )));
+                _g2[((int) (_g1 - 1) )] = new global::lanvetor.evtedor.defData.TutorAction(_g.__get(((int) (_g1 - 1) )));
                 _g1--;
             }
             _actions1 = _g2;
@@ -59,14 +59,14 @@ namespace evtedor.lanvetor.defTypes
         public     global::System.Nullable<bool> mainTutor { get { return this._get_mainTutor(); } }
         public     global::System.Nullable<bool> disableMellano { get { return this._get_disableMellano(); } }
         public     global::System.Collections.Generic.Dictionary<string,string> args { get { return this._get_args(); } }
-        public     global::evtedor.lanvetor.defTypes.TutorAction[] actions { get { return this._get_actions(); } }
-        protected  global::evtedor.lanvetor.defTypes.TutorAction[] _actions;
+        public     global::lanvetor.evtedor.defData.TutorAction[] actions { get { return this._get_actions(); } }
+        protected  global::lanvetor.evtedor.defData.TutorAction[] _actions;
         protected  global::System.Collections.Generic.Dictionary<string,string> _args;
         protected  global::System.Nullable<bool> _disableMellano;
         protected  global::System.Nullable<bool> _mainTutor;
         protected  string _nextStage;
         protected  global::System.Nullable<int> _priority;
-        protected  global::evtedor.lanvetor.defTypes.TutorAction[] _get_actions(){
+        protected  global::lanvetor.evtedor.defData.TutorAction[] _get_actions(){
             return this._actions;
         }
         

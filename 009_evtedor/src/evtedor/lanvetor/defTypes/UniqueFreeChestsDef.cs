@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// A free chest entry. chest and dailySession are required, while desc and hidesChest are

@@ -1,12 +1,12 @@
 using haxe.lang;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// A multiplier skill that boosts a named stat. The base MultiplierSkillDef reads its own
     /// fields first.
     /// </summary>
-    public class UnitBoostSkillDef : global::evtedor.lanvetor.defTypes.MultiplierSkillDef {
+    public class UnitBoostSkillDef : global::lanvetor.evtedor.defData.MultiplierSkillDef {
         public     UnitBoostSkillDef(object value) : base(value) {
             this._stat = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "stat", 1281090516, true));
             // Optional, so the value stays null when absent.

@@ -1,25 +1,25 @@
 using haxe.lang;
 using System;
 
-namespace evtedor.lanvetor.defTypes
+namespace lanvetor.evtedor.defData
 {
     /// <summary>
     /// A unit definition built on top of UnitDefBase, which runs first.
     /// </summary>
-    public class UnitDef : global::evtedor.lanvetor.defTypes.UnitDefBase {
+    public class UnitDef : global::lanvetor.evtedor.defData.UnitDefBase {
         public     UnitDef(object value) : base(value) {
             // Null when absent, which is not the same as false.
             if (global::haxe.root.Reflect.hasField(value, "hidden")) {
                 this._hidden = ((global::System.Nullable<bool>) (((bool) (haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "hidden", 1284898666, true)) )) ) );
             }
-            global::evtedor.lanvetor.defTypes.UnitLevelDef[] _levels1 = default(global::evtedor.lanvetor.defTypes.UnitLevelDef[]);
+            global::lanvetor.evtedor.defData.UnitLevelDef[] _levels1 = default(global::lanvetor.evtedor.defData.UnitLevelDef[]);
             // Required. A missing array throws on .length, and an empty one gives a unit with no
             // levels.
             global::haxe.root.Array _g = ((global::haxe.root.Array) (haxe.lang.Runtime.getField(value, "levels", 609205871, true)) );
             int _g1 = _g.length;
-            global::evtedor.lanvetor.defTypes.UnitLevelDef[] _g2 = new global::evtedor.lanvetor.defTypes.UnitLevelDef[_g1];
+            global::lanvetor.evtedor.defData.UnitLevelDef[] _g2 = new global::lanvetor.evtedor.defData.UnitLevelDef[_g1];
             while (_g1 > 0) {
-                _g2[((int) (_g1 - 1) )] = new global::evtedor.lanvetor.defTypes.UnitLevelDef(_g.__get(((int) (_g1 - 1) )));
+                _g2[((int) (_g1 - 1) )] = new global::lanvetor.evtedor.defData.UnitLevelDef(_g.__get(((int) (_g1 - 1) )));
                 _g1--;
             }
             _levels1 = _g2;
@@ -31,23 +31,23 @@ namespace evtedor.lanvetor.defTypes
             // Optional. When absent, restriction stays null instead of holding an empty
             // RestrictionsDef.
             if (global::haxe.root.Reflect.hasField(value, "restriction")) {
-                this._restriction = new global::evtedor.lanvetor.defTypes.RestrictionsDef(haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
+                this._restriction = new global::lanvetor.evtedor.defData.RestrictionsDef(haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
             }
         }
-        public     global::evtedor.lanvetor.defTypes.RestrictionsDef restriction { get { return this._get_restriction(); } }
+        public     global::lanvetor.evtedor.defData.RestrictionsDef restriction { get { return this._get_restriction(); } }
         public     int requiredSpace { get { return this._get_requiredSpace(); } }
-        public     global::evtedor.lanvetor.defTypes.UnitLevelDef[] levels { get { return this._get_levels(); } }
+        public     global::lanvetor.evtedor.defData.UnitLevelDef[] levels { get { return this._get_levels(); } }
         public     global::System.Nullable<bool> hidden { get { return this._get_hidden(); } }
         protected  global::System.Nullable<bool> _hidden;
-        protected  global::evtedor.lanvetor.defTypes.UnitLevelDef[] _levels;
+        protected  global::lanvetor.evtedor.defData.UnitLevelDef[] _levels;
         protected  int _requiredSpace;
-        protected  global::evtedor.lanvetor.defTypes.RestrictionsDef _restriction;
+        protected  global::lanvetor.evtedor.defData.RestrictionsDef _restriction;
         protected  global::System.Nullable<bool> _get_hidden(){
             return this._hidden;
         }
         
         
-        protected  global::evtedor.lanvetor.defTypes.UnitLevelDef[] _get_levels(){
+        protected  global::lanvetor.evtedor.defData.UnitLevelDef[] _get_levels(){
             return this._levels;
         }
         
@@ -57,7 +57,7 @@ namespace evtedor.lanvetor.defTypes
         }
         
         
-        protected  global::evtedor.lanvetor.defTypes.RestrictionsDef _get_restriction(){
+        protected  global::lanvetor.evtedor.defData.RestrictionsDef _get_restriction(){
             return this._restriction;
         }
         

@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Read-only view of one unit definition, built once from a dynamic Haxe object; no setters, so
     /// values stay fixed after construction.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Read-only view of one unit level: its cost, combat stats, training time and an optional
     /// upgrade step.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// One upgrade step: its resource cost, duration, experience and optional restriction.
     /// </summary>

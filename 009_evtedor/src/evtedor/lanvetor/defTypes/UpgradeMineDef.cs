@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Mine upgrade data: a percentage bonus plus a per-key integer map of defense definitions.
     /// </summary>

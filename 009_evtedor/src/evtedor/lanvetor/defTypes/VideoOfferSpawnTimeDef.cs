@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Groups two min/max ranges, "poor" and "rich"; both are required in the source object.
     /// </summary>

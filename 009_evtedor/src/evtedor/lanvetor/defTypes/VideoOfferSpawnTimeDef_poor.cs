@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Bounds for the "poor" case; both values are kept as doubles and are not checked against each
     /// other.

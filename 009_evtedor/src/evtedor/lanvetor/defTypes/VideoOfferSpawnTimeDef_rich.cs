@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.defTypes {
+namespace lanvetor.evtedor.defData {
     /// <summary>
     /// Bounds for the "rich" case; min is not checked to be at most max.
     /// </summary>

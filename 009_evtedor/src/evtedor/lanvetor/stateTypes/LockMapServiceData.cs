@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RSG;
-using evtedor.common;
 using elravan.clientapi;
-using evtedor.core;
 using evtedor.lanvetor;
 using haxe.root;
 

@@ -1,8 +1,5 @@
 using System;
-using RSG;
-using evtedor.common;
 using elravan.clientapi;
-using evtedor.core;
 using evtedor.lanvetor;
 using haxe.root;
 
@@ -34,7 +31,7 @@ namespace evtedor.lanvetor.stateTypes {
 		/// </summary>
 		public global::evtedor.lanvetor.stateTypes.MapItem Delegate(object v) {
 			#line 532 "MapData.hx"
-			return ((global::evtedor.lanvetor.stateTypes.MapItem) (global::evtedor.core.ChildClassFactory.create< object >("evtedor.lanvetor.stateTypes.MapItem", v)) );
+			return ((global::evtedor.lanvetor.stateTypes.MapItem) (global::lanvetor.ChildClassFactory.create< object >("evtedor.lanvetor.stateTypes.MapItem", v)) );
 		}
 		
 	}
@@ -121,7 +118,7 @@ namespace evtedor.lanvetor.stateTypes {
 		
 		public global::evtedor.lanvetor.stateTypes.MapItem Delegate(object v) {
 			#line 527 "MapData.hx"
-			return ((global::evtedor.lanvetor.stateTypes.MapItem) (global::evtedor.core.ChildClassFactory.create< object >("evtedor.lanvetor.stateTypes.MapItem", v)) );
+			return ((global::evtedor.lanvetor.stateTypes.MapItem) (global::lanvetor.ChildClassFactory.create< object >("evtedor.lanvetor.stateTypes.MapItem", v)) );
 		}
 		
 	}

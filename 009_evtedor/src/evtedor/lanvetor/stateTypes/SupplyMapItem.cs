@@ -3,7 +3,7 @@ using elravan.clientapi;
 using evtedor.lanvetor.stateTypes;
 
 
-namespace evtedor.lanvetor.stateTypes {
+namespace lanvetor.evtedor.gameData {
     /// <summary>
     /// Adds nothing to MapItem; it gives supply items their own type.
     /// </summary>

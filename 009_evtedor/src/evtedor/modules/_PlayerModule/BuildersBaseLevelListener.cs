@@ -12,7 +12,7 @@ namespace evtedor.modules._PlayerModule
 		{
 		}
 		
-		public BuildersBaseLevelListener(evtedor.modules.Context ctx)
+		public BuildersBaseLevelListener(evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -21,7 +21,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules__PlayerModule_BuildersBaseLevelListener(evtedor.modules._PlayerModule.BuildersBaseLevelListener __hx_this, evtedor.modules.Context ctx)
+		public static void __hx_ctor_evtedor_modules__PlayerModule_BuildersBaseLevelListener(evtedor.modules._PlayerModule.BuildersBaseLevelListener __hx_this, evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -32,7 +32,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		public virtual void itemAdded(object item)
 		{
 			unchecked
@@ -53,7 +53,7 @@ namespace evtedor.modules._PlayerModule
 		{
 			unchecked
 			{
-				this.tryUpdateBuildersBase(evtedor.modules.CastTools.as_BuildersBase(item));
+				this.tryUpdateBuildersBase(evtedor.CastTools.as_BuildersBase(item));
 			}
 		}
 		
@@ -77,7 +77,7 @@ namespace evtedor.modules._PlayerModule
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:681: characters 22-75)");
 					}
 					
-					this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("map") ), ((string) ("builders") )}), ((double) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(evtedor.modules.CastTools.as_BuildersBaseDef(mapItemDef), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )), "maxBuilders", 1233840060, true)) ));
+					this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("map") ), ((string) ("builders") )}), ((double) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(evtedor.CastTools.as_BuildersBaseDef(mapItemDef), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )), "maxBuilders", 1233840060, true)) ));
 					return true;
 				}
 				
@@ -115,7 +115,7 @@ namespace evtedor.modules._PlayerModule
 					{
 						string itemKey = ((string) (_g1.__get(_g)) );
 						_g++;
-						if (this.tryUpdateBuildersBase(evtedor.modules.CastTools.as_BuildersBase(global::haxe.root.Reflect.field(items, itemKey))))
+						if (this.tryUpdateBuildersBase(evtedor.CastTools.as_BuildersBase(global::haxe.root.Reflect.field(items, itemKey))))
 						{
 							return ;
 						}
@@ -133,7 +133,7 @@ namespace evtedor.modules._PlayerModule
 				{
 					case 427267567:
 					{
-						this.context = ((evtedor.modules.Context) (value) );
+						this.context = ((evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -196,7 +196,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array<object> dynargs)
+		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array dynargs)
 		{
 			unchecked
 			{
@@ -254,7 +254,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+		public override void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			unchecked
 			{

@@ -13,7 +13,7 @@ namespace evtedor.modules._PlayerModule
 		{
 		}
 		
-		public EnergyListener(evtedor.modules.Context ctx)
+		public EnergyListener(evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -22,7 +22,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules__PlayerModule_EnergyListener(evtedor.modules._PlayerModule.EnergyListener __hx_this, evtedor.modules.Context ctx)
+		public static void __hx_ctor_evtedor_modules__PlayerModule_EnergyListener(evtedor.modules._PlayerModule.EnergyListener __hx_this, evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -33,7 +33,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		/// <summary>
 		/// Adds the energy of the command post at its current level as soon as it is placed,
 		/// whatever its state.
@@ -48,7 +48,7 @@ namespace evtedor.modules._PlayerModule
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:590: characters 18-63)");
 				}
 				
-				object commandPost = evtedor.modules.CastTools.as_CommandPostDef(mapItemDef);
+				object commandPost = evtedor.CastTools.as_CommandPostDef(mapItemDef);
 				if (((object) (commandPost) ) != null)
 				{
 					this.changeEnergy(((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPost, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) ));
@@ -71,7 +71,7 @@ namespace evtedor.modules._PlayerModule
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:596: characters 18-63)");
 				}
 				
-				object commandPost = evtedor.modules.CastTools.as_CommandPostDef(mapItemDef);
+				object commandPost = evtedor.CastTools.as_CommandPostDef(mapItemDef);
 				if (((object) (commandPost) ) != null)
 				{
 					this.changeEnergy(-((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPost, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) ));
@@ -94,7 +94,7 @@ namespace evtedor.modules._PlayerModule
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:602: characters 18-63)");
 				}
 				
-				object commandPost = evtedor.modules.CastTools.as_CommandPostDef(mapItemDef);
+				object commandPost = evtedor.CastTools.as_CommandPostDef(mapItemDef);
 				if (((object) (commandPost) ) != null)
 				{
 					this.changeEnergy(((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPost, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) ) - ((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPost, "levels", 609205871, true)) ).__get(((int) (oldLevel) )), "energy", 2067310792, true)) ));
@@ -143,7 +143,7 @@ namespace evtedor.modules._PlayerModule
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:617: characters 22-67)");
 						}
 						
-						object commandPost = evtedor.modules.CastTools.as_CommandPostDef(mapItemDef);
+						object commandPost = evtedor.CastTools.as_CommandPostDef(mapItemDef);
 						if (((object) (commandPost) ) == null)
 						{
 							continue;
@@ -179,7 +179,7 @@ namespace evtedor.modules._PlayerModule
 				{
 					case 427267567:
 					{
-						this.context = ((evtedor.modules.Context) (value) );
+						this.context = ((evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -242,7 +242,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array<object> dynargs)
+		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array dynargs)
 		{
 			unchecked
 			{
@@ -301,7 +301,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+		public override void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			unchecked
 			{

@@ -12,7 +12,7 @@ namespace evtedor.modules._PlayerModule
 		{
 		}
 		
-		public HeadquartersLevelListener(evtedor.modules.Context ctx)
+		public HeadquartersLevelListener(evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -21,7 +21,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules__PlayerModule_HeadquartersLevelListener(evtedor.modules._PlayerModule.HeadquartersLevelListener __hx_this, evtedor.modules.Context ctx)
+		public static void __hx_ctor_evtedor_modules__PlayerModule_HeadquartersLevelListener(evtedor.modules._PlayerModule.HeadquartersLevelListener __hx_this, evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -32,7 +32,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		public virtual void itemAdded(object item)
 		{
 			unchecked
@@ -57,7 +57,7 @@ namespace evtedor.modules._PlayerModule
 		{
 			unchecked
 			{
-				object headquarters = evtedor.modules.CastTools.as_Headquarters(item);
+				object headquarters = evtedor.CastTools.as_Headquarters(item);
 				if (((object) (headquarters) ) != null)
 				{
 					this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("headquartersLevel") )}), ((double) (global::haxe.lang.Runtime.getField_f(headquarters, "level", 1919096196, true)) ));
@@ -95,7 +95,7 @@ namespace evtedor.modules._PlayerModule
 					{
 						string itemKey = ((string) (_g1.__get(_g)) );
 						_g++;
-						object headquarters = evtedor.modules.CastTools.as_Headquarters(global::haxe.root.Reflect.field(items, itemKey));
+						object headquarters = evtedor.CastTools.as_Headquarters(global::haxe.root.Reflect.field(items, itemKey));
 						if (((object) (headquarters) ) != null)
 						{
 							this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("headquartersLevel") )}), ((double) (global::haxe.lang.Runtime.getField_f(headquarters, "level", 1919096196, true)) ));
@@ -115,7 +115,7 @@ namespace evtedor.modules._PlayerModule
 				{
 					case 427267567:
 					{
-						this.context = ((evtedor.modules.Context) (value) );
+						this.context = ((evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -172,7 +172,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array<object> dynargs)
+		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array dynargs)
 		{
 			unchecked
 			{
@@ -224,7 +224,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+		public override void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			unchecked
 			{

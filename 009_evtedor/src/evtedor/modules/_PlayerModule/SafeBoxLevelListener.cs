@@ -12,7 +12,7 @@ namespace evtedor.modules._PlayerModule
 		{
 		}
 		
-		public SafeBoxLevelListener(evtedor.modules.Context ctx)
+		public SafeBoxLevelListener(evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -21,7 +21,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules__PlayerModule_SafeBoxLevelListener(evtedor.modules._PlayerModule.SafeBoxLevelListener __hx_this, evtedor.modules.Context ctx)
+		public static void __hx_ctor_evtedor_modules__PlayerModule_SafeBoxLevelListener(evtedor.modules._PlayerModule.SafeBoxLevelListener __hx_this, evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -32,7 +32,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		/// <summary>
 		/// Matches on the type field of the item's definition rather than on a cast. If the
 		/// definition is missing, the type lookup does not equal safeBox and nothing is written.
@@ -127,7 +127,7 @@ namespace evtedor.modules._PlayerModule
 				{
 					case 427267567:
 					{
-						this.context = ((evtedor.modules.Context) (value) );
+						this.context = ((evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -190,7 +190,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array<object> dynargs)
+		public override object __hx_invokeField(string field, int hash, global::haxe.root.Array dynargs)
 		{
 			unchecked
 			{
@@ -248,7 +248,7 @@ namespace evtedor.modules._PlayerModule
 		}
 		
 		
-		public override void __hx_getFields(global::haxe.root.Array<object> baseArr)
+		public override void __hx_getFields(global::haxe.root.Array baseArr)
 		{
 			unchecked
 			{

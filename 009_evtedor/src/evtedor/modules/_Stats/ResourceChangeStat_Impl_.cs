@@ -19,7 +19,7 @@ namespace evtedor.modules._Stats
         /// back to a default (0, 1 or false) instead of throwing. A missing "current" field on
         /// self.tournament would still throw through getField_f.
         /// </summary>
-        public static object _new(string distinctId, global::evtedor.modules.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.modules.ResourceChangeReason reason)
+        public static object _new(string distinctId, global::evtedor.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.ResourceChangeReason reason)
         {
             object this1 = default(object);
             // Reason 25 is split by its first parameter into "PvP" (true) or "PvE" (false). Every

@@ -11,14 +11,14 @@ namespace evtedor.modules.algorithms {
 		public ArmyAlgorithm(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public ArmyAlgorithm(evtedor.modules.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
+		public ArmyAlgorithm(evtedor.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.modules.algorithms.ArmyAlgorithm.__hx_ctor_evtedor_modules_algorithms_ArmyAlgorithm(this, context);
 			}
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_algorithms_ArmyAlgorithm(global::evtedor.modules.algorithms.ArmyAlgorithm __hx_this, global::evtedor.modules.Context context) {
+		public static void __hx_ctor_evtedor_modules_algorithms_ArmyAlgorithm(global::evtedor.modules.algorithms.ArmyAlgorithm __hx_this, global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.algorithms.LocalOfferAlgorithmBase.__hx_ctor_evtedor_modules_algorithms_LocalOfferAlgorithmBase(__hx_this, context);
 			}

@@ -10,14 +10,14 @@ namespace evtedor.modules.algorithms {
 		public ExperienceAlgorithm(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public ExperienceAlgorithm(evtedor.modules.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
+		public ExperienceAlgorithm(evtedor.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.modules.algorithms.ExperienceAlgorithm.__hx_ctor_evtedor_modules_algorithms_ExperienceAlgorithm(this, context);
 			}
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_algorithms_ExperienceAlgorithm(global::evtedor.modules.algorithms.ExperienceAlgorithm __hx_this, global::evtedor.modules.Context context) {
+		public static void __hx_ctor_evtedor_modules_algorithms_ExperienceAlgorithm(global::evtedor.modules.algorithms.ExperienceAlgorithm __hx_this, global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.algorithms.LocalOfferAlgorithmBase.__hx_ctor_evtedor_modules_algorithms_LocalOfferAlgorithmBase(__hx_this, context);
 			}

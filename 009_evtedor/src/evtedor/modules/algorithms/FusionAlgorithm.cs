@@ -10,14 +10,14 @@ namespace evtedor.modules.algorithms {
 		public FusionAlgorithm(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public FusionAlgorithm(evtedor.modules.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
+		public FusionAlgorithm(evtedor.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.modules.algorithms.FusionAlgorithm.__hx_ctor_evtedor_modules_algorithms_FusionAlgorithm(this, context);
 			}
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_algorithms_FusionAlgorithm(global::evtedor.modules.algorithms.FusionAlgorithm __hx_this, global::evtedor.modules.Context context) {
+		public static void __hx_ctor_evtedor_modules_algorithms_FusionAlgorithm(global::evtedor.modules.algorithms.FusionAlgorithm __hx_this, global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.algorithms.LocalOfferAlgorithmBase.__hx_ctor_evtedor_modules_algorithms_LocalOfferAlgorithmBase(__hx_this, context);
 			}

@@ -10,14 +10,14 @@ namespace evtedor.modules.algorithms {
 		public HeroPartsAlgorithm(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public HeroPartsAlgorithm(evtedor.modules.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
+		public HeroPartsAlgorithm(evtedor.Context context) : base(haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.modules.algorithms.HeroPartsAlgorithm.__hx_ctor_evtedor_modules_algorithms_HeroPartsAlgorithm(this, context);
 			}
 		}
 		
 		
-		public static void __hx_ctor_evtedor_modules_algorithms_HeroPartsAlgorithm(global::evtedor.modules.algorithms.HeroPartsAlgorithm __hx_this, global::evtedor.modules.Context context) {
+		public static void __hx_ctor_evtedor_modules_algorithms_HeroPartsAlgorithm(global::evtedor.modules.algorithms.HeroPartsAlgorithm __hx_this, global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.algorithms.LocalOfferAlgorithmBase.__hx_ctor_evtedor_modules_algorithms_LocalOfferAlgorithmBase(__hx_this, context);
 			}

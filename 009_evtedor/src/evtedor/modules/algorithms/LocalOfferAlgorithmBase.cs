@@ -323,7 +323,7 @@ namespace evtedor.modules.algorithms {
             switch (hash) {
                 case 427267567:
                 {
-                    this.context = ((global::evtedor.modules.algorithms.Context) (value) );
+                    this.context = ((global::evtedor.Context) (value) );
                     return value;
                 }
 

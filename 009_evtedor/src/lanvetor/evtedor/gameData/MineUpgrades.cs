@@ -1,7 +1,5 @@
 using System;
 using haxe.lang;
-using scm;
-using scm.ds;
 using haxe.ds;
 namespace lanvetor.evtedor.gameData {
 	/// <summary>
