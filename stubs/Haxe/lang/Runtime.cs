@@ -14,7 +14,7 @@ namespace haxe.lang
 		public static readonly object undefined = new object();
 
 		private static readonly Dictionary<int, string> _names = new Dictionary<int, string>();
-		private static bool _scanned;
+		private static readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
 
 		/// <summary>The field hash the generated code passes beside each name.</summary>
 		public static int hash(string s)
@@ -35,7 +35,8 @@ namespace haxe.lang
 			return h;
 		}
 
-		/// <summary>The name behind a hash: names seen so far, else the string literals of the loaded assemblies.</summary>
+		/// <summary>The name behind a hash: names seen so far, else the string literals of the loaded assemblies
+		/// (the generated code builds anonymous objects from hashes alone).</summary>
 		public static string nameOf(int h)
 		{
 			string name;
@@ -45,20 +46,15 @@ namespace haxe.lang
 				{
 					return name;
 				}
-				if (!_scanned)
+				foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 				{
-					_scanned = true;
-					foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+					if (_scanned.Add(assembly))
 					{
 						ScanLiterals(assembly);
 					}
-					if (_names.TryGetValue(h, out name))
-					{
-						return name;
-					}
 				}
+				return _names.TryGetValue(h, out name) ? name : null;
 			}
-			return null;
 		}
 
 		// Walks the assembly's user-string heap: each entry is a compressed byte length, UTF-16 text and one flag byte.
