@@ -109,7 +109,7 @@ namespace Evtedor.Chat
             // Only these client-originated types may go out; ping is sent through
             // SendMessageToServer directly.
             if (message.Type != ServerMessageType.post
-                && message.Type != ServerMessageType.login
+                && message.Type != ServerMessageType.auth
                 && message.Type != ServerMessageType.complaint
                 && message.Type != ServerMessageType.subscribe)
             {
