@@ -10,7 +10,6 @@ using Evtedor.Gui.Data;
 using Evtedor.Locale;
 using Evtedor.Models;
 using Evtedor.Resources;
-using Evtedor.Server.API;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using lanvetor.evtedor.defData;

@@ -3,7 +3,6 @@ using Elravan.Locale;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Dialogs;
 using Evtedor.Locale;
-using Evtedor.Server.API;
 using Evtedor.Social;
 using UnityEngine;
 using UnityEngine.UI;
