@@ -1,5 +1,3 @@
-using Elravan.Configuration.Model;
-using Evtedor.Configuration.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;

@@ -1,6 +1,3 @@
-using Elravan.Configuration;
-using Elravan.Configuration.Services;
-using Evtedor.Resources;
 using Evtedor.Utils;
 using Elravan.Server;
 using Evtedor.Gui.Controllers;

@@ -7,7 +7,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
-using Elravan.Configuration;
 using Elravan.Extensions;
 using Elravan.SharedLogic;
 using Elravan.Auth;

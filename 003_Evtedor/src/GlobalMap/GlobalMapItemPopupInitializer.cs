@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evtedor.Common;
-using Elravan.Configuration;
 using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Resources;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Auth;
-using Elravan.Configuration;
 using Elravan.Graphs;
 using Elravan.Logger;
 using Elravan.Network;
@@ -12,7 +11,6 @@ using Elravan.Social.Facebook;
 using Elravan.SocialCommon;
 using Elravan.Utils;
 using Evtedor.Configuration;
-using Evtedor.Configuration.Model;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.MiniLogic;

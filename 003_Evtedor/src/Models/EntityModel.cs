@@ -2,7 +2,6 @@ using evtedor.battle;
 using evtedor.battle.skills;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
-using Elravan.Configuration;
 using System;
 using Elravan.Server.Events;
 using Evtedor.Gui;

@@ -1,4 +1,3 @@
-using Elravan.Configuration;
 using Evtedor.Configuration;
 using Evtedor.Fx;
 using Evtedor.Resources;

@@ -1,4 +1,3 @@
-using Elravan.Configuration;
 using Evtedor.Utils;
 
 namespace Evtedor.Battle.Visualization

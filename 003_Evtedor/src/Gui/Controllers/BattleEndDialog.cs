@@ -8,7 +8,6 @@ using Evtedor.Ads;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using Elravan.Common;
-using Elravan.Configuration;
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using Elravan.Locale;

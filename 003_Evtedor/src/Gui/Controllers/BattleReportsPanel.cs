@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IO.Swagger.Model;
-using Elravan.Configuration.Model;
-using Evtedor.Configuration.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;

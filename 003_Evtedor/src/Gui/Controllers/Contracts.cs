@@ -1,4 +1,3 @@
-using Elravan.Configuration;
 using lanvetor.evtedor.market;
 using System;
 using Elravan.Server.Events;

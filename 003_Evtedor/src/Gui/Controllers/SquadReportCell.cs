@@ -1,4 +1,3 @@
-using Evtedor.Configuration.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Managers;

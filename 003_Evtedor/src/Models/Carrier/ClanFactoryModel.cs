@@ -7,7 +7,6 @@ using Evtedor.SharedLogic.Events;
 using Evtedor.Tools;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using GameDefManager = Elravan.Configuration.GameDefManager;
 using DefData = lanvetor.evtedor.defData.DefData;
 
 namespace Evtedor.Models.Carrier {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Configuration;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Gui;

@@ -1,6 +1,5 @@
 using System;
 using Elravan.Common;
-using Elravan.Configuration;
 using Evtedor.Configuration;
 using Evtedor.Fx;
 using evtedor.battle.skills;
