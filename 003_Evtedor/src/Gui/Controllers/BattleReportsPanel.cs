@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IO.Swagger.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
@@ -11,7 +10,6 @@ using Evtedor.Utils;
 using Evtedor.Utils.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Experimental.UIElements;
 using UnityEngine.UI;
 using Object = System.Object;
 
