@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evtedor.Gui.Controllers
+{
+    /// <summary>
+    /// The friends the player has invited, counted against the most that count. The back button
+    /// raises OnBack, closing it any other way raises OnClosed.
+    /// </summary>
+    public class InviteListDialog : GuiController
+    {
+        [SerializeField]
+        private Text _countText = null;
+
+        private bool _back;
+
+        public event Action OnClosed;
+        public event Action OnBack;
+
+        public void Init()
+        {
+            _countText.text = _logic.Data.self.invites.users.Count + "/" + _logic.Defs.invites.maxCount;
+        }
+
+        public void OnBackClicked()
+        {
+            _back = true;
+            Close();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Action handler = _back ? OnBack : OnClosed;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+    }
+}

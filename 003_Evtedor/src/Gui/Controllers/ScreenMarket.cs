@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Locale = Elravan.Locale.Locale;
+
+namespace Evtedor.Gui.Controllers
+{
+    /// <summary>
+    /// The market: the buildings of one market type, each a MarketElement the player buys from.
+    /// CloseCallback is raised when it closes.
+    /// </summary>
+    public class ScreenMarket : GuiController
+    {
+        [SerializeField]
+        private Text _title = null;
+        [SerializeField]
+        private RectTransform _itemsContainer = null;
+        [SerializeField]
+        private GameObject _itemPrefab = null;
+
+        private readonly List<MarketElement> _elements = new List<MarketElement>();
+
+        public event Action CloseCallback;
+
+        public MarketType Type { get; private set; }
+
+        /// <summary>Opens the market named as in the defs (a MarketType name).</summary>
+        public void Init(string marketType)
+        {
+            Init(MarketManager.GetType(marketType));
+        }
+
+        public void Init(MarketType type, bool isForceMode, bool saveSelectionOnClose)
+        {
+            Init(type);
+        }
+
+        /// <summary>Opens the market of type, showing item first when it is given.</summary>
+        public void Init(MarketType type, string item = null, bool isPay = false, bool forceClose = false)
+        {
+            Type = type;
+            _title.text = Locale.TryGet("market_" + type.ToString().ToLower());
+            ClearElements();
+            foreach (var pair in _logic.Defs.mapItems)
+            {
+                if (pair.Value.marketType == null || MarketManager.GetType(pair.Value.marketType) != type)
+                {
+                    continue;
+                }
+                var element = _itemPrefab.InstantiateInParent<MarketElement>(_itemsContainer, false);
+                element.Init(pair.Key, pair.Value, _dataCenter, _guiManager);
+                _elements.Add(element);
+            }
+            if (item != null)
+            {
+                ShowItem(item, isPay, false);
+            }
+        }
+
+        /// <summary>Moves the item to the front of the list, where the player sees it first.</summary>
+        public void ShowItem(string defId, bool isPay, bool highlight)
+        {
+            var element = _elements.Find(e => e.DefId == defId);
+            if (element != null)
+            {
+                element.transform.SetAsFirstSibling();
+            }
+        }
+
+        private void ClearElements()
+        {
+            foreach (var element in _elements)
+            {
+                Destroy(element.gameObject);
+            }
+            _elements.Clear();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (CloseCallback != null)
+            {
+                CloseCallback();
+            }
+        }
+    }
+}
