@@ -12,6 +12,8 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<DispatchingDictionary<string, ResearchItem, ResearchItem>> actionsChanged;
 
+		public event Action<DispatchingDictionary<string, int, int?>> chestsChanged;
+
 		public event Action<int?> clanDonateLimitResetsChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> clanDonateResourcesChanged;
@@ -91,6 +93,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_actions();
+			}
+		}
+
+		public DispatchingDictionary<string, int, int?> chests
+		{
+			get
+			{
+				return this._get_chests();
 			}
 		}
 
@@ -392,6 +402,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _actions;
 
+		protected DispatchingDictionary<string, int, int?> _chests;
+
 		protected int? _clanDonateLimitResets;
 
 		protected DispatchingDictionary<string, int, int?> _clanDonateResources;
@@ -471,6 +483,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "actions"))
 			{
 				this._actions = new DispatchingDictionary<string, ResearchItem, ResearchItem>((string k) => k, (object v) => new ResearchItem(v), haxe.lang.Runtime.getField(value, "actions", 1731068925, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "chests"))
+			{
+				this._chests = new DispatchingDictionary<string, int, int?>((string k) => k, new PlayerData_new_514__Fun_45().Delegate, haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "clanDonateLimitResets"))
 			{
@@ -619,6 +635,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _get_actions()
 		{
 			return this._actions;
+		}
+
+		protected DispatchingDictionary<string, int, int?> _get_chests()
+		{
+			return this._chests;
 		}
 
 		protected int? _get_clanDonateLimitResets()
@@ -835,6 +856,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._actions.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "chests" :
+			    {
+			        if (!cond)
+			        {
+			            this._chests = (value == null) ? null : new DispatchingDictionary<string, int, int?>((string k) => k, new PlayerData_Dispatch_514__Fun_45().Delegate, value);
+			            if (this.chestsChanged != null)
+			            {
+			                this.chestsChanged(this._chests);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._chests == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: chests");
+			            }
+			            
+			            return this._chests.Dispatch(path, value);
 			        }
 			        
 			        break;
