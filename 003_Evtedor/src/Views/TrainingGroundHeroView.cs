@@ -16,7 +16,6 @@ using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.Events;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
@@ -237,7 +236,7 @@ namespace Evtedor.Views
 
         private void OnChangeSquadHeroClick()
         {
-            var selectScreen = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Commands);
+            var selectScreen = _guiManager.Show<ScreenHeroSelect>(DisplayMode.Hide);
             selectScreen.Init(new HeroActionData { Type = HeroActionType.Squad, SquadId = _trainingGroundId }, null, false);
         }
 

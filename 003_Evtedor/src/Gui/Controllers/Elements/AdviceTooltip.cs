@@ -5,7 +5,6 @@ using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using status;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -215,7 +214,7 @@ namespace Evtedor.Gui.Controllers.Elements
             {
                 GameStateManager.ReturnHome();
             }
-            var dialog = _guiManager.Show<ResearchDialog>(Elravan.Gui.DisplayMode.FullScreen);
+            var dialog = _guiManager.Show<ResearchDialog>(Elravan.Gui.DisplayMode.Hide);
             dialog.Init(tabIndex);
         }
 
@@ -227,7 +226,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             MapItemDef def = _logic.Defs.mapItems[defId];
-            var screen = _guiManager.TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.MainScreen);
+            var screen = _guiManager.TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.Hide);
             screen.Init(def.marketType);
             screen.ShowItem(defId, false, true);
         }
@@ -240,7 +239,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             Evtedor.Common.CameraManager.Instance.SetLookPoint(_dataCenter.MapView.GetMapItemPosition(itemId));
-            var dialog = _guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.FullScreen);
+            var dialog = _guiManager.Show<UpgradeDialog>(Elravan.Gui.DisplayMode.Hide);
             dialog.Init(_dataCenter.MapModel.GetMapItem(itemId));
         }
 
