@@ -82,8 +82,9 @@ namespace Evtedor.Tests
         [Fact]
         public void BattleRunsToItsEndWithTheResultAndLossesTheRulesGive()
         {
-            // Twelve rifles take the base: the HQ falls, and with it every other building.
-            var state = new State(MakeDefs(30), MakeInit(12, 0), null);
+            // Twelve rifles take the base, losing some to the turret: the HQ falls, and with it
+            // every other building.
+            var state = new State(MakeDefs(50), MakeInit(12, 0), null);
             ProcessResult won = Play(state, 7);
             Assert.True(won.victory);
             Assert.Equal(0, state.hq.health);
@@ -94,6 +95,7 @@ namespace Evtedor.Tests
             {
                 dead += state.attackers[i].health == 0 ? 1 : 0;
             }
+            Assert.True(dead > 0);
             Assert.Equal(dead, losses.units);
             var squad = (Squad)state.squads.__get(0);
             Assert.Equal(squad.deployedDone == squad.totalCount, ((SquadResult)won.squads.get(7)).deployed);
