@@ -42,7 +42,7 @@ namespace lanvetor{
 		/// starting from an object with no fields. An empty dictionary gives an object with no
 		/// fields, and a null dictionary throws when enumerated.
 		/// </summary>
-		private static object ToDynamicObject(global::System.Collections.Generic.Dictionary<string,int> values){
+		protected static object ToDynamicObject(global::System.Collections.Generic.Dictionary<string,int> values){
 			object result = new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[0], new double[0]);
 			foreach (global::System.Collections.Generic.KeyValuePair<string,int> entry in values){
 				global::haxe.root.Reflect.setField(result, entry.Key, ((object) (entry.Value) ));

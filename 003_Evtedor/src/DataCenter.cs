@@ -1,0 +1,107 @@
+using System;
+using Elravan.Common;
+using Elravan.Server;
+using Evtedor.Chat;
+using Evtedor.Clans;
+using Evtedor.GlobalMap;
+using Evtedor.Gui;
+using Evtedor.Models;
+using Evtedor.SharedLogic;
+using Evtedor.Tutorial;
+using Evtedor.Views.Common;
+using lanvetor.evtedor.defData;
+using lanvetor.evtedor.gameData;
+using UnityEngine;
+
+namespace Evtedor
+{
+    /// <summary>
+    /// The client's models and views of the player's world, built once over the shared logic and
+    /// handed to the screens.
+    /// </summary>
+    public class DataCenter : IDisposable
+    {
+        private readonly ISharedLogic _logic;
+
+        public DataCenter(ISharedLogic logic, GuiManager guiManager, GameObject globalMap)
+        {
+            _logic = logic;
+            PlayerModel = new PlayerModel(logic);
+            MapModel = new MapModel(logic, this);
+            HeroesModel = new HeroesModel(logic, this);
+            GlobalMapModel = new GlobalMapModel(logic, this);
+            ResearchModel = new ResearchModel(logic);
+            SquadsModel = new SquadsModel(logic, this);
+            RestrictionManager = new RestrictionManager(PlayerModel, MapModel, GlobalMapModel);
+            InboxModel = new InboxModel(logic, guiManager);
+            BattleReportsManager = new BattleReportsManager(logic);
+            ClanManager = new ClanManager(logic, this, guiManager, logic.GlobalTicks, BattleReportsManager);
+            Tournament = new TournamentModel(this, logic);
+            Tutorial = new TutorialModel(logic, guiManager, this);
+            Chat = new ChatRoom();
+            BuffModel = new BuffModel(logic);
+            DailyQuests = new DailyQuestsModel(logic);
+            Achievements = new AchievementModel(logic);
+            MapView = new MapView(this, guiManager);
+            LocationView = new LocationView(MapModel, PlayerModel);
+            LocationView.Init(this, guiManager);
+            GlobalMapView = new GlobalMapView(this, guiManager, logic.GlobalTicks);
+            GlobalMapView.Init(globalMap);
+            ClanGlobalMapView = new ClanGlobalMapView(logic, this, guiManager);
+            InboxModel.Init();
+        }
+
+        public DefData Defs
+        {
+            get { return _logic.Defs; }
+        }
+
+        public GameData Data
+        {
+            get { return _logic.Data; }
+        }
+
+        public TimeProvider TimeProvider
+        {
+            get { return _logic.TimeProvider; }
+        }
+
+        public PlayerModel PlayerModel { get; private set; }
+        public MapModel MapModel { get; private set; }
+        public HeroesModel HeroesModel { get; private set; }
+        public GlobalMapModel GlobalMapModel { get; private set; }
+        public ResearchModel ResearchModel { get; private set; }
+        public SquadsModel SquadsModel { get; private set; }
+        public RestrictionManager RestrictionManager { get; private set; }
+        public InboxModel InboxModel { get; private set; }
+        public BattleReportsManager BattleReportsManager { get; private set; }
+        public ClanManager ClanManager { get; private set; }
+        public TournamentModel Tournament { get; private set; }
+        public TutorialModel Tutorial { get; private set; }
+        public ChatRoom Chat { get; private set; }
+        public BuffModel BuffModel { get; private set; }
+        public DailyQuestsModel DailyQuests { get; private set; }
+        public AchievementModel Achievements { get; private set; }
+        public MapView MapView { get; private set; }
+        public LocationView LocationView { get; private set; }
+        public GlobalMapView GlobalMapView { get; private set; }
+        public ClanGlobalMapView ClanGlobalMapView { get; private set; }
+
+        /// <summary>
+        /// Once the game has started: the chat signs in with the session.
+        /// </summary>
+        public void OnInitializerDone(string sessionId, ProcessingQueue queue)
+        {
+            Chat.Init(_logic, sessionId);
+        }
+
+        public void Dispose()
+        {
+            MapView.Dispose();
+            LocationView.Dispose();
+            GlobalMapView.Dispose();
+            MapModel.Dispose();
+            PlayerModel.Dispose();
+        }
+    }
+}

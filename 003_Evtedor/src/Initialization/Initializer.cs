@@ -1,0 +1,120 @@
+using System;
+using Elravan.Auth;
+using Elravan.Common;
+using Elravan.Server;
+using Evtedor.Gui;
+using Evtedor.Gui.Controllers;
+using Evtedor.Initialization.Tasks;
+using Evtedor.Mellano.Events;
+using Evtedor.SharedLogic;
+using Evtedor.Utils;
+using UnityEngine;
+
+namespace Evtedor.Initialization
+{
+    /// <summary>
+    /// Starts the game: signs in, gets the player's world, builds the shared logic and the
+    /// models, and shows the player's base, with the loading screen following the tasks.
+    /// </summary>
+    public class Initializer
+    {
+        private LoadingQueue _queue;
+        private AuthTask _authTask;
+        private InitSharedLogicTask _logicTask;
+        private InitDataCenterTask _dataCenterTask;
+        private ScreenLoading _screenLoading;
+
+        public event Action Done;
+        public event Action<ILoadingTask> Error;
+        public event Action ProcessingQueueInited;
+
+        public GuiManager GuiManager { get; private set; }
+
+        public ISharedLogic SharedLogic
+        {
+            get { return _logicTask.Logic; }
+        }
+
+        public ProcessingQueue ProcessingQueue
+        {
+            get { return _logicTask.ProcessingQueue; }
+        }
+
+        public DataCenter DataCenter
+        {
+            get { return _dataCenterTask.DataCenter; }
+        }
+
+        public string SessionId
+        {
+            get { return _authTask.AuthManager.SessionId; }
+        }
+
+        public void Init(GameObject globalMap, FpsMeter fpsMeter)
+        {
+            LocationChangeEvent.SetFpsMeter(fpsMeter);
+            GuiManager = new GameObject("GuiManager").AddComponent<GuiManager>();
+            GameStateManager.SetGuiManager(GuiManager);
+            _screenLoading = GuiManager.Show<ScreenLoading>();
+
+            var authManager = new AuthManager();
+            _authTask = new AuthTask(authManager);
+            var worldTask = new GetWorldTask(authManager);
+            _logicTask = new InitSharedLogicTask(worldTask, authManager);
+            _logicTask.Complete += OnLogicInited;
+            _dataCenterTask = new InitDataCenterTask(_logicTask, GuiManager, globalMap);
+
+            _queue = new LoadingQueue(1, false, TaskQueueMode.Sequential);
+            _queue.Add(_authTask);
+            _queue.Add(worldTask);
+            _queue.Add(_logicTask);
+            _queue.Add(_dataCenterTask);
+            _queue.Add(new TutorialBattleTask(_logicTask, _dataCenterTask, worldTask, _authTask, GuiManager, _queue));
+            _queue.Add(new FacebookStoryReplayTask(_dataCenterTask, GuiManager, _queue));
+            _queue.Complete += OnQueueComplete;
+            _queue.Error += OnQueueError;
+            _screenLoading.SetProgressProvider(_queue);
+            _queue.Start();
+        }
+
+        public void Uninit()
+        {
+            _queue.Complete -= OnQueueComplete;
+            _queue.Error -= OnQueueError;
+            _queue.StopImmediately();
+        }
+
+        private void OnLogicInited(ILoadingTask task)
+        {
+            GuiManager.SetLogic(SharedLogic, null, null, null);
+            if (ProcessingQueueInited != null)
+            {
+                ProcessingQueueInited();
+            }
+        }
+
+        /// <summary>
+        /// The player's base is shown before Done, so the main screen is there when the game
+        /// turns to it.
+        /// </summary>
+        private void OnQueueComplete(ILoadingTask task)
+        {
+            GuiManager.SetLogic(SharedLogic, DataCenter, null, null);
+            DataCenter.LocationView.SetEnabled(true);
+            GuiManagerTools.ShowGui(GuiManager, DataCenter, null);
+            GuiManager.Close(_screenLoading);
+            if (Done != null)
+            {
+                Done();
+            }
+        }
+
+        private void OnQueueError(ILoadingTask task)
+        {
+            if (Error != null)
+            {
+                Error(task);
+            }
+        }
+    }
+}

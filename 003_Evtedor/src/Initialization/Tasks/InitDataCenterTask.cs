@@ -1,0 +1,35 @@
+using Evtedor.Gui;
+using UnityEngine;
+
+namespace Evtedor.Initialization.Tasks
+{
+    /// <summary>
+    /// Builds the client's models and views over the shared logic.
+    /// </summary>
+    public class InitDataCenterTask : LoadingTask
+    {
+        private readonly InitSharedLogicTask _logicTask;
+        private readonly GuiManager _guiManager;
+        private readonly GameObject _globalMap;
+
+        public InitDataCenterTask(InitSharedLogicTask logicTask, GuiManager guiManager, GameObject globalMap)
+        {
+            _logicTask = logicTask;
+            _guiManager = guiManager;
+            _globalMap = globalMap;
+        }
+
+        public DataCenter DataCenter { get; private set; }
+
+        public override string ErrorCode
+        {
+            get { return "DATA"; }
+        }
+
+        public override void Start()
+        {
+            DataCenter = new DataCenter(_logicTask.Logic, _guiManager, _globalMap);
+            OnComplete();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using Elravan.Server;
+
+namespace Evtedor.SharedLogic
+{
+    /// <summary>
+    /// The commands the client runs through the shared logic, and the ones that must reach the
+    /// server at once.
+    /// </summary>
+    public class GameCommandAPI : lanvetor.CommandAPI
+    {
+        private readonly ProcessingQueue _processingQueue;
+
+        public GameCommandAPI(Func<string, haxe.root.Array, object> executor, ProcessingQueue processingQueue) : base(executor)
+        {
+            _processingQueue = processingQueue;
+        }
+
+        /// <summary>
+        /// Runs the command, then sends the batch it joined.
+        /// </summary>
+        public SendBatchTask ExecuteAndSendBatch(Action command, bool force)
+        {
+            command();
+            return _processingQueue.SendBatch(force);
+        }
+
+        public void RewardAdReward(string adContentOption, Dictionary<string, int> args)
+        {
+            executor("rewardAdReward", new haxe.root.Array(new object[] { adContentOption, ToDynamicObject(args) }));
+        }
+
+        public void GenerateVideoOfferReward()
+        {
+            executor("generateVideoOfferReward", new haxe.root.Array(new object[] { }));
+        }
+    }
+}
