@@ -1,0 +1,285 @@
+using static evtedor.modules.ModuleTools;
+
+namespace evtedor.modules {
+	/// <summary>
+	/// Battles against global map cells and battle-report revenges. The current battle lives in
+	/// self.battle ({cellId, battleReportId}); its reward at stake ({resources, rating}) in the cell's
+	/// or report's battleReward. endBattle replays the player's actions on the battle core and
+	/// applies what the result gives.
+	/// </summary>
+	public class BattleModule : global::haxe.lang.HxObject {
+		public BattleModule(global::evtedor.Context context) {
+			this.context = context;
+		}
+		
+		
+		public global::evtedor.Context context;
+		
+		/// <summary>
+		/// The cell and outcome of the last battle this command ended, for the tutorial.
+		/// </summary>
+		public string lastCellId;
+		
+		public bool lastWin;
+		
+		public virtual void startCellBattle(string cellId, bool spendReal) {
+			if (this.context.storage._get(path("self", "globalMap", "openCells", cellId)) == null) {
+				throw error("Клетка " + cellId + " недоступна для атаки");
+			}
+			
+			this.startBattle(obj("cellId", cellId), spendReal);
+		}
+		
+		
+		public virtual void startBattleReportBattle(int battleReportId, bool spendReal) {
+			object report = this.context.storage._get(path("self", "battleReports", global::haxe.root.Std.@string(battleReportId)));
+			if (report == null) {
+				throw error("Нет отчёта о битве " + battleReportId);
+			}
+			
+			this.startBattle(obj("cellId", field(report, "cellId"), "battleReportId", battleReportId), spendReal);
+		}
+		
+		
+		/// <summary>
+		/// One battle at a time; a battle costs the squads' energy perk nothing here, and the cost
+		/// of the cell (defs globalMap.cells.id.battleCost), if any, is paid up front.
+		/// </summary>
+		public virtual void startBattle(object battle, bool spendReal) {
+			if (this.context.storage._get(path("self", "battle")) != null) {
+				throw error("Битва уже идёт");
+			}
+			
+			object cost = this.context.defs._get(path("globalMap", "cells", global::haxe.lang.Runtime.toString(field(battle, "cellId")), "battleCost"));
+			if (cost != null) {
+				this.context.modules.player.spendResources(cost, global::evtedor.ResourceChangeReason.BattleStart, spendReal);
+			}
+			
+			this.context.storage._set(path("self", "battle"), battle);
+		}
+		
+		
+		public virtual object endBattle(double time, global::haxe.root.Array actions, int duration) {
+			object battle = this.context.storage._get(path("self", "battle"));
+			if (battle == null) {
+				throw error("Битва не начата");
+			}
+			
+			string cellId = global::haxe.lang.Runtime.toString(field(battle, "cellId"));
+			global::evtedor.battle.ProcessResult result = this.runBattle(actions, duration);
+			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
+			bool player = field(cell, "playerMapId") != null || field(cell, "playerId") != null;
+			int level = toInt(field(cell, "level"));
+			object endResult = obj();
+			if (result.victory) {
+				object atStake = this.currentReward(battle);
+				object resources = field(atStake, "resources");
+				int rating = toInt(field(atStake, "rating"));
+				if (resources != null) {
+					this.context.modules.player.addResources(resources, global::evtedor.ResourceChangeReason.BattleVictory(player, this.victoryType(cellId, battle)));
+					global::haxe.root.Reflect.setField(endResult, "resources", resources);
+				}
+				
+				if (rating != 0) {
+					this.context.modules.player.changeRating(rating);
+				}
+				
+				global::haxe.root.Reflect.setField(endResult, "rating", rating);
+				this.calculateEndBattleReward(cellId, level, endResult);
+				this.context.commandEvents.events.push(global::evtedor.Event.CaptureCell(result, cellId, player));
+			}
+			
+			this.context.commandEvents.events.push(global::evtedor.Event.BattleEnd(result, player, level));
+			this.lastCellId = cellId;
+			this.lastWin = result.victory;
+			this.removeCurrentBattleReward();
+			this.context.storage._delete(path("self", "battle"));
+			return endResult;
+		}
+		
+		
+		/// <summary>
+		/// Replays the actions ({time, name, x, y, arg}) on the battle core built from the current
+		/// map and squads, up to the battle's duration.
+		/// </summary>
+		public virtual global::evtedor.battle.ProcessResult runBattle(global::haxe.root.Array actions, int duration) {
+			object mapItems = this.context.storage._get(path("map", "items"));
+			object squads = this.context.storage._get(path("self", "squads"));
+			string location = global::evtedor.BattleConverter.getCurrentLocation(this.context);
+			global::evtedor.battle.Defs defs = global::evtedor.BattleConverter.doConvertDefs(this.context, mapItems, location, squads);
+			global::evtedor.battle.InitState init = global::evtedor.BattleConverter.doConvertState(this.context, mapItems, new global::evtedor.BattleConverter_convertBattleReplay_106__Fun(mapItems, this.context), location, squads, false);
+			global::evtedor.battle.State state = new global::evtedor.battle.State(defs, init, null);
+			int next = 0;
+			for (int t = 0; state.result == null && t <= duration; t += global::evtedor.battle.State.STEP) {
+				while (next < actions.length && toInt(field(actions.__get(next), "time")) <= t) {
+					object action = actions.__get(next++);
+					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "x")), toDouble(field(action, "y")), toInt(field(action, "arg")));
+				}
+				
+				state.update(t);
+			}
+			
+			return state.getResult();
+		}
+		
+		
+		/// <summary>
+		/// The chest or hero parts a victory adds: one group of the capture reward's rewardPack
+		/// (defs captureRewards.playerBase/npcZone.levels[level].rewardPack) drawn by weight.
+		/// </summary>
+		public virtual void calculateEndBattleReward(string cellId, int level, object endResult) {
+			object levels = this.context.defs._get(path("captureRewards", this.isPlayerBase(cellId) ? "playerBase" : "npcZone", "levels"));
+			object levelDef = levels == null ? null : ((global::haxe.root.Array) levels).__get(global::System.Math.Min(level, ((global::haxe.root.Array) levels).length - 1));
+			object pack = field(levelDef, "rewardPack") == null ? null : this.context.defs._get(path("rewardPacks", global::haxe.lang.Runtime.toString(field(levelDef, "rewardPack")), "rewards"));
+			if (pack == null || ((global::haxe.root.Array) pack).length == 0) {
+				return;
+			}
+			
+			object reward = field(this.context.modules.random.weightedRandom((global::haxe.root.Array) pack, new global::evtedor.modules.BattleModule_calculateEndBattleReward_333__Fun()), "reward");
+			object chest = field(reward, "chest");
+			if (chest is global::haxe.root.Array) {
+				chest = this.context.modules.random.weightedRandom((global::haxe.root.Array) chest, new global::evtedor.modules.BattleModule_calculateEndBattleReward_405__Fun());
+			}
+			
+			if (chest != null) {
+				this.context.modules.chests.addChests(global::haxe.lang.Runtime.toString(field(chest, "id")), toInt(field(chest, "count"), 1), global::evtedor.ChestAddReason.BattleEnd);
+				global::haxe.root.Reflect.setField(endResult, "chest", chest);
+			}
+			
+			object heroPart = field(reward, "heroPart");
+			if (heroPart is global::haxe.root.Array) {
+				heroPart = this.context.modules.random.weightedRandom((global::haxe.root.Array) heroPart, new global::evtedor.modules.BattleModule_calculateEndBattleReward_442__Fun());
+			}
+			
+			if (heroPart != null) {
+				this.context.modules.prizes.grantReward(obj("heroPart", heroPart), global::evtedor.ResourceChangeReason.BattleVictory(false, global::evtedor.BattleVictoryType.Zone), global::evtedor.ChestAddReason.BattleEnd);
+				global::haxe.root.Reflect.setField(endResult, "heroPart", heroPart);
+			}
+		}
+		
+		
+		public virtual global::evtedor.BattleVictoryType victoryType(string cellId, object battle) {
+			if (field(battle, "battleReportId") != null) {
+				return global::evtedor.BattleVictoryType.Revenge;
+			}
+			
+			switch (global::haxe.lang.Runtime.toString(this.context.defs._get(path("globalMap", "cells", cellId, "type")))) {
+				case "city":
+					return global::evtedor.BattleVictoryType.City;
+				case "mine":
+					return global::evtedor.BattleVictoryType.Mine;
+				case "key":
+					return global::evtedor.BattleVictoryType.Key;
+				case "carrier":
+					return global::evtedor.BattleVictoryType.Carrier;
+				default:
+					return global::evtedor.BattleVictoryType.Zone;
+			}
+		}
+		
+		
+		public virtual bool isPlayerBase(string cellId) {
+			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
+			return field(cell, "playerMapId") != null || field(cell, "playerId") != null;
+		}
+		
+		
+		/// <summary>
+		/// Fixes what a victory on the cell will give: the capture reward's resources for the
+		/// cell's level (spread by randomSpread) and the rating getWinRating gives.
+		/// </summary>
+		public virtual void setCellBattleReward(string cellId) {
+			if (this.context.storage._get(path("self", "globalMap", "openCells", cellId)) == null) {
+				throw error("Клетка " + cellId + " не открыта");
+			}
+			
+			this.context.storage._set(path("self", "globalMap", "openCells", cellId, "battleReward"), this.makeReward(cellId));
+		}
+		
+		
+		public virtual void setBattleReportBattleReward(int battleReportId) {
+			string id = global::haxe.root.Std.@string(battleReportId);
+			object report = this.context.storage._get(path("self", "battleReports", id));
+			if (report == null) {
+				throw error("Нет отчёта о битве " + battleReportId);
+			}
+			
+			this.context.storage._set(path("self", "battleReports", id, "battleReward"), this.makeReward(global::haxe.lang.Runtime.toString(field(report, "cellId"))));
+		}
+		
+		
+		public virtual object makeReward(string cellId) {
+			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
+			global::haxe.root.Array levels = (global::haxe.root.Array) this.context.defs._get(path("captureRewards", this.isPlayerBase(cellId) ? "playerBase" : "npcZone", "levels"));
+			object resources = obj();
+			if (levels != null && levels.length > 0) {
+				object levelDef = levels.__get(global::System.Math.Min(toInt(field(cell, "level")), levels.length - 1));
+				double spread = toDouble(field(levelDef, "randomSpread"));
+				object amounts = field(levelDef, "resources");
+				global::haxe.root.Array names = global::haxe.root.Reflect.fields(amounts);
+				for (int i = 0; i < names.length; i++) {
+					string name = global::haxe.lang.Runtime.toString(names.__get(i));
+					double factor = 1.0 + spread * (2.0 * this.context.modules.random.random() - 1.0);
+					global::haxe.root.Reflect.setField(resources, name, (int) global::System.Math.Round(toDouble(field(amounts, name)) * factor));
+				}
+			}
+			
+			return obj("resources", resources, "rating", this.getWinRating(cellId));
+		}
+		
+		
+		public virtual void removeCurrentBattleReward() {
+			object battle = this.context.storage._get(path("self", "battle"));
+			if (battle == null) {
+				return;
+			}
+			
+			if (field(battle, "battleReportId") != null) {
+				string id = global::haxe.lang.Runtime.toString(field(battle, "battleReportId"));
+				if (this.context.storage._get(path("self", "battleReports", id, "battleReward")) != null) {
+					this.context.storage._delete(path("self", "battleReports", id, "battleReward"));
+				}
+			}
+			else if (this.context.storage._get(path("self", "globalMap", "openCells", global::haxe.lang.Runtime.toString(field(battle, "cellId")), "battleReward")) != null) {
+				this.context.storage._delete(path("self", "globalMap", "openCells", global::haxe.lang.Runtime.toString(field(battle, "cellId")), "battleReward"));
+			}
+		}
+		
+		
+		public virtual object currentReward(object battle) {
+			return field(battle, "battleReportId") != null ? this.context.storage._get(path("self", "battleReports", global::haxe.lang.Runtime.toString(field(battle, "battleReportId")), "battleReward")) : this.context.storage._get(path("self", "globalMap", "openCells", global::haxe.lang.Runtime.toString(field(battle, "cellId")), "battleReward"));
+		}
+		
+		
+		/// <summary>
+		/// The cell's reward at stake with the resource production perks (ZoneProduce) added.
+		/// </summary>
+		public virtual object calculateCellRewardResourceWithBonus(string cellId) {
+			return withBonus(this.context, this.context.storage._get(path("self", "globalMap", "openCells", cellId, "battleReward", "resources")));
+		}
+		
+		
+		public static object withBonus(global::evtedor.Context context, object resources) {
+			object result = obj();
+			global::haxe.root.Array names = resources == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(resources);
+			for (int i = 0; i < names.length; i++) {
+				string name = global::haxe.lang.Runtime.toString(names.__get(i));
+				double bonus = context.modules.perks.getPerksValueFromSelf("ZoneProduce", name, null);
+				global::haxe.root.Reflect.setField(result, name, (int) global::System.Math.Floor(toDouble(field(resources, name)) * (1.0 + bonus / 100.0)));
+			}
+			
+			return result;
+		}
+		
+		
+		/// <summary>
+		/// The rating a victory on the cell gives: the cell level's rating in defs globalMap
+		/// (ratingByLevel), else one point a level above zero.
+		/// </summary>
+		public virtual int getWinRating(string cellId) {
+			int level = toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "level")));
+			global::haxe.root.Array byLevel = (global::haxe.root.Array) this.context.defs._get(path("globalMap", "ratingByLevel"));
+			return byLevel != null && byLevel.length > 0 ? toInt(byLevel.__get(global::System.Math.Min(level, byLevel.length - 1))) : level + 1;
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using static evtedor.modules.ModuleTools;
+
+namespace evtedor.modules {
+	/// <summary>
+	/// Special offers: the global offer of defs offerSettings.global (one time window for
+	/// everyone) and the player's local offer (self.offers.local: packId, endTime), and the price
+	/// order of the in-app products (defs products.id = productValueId; productValues.id.usdPrice).
+	/// </summary>
+	public class OffersModule : global::haxe.lang.HxObject {
+		public OffersModule(global::evtedor.Context context) {
+			this.context = context;
+		}
+		
+		
+		public global::evtedor.Context context;
+		
+		/// <summary>
+		/// Positive when the first product costs more than the second, 0 when alike, else negative.
+		/// </summary>
+		public virtual int compareIapPrice(string iapId1, string iapId2) {
+			return global::System.Math.Sign(this.usdPrice(iapId1) - this.usdPrice(iapId2));
+		}
+		
+		
+		public virtual double usdPrice(string iapId) {
+			object valueId = this.context.defs._get(path("products", iapId));
+			return valueId == null ? 0.0 : toDouble(this.context.defs._get(path("productValues", global::haxe.lang.Runtime.toString(valueId), "usdPrice")));
+		}
+		
+		
+		public virtual object getActiveGlobalOffer(double time) {
+			object global = this.context.defs._get(path("offerSettings", "global"));
+			if (global == null || time < toDouble(field(global, "startTime")) || time >= toDouble(field(global, "endTime"))) {
+				return null;
+			}
+			
+			return global;
+		}
+		
+		
+		public virtual object getActiveLocalOffer(double time) {
+			object local = this.context.storage._get(path("self", "offers", "local"));
+			return local != null && time < toDouble(field(local, "endTime")) ? local : null;
+		}
+		
+		
+		/// <summary>
+		/// Forgets which pack of this product value was bought last, so its offer may come again.
+		/// </summary>
+		public virtual void clearLastPackBought(string productValueId) {
+			if (this.context.storage._get(path("self", "offers", "lastPackBought", productValueId)) != null) {
+				this.context.storage._delete(path("self", "offers", "lastPackBought", productValueId));
+			}
+		}
+	}
+}

@@ -1,0 +1,171 @@
+using static evtedor.modules.ModuleTools;
+
+namespace evtedor.modules {
+	/// <summary>
+	/// Recruiting units into the squads of the training grounds. A squad is
+	/// self.squads.groundId = {heroId, units: {defId, count, trainingCount}, training: {startTime,
+	/// endTime}}; it holds one unit kind, as many as the ground's level capacity leaves room for.
+	/// </summary>
+	public class UnitsModule : global::haxe.lang.HxObject {
+		public UnitsModule(global::evtedor.Context context) {
+			this.context = context;
+		}
+		
+		
+		public global::evtedor.Context context;
+		
+		public virtual void recruitUnits(int groundId, string unitId, bool spendReal, bool instant, double time) {
+			this.updateUnits(groundId, time);
+			int amount = this.recruitableCount(groundId, unitId);
+			if (amount <= 0) {
+				throw error("В отряде нет места");
+			}
+			
+			object unitLevel = this.unitLevel(unitId);
+			this.context.modules.player.spendResources(this.calculateUnitRecruitCost(groundId, unitId, instant), instant ? global::evtedor.ResourceChangeReason.UnitRecruitInstant(unitId) : global::evtedor.ResourceChangeReason.UnitRecruitStart(unitId), spendReal);
+			string id = global::haxe.root.Std.@string(groundId);
+			object units = this.context.storage._get(path("self", "squads", id, "units"));
+			int count = field(units, "defId") != null && global::haxe.lang.Runtime.toString(field(units, "defId")) == unitId ? toInt(field(units, "count")) : 0;
+			int training = field(units, "defId") != null && global::haxe.lang.Runtime.toString(field(units, "defId")) == unitId ? toInt(field(units, "trainingCount")) : 0;
+			if (instant) {
+				this.context.storage._set(path("self", "squads", id, "units"), obj("defId", unitId, "count", count + amount, "trainingCount", training));
+				return;
+			}
+			
+			double start = global::System.Math.Max(time, toDouble(this.context.storage._get(path("self", "squads", id, "training", "endTime"))));
+			this.context.storage._set(path("self", "squads", id, "units"), obj("defId", unitId, "count", count, "trainingCount", training + amount));
+			this.context.storage._set(path("self", "squads", id, "training"), obj("startTime", toDouble(this.context.storage._get(path("self", "squads", id, "training", "startTime")), time), "endTime", start + toDouble(field(unitLevel, "trainDuration")) * amount));
+		}
+		
+		
+		public virtual void recruitUnitsToAllSquads(bool spendReal, bool instant, double time) {
+			object squads = this.context.storage._get(path("self", "squads"));
+			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(squads);
+			for (int i = 0; i < ids.length; i++) {
+				object units = field(field(squads, global::haxe.lang.Runtime.toString(ids.__get(i))), "units");
+				int groundId = global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(ids.__get(i))));
+				if (field(units, "defId") != null && this.recruitableCount(groundId, global::haxe.lang.Runtime.toString(field(units, "defId"))) > 0) {
+					this.recruitUnits(groundId, global::haxe.lang.Runtime.toString(field(units, "defId")), spendReal, instant, time);
+				}
+			}
+		}
+		
+		
+		/// <summary>
+		/// What filling the squad with this unit costs: the unit level's buyCost for each unit
+		/// that fits, and for instant recruiting the training time in real as well.
+		/// </summary>
+		public virtual object calculateUnitRecruitCost(int groundId, string unitDefId, bool instant) {
+			int amount = this.recruitableCount(groundId, unitDefId);
+			object unitLevel = this.unitLevel(unitDefId);
+			object cost = global::evtedor.ResourceTools.mul(field(unitLevel, "buyCost"), amount);
+			if (instant) {
+				int duration = toInt(field(unitLevel, "trainDuration")) * amount;
+				cost = global::evtedor.ResourceTools.add(cost, obj("real", this.context.modules.resourceExchange.exchangeTime(duration, duration)));
+			}
+			
+			return cost;
+		}
+		
+		
+		/// <summary>
+		/// Moves the units whose training time has passed from training to the squad.
+		/// </summary>
+		public virtual void updateUnits(int groundId, double time) {
+			string id = global::haxe.root.Std.@string(groundId);
+			object training = this.context.storage._get(path("self", "squads", id, "training"));
+			object units = this.context.storage._get(path("self", "squads", id, "units"));
+			if (training == null || units == null || toInt(field(units, "trainingCount")) == 0) {
+				return;
+			}
+			
+			int trainingCount = toInt(field(units, "trainingCount"));
+			double start = toDouble(field(training, "startTime"));
+			double end = toDouble(field(training, "endTime"));
+			double perUnit = (end - start) / trainingCount;
+			int done = time >= end ? trainingCount : (int) global::System.Math.Floor((time - start) / perUnit);
+			if (done <= 0) {
+				return;
+			}
+			
+			this.context.storage._set(path("self", "squads", id, "units"), obj("defId", field(units, "defId"), "count", toInt(field(units, "count")) + done, "trainingCount", trainingCount - done));
+			if (done == trainingCount) {
+				this.context.storage._delete(path("self", "squads", id, "training"));
+			}
+			else {
+				this.context.storage._set(path("self", "squads", id, "training"), obj("startTime", start + perUnit * done, "endTime", end));
+			}
+		}
+		
+		
+		public virtual void updateAllSquads(double time) {
+			object squads = this.context.storage._get(path("self", "squads"));
+			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(squads);
+			for (int i = 0; i < ids.length; i++) {
+				this.updateUnits(global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(ids.__get(i)))), time);
+			}
+		}
+		
+		
+		public virtual void speedUpTraining(int groundId, double time) {
+			string id = global::haxe.root.Std.@string(groundId);
+			object training = this.context.storage._get(path("self", "squads", id, "training"));
+			if (training == null) {
+				throw error("Отряд " + id + " не обучается");
+			}
+			
+			double end = toDouble(field(training, "endTime"));
+			int remain = (int) (end - time);
+			if (remain > this.context.modules.resourceExchange.getFreeSpeedUpDuration()) {
+				string unitId = global::haxe.lang.Runtime.toString(this.context.storage._get(path("self", "squads", id, "units", "defId")));
+				this.context.modules.player.spendResources(obj("real", this.context.modules.resourceExchange.exchangeTime(remain, (int) (end - toDouble(field(training, "startTime"))))), global::evtedor.ResourceChangeReason.UnitRecruitSpeedup(unitId), null);
+			}
+			
+			this.updateUnits(groundId, end);
+		}
+		
+		
+		/// <summary>
+		/// Stops the training: the units not yet trained are dropped and their cost comes back.
+		/// </summary>
+		public virtual void abortTraining(int groundId, double time) {
+			this.updateUnits(groundId, time);
+			string id = global::haxe.root.Std.@string(groundId);
+			object units = this.context.storage._get(path("self", "squads", id, "units"));
+			int left = toInt(field(units, "trainingCount"));
+			if (left == 0) {
+				throw error("Отряд " + id + " не обучается");
+			}
+			
+			string unitId = global::haxe.lang.Runtime.toString(field(units, "defId"));
+			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(field(this.unitLevel(unitId), "buyCost"), left), global::evtedor.ResourceChangeReason.UnitRecruitAbort(unitId));
+			this.context.storage._set(path("self", "squads", id, "units", "trainingCount"), 0);
+			this.context.storage._delete(path("self", "squads", id, "training"));
+		}
+		
+		
+		public virtual int recruitableCount(int groundId, string unitId) {
+			object ground = this.context.storage._get(path("map", "items", global::haxe.root.Std.@string(groundId)));
+			if (ground == null) {
+				throw error("Нет тренировочного лагеря " + groundId);
+			}
+			
+			global::haxe.root.Array levels = (global::haxe.root.Array) this.context.defs._get(path("mapItems", global::haxe.lang.Runtime.toString(field(ground, "defId")), "levels"));
+			int capacity = toInt(field(levels.__get(toInt(field(ground, "level"))), "capacity"));
+			int space = global::System.Math.Max(1, toInt(this.context.defs._get(path("units", unitId, "requiredSpace")), 1));
+			object units = this.context.storage._get(path("self", "squads", global::haxe.root.Std.@string(groundId), "units"));
+			int used = field(units, "defId") != null && global::haxe.lang.Runtime.toString(field(units, "defId")) == unitId ? toInt(field(units, "count")) + toInt(field(units, "trainingCount")) : 0;
+			return global::System.Math.Max(0, capacity / space - used);
+		}
+		
+		
+		public virtual object unitLevel(string unitId) {
+			global::haxe.root.Array levels = (global::haxe.root.Array) this.context.defs._get(path("units", unitId, "levels"));
+			if (levels == null) {
+				throw error("Нет юнита " + unitId);
+			}
+			
+			return levels.__get(this.context.modules.research.getUnitLevel(unitId));
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using static evtedor.modules.ModuleTools;
+
+namespace evtedor.services {
+	/// <summary>
+	/// The player's role in the clan changed (role).
+	/// </summary>
+	public class ClanRoleChangedServiceHandler : global::evtedor.EvtedorServiceHandler {
+		public ClanRoleChangedServiceHandler(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		}
+		
+		
+		public ClanRoleChangedServiceHandler(global::evtedor.Context context) : base(global::haxe.lang.EmptyObject.EMPTY) {
+			global::evtedor.EvtedorServiceHandler.__hx_ctor_evtedor_EvtedorServiceHandler(this, context);
+		}
+		
+		
+		public virtual void applyResult(double time, object data) {
+			this.context.storage._set(path("self", "clanRole"), global::haxe.lang.Runtime.toString(field(data, "role")));
+		}
+		
+		
+		/// <summary>
+		/// Stores the record by id as {id, type, data: {clanRoleChanged: payload}}.
+		/// </summary>
+		public override void storeResult(object result) {
+			string id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(result, "id", 23515, true));
+			object data = new global::haxe.lang.DynamicObject(new int[]{1023679464}, new object[]{global::haxe.lang.Runtime.getField(result, "data", 1113806378, true)}, new int[]{}, new double[]{});
+			this.context.storage._set(path("self", "services", id), new global::haxe.lang.DynamicObject(new int[]{23515, 1113806378, 1292432058}, new object[]{id, data, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(result, "type", 1292432058, true))}, new int[]{}, new double[]{}));
+		}
+		
+		
+		public override void useResult(string id, double time) {
+			object record = this.context.storage._get(path("self", "services", id));
+			if (record == null) {
+				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/macro/ServiceHandlerBuilder.hx:47: characters 33-78)");
+			}
+			
+			object stored = global::haxe.lang.Runtime.getField(record, "data", 1113806378, true);
+			if (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(stored).__get(0)) != "clanRoleChanged") {
+				throw global::haxe.lang.HaxeException.wrap("Невалидные данные для сервиса с id = " + id + ". Ожидается clanRoleChanged");
+			}
+			
+			this.applyResult(time, global::haxe.lang.Runtime.getField(stored, "clanRoleChanged", 1023679464, true));
+		}
+	}
+}
