@@ -1,4 +1,3 @@
-using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
 using Evtedor.Models;

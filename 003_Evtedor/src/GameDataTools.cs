@@ -1,11 +1,8 @@
 using evtedor.lanvetor.stateTypes;
 using evtedor.lanvetor.defTypes;
-using Evtedor.MiniLogic;
 using Evtedor.Models;
-using Evtedor.Network;
 using evtedor.lanvetor;
 using Evtedor.SharedLogic;
-using Evtedor.Constants;
 
 public static class GameDataTools {
 	/// <summary>

@@ -6,7 +6,6 @@ using Evtedor.GlobalMap;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.meta;
 using Elravan.Common;
 
 /// <summary>

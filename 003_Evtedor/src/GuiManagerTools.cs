@@ -2,7 +2,6 @@ using System;
 using Elravan.Gui;
 using Evtedor;
 using Evtedor.Battle.Initialization;
-using Evtedor.DataHolders.Tables;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.PreviewScreens;

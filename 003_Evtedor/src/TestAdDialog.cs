@@ -2,7 +2,6 @@ using System;
 using Elravan.Gui;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
-using Evtedor.MembershipModel;
 using UnityEngine;
 
 /// <summary>

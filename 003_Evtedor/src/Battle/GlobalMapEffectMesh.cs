@@ -1,10 +1,8 @@
 using UnityEngine;
 using Evtedor.SharedLogic;
 using Evtedor.Common;
-using Evtedor.GUI;
 using Elravan.Gui;
 using lanvetor;
-using lanvetor.evtedor.meta;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Evtedor.Battle.Visualization;

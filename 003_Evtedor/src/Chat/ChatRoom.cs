@@ -4,7 +4,6 @@ using Elravan.Utils;
 using Evtedor.Configuration;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
-using Evtedor.Resources;
 using Evtedor.SharedLogic;
 using UnityEngine;
 using System;

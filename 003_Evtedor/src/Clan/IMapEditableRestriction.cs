@@ -6,7 +6,6 @@ using Evtedor.Battle.Initialization;
 using evtedor.battle;
 using Evtedor.GlobalMap;
 using Evtedor.Gui;
-using Evtedor.WorldMap;
 using lanvetor.evtedor.clanData;
 using Elravan.Server;
 

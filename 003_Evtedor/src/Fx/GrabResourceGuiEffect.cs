@@ -1,4 +1,3 @@
-using Evtedor.Extensions;
 using Evtedor.Gui.Controllers;
 using lanvetor.evtedor.gameData;
 using UnityEngine;

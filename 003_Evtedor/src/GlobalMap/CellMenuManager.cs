@@ -1,8 +1,6 @@
 using UnityEngine;
-using Evtedor.UI;
 using Elravan.Common;
 using Evtedor.Common;
-using Evtedor.Description;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;

@@ -4,7 +4,6 @@ using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.meta;
 using Elravan.Locale;
 using Elravan.Common;
 using Elravan.Server;

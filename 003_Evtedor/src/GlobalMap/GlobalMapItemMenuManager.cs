@@ -7,7 +7,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
-using Elravan.Extensions;
 using Elravan.SharedLogic;
 using Elravan.Auth;
 using Elravan.Locale;
@@ -16,11 +15,8 @@ using Elravan.Resources;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.meta;
 using lanvetor.evtedor.queries;
 using Elravan.Common;
-using Evtedor.DynamicButtons.Behaviours;
-using Evtedor.SharedLogic.TaskQueue;
 
 namespace Evtedor.GlobalMap
 {

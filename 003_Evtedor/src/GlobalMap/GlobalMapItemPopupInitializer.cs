@@ -6,8 +6,6 @@ using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.TaskQueue;
-using Evtedor.UI;
 using Evtedor.Views.Behaviours;
 using Elravan.Server;
 using UnityEngine;
@@ -16,14 +14,8 @@ using UnityEngine.UI;
 using lanvetor.evtedor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.queries;
-using lanvetor.evtedor.queries.buildings;
-using lanvetor.evtedor.queries.global;
-using lanvetor.evtedor.queries.pvp;
-using lanvetor.evtedor.queries.rating;
 using Elravan.Common;
-using Evtedor.DynamicButtons;
 using listPlay = lanvetor.evtedor.queries.listPlay;
-using Evtedor.DynamicButtons.Behaviours;
 using EventTriggerType = UnityEngine.EventSystems.EventTriggerType;
 
 namespace Evtedor.GlobalMap

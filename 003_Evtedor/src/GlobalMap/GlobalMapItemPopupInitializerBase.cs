@@ -2,17 +2,13 @@ using System.Collections.Generic;
 using Evtedor.Common;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.TaskQueue;
 using Evtedor.Views.Behaviours;
 using Elravan.Resources;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.queries;
-using lanvetor.evtedor.queries.buildings;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Evtedor.DynamicButtons;
-using Evtedor.DynamicButtons.Behaviours;
 using EventTriggerType = UnityEngine.EventSystems.EventTriggerType;
 
 namespace Evtedor.GlobalMap

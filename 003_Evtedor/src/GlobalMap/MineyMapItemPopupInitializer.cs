@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evtedor.Data;
-using Evtedor.Data.Map;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Views.Behaviours;
 using UnityEngine.Events;

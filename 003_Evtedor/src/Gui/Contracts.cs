@@ -1,10 +1,6 @@
-using lanvetor.evtedor.clanCreateData;
 using lanvetor;
-using lanvetor.evtedor.mapData;
 using Evtedor.Views;
-using lanvetor.evtedor.authData;
 using UnityEngine;
-using Evtedor.Gui.Views;
 using Evtedor.Mellano;
 using Evtedor.SharedLogic;
 using Evtedor.Social;

@@ -3,7 +3,6 @@ using Evtedor.SharedLogic;
 using DeltaDNA;
 using UnityEngine;
 using System.Collections.Generic;
-using lanvetor.translate;
 using Elravan.Locale;
 using Evtedor.Models;
 using evtedor.battle;

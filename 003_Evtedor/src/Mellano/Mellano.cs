@@ -1,24 +1,17 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Auth;
-using Elravan.Graphs;
-using Elravan.Logger;
 using Elravan.Network;
 using Elravan.Network.WebRequestBridge;
 using Elravan.Server;
 using Elravan.Social;
-using Elravan.Social.Facebook;
-using Elravan.SocialCommon;
 using Elravan.Utils;
 using Evtedor.Configuration;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
-using Evtedor.MiniLogic;
-using Evtedor.Network;
 using Evtedor.Mellano.Events;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
-using Evtedor.Utils.Resources;
 using UnityEngine;
 
 namespace Evtedor.Mellano {

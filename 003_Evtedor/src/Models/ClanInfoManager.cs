@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Server;
-using Evtedor.Logger;
 using Evtedor.Server;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

@@ -1,6 +1,5 @@
 using lanvetor.evtedor.gameData;
 using UnityEngine;
-using lanvetor.evtedor.mapData;
 using lanvetor.evtedor.defData;
 using Evtedor.GlobalMap;
 

@@ -4,7 +4,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Evtedor.Configuration;
 using Evtedor.Gui.Data;
-using Evtedor.Models.ItemDetailsStrategies;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;

@@ -4,7 +4,6 @@ using evtedor.battle.skills;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.gameDiff;
 
 namespace Evtedor.Models
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Gui;
-using Elravan.Logger;
 using Elravan.Network;
 using Elravan.Network.WebRequestBridge;
 using Elravan.Evtedor.Resources;

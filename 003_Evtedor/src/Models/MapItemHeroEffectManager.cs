@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using evtedor.battle;
 using evtedor.battle.skills;
-using evtedor.util;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 

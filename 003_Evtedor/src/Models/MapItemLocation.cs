@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Elravan.Api.Tick;
 
 using Evtedor.Views;
-using Evtedor.DataEntities;
 using Evtedor.Models.MapItemTickStateStrategies;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.gameData.mapItems;
 using Evtedor.SharedLogic;
 using Elravan.SharedLogic;
 using Evtedor.Clan;

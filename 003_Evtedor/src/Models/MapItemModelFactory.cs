@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.SharedLogic;
-using Evtedor.Controllers;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
@@ -9,7 +8,6 @@ using UnityEngine;
 using lanvetor.evtedor.gameData;
 using Evtedor.Models.Carrier;
 using Evtedor.Gui;
-using Evtedor.GuiDialogs;
 
 using Elravan.Common;
 using Evtedor.Mellano;

@@ -1,6 +1,5 @@
 using System;
 using elravan.clientapi;
-using elravan.clientapi.mapitem.actions;
 using Elravan.Common;
 using Evtedor.Gui.Data;
 using Evtedor.SharedLogic;
@@ -9,7 +8,6 @@ using evtedor.battle;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.gameData.plainData;
 
 namespace Evtedor.Models
 {

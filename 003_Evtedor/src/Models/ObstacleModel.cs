@@ -1,5 +1,4 @@
 using elravan.clientapi;
-using elravan.clientapi.mapitem.actions;
 using Elravan.Common;
 using Elravan.Locale;
 using evtedor.battle.skills;

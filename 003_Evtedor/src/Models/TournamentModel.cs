@@ -1,7 +1,6 @@
 using System;
 using Elravan.Server;
 using Elravan.SharedLogic;
-using Evtedor.Locale;
 using Evtedor.Mellano;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.gameData;

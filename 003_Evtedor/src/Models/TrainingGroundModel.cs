@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.Gui.Data;
 using Elravan.Locale;
 using Evtedor.Common;
 using Evtedor.Gui.Data;

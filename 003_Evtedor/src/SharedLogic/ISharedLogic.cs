@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using evtedor.battle;
-using evtedor.battle.mapObjects.mods;
 using evtedor.battle.skills;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.SharedLogic;
-using Elravan.Server.Events;
 using Elravan.Server;
-using Elravan.Game;
 using Evtedor.Mellano;
 using UnityEngine;
 using JsonFx;

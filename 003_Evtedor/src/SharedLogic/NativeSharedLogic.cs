@@ -5,7 +5,6 @@ using UnityEngine;
 using Elravan.Common;
 using Elravan.Server;
 using Elravan.SharedLogic;
-using Evtedor.Debugging;
 using Evtedor.Mellano;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;

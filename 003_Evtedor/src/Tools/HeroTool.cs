@@ -15,8 +15,6 @@ using Evtedor.Views.Common;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.playerState.map;
-using lanvetor.templates;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,18 +1,12 @@
 using Evtedor.Battle.Initialization;
 using Evtedor.Common;
 using evtedor.battle;
-using Elravan.Game;
 using UnityEngine.UI;
-using Elravan.GUI;
 using Evtedor.Battle;
 using Evtedor.SharedLogic;
 using Elravan.Server;
-using lanvetor.evtedor.battleData;
-using Evtedor.Gui.Views;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
-using Evtedor.WorldMap;
-using Evtedor.WorldMap.Contracts;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Elravan.Logger;
 
 namespace Evtedor.Tutorial
 {

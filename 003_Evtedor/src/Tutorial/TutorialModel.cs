@@ -9,7 +9,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Input;
 using Evtedor.Mellano;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Definitions;
 using Evtedor.Statistic;
 using Evtedor.Tutorial.Helpers;
 using Elravan.Gui;

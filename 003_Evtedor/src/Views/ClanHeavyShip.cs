@@ -7,8 +7,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
 using lanvetor.evtedor.clanData;
-using lanvetor.ClanData;
-using lanvetor.ClanDefinitions;
 using UnityEngine;
 using Elravan.Locale;
 

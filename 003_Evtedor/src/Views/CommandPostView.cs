@@ -5,7 +5,6 @@ using Evtedor.Gui;
 using Evtedor.Utils;
 using Evtedor.Models;
 using Evtedor.Views.Common;
-using lanvetor.ClanData;
 using UnityEngine;
 
 namespace Evtedor.Views

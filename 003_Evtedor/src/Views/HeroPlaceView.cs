@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Gui;
 using Elravan.Locale;
-using Elravan.Modules.Scheduler;
 using Evtedor.Common;
 using Evtedor.Fx;
 using Evtedor.Gui;

@@ -1,6 +1,5 @@
 using Evtedor.Configuration;
 using Evtedor.Fx;
-using Evtedor.Resources;
 using UnityEngine;
 
 namespace Evtedor.Views

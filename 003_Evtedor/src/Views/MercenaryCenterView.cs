@@ -5,7 +5,6 @@ using Elravan.Locale;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Faq;
 using Evtedor.Models;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Evtedor.Gui.Controllers;
-using Assets.Scripts.Evtedor.Models;
 using Assets.Scripts.Evtedor.Views;
 using Elravan.Common;
 using Elravan.Gui;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Evtedor.Audio;
 using lanvetor.evtedor.defData;
 using Elravan;
 using Evtedor.Common;
@@ -14,7 +13,6 @@ using Elravan.Audio;
 using Locale = Elravan.Locale.Locale;
 using Evtedor.Gui.Canvases;
 using Evtedor.Fx;
-using Evtedor.Os;
 
 namespace Evtedor.Views
 {

@@ -9,7 +9,6 @@ using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Operations;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

@@ -7,12 +7,10 @@ using Elravan.Utils;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Operations;
 using Evtedor.Models;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
-using Evtedor.Views.Services;
 using UnityEngine;
 using Assets.Scripts.Evtedor.Views;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Elravan.SharedLogic.Objects.Instances.Maps;
 using Evtedor.Battle.View;
 
 using CameraManager = Evtedor.Common.CameraManager;

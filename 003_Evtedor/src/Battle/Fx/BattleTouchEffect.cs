@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Evtedor.SharedLogic.Mechanics;
 
 using Random = UnityEngine.Random;
 

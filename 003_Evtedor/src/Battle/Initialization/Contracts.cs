@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using lanvetor.evtedor.ratings;
 using evtedor;
 using lanvetor;
 using Elravan.Common;

@@ -1,9 +1,6 @@
-using Elravan.Extensions;
 using Elravan.Audio;
 using Elravan.Notifications;
 using Elravan.SharedLogic;
-using Elravan.Ui.Dialogs;
-using Evtedor.Extensions;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Fx.Chest;

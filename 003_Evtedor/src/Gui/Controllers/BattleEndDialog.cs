@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Models;
-using Evtedor.Ads;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using Elravan.Common;

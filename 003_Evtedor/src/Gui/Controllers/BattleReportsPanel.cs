@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
-using Evtedor.Managers;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
-using Evtedor.Utils.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -8,7 +8,6 @@ using Evtedor.Battle;
 using Evtedor.Common;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Res;
 using Evtedor.Models;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
@@ -18,8 +17,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.modules;
-using lanvetor.evtedor.modules.heroesModule;
 using lanvetor.evtedor.queries;
 
 namespace Evtedor.Gui.Controllers

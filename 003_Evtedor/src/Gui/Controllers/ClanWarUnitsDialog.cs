@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.EventSystems;
 using Elravan.Gui;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Network;
 using Elravan.Server;
 using Elravan.SharedLogic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Logger;
 using UnityEngine;
 
 namespace Evtedor.Gui.Controllers

@@ -1,8 +1,6 @@
 using Elravan.Gui;
 using Elravan.Locale;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Dialogs;
-using Evtedor.Locale;
 using Evtedor.Social;
 using UnityEngine;
 using UnityEngine.UI;

@@ -14,7 +14,6 @@ using lanvetor.evtedor.gameData;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Views;
 
 using Evtedor.Models;
 using Evtedor.Utils;

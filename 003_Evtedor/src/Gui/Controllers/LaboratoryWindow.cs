@@ -6,7 +6,6 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.SharedLogic;
 using Evtedor;
-using Evtedor.Resources;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;

@@ -3,7 +3,6 @@ using Elravan.Social;
 using System.Collections.Generic;
 using System;
 using Evtedor.Social;
-using Elravan.Gui.Carousel;
 using Elravan.Gui;
 using Assets.Evtedor.Gui.Controllers;
 using Evtedor.Gui.Carousel;

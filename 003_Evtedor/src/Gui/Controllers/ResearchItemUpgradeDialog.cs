@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Locale;
-using Evtedor.GameData.Models;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
 using Evtedor.Common;
-using Evtedor.Gui.Anchors;
 using Evtedor.Utils;
-using Evtedor.Sandbox.Model;
 using Elravan.Gui;
 using Evtedor.Models;
-using Evtedor.Gui.Utils;
 using Evtedor.Tools;
 using UnityEngine;
 using UnityEngine.UI;

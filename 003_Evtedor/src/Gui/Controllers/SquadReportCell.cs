@@ -1,12 +1,7 @@
-using Evtedor.Constants;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Managers;
-using Evtedor.MiniLogic;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
-using Elravan.Logger;
 using Evtedor.Utils.GuiEffect;
-using Evtedor.Utils.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 using Hero = evtedor.lanvetor.stateTypes.Hero;

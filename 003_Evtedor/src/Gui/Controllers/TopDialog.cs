@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Gui;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.Social;
 using Evtedor.Gui.Controllers.Clans;

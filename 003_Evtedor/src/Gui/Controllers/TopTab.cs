@@ -5,11 +5,9 @@ using Elravan.Gui;
 using Evtedor.Views.Common;
 using Evtedor.SharedLogic;
 using evtedor.lanvetor.defTypes;
-using Elravan.StorageUtils;
 using Elravan.Locale;
 using Scripts.Evtedor.Social;
 using Elravan.SharedLogic;
-using Evtedor.Tournaments;
 using Elravan.Utils;
 
 namespace Evtedor.Gui.Controllers

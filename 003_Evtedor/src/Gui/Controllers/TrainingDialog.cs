@@ -9,7 +9,6 @@ using Elravan.Resources;
 using Elravan.SharedLogic;
 using Elravan.Locale;
 using Elravan.Utils;
-using Elravan.Gui.Animations;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
 using Evtedor.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evtedor.Common;
-using Evtedor.Resources;
 using Evtedor.Tools;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;
@@ -12,7 +11,6 @@ using Elravan.Locale;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Elements.Tooltips;
 using Evtedor.Gui.Data;
-using Evtedor.Menus.Hero;
 using Evtedor.Models;
 using Evtedor.Views;
 using Elravan.Gui;

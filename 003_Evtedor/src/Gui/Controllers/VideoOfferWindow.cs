@@ -1,4 +1,3 @@
-using Evtedor.Ads;
 using Evtedor.Gui;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;

@@ -1,8 +1,6 @@
 using Elravan.Locale;
 using Elravan.Utils;
 using Evtedor.SharedLogic;
-using lanvetor.evtedor.achievementsDef;
-using lanvetor.translate;
 using JsonFx.Json;
 using evtedor.battle;
 

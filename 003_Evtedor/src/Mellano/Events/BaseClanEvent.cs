@@ -1,7 +1,6 @@
 using Elravan.Locale;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.clanData;
-using lanvetor.translate;
 using JsonFx.Json;
 
 namespace Evtedor.Mellano.Events

@@ -1,28 +1,13 @@
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.Server;
-using Elravan.Services;
-using Evtedor.Army.Data.DefData;
-using Evtedor.Army.Data.GameData;
 using Evtedor.Battle;
-using Evtedor.Core;
-using Evtedor.Core.Abilities;
-using Evtedor.Data.Resources;
-using Evtedor.GruntManagement.Data.GameData;
-using Evtedor.SharedLogicExtention.Enums.AbilitySystem;
-using Evtedor.UI;
 using Elravan.SharedLogic;
 using UnityEngine;
-using Elravan.Battle;
 using Evtedor.SharedLogic;
-using Elravan.Common.EventSystem.Checks;
-using Evtedor.Content.TileMapExtentions;
 #if !STANDALONE_MAGNUM_SERVER
-using Elravan.Magnum.Client;
 #else
-using Elravan.Magnum.Server;
 #endif
 
 using DataResources = Elravan.Resources.Resources;

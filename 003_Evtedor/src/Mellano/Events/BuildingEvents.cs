@@ -1,30 +1,12 @@
 using Elravan.Social;
-using Evtedor.Data.Resources;
 using Elravan.Common;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.Server;
-using Elravan.Services;
 using Elravan.SharedLogic;
-using Evtedor.Army.Data.DefData;
-using Evtedor.Army.Data.GameData;
-using Evtedor.Battle.FirstDungeonEntryPassEvents;
-using Evtedor.Content.Serialization;
-using Evtedor.Core;
-using Evtedor.Core.Abilities;
-using Evtedor.Data.Resources;
-using Evtedor.Dungeon.Activities;
-using Evtedor.GruntManagement.Data.GameData;
-using Evtedor.Player.Data;
-using Evtedor.SharedLogicExtention.Constants;
-using Evtedor.SharedLogicExtention.Enums.AbilitySystem;
-using Evtedor.UI;
 using lanvetor;
 using UnityEngine;
 #if !STANDALONE_MAGNUM_SERVER
-using Elravan.Magnum.Client;
 #else
-using Elravan.Magnum.Server;
 #endif
 
 using DataResources= Elravan.Resources.Resources;

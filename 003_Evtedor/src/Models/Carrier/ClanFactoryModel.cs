@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Evtedor.Gui.Data;
-using Evtedor.Logger;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Events;
 using Evtedor.Tools;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

@@ -1,12 +1,9 @@
 using evtedor.battle;
 using Evtedor.Gui.Data;
-using Evtedor.Logger;
-using Evtedor.Resources;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using Evtedor.SharedLogic.Events;
 using Elravan.Locale;
 
 namespace Evtedor.Models.Carrier {

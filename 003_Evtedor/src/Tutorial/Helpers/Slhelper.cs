@@ -1,18 +1,14 @@
 using System.Collections.Generic;
-using Elravan.Logger;
 using Elravan.Evtedor.Resources;
 using Elravan.Utils;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
-using Evtedor.InApp;
 using Evtedor.SharedLogic;
-using Evtedor.Share;
 using Evtedor.Social;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.resource;
 
 namespace Evtedor.Tutorial.Helpers
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Common;
 using evtedor.battle;
 using Evtedor.Battle;
-using Evtedor.Battle.Gui;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;

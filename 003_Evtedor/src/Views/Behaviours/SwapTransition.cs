@@ -1,7 +1,6 @@
 using UnityEngine;
 using Elravan.Common;
 using Evtedor.Common;
-using Evtedor.Resources;
 using Evtedor.Views;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;

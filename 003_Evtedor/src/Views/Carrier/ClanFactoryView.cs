@@ -1,8 +1,6 @@
 using Elravan.Locale;
-using Evtedor.Gui.Global;
 using Evtedor.Utils;
 using Evtedor.Models;
-using Evtedor.Models.Effects;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using UnityEngine;

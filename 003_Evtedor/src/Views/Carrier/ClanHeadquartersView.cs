@@ -1,7 +1,5 @@
 using Evtedor.Common;
 using Evtedor.Models;
-using Evtedor.Models.Effects.Info;
-using Evtedor.Models.Effects.Info.Definition;
 using Evtedor.Utils;
 using Evtedor.Views.Common;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Elravan.Common.EventArgs;
 using Evtedor.Gui;
 using lanvetor.evtedor.defData;
 using UnityEngine;

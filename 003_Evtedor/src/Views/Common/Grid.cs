@@ -1,6 +1,5 @@
 using UnityEngine;
 using Evtedor.Common;
-using Evtedor.Models.Base;
 using Evtedor.Utils;
 
 namespace Evtedor.Views.Common

@@ -5,7 +5,6 @@ using Elravan.Resources;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Models;
-using Evtedor.Models.Base;
 using Evtedor.Views.Behaviours;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.vector;

@@ -4,9 +4,7 @@ using Evtedor.Configuration;
 using Evtedor.Fx;
 using evtedor.battle.skills;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Views;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Views.Common;
 using UnityEngine;
 namespace Evtedor.Views.Common

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Gui;
 using Elravan.Locale;
 using Evtedor.Clans;
-using Evtedor.DefExtentions;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Data;
 using Evtedor.Models;

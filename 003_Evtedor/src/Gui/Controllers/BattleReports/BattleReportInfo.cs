@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Auth;
 using Elravan.Locale;
 using Evtedor.Battle.Initialization;
-using Evtedor.Gui.Controllers.Dialogs.Loaders;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Mellano.Events;
 using Evtedor.Social;

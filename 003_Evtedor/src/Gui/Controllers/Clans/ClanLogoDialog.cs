@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.SharedLogic;
 using Evtedor.Clans;
 using Evtedor.Gui.Data;

@@ -7,7 +7,6 @@ namespace Evtedor.Gui.Controllers.Clans
 	using Evtedor.Common;
 	using Evtedor.Gui.Carousel;
 	using Elravan.Gui;
-	using Elravan.Gui.Controllers.Elements;
 	using Elravan.Locale;
 	using Elravan.Server;
 	using lanvetor.evtedor.clanData;

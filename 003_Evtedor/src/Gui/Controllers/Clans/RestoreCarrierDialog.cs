@@ -5,7 +5,6 @@ using Elravan.Locale;
 using Evtedor.Battle.Visualization;
 using Evtedor.Common;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Locations;
 using Evtedor.Models;
 using Evtedor.Tools;
 using Evtedor.Utils;

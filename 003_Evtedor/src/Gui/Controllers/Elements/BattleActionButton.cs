@@ -1,4 +1,3 @@
-using Elravan.Gui.EventSystems;
 using Evtedor.Gui;
 using Evtedor.Tutorial;
 using System;

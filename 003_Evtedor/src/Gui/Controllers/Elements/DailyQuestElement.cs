@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Elravan.Common.Resources;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.SharedLogic;
 using Evtedor.SharedLogic;
@@ -10,7 +9,6 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Evtedor.Fx;
 using Evtedor.Common;
-using lanvetor.evtedor.modules;
 using UnityEngine;
 using UnityEngine.UI;
 

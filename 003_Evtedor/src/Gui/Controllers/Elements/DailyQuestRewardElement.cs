@@ -1,12 +1,10 @@
 using System;
 using Elravan.Common.Resources;
 using Elravan.Resources;
-using Elravan.UnityUtils;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.modules;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Locale;
 using Evtedor.Fx.Chest;
-using Evtedor.Gui.Elements;
 using lanvetor.evtedor.gameData;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

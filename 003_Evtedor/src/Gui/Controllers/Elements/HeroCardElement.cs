@@ -1,6 +1,5 @@
 using System;
 using Elravan.Gui;
-using Evtedor.DebugTools;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

@@ -5,7 +5,6 @@ using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
-using Evtedor.Utils.ExtensionMethods;
 using lanvetor;
 using UnityEngine;
 using UnityEngine.UI;

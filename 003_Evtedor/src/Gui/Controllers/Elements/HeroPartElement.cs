@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using Elravan.SharedLogic;
-using Evtedor.DebugTools;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

@@ -3,7 +3,6 @@ using Elravan.Gui;
 using Elravan.Resources;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using Evtedor.Gui.Controllers.Dialogs.HeroSelectList;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
 using Evtedor.Models;

@@ -1,7 +1,6 @@
 using Evtedor.Gui;
 using lanvetor.evtedor.defData;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Dialogs;
 using Elravan.Locale;
 using Evtedor.Tutorial;
 using UnityEngine;

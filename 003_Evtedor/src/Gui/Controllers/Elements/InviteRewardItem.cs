@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Evtedor.Gui.Dialogs;
 using Evtedor.Gui;
 using lanvetor.evtedor.defData;
 using Evtedor.Models;

@@ -7,8 +7,6 @@ using Evtedor.Utils.GuiEffect;
 using Evtedor.SharedLogic;
 using evtedor.battle;
 using Elravan.Locale;
-using Evtedor.GameStateManager;
-using Elravan.GUI;
 
 namespace Evtedor.Gui.Controllers.Elements
 {

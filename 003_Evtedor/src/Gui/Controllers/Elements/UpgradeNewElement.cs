@@ -1,5 +1,4 @@
 using System;
-using Elravan.Gui.Controllers.Elements;
 using Elravan.Resources;
 using UnityEngine;
 using UnityEngine.UI;

@@ -13,7 +13,6 @@ using Evtedor.Social;
 using Evtedor;
 using Evtedor.Gui;
 using Elravan.Network.WebRequestBridge;
-using lanvetor.evtedor.gameUpdates.comp;
 using Assets.Scripts.Evtedor.Social;
 
 namespace Assets.Evtedor.Gui.Controllers

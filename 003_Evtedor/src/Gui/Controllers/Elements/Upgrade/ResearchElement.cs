@@ -1,6 +1,4 @@
 using System;
-using Elravan.EditorShared.Scalers;
-using Elravan.Logger;
 using Elravan.Resources;
 using Evtedor.Gui.Data;
 using Evtedor.Models;

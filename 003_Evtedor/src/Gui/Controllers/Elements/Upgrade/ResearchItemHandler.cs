@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.SharedLogic;
 using Evtedor.Models;
