@@ -73,6 +73,8 @@ namespace UnityEngine
         {
             var text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
+            if (type == LogType.Exception && !string.IsNullOrEmpty(stackTrace))
+                Console.Error.WriteLine(stackTrace);
             if (_logCallback != null)
                 _logCallback(text, stackTrace ?? string.Empty, type);
         }
