@@ -8,21 +8,13 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className)
         {
-            ClassName = className;
         }
-
-        public string ClassName { get; }
 
         public void CallStatic(string methodName, params object[] args)
         {
         }
 
         public T CallStatic<T>(string methodName, params object[] args)
-        {
-            return default(T);
-        }
-
-        public T GetStatic<T>(string fieldName)
         {
             return default(T);
         }

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public AnimationCullingType cullingType { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
         public bool isPlaying
         {
             get { return _playing != null; }
@@ -27,11 +25,6 @@ namespace UnityEngine
         public AnimationState this[string name]
         {
             get { return _states.FirstOrDefault(s => s.name == name); }
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            _states.Add(new AnimationState(newName, clip));
         }
 
         public AnimationClip GetClip(string name)

@@ -7,7 +7,7 @@ namespace UnityEngine
         private int _state;
         private float _stateStart;
 
-        public static int StringToHash(string name)
+        private static int StringToHash(string name)
         {
             unchecked
             {

@@ -12,10 +12,5 @@ namespace UnityEngine
         public int nameHash { get; }
 
         public float normalizedTime { get; }
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == nameHash;
-        }
     }
 }

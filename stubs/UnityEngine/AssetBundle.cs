@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public sealed class AssetBundle : Object
     {
-        public Object mainAsset { get; set; }
 
         public Object Load(string name)
         {

@@ -9,13 +9,9 @@ namespace UnityEngine
 
         public float volume { get; set; } = 1f;
 
-        public float pitch { get; set; } = 1f;
-
         public bool loop { get; set; }
 
         public bool mute { get; set; }
-
-        public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying
         {
@@ -35,14 +31,6 @@ namespace UnityEngine
         public void Pause()
         {
             _playing = false;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
         }
     }
 }

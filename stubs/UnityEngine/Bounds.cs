@@ -13,25 +13,9 @@ namespace UnityEngine
 
         public Vector3 size { get; set; }
 
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-        }
-
         public Vector3 min
         {
-            get { return center - extents; }
-        }
-
-        public Vector3 max
-        {
-            get { return center + extents; }
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
+            get { return center - size * 0.5f; }
         }
     }
 }

@@ -29,12 +29,6 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return _gameObject.tag; }
-            set { _gameObject.tag = value; }
-        }
-
         public Component GetComponent(Type type)
         {
             return _gameObject.GetComponent(type);
@@ -43,11 +37,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return _gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(string type)
-        {
-            return _gameObject.GetComponent(type);
         }
 
         public Component[] GetComponents(Type type)
@@ -90,16 +79,6 @@ namespace UnityEngine
             return _gameObject.GetComponentInParent<T>();
         }
 
-        public bool CompareTag(string tag)
-        {
-            return _gameObject.CompareTag(tag);
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            _gameObject.SendMessage(methodName, value, options);
-        }
-
         #region Unity 4 shortcuts
 
         public Renderer renderer
@@ -115,16 +94,6 @@ namespace UnityEngine
         public ParticleSystem particleSystem
         {
             get { return GetComponent<ParticleSystem>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
         }
 
         public Collider collider

@@ -1,5 +1,5 @@
 // The stand-in's own player loop (Unity runs this inside the engine): the one scene, the lifecycle
-// of MonoBehaviours, coroutines, Invoke, Destroy, Instantiate and the blank placeholders. A host
+// of MonoBehaviours, coroutines, Destroy, Instantiate and the blank placeholders. A host
 // (the example, the tests) steps it frame by frame and reads what the screen shows.
 using System;
 using System.Collections;
@@ -18,18 +18,9 @@ namespace UnityEngine
         private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private const int FillDepth = 3;
 
-        private sealed class Invocation
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public float Time;
-            public float Repeat;
-        }
-
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        private static readonly List<Invocation> _invocations = new List<Invocation>();
         private static readonly List<Object> _destroyQueue = new List<Object>();
         private static readonly List<KeyValuePair<float, Object>> _delayedDestroys = new List<KeyValuePair<float, Object>>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
@@ -42,12 +33,12 @@ namespace UnityEngine
 
         #region Host API
 
-        /// <summary>One frame: Start for new components, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>
+        /// <summary>One frame: Start for new components, Update, coroutines, LateUpdate, end of frame, Destroy.</summary>
         public static void Step(float deltaTime = 1f / 30f)
         {
             Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.unscaledTime += deltaTime;
+            Time.UnscaledTime += deltaTime;
             Time.time += Time.deltaTime;
             Time.frameCount++;
 
@@ -59,8 +50,6 @@ namespace UnityEngine
                 }
             RunLoop("FixedUpdate");
             RunLoop("Update");
-            foreach (var invocation in _invocations.ToArray())
-                RunInvocation(invocation);
             foreach (var c in _coroutines.ToArray())
                 if (!c.EndOfFrame && c.Frame < Time.frameCount && (c.WaitUntil == null || c.WaitUntil()))
                     Resume(c);
@@ -92,7 +81,6 @@ namespace UnityEngine
             _objects.Clear();
             _behaviours.Clear();
             _coroutines.Clear();
-            _invocations.Clear();
             _destroyQueue.Clear();
             _delayedDestroys.Clear();
             Time.Reset();
@@ -103,7 +91,7 @@ namespace UnityEngine
         /// the nearest object up the hierarchy that handles it.</summary>
         public static void Click(GameObject target)
         {
-            var data = new PointerEventData(EventSystem.current) {pointerPress = target, eligibleForClick = true, clickCount = 1};
+            var data = new PointerEventData(EventSystem.current);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
@@ -168,7 +156,6 @@ namespace UnityEngine
         {
             foreach (var go in _objects.Where(o => o.transform.parent == null && !o._isAsset && !o._dontDestroyOnLoad).ToArray())
                 DestroyNow(go);
-            Time.LevelLoadTime = Time.time;
             if (StartScene != null)
                 StartScene();
         }
@@ -256,7 +243,7 @@ namespace UnityEngine
                     Call(mb, method);
         }
 
-        internal static MethodInfo FindMethod(Type type, string name, int parameters)
+        private static MethodInfo FindMethod(Type type, string name, int parameters)
         {
             var key = type.FullName + "." + name + "/" + parameters;
             MethodInfo found;
@@ -276,22 +263,13 @@ namespace UnityEngine
                 Invoke(mb, method, new object[0]);
         }
 
-        internal static void CallMessage(MonoBehaviour mb, string name, object value)
-        {
-            var method = FindMethod(mb.GetType(), name, 1);
-            if (method != null)
-                Invoke(mb, method, new[] {value});
-            else if ((method = FindMethod(mb.GetType(), name, 0)) != null)
-                Invoke(mb, method, new object[0]);
-        }
-
         private static void Invoke(MonoBehaviour mb, MethodInfo method, object[] args)
         {
             try
             {
                 var result = method.Invoke(mb, args);
                 if (result is IEnumerator routine && mb.gameObject.activeInHierarchy)
-                    StartCoroutine(mb, routine, method.Name);
+                    StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e)
             {
@@ -301,13 +279,13 @@ namespace UnityEngine
 
         #endregion
 
-        #region Coroutines and Invoke
+        #region Coroutines
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
             {
-                Debug.LogError("Coroutine " + methodName + " is null");
+                Debug.LogError("Coroutine couldn't be started: the routine is null");
                 return null;
             }
             if (!owner.gameObject.activeInHierarchy)
@@ -315,7 +293,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var coroutine = new Coroutine(owner, routine, methodName);
+            var coroutine = new Coroutine(owner, routine);
             _coroutines.Add(coroutine);
             Resume(coroutine);
             return coroutine;
@@ -339,37 +317,6 @@ namespace UnityEngine
             foreach (var c in _coroutines)
                 if (c.Owner == (object) owner && which(c))
                     c.Done = true;
-        }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            _invocations.Add(new Invocation {Owner = owner, Method = method, Time = Time.time + time, Repeat = repeat});
-        }
-
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
-        {
-            _invocations.RemoveAll(i => i.Owner == (object) owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return _invocations.Any(i => i.Owner == (object) owner && i.Method == method);
-        }
-
-        private static void RunInvocation(Invocation invocation)
-        {
-            if (invocation.Owner._destroyed)
-            {
-                _invocations.Remove(invocation);
-                return;
-            }
-            if (invocation.Time > Time.time || !invocation.Owner.gameObject.activeInHierarchy)
-                return;
-            if (invocation.Repeat > 0f)
-                invocation.Time += invocation.Repeat;
-            else
-                _invocations.Remove(invocation);
-            Call(invocation.Owner, invocation.Method);
         }
 
         #endregion
@@ -442,7 +389,6 @@ namespace UnityEngine
         {
             _behaviours.Remove(mb);
             StopCoroutines(mb, c => true);
-            CancelInvokes(mb, null);
         }
 
         #endregion
@@ -476,7 +422,6 @@ namespace UnityEngine
             go._activeSelf = source._activeSelf;
             go._placeholder = source._placeholder;
             go.layer = source.layer;
-            go.tag = source.tag;
             map[source] = go;
             foreach (var original in source._components)
             {

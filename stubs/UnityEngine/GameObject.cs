@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool _isAsset;
         internal bool _placeholder;
         internal bool _dontDestroyOnLoad;
-        private string _tag = "Untagged";
 
         public GameObject() : this("New Game Object")
         {
@@ -20,12 +19,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, true)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var type in components)
-                AddComponent(type);
         }
 
         internal GameObject(string name, bool withTransform)
@@ -52,12 +45,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public string tag
-        {
-            get { return _tag; }
-            set { _tag = value; }
-        }
-
         public bool activeSelf
         {
             get { return _activeSelf; }
@@ -83,8 +70,6 @@ namespace UnityEngine
                 return _activeSelf && !_destroyed && (parent == null || parent.gameObject.ActiveInTree);
             }
         }
-
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -117,11 +102,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return (T) (object) GetComponent(typeof(T));
-        }
-
-        public Component GetComponent(string type)
-        {
-            return _components.FirstOrDefault(c => c.GetType().Name == type && !c._destroyed);
         }
 
         public Component[] GetComponents(Type type)
@@ -182,17 +162,6 @@ namespace UnityEngine
             return (T) (object) GetComponentInParent(typeof(T));
         }
 
-        public bool CompareTag(string tag)
-        {
-            return _tag == tag;
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in _components.OfType<MonoBehaviour>().ToArray())
-                EngineHost.CallMessage(c, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             foreach (var go in EngineHost.SceneGameObjects())
@@ -216,16 +185,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return EngineHost.SceneGameObjects().FirstOrDefault(go => go.activeInHierarchy && go._tag == tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineHost.SceneGameObjects().Where(go => go.activeInHierarchy && go._tag == tag).ToArray();
-        }
-
         #region Unity 4 shortcuts
 
         public Renderer renderer
@@ -241,16 +200,6 @@ namespace UnityEngine
         public ParticleSystem particleSystem
         {
             get { return GetComponent<ParticleSystem>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
         }
 
         public Collider collider

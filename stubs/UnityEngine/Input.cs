@@ -13,11 +13,6 @@ namespace UnityEngine
             get { return new Touch[0]; }
         }
 
-        public static int touchCount
-        {
-            get { return 0; }
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return false;
@@ -29,11 +24,6 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButton(int button)
         {
             return false;
         }

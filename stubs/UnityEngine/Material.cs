@@ -5,36 +5,25 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+        private Dictionary<string, object> _properties = new Dictionary<string, object>();
 
         public Material(Shader shader)
         {
-            this.shader = shader;
-        }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            _properties = new Dictionary<string, object>(source._properties);
         }
 
         private Material()
         {
         }
 
-        public Shader shader { get; set; }
+        internal override void Cloned()
+        {
+            _properties = new Dictionary<string, object>(_properties);
+        }
 
         public Color color
         {
             get { return GetColor("_Color"); }
             set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
         }
 
         public bool HasProperty(string propertyName)
@@ -50,11 +39,8 @@ namespace UnityEngine
 
         public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
         public void SetColor(string propertyName, Color color) { _properties[propertyName] = color; }
-        public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
         public void SetFloat(string propertyName, float value) { _properties[propertyName] = value; }
-        public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
         public void SetVector(string propertyName, Vector4 vector) { _properties[propertyName] = vector; }
-        public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
         public void SetTexture(string propertyName, Texture texture) { _properties[propertyName] = texture; }
 
         public bool SetPass(int pass)

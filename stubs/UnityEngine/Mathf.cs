@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public const float PI = (float) Math.PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public const float Epsilon = float.Epsilon;
@@ -15,16 +14,10 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Sin(float f) { return (float) Math.Sin(f); }
-        public static float Cos(float f) { return (float) Math.Cos(f); }
-        public static float Atan2(float y, float x) { return (float) Math.Atan2(y, x); }
-        public static float Sqrt(float f) { return (float) Math.Sqrt(f); }
         public static float Pow(float f, float p) { return (float) Math.Pow(f, p); }
-        public static float Log(float f) { return (float) Math.Log(f); }
         public static float Round(float f) { return (float) Math.Round(f, MidpointRounding.ToEven); }
         public static int RoundToInt(float f) { return (int) Math.Round(f, MidpointRounding.ToEven); }
-        public static float Floor(float f) { return (float) Math.Floor(f); }
         public static int FloorToInt(float f) { return (int) Math.Floor(f); }
-        public static float Ceil(float f) { return (float) Math.Ceiling(f); }
         public static int CeilToInt(float f) { return (int) Math.Ceiling(f); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
         public static float Min(float a, float b) { return a < b ? a : b; }
@@ -44,24 +37,10 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-        }
 
         public static bool Approximately(float a, float b)
         {
             return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-        }
-
-        public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-
-        public static float PingPong(float t, float length)
-        {
-            t = Repeat(t, length * 2f);
-            return length - Abs(t - length);
         }
     }
 }

@@ -6,22 +6,22 @@ namespace UnityEngine
     [Serializable]
     public struct Matrix4x4
     {
-        public float m00;
-        public float m01;
-        public float m02;
-        public float m03;
-        public float m10;
-        public float m11;
-        public float m12;
-        public float m13;
-        public float m20;
-        public float m21;
-        public float m22;
-        public float m23;
-        public float m30;
-        public float m31;
-        public float m32;
-        public float m33;
+        private float m00;
+        private float m01;
+        private float m02;
+        private float m03;
+        private float m10;
+        private float m11;
+        private float m12;
+        private float m13;
+        private float m20;
+        private float m21;
+        private float m22;
+        private float m23;
+        private float m30;
+        private float m31;
+        private float m32;
+        private float m33;
 
         public float this[int row, int column]
         {
@@ -125,12 +125,12 @@ namespace UnityEngine
             return w == 0f || w == 1f ? p : p / w;
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 v)
+        private Vector3 MultiplyPoint3x4(Vector3 v)
         {
             return MultiplyVector(v) + new Vector3(this[0, 3], this[1, 3], this[2, 3]);
         }
 
-        public Vector3 MultiplyVector(Vector3 v)
+        private Vector3 MultiplyVector(Vector3 v)
         {
             return new Vector3(
                 this[0, 0] * v.x + this[0, 1] * v.y + this[0, 2] * v.z,

@@ -11,11 +11,5 @@ namespace UnityEngine
             get { return _mesh ?? (_mesh = new Mesh {name = name}); }
             set { _mesh = value; }
         }
-
-        public Mesh sharedMesh
-        {
-            get { return _mesh; }
-            set { _mesh = value; }
-        }
     }
 }

@@ -68,7 +68,13 @@ namespace UnityEngine
         {
             var copy = (Object) MemberwiseClone();
             copy._id = ++_nextId;
+            copy.Cloned();
             return copy;
+        }
+
+        // A copy's own state that must not be shared with its original.
+        internal virtual void Cloned()
+        {
         }
 
         public static void Destroy(Object obj, float t = 0f)
@@ -79,12 +85,6 @@ namespace UnityEngine
                 EngineHost.DestroyLater(obj, Time.time + t);
             else
                 EngineHost.QueueDestroy(obj);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-                EngineHost.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -115,22 +115,12 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return FindObjectsOfType(type).FirstOrDefault();
+            return EngineHost.SceneObjects(type).FirstOrDefault();
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T) FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return EngineHost.SceneObjects(type).ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return EngineHost.SceneObjects(typeof(T)).Cast<T>().ToArray();
         }
     }
 }

@@ -40,12 +40,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out value) && value.Type == JTokenType.Integer ? (int) value : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            JToken value;
-            return Values.TryGetValue(key, out value) && (value.Type == JTokenType.Float || value.Type == JTokenType.Integer) ? (float) value : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Values[key] = new JValue(value);
@@ -59,11 +53,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value)
         {
             Values[key] = new JValue(value);
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
         }
 
         public static void DeleteKey(string key)

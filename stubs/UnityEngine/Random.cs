@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         private static readonly System.Random Generator = new System.Random();
 
-        public static float value
-        {
-            get { return (float) Generator.NextDouble(); }
-        }
-
         public static float Range(float min, float max)
         {
             return min + (float) Generator.NextDouble() * (max - min);

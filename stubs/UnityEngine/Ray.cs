@@ -1,21 +1,10 @@
-// Stand-in for Unity's UnityEngine.Ray.
+// Stand-in for Unity's UnityEngine.Ray: there is no physics scene for it to hit.
 namespace UnityEngine
 {
     public struct Ray
     {
         public Ray(Vector3 origin, Vector3 direction)
         {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
-
-        public Vector3 origin { get; set; }
-
-        public Vector3 direction { get; set; }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return origin + direction * distance;
         }
     }
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
 
-        public Vector3 normal { get; set; }
-
-        public float distance { get; set; }
-
         public Collider collider { get; set; }
 
         public Transform transform

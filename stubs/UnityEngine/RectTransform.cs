@@ -10,14 +10,6 @@ namespace UnityEngine
             Vertical = 1
         }
 
-        public enum Edge
-        {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
-        }
-
         private Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 _pivot = new Vector2(0.5f, 0.5f);
@@ -66,7 +58,7 @@ namespace UnityEngine
             {
                 var p = ParentRect;
                 var anchor = _anchorMin + Vector2.Scale(_anchorMax - _anchorMin, _pivot);
-                return p.position + Vector2.Scale(p.size, anchor);
+                return new Vector2(p.x, p.y) + Vector2.Scale(p.size, anchor);
             }
         }
 
@@ -136,10 +128,10 @@ namespace UnityEngine
         public void GetWorldCorners(Vector3[] fourCornersArray)
         {
             var r = rect;
-            fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
+            fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.y, 0f));
             fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
             fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
-            fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
+            fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.y, 0f));
         }
     }
 }

@@ -26,27 +26,9 @@ namespace UnityEngine
             set { _materials = new[] {value}; }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return _materials; }
-            set { _materials = value; }
-        }
-
-        public Material[] materials
-        {
-            get { return _materials; }
-            set { _materials = value; }
-        }
-
         public bool isVisible
         {
             get { return enabled && gameObject.activeInHierarchy; }
         }
-
-        public int sortingOrder { get; set; }
-
-        public int lightmapIndex { get; set; } = -1;
-
-        public Vector4 lightmapScaleOffset { get; set; }
     }
 }

@@ -45,11 +45,6 @@ namespace UnityEngine
         {
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation();
-        }
-
         // The same path and type give the same placeholder, as Unity gives the same asset.
         internal static Object Blank(string path, Type type)
         {

@@ -12,10 +12,5 @@ namespace UnityEngine
         {
             get { return 720; }
         }
-
-        public static float dpi
-        {
-            get { return 160f; }
-        }
     }
 }

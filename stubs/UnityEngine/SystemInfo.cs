@@ -10,11 +10,6 @@ namespace UnityEngine
             get { return Environment.ProcessorCount; }
         }
 
-        public static int systemMemorySize
-        {
-            get { return 2048; }
-        }
-
         public static int graphicsMemorySize
         {
             get { return 512; }
@@ -28,21 +23,6 @@ namespace UnityEngine
         public static string graphicsDeviceVersion
         {
             get { return "OpenGL ES 3.0"; }
-        }
-
-        public static string deviceModel
-        {
-            get { return "Evtedor host"; }
-        }
-
-        public static string deviceUniqueIdentifier
-        {
-            get { return Environment.MachineName; }
-        }
-
-        public static string operatingSystem
-        {
-            get { return Environment.OSVersion.ToString(); }
         }
     }
 }

@@ -13,16 +13,6 @@ namespace UnityEngine
             _text = text ?? "";
         }
 
-        public int characterCount
-        {
-            get { return _text.Length; }
-        }
-
-        public int lineCount
-        {
-            get { return GetLinesArray().Length; }
-        }
-
         public UILineInfo[] GetLinesArray()
         {
             var lines = new List<UILineInfo> {new UILineInfo {startCharIdx = 0}};

@@ -12,14 +12,11 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             Resize(width, height);
-            this.format = format;
         }
 
         private Texture2D() : this(0, 0)
         {
         }
-
-        public TextureFormat format { get; private set; }
 
         private void Resize(int w, int h)
         {

@@ -16,19 +16,12 @@ namespace UnityEngine
             get { return deltaTime; }
         }
 
-        public static float unscaledTime { get; internal set; }
+        internal static float UnscaledTime;
 
         public static float realtimeSinceStartup
         {
-            get { return unscaledTime; }
+            get { return UnscaledTime; }
         }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return time - LevelLoadTime; }
-        }
-
-        internal static float LevelLoadTime;
 
         public static int frameCount { get; internal set; }
 
@@ -40,7 +33,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = unscaledTime = LevelLoadTime = 0f;
+            time = deltaTime = unscaledDeltaTime = UnscaledTime = 0f;
             frameCount = 0;
             _timeScale = 1f;
         }

@@ -5,19 +5,9 @@ namespace UnityEngine.EventSystems
     {
         protected bool m_Used;
 
-        public virtual bool used
-        {
-            get { return m_Used; }
-        }
-
         public virtual void Use()
         {
             m_Used = true;
-        }
-
-        public virtual void Reset()
-        {
-            m_Used = false;
         }
     }
 }

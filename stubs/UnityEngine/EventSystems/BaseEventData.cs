@@ -14,7 +14,5 @@ namespace UnityEngine.EventSystems
         {
             get { return _eventSystem == null ? null : _eventSystem.currentInputModule; }
         }
-
-        public GameObject selectedObject { get; set; }
     }
 }

@@ -3,13 +3,5 @@ namespace UnityEngine.EventSystems
 {
     public abstract class BaseInputModule : UIBehaviour
     {
-        protected EventSystem eventSystem
-        {
-            get { return GetComponent<EventSystem>(); }
-        }
-
-        public virtual void Process()
-        {
-        }
     }
 }

@@ -10,18 +10,6 @@ namespace UnityEngine.EventSystems
             get { return GetComponent<BaseInputModule>(); }
         }
 
-        public GameObject currentSelectedGameObject { get; private set; }
-
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            currentSelectedGameObject = selected;
-        }
-
-        public bool IsPointerOverGameObject()
-        {
-            return false;
-        }
-
         protected override void OnEnable()
         {
             base.OnEnable();

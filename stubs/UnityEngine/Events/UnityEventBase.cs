@@ -13,10 +13,5 @@ namespace UnityEngine.Events
         {
             Listeners.Clear();
         }
-
-        public int GetPersistentEventCount()
-        {
-            return 0;
-        }
     }
 }

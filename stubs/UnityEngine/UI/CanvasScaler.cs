@@ -6,7 +6,5 @@ namespace UnityEngine.UI
     public class CanvasScaler : UIBehaviour
     {
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-
-        public float matchWidthOrHeight { get; set; }
     }
 }

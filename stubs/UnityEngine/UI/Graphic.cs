@@ -17,7 +17,7 @@ namespace UnityEngine.UI
         private static Material _defaultMaterial;
         private Material _material;
 
-        public static Material defaultGraphicMaterial
+        private static Material DefaultMaterial
         {
             get { return _defaultMaterial ?? (_defaultMaterial = new Material((Shader) null) {name = "Default UI Material"}); }
         }
@@ -25,44 +25,21 @@ namespace UnityEngine.UI
         // Without a material of its own a graphic draws with the default one.
         public virtual Material material
         {
-            get { return _material ?? defaultGraphicMaterial; }
+            get { return _material ?? DefaultMaterial; }
             set { _material = value; }
         }
-
-        public bool raycastTarget { get; set; } = true;
 
         public RectTransform rectTransform
         {
             get { return (RectTransform) transform; }
         }
 
-        public Canvas canvas
-        {
-            get { return GetComponentInParent<Canvas>(); }
-        }
-
         public virtual void SetAllDirty()
-        {
-        }
-
-        public virtual void SetVerticesDirty()
         {
         }
 
         public virtual void SetNativeSize()
         {
-        }
-
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            color = targetColor;
-        }
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            var c = color;
-            c.a = alpha;
-            color = c;
         }
     }
 }

@@ -11,15 +11,6 @@ namespace UnityEngine.UI
             Filled = 3
         }
 
-        public enum FillMethod
-        {
-            Horizontal = 0,
-            Vertical = 1,
-            Radial90 = 2,
-            Radial180 = 3,
-            Radial360 = 4
-        }
-
         private float _fillAmount = 1f;
 
         public Sprite sprite { get; set; }
@@ -27,12 +18,6 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get; set; }
 
         public Type type { get; set; }
-
-        public FillMethod fillMethod { get; set; }
-
-        public bool preserveAspect { get; set; }
-
-        public bool fillCenter { get; set; } = true;
 
         public float fillAmount
         {

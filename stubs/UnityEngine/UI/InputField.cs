@@ -15,11 +15,6 @@ namespace UnityEngine.UI
         }
 
         [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
-        [Serializable]
         public class OnChangeEvent : UnityEvent<string>
         {
         }
@@ -28,15 +23,9 @@ namespace UnityEngine.UI
 
         public Text textComponent { get; set; }
 
-        public Graphic placeholder { get; set; }
-
         public int characterLimit { get; set; }
 
         public LineType lineType { get; set; }
-
-        public bool isFocused { get; private set; }
-
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
         public OnChangeEvent onValueChange { get; set; } = new OnChangeEvent();
 
@@ -57,14 +46,9 @@ namespace UnityEngine.UI
             }
         }
 
+        // There is no keyboard here to focus.
         public void ActivateInputField()
         {
-            isFocused = true;
-        }
-
-        public void DeactivateInputField()
-        {
-            isFocused = false;
         }
     }
 }

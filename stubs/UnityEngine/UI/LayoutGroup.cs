@@ -14,9 +14,7 @@ namespace UnityEngine.UI
         {
             get
             {
-                return transform.Cast<Transform>().Where(t => t.gameObject.activeSelf)
-                    .Where(t => { var e = t.GetComponent<LayoutElement>(); return e == null || !e.ignoreLayout; })
-                    .Cast<RectTransform>().ToArray();
+                return transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Cast<RectTransform>().ToArray();
             }
         }
 

@@ -15,35 +15,21 @@ namespace UnityEngine.UI
 
         public RectTransform content { get; set; }
 
-        public bool horizontal { get; set; } = true;
-
-        public bool vertical { get; set; } = true;
-
-        public bool inertia { get; set; } = true;
-
-        public Vector2 velocity { get; set; }
-
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
+        // Nothing scrolls by itself here, so there is no movement to stop.
         public void StopMovement()
         {
-            velocity = Vector2.zero;
         }
 
         public Vector2 normalizedPosition
         {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
+            get { return new Vector2(Get(0), Get(1)); }
             set
             {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
+                Set(0, value.x);
+                Set(1, value.y);
             }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return Get(0); }
-            set { Set(0, value); }
         }
 
         public float verticalNormalizedPosition

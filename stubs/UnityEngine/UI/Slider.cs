@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.UI.Slider: a value between min and max; a drag sets it from the
-// pointer's position along the slider's rect.
+// Stand-in for Unity's UnityEngine.UI.Slider: a value between 0 and maxValue; a drag sets it from
+// the pointer's position along the slider's rect.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -13,7 +13,6 @@ namespace UnityEngine.UI
         {
         }
 
-        private float _minValue;
         private float _maxValue = 1f;
         private float _value;
 
@@ -22,18 +21,6 @@ namespace UnityEngine.UI
         public RectTransform fillRect { get; set; }
 
         public RectTransform handleRect { get; set; }
-
-        public bool wholeNumbers { get; set; }
-
-        public float minValue
-        {
-            get { return _minValue; }
-            set
-            {
-                _minValue = value;
-                Set(_value);
-            }
-        }
 
         public float maxValue
         {
@@ -51,17 +38,9 @@ namespace UnityEngine.UI
             set { Set(value); }
         }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(_minValue, _maxValue) ? 0f : Mathf.InverseLerp(_minValue, _maxValue, _value); }
-            set { this.value = Mathf.Lerp(_minValue, _maxValue, value); }
-        }
-
         private void Set(float input)
         {
-            var v = Mathf.Clamp(input, _minValue, _maxValue);
-            if (wholeNumbers)
-                v = Mathf.Round(v);
+            var v = Mathf.Clamp(input, 0f, _maxValue);
             if (v == _value)
                 return;
             _value = v;
@@ -89,7 +68,7 @@ namespace UnityEngine.UI
             var local = (Vector2) rt.InverseTransformPoint(eventData.position);
             var r = rt.rect;
             if (r.width > 0f)
-                normalizedValue = (local.x - r.x) / r.width;
+                value = Mathf.Clamp01((local.x - r.x) / r.width) * _maxValue;
         }
     }
 }

@@ -15,23 +15,13 @@ namespace UnityEngine.UI
             set { _text = value ?? ""; }
         }
 
-        public Font font { get; set; }
-
         public int fontSize { get; set; } = 14;
-
-        public FontStyle fontStyle { get; set; }
 
         public TextAnchor alignment { get; set; }
 
         public bool supportRichText { get; set; } = true;
 
         public bool resizeTextForBestFit { get; set; }
-
-        public float lineSpacing { get; set; } = 1f;
-
-        public HorizontalWrapMode horizontalOverflow { get; set; }
-
-        public VerticalWrapMode verticalOverflow { get; set; }
 
         public virtual float preferredWidth
         {
@@ -40,7 +30,7 @@ namespace UnityEngine.UI
 
         public virtual float preferredHeight
         {
-            get { return _text.Split('\n').Length * fontSize * lineSpacing; }
+            get { return _text.Split('\n').Length * fontSize; }
         }
 
         public TextGenerator cachedTextGenerator

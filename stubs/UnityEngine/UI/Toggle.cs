@@ -18,8 +18,6 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged = new ToggleEvent();
 
-        public Graphic graphic;
-
         public ToggleGroup group
         {
             get { return _group; }
@@ -40,7 +38,8 @@ namespace UnityEngine.UI
             {
                 if (_isOn == value)
                     return;
-                if (!value && _group != null && !_group.allowSwitchOff && _group.Toggles.TrueForAll(t => t == this || !t._isOn))
+                // In a group one toggle stays on.
+                if (!value && _group != null && _group.Toggles.TrueForAll(t => t == this || !t._isOn))
                     return;
                 _isOn = value;
                 if (value && _group != null)

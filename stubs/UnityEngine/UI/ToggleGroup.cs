@@ -9,8 +9,6 @@ namespace UnityEngine.UI
     {
         internal readonly List<Toggle> Toggles = new List<Toggle>();
 
-        public bool allowSwitchOff { get; set; }
-
         public IEnumerable<Toggle> ActiveToggles()
         {
             return Toggles.Where(t => t.isOn);

@@ -1,7 +1,0 @@
-// Stand-in for Unity's UnityEngine.Font.
-namespace UnityEngine
-{
-    public sealed class Font : Object
-    {
-    }
-}
