@@ -21,6 +21,12 @@ namespace UnityEngine
         {
         }
 
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (var type in components)
+                AddComponent(type);
+        }
+
         internal GameObject(string name, bool withTransform)
         {
             this.name = name;

@@ -15,6 +15,10 @@ namespace UnityEngine.UI
 
         public RectTransform content { get; set; }
 
+        public bool horizontal { get; set; } = true;
+
+        public bool vertical { get; set; } = true;
+
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         // Nothing scrolls by itself here, so there is no movement to stop.
