@@ -23,6 +23,15 @@ namespace UnityEngine.UI
             set { targetGraphic = value; }
         }
 
+        // Like Unity, a selectable without a target graphic takes the one on its object; a blank
+        // prefab's selectable has a blank image.
+        protected override void Awake()
+        {
+            base.Awake();
+            if (targetGraphic == null)
+                targetGraphic = GetComponent<Graphic>() ?? (gameObject._placeholder ? GetComponent<Image>() : null);
+        }
+
         public virtual bool IsInteractable()
         {
             return _interactable;
