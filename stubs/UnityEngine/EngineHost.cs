@@ -448,46 +448,88 @@ namespace UnityEngine
             return go;
         }
 
-        // Points the clone's references to the original's objects at their clones; runtime listeners
-        // and lists are not shared with the original.
+        // Unity copies what it serializes: the clone's references to the original's objects point at
+        // their clones, lists, arrays and [Serializable] objects are copied, events keep no runtime
+        // listeners; the rest of a script's state starts as a new instance has it.
         private static void Remap(Component component, Dictionary<object, object> map)
         {
-            for (var t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            var type = component.GetType();
+            object fresh = null;
+            for (var t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
                 {
-                    if (field.FieldType.IsValueType)
-                        continue;
-                    var value = field.GetValue(component);
-                    var mapped = RemapValue(value, map);
-                    if (!ReferenceEquals(mapped, value))
-                        field.SetValue(component, mapped);
+                    if (t.Assembly != typeof(Object).Assembly && !IsSerialized(field))
+                    {
+                        fresh = fresh ?? Activator.CreateInstance(type, true);
+                        field.SetValue(component, field.GetValue(fresh));
+                    }
+                    else if (!field.FieldType.IsValueType)
+                        field.SetValue(component, RemapValue(field.GetValue(component), map, 0));
                 }
         }
 
-        private static object RemapValue(object value, Dictionary<object, object> map)
+        private static object RemapValue(object value, Dictionary<object, object> map, int depth)
         {
             object mapped;
-            if (value == null)
-                return null;
-            if (value is Object && map.TryGetValue(value, out mapped))
-                return mapped;
+            if (value == null || value is string)
+                return value;
+            if (value is Object)
+                return map.TryGetValue(value, out mapped) ? mapped : value;
             if (value is UnityEventBase)
                 return Activator.CreateInstance(value.GetType(), true);
             if (value is Array array)
             {
                 var copy = (Array) array.Clone();
                 for (var i = 0; i < copy.Length; i++)
-                    copy.SetValue(RemapValue(copy.GetValue(i), map), i);
+                    copy.SetValue(RemapValue(copy.GetValue(i), map, depth), i);
                 return copy;
             }
-            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            var type = value.GetType();
+            if (value is IList list && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var copy = (IList) Activator.CreateInstance(value.GetType());
+                var copy = (IList) Activator.CreateInstance(type);
                 foreach (var item in list)
-                    copy.Add(RemapValue(item, map));
+                    copy.Add(RemapValue(item, map, depth));
+                return copy;
+            }
+            if (!type.IsValueType && IsSerializable(type) && depth < FillDepth * 2)
+            {
+                var copy = MemberwiseCloneMethod.Invoke(value, null);
+                for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
+                        if (!field.FieldType.IsValueType)
+                            field.SetValue(copy, RemapValue(field.GetValue(copy), map, depth + 1));
                 return copy;
             }
             return value;
+        }
+
+        private static readonly MethodInfo MemberwiseCloneMethod =
+            typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // A field Unity serializes: public or [SerializeField], not [NonSerialized] or readonly, of a
+        // type Unity can serialize.
+        private static bool IsSerialized(FieldInfo field)
+        {
+            return (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized &&
+                   !field.IsInitOnly && IsSerializableField(field.FieldType);
+        }
+
+        private static bool IsSerializableField(Type type)
+        {
+            if (type.IsArray)
+                return IsSerializableField(type.GetElementType());
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                return IsSerializableField(type.GetGenericArguments()[0]);
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type) ||
+                   typeof(UnityEventBase).IsAssignableFrom(type) || type.IsValueType && type.Assembly == typeof(Object).Assembly ||
+                   IsSerializable(type);
+        }
+
+        // A [Serializable] type of the game's or Unity's own (not the framework's).
+        private static bool IsSerializable(Type type)
+        {
+            return type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System");
         }
 
         #endregion
@@ -509,11 +551,7 @@ namespace UnityEngine
             for (var t = type; t != null && t.Assembly != typeof(MonoBehaviour).Assembly && t != typeof(object); t = t.BaseType)
                 foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsInitOnly || field.IsNotSerialized || field.FieldType.IsValueType)
-                        continue;
-                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
-                        continue;
-                    if (field.GetValue(target) != null)
+                    if (field.FieldType.IsValueType || !IsSerialized(field) || field.GetValue(target) != null)
                         continue;
                     var blank = Blank(field.FieldType, field.Name, go, depth, chain);
                     if (blank != null)
@@ -547,7 +585,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type))
                 return Create(type, name);
-            if (type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System") && !chain.Contains(type))
+            if (IsSerializable(type) && !chain.Contains(type))
             {
                 var instance = Create(type, name);
                 if (instance != null && depth < FillDepth)
