@@ -1,5 +1,5 @@
 using evtedor.lanvetor.stateTypes;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.MiniLogic;
 using Evtedor.Models;
 using Evtedor.Network;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 
 /// <summary>
 /// A rewarded ad source whose content options are keyed by string.

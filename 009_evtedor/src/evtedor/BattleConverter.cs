@@ -1195,7 +1195,7 @@ namespace evtedor {
 			}
 			// The BattleEnergy perk is added before scaling, so it is in the same units as stored
 			// energy.
-			energy1 += context.modules.perks.getPerksValueFromSelf("BattleEnergy", default(object), default(object));
+			energy1 += context.modules.perks.getPerksValueFromSelf("BattleEnergy", default(string), default(object));
 			// Energy is kept as a fixed-point integer scaled by 100. For example, 12.5 stored
 			// energy plus a 2 BattleEnergy perk gives 14.5, which becomes 1450. The cast truncates
 			// toward zero, so 0.005 or less is lost.

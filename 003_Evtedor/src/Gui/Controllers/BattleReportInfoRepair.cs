@@ -2,7 +2,7 @@ using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.SharedLogic;
 using Elravan.Gui;
 using UnityEngine;
@@ -69,7 +69,7 @@ namespace Evtedor.Gui.Controllers
                 // so the info dialog shows the current level.
                 view.Init(icon, abilityDef.name, () =>
                 {
-                    var dialog = _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.PopupLocked);
+                    var dialog = _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.Modal);
                     string key = _cellDef.repairReward.ability;
                     dialog.Init(InfoDialogEntry.Create(abilityDef, key, _dataCenter.ResearchModel.GetActionLevel(key), null));
                 });

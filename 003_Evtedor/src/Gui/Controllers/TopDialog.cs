@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FyberPlugin;
 using Elravan.Gui;
 using Elravan.Logger;
 using Elravan.Resources;
@@ -73,7 +72,7 @@ namespace Evtedor.Gui.Controllers
 			dataCenter.Tournament.CheckTournamentEnd(
 				() =>
 				{
-					guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+					guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 				});
 		}
 		
@@ -90,7 +89,7 @@ namespace Evtedor.Gui.Controllers
 			
 			if (dataCenter.Tournament.State == TournamentModel.TournamentState.NotStarted)
 			{
-				guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+				guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 			}
 			else
 			{
@@ -98,7 +97,7 @@ namespace Evtedor.Gui.Controllers
 				{
 					if (dataCenter.Tournament.State == TournamentModel.TournamentState.Ended)
 					{
-						guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
+						guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
 					}
 				});
 			}
@@ -106,7 +105,7 @@ namespace Evtedor.Gui.Controllers
 
 		public static void ShowClansTop(GuiManager guiManager)
 		{
-			guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_clansTopIndex);
+			guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_clansTopIndex);
 		}
 		
 		/// <summary>
@@ -371,11 +370,11 @@ namespace Evtedor.Gui.Controllers
 		public void GoToInvites()
 		{
 			Close();
-			InviteRewardsDialog dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.PUT_ON_TOP, true);
+			InviteRewardsDialog dialog = _guiManager.Show<InviteRewardsDialog>(DisplayMode.Modal, true);
 			dialog.Init();
 			dialog.OnBack += () =>
 			{
-				_guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_friendsTabIndex);
+				_guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_friendsTabIndex);
 			};
 		}
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Elravan.Gui;
 using Evtedor.Views.Common;
 using Evtedor.SharedLogic;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Elravan.StorageUtils;
 using Elravan.Locale;
 using Scripts.Evtedor.Social;

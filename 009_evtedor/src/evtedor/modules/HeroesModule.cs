@@ -1137,11 +1137,11 @@ namespace evtedor.modules{
 						f++;
 					}
 					
-					global::evtedor.modules.MaxHeroLevelReason reason = global::evtedor.modules.MaxHeroLevelReason.MercenaryCenter(f);
+					global::evtedor.modules.heroModule.MaxHeroLevelReason reason = global::evtedor.modules.heroModule.MaxHeroLevelReason.MercenaryCenter(f);
 					return new global::haxe.lang.DynamicObject(new int[]{2090667972}, new object[]{reason}, new int[]{1919096196}, new double[]{((double) (mercLevel) )});
 				}
 				else {
-					global::evtedor.modules.MaxHeroLevelReason reason1 = global::evtedor.modules.MaxHeroLevelReason.Rarity;
+					global::evtedor.modules.heroModule.MaxHeroLevelReason reason1 = global::evtedor.modules.heroModule.MaxHeroLevelReason.Rarity;
 					return new global::haxe.lang.DynamicObject(new int[]{2090667972}, new object[]{reason1}, new int[]{1919096196}, new double[]{((double) (heroConfigMaxLevel) )});
 				}
 				

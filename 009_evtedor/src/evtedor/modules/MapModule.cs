@@ -200,7 +200,7 @@ namespace evtedor.modules {
 			}
 			
 			// Refund is half of the cost for the item's current level.
-			this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgradeDef, "cost", 1103412813, true), 0.5), global::evtedor.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))));
+			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgradeDef, "cost", 1103412813, true), 0.5), global::evtedor.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))));
 			object state = new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{time, 0.0});
 			this.context.mapStorage.setMapItemState(item, state);
 			global::haxe.Log.trace.__hx_invoke2_o(0.0, "upgrade aborted", 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"abortUpgrade", "evtedor.modules.MapModule", "MapModule.hx"}, new int[]{1981972957}, new double[]{129.0}));

@@ -37,7 +37,7 @@ namespace evtedor.battle.entities {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
 						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id122 = unit.id;
+						int __temp_funcInst_id122 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id122, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					

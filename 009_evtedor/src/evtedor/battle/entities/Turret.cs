@@ -139,7 +139,7 @@ namespace evtedor.battle.entities {
 			this.target.changeHealth(-this.damage);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
 				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-				string __temp_funcInst_id251 = this.target.id;
+				int __temp_funcInst_id251 = this.target.id;
 				eventHandler.UnitHit(__temp_funcInst_id251, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
 			

@@ -37,7 +37,7 @@ namespace evtedor.battle.entities {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
 						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id705 = unit.id;
+						int __temp_funcInst_id705 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id705, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					
@@ -138,7 +138,7 @@ namespace evtedor.battle.entities {
 						building1.changeHealth(-this.damage, this.@_g.stats.energyGain);
 						if (global::evtedor.battle.State.instance.eventHandler != null) {
 							global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-							string __temp_funcInst_id708 = building1.id;
+							int __temp_funcInst_id708 = building1.id;
 							eventHandler.ObjectHit(__temp_funcInst_id708, ( ( (double) (building1.health) ) / ( (double) (building1.stats.health) ) ));
 						}
 						
@@ -256,7 +256,7 @@ namespace evtedor.battle.entities {
 					unit.changeHealth(-this.damage);
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
 						global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-						string __temp_funcInst_id716 = unit.id;
+						int __temp_funcInst_id716 = unit.id;
 						eventHandler.UnitHit(__temp_funcInst_id716, ( ( (double) (unit.health) ) / ( (double) (unit.stats.health) ) ));
 					}
 					
@@ -499,7 +499,7 @@ namespace evtedor.battle.entities {
 			this.target.changeHealth(-this.damage, this.@_g.stats.energyGain);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
 				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-				string __temp_funcInst_id757 = this.target.id;
+				int __temp_funcInst_id757 = this.target.id;
 				eventHandler.ObjectHit(__temp_funcInst_id757, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
 			
@@ -527,7 +527,7 @@ namespace evtedor.battle.entities {
 			this.target.changeHealth(-this.damage);
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
 				global::evtedor.battle.IEventHandler eventHandler = global::evtedor.battle.State.instance.eventHandler;
-				string __temp_funcInst_id762 = this.target.id;
+				int __temp_funcInst_id762 = this.target.id;
 				eventHandler.UnitHit(__temp_funcInst_id762, ( ( (double) (this.target.health) ) / ( (double) (this.target.stats.health) ) ));
 			}
 			
