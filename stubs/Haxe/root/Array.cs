@@ -15,7 +15,7 @@ namespace haxe.root
 			__a = new object[0];
 		}
 
-		public Array(object[] native)
+		public Array(params object[] native)
 		{
 			__a = native;
 			if (native.GetType() != typeof(object[]))
