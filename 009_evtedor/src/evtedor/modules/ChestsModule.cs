@@ -118,7 +118,7 @@ namespace evtedor.modules
 			object prev = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{"self", "chests", chestId}));
 			// A missing count is treated as 0 before adding.
 			this.context.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "chests", chestId}), (global::haxe.lang.Runtime.toInt(( (prev != null) ? (prev) : ((object) (0)) )) + count));
-			global::haxe.root.Array<object> _this = this.context.storage.changes;
+			global::haxe.root.Array _this = this.context.storage.changes;
 			object o = global::elravan.core.Change.ClientEvent(global::evtedor.ClientEvent.ChestAdded(chestId, count, reason));
 			_this.push(o);
 		}
@@ -146,7 +146,7 @@ namespace evtedor.modules
 			// The chest is removed from the inventory before the rewards are granted. The open
 			// event is pushed only after the rewards are granted.
 			global::haxe.root.Array<object> result = this.receiveChestReward(chestId);
-			global::haxe.root.Array<object> _this = this.context.commandEvents.events;
+			global::haxe.root.Array _this = this.context.commandEvents.events;
 			object o = global::evtedor.Event.OpenChest(chestId);
 			_this.push(o);
 			return result;
@@ -282,7 +282,7 @@ namespace evtedor.modules
 			// Draws a category from the current urn, weighted by its remaining counts. The count
 			// is then decremented, so categories are drawn without replacement. Example: an urn
 			// with one rare and three common gives exactly one rare in four draws.
-			string selectedCategory = global::haxe.lang.Runtime.toString(this.context.modules.random.weightedRandom(global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(contents), new global::evtedor.modules.ChestsModule_chooseChestRewardCategory_146__Fun(contents)));
+			string selectedCategory = global::haxe.lang.Runtime.toString(this.context.modules.random.weightedRandom(global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(contents), new global::evtedor.modules.ChestsModule_chooseChestRewardCategory_142__Fun(contents)));
 			int urnCount = ((int) (global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(contents, selectedCategory))) );
 			if (urnCount > 1) {
 				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "chestUrns", chestId, "contents", selectedCategory}), ( urnCount - 1 ));

@@ -297,9 +297,9 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/OffersModule.hx:67: characters 30-78)");
 				}
 				
-				global::evtedor.lanvetor.defTypes.BuildersBaseDef buildersBaseDef = global::evtedor.CastTools.as_BuildersBaseDef(mapItemDef);
+				global::lanvetor.evtedor.defData.BuildersBaseDef buildersBaseDef = global::evtedor.CastTools.as_BuildersBaseDef(mapItemDef);
 				// Map items whose def is not a builders' base are skipped.
-				if (( buildersBaseDef == default(global::evtedor.lanvetor.defTypes.BuildersBaseDef) )) {
+				if (( buildersBaseDef == default(global::lanvetor.evtedor.defData.BuildersBaseDef) )) {
 					continue;
 				}
 				

@@ -68,7 +68,7 @@ namespace evtedor.modules
 				// A missing limits object starts as an empty resource set, so the first storage
 				// building produces the limits from nothing.
 				object resourceLimits = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}));
-				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), evtedor.modules.ResourceTools.@add(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), global::evtedor.ResourceTools.@add(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 			}
 		}
 		
@@ -99,7 +99,7 @@ namespace evtedor.modules
 				}
 				
 				object resourceLimits = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}));
-				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), evtedor.modules.ResourceTools.sub(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), global::evtedor.ResourceTools.sub(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 			}
 		}
 		
@@ -130,7 +130,7 @@ namespace evtedor.modules
 				object resourceLimits = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}));
 				// The oldLevel index must still exist in the definition's levels array, because
 				// the old capacity is read from it.
-				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), evtedor.modules.ResourceTools.@add(evtedor.modules.ResourceTools.sub(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (oldLevel) )), "capacity", 1136329018, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), global::evtedor.ResourceTools.@add(global::evtedor.ResourceTools.sub(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (oldLevel) )), "capacity", 1136329018, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 			}
 		}
 		
@@ -163,7 +163,7 @@ namespace evtedor.modules
 				}
 				
 				object resourceLimits = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}));
-				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), evtedor.modules.ResourceTools.@add(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) ("self") ), ((string) ("resourceLimits") )}), global::evtedor.ResourceTools.@add(resourceLimits != null?resourceLimits:new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 			}
 		}
 		
@@ -211,7 +211,7 @@ namespace evtedor.modules
 							continue;
 						}
 						
-						resourceLimit = evtedor.modules.ResourceTools.@add(resourceLimit, global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true));
+						resourceLimit = global::evtedor.ResourceTools.@add(resourceLimit, global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageData, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true));
 					}
 				}
 				// Writes the result once, after the loop, so an exception thrown partway through
