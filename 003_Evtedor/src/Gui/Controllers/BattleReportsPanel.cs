@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Configuration.Model;
-using Evtedor.Configuration.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
