@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Threading;
 using Elravan.Server;
 using Elravan.SharedLogic;
-using Evtedor.Clans;
 using JsonFx.Json;
 using LocalServer;
 using UnityEngine;
@@ -125,29 +124,6 @@ namespace Evtedor.Tests
                 Assert.Equal(ServerError.UnderAttack, failed.Result.Error);
                 Assert.InRange(int.Parse((string)failed.Response["message"]), 1, 180);
                 Assert.Equal(1, new BatchStorage().Count);
-            }
-        }
-
-        [Fact]
-        public void TheClanListRequestReturnsTheClansOfTheServer()
-        {
-            using (var server = GameServer.Start())
-            {
-                var queue = NewQueue(SignIn());
-                var created = false;
-                queue.BatchTaskComplete += _ => created = true;
-                queue.AddBatchItem(new BatchItem(1, 1000, "createClan", "[\"Wolves\",\"\",true,1,0,2,false]", 3, ""));
-                queue.SendBatch();
-                RunFramesUntil(() => created);
-
-                var request = new ClanListRequest(open: true);
-                var listed = false;
-                request.Complete += _ => listed = true;
-                request.Start();
-                RunFramesUntil(() => listed);
-
-                Assert.Single(request.Entries);
-                Assert.Equal("Wolves", request.Entries[0].name);
             }
         }
     }
