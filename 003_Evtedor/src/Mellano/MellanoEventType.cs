@@ -1,6 +1,5 @@
 using lanvetor;
 using Elravan.Common;
-using Elravan.Server.Events;
 using Elravan.Utils;
 using lanvetor.evtedor.gameData;
 using Evtedor.Mellano.Events;

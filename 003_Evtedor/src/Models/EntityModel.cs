@@ -3,7 +3,6 @@ using evtedor.battle.skills;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
 using System;
-using Elravan.Server.Events;
 using Evtedor.Gui;
 using Evtedor.Gui.Data;
 using Evtedor.SharedLogic;

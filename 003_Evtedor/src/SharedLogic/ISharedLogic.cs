@@ -7,7 +7,6 @@ using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.SharedLogic;
-using Elravan.Server.Events;
 using Elravan.Server;
 using Elravan.Game;
 using Evtedor.Mellano;

@@ -17,6 +17,7 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Initialization;
 using Evtedor.Initialization.Tasks;
+using Elravan.Server;
 using Evtedor.Server;
 using Evtedor.Views.Behaviours;
 using haxe.ds;

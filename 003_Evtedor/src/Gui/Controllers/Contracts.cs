@@ -1,12 +1,10 @@
 using lanvetor.evtedor.market;
 using System;
-using Elravan.Server.Events;
 using Evtedor.Mellano;
 using Evtedor.Gui.Views;
 using Evtedor.Mellano.Events;
 using lanvetor.evtedor.defData;
 using Elravan.Server;
-using Elravan.Server.Events;
 using Evtedor.Social;
 using lanvetor;
 using lanvetor.evtedor.clanData;

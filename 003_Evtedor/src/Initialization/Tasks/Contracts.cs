@@ -3,7 +3,6 @@ using Elravan.Auth;
 using UnityEngine;
 using Elravan.Server;
 using Evtedor.Resources;
-using Elravan.Server.Tasks;
 using Evtedor.Common;
 using Elravan.Social;
 using Elravan.Common;

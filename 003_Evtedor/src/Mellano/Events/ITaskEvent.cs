@@ -1,4 +1,3 @@
-using Elravan.Server.Events;
 
 namespace Evtedor.Mellano.Events
 {
