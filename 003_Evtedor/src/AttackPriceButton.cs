@@ -1,5 +1,3 @@
-using Elravan.Configuration.Model;
-using Evtedor.Configuration.Model;
 using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
@@ -8,7 +6,6 @@ using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Shows the attack cost and refreshes it whenever the player's level changes.
