@@ -1,4 +1,5 @@
 using System;
+using Evtedor.Initialization;
 using UnityEngine;
 using UnityEngine.UI;
 
