@@ -46,7 +46,7 @@ namespace Evtedor.Gui
 
         protected override GameObject CreateBackdrop(GuiControllerBase controller)
         {
-            var prefab = Resources.Load<GameObject>(_guiMap.GetModalPrefabName());
+            var prefab = UnityEngine.Resources.Load<GameObject>(_guiMap.GetModalPrefabName());
             if (prefab == null)
             {
                 return null;

@@ -64,7 +64,7 @@ namespace Elravan.Gui
             {
                 throw new ArgumentException("No GUI layout for " + guiType.Name);
             }
-            var prefab = Resources.Load<GameObject>(prefabName);
+            var prefab = UnityEngine.Resources.Load<GameObject>(prefabName);
             if (prefab == null)
             {
                 throw new ArgumentException("GUI layout not found: " + prefabName);
