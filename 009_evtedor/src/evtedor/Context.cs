@@ -34,6 +34,8 @@ namespace evtedor
 			__hx_this.mapStorage = new global::evtedor.interfaces.MapStorage(__hx_this);
 			__hx_this.modules = new global::evtedor.modules.Modules();
 			__hx_this.modules.init(__hx_this);
+			__hx_this.validateStorageModification = true;
+			__hx_this.storage.validateModification = new haxe.lang.Closure(__hx_this, "validatePath", 508683611);
 		}
 		
 		
@@ -42,6 +44,12 @@ namespace evtedor
 		public  global::evtedor.CommandEvents commandEvents;
 		
 		public  global::evtedor.interfaces.MapStorage mapStorage;
+		
+		/// <summary>
+		/// While on, commands may not write the state of another player (owner) whose map is on
+		/// view; service handlers that must touch it switch it off around the write.
+		/// </summary>
+		public  bool validateStorageModification;
 		
 		/// <summary>
 		/// Server commands a command asks for go into the same change list as its state changes,
@@ -80,6 +88,18 @@ namespace evtedor
 			base.init(stateData, defData, services);
 			this.mapStorage.rebuild();
 			this.storage.commit();
+		}
+		
+		
+		/// <summary>
+		/// The storage's check of each write path (see validateStorageModification).
+		/// </summary>
+		public virtual   void validatePath(global::haxe.root.Array path)
+		{
+			if (( this.validateStorageModification && ( path.length > 0 ) && string.Equals(global::haxe.lang.Runtime.toString(path[0]), "owner") )) {
+				throw haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("The owner's state is read-only: ", path.join(".")));
+			}
+			
 		}
 		
 		

@@ -34,6 +34,19 @@ namespace evtedor.interfaces
 		
 		public  global::haxe.root.Array listeners;
 		
+		/// <summary>
+		/// What tells the listeners of map changes: this storage, which passes each change (and a
+		/// rebuild) on to every listener.
+		/// </summary>
+		public  global::evtedor.interfaces.MapStorage changeHandler
+		{
+			get
+			{
+				return this;
+			}
+		}
+		
+		
 		public virtual   void addChangeListener(global::evtedor.modules.IMapChangeListener listener)
 		{
 			this.listeners.push(listener);
@@ -430,7 +443,7 @@ namespace evtedor.interfaces
 			}
 			
 			string defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true));
-			this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(this.getItemDef(item), "buildCost", 1644229787, true), 0.5), global::evtedor.ResourceChangeReason.MapItemBuildAbort(defId));
+			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(this.getItemDef(item), "buildCost", 1644229787, true), 0.5), global::evtedor.ResourceChangeReason.MapItemBuildAbort(defId));
 			this.deleteItem(itemId);
 		}
 		

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using lanvetor.evtedor.gameData;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+    public class SharedLogicTests
+    {
+        // The defs and new player's state the game server stand-in serves.
+        private static object LoadData(string name)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name)))
+            {
+                dir = dir.Parent;
+            }
+            return haxe.Json.parse(File.ReadAllText(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name)));
+        }
+
+        // What NativeSharedLogicBase.DispatchChanges does with a command's Set and Delete changes.
+        private static void Dispatch(GameData data, haxe.root.Array changes)
+        {
+            for (var i = 0; i < changes.length; i++)
+            {
+                var change = (elravan.core.Change)changes[i];
+                if (change.getTag() != "Set" && change.getTag() != "Delete")
+                {
+                    continue;
+                }
+                var path = (haxe.root.Array)change.@params[0];
+                var stack = new Stack<string>(path.length);
+                for (var l = path.length; l-- > 0;)
+                {
+                    stack.Push((string)path[l]);
+                }
+                data.Dispatch(stack, change.getTag() == "Set" ? change.@params[1] : null);
+            }
+        }
+
+        [Fact]
+        public void ShippedStateAndDefsLoadAndStorageChangesReachTheClientState()
+        {
+            var state = LoadData("state.json");
+            var storage = new elravan.core.DataStorage();
+            storage.setData(state);
+            var defs = new elravan.core.DefStorage();
+            defs.setData(LoadData("defs.json"));
+            var data = new GameData(state);
+
+            Assert.Equal(1500, data.self.player.resources["gold"]);
+            Assert.Equal(new[] { "headquarters", "goldGenerator", "goldStorage" }, new List<MapItem>(data.map.items.Values).ConvertAll(i => i.defId));
+            var levels = (haxe.root.Array)defs._get(new haxe.root.Array(new object[] { "mapItems", "trainingGround", "levels" }));
+            Assert.Equal(400, haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.root.Reflect.field(haxe.root.Reflect.field(levels[0], "upgrade"), "cost"), "gold")));
+
+            string stateSeen = null;
+            data.map.items[2].stateChanged += s => stateSeen = s.stateId;
+            storage._set(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }), 1200);
+            storage._set(new haxe.root.Array(new object[] { "map", "items", "2", "state" }), haxe.Json.parse("{\"stateId\":\"upgrade\",\"startTime\":1000,\"endTime\":61000}"));
+            storage._set(new haxe.root.Array(new object[] { "map", "items", "4" }), haxe.Json.parse("{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},\"state\":{\"stateId\":\"building\",\"startTime\":1000,\"endTime\":11000}}"));
+            Assert.StartsWith("[set(self.player.resources.gold:1200)][set(map.items.2.state:", storage.generateChangesDescription());
+            Dispatch(data, storage.commit());
+
+            Assert.Equal(1200, data.self.player.resources["gold"]);
+            Assert.Equal("upgrade", stateSeen);
+            Assert.Equal(61000, data.map.items[2].state.endTime);
+            Assert.Equal("slot1", data.map.items[4].slotId);
+        }
+
+        [Fact]
+        public void TheWritesOfARefusedCommandAreRolledBack()
+        {
+            var state = LoadData("state.json");
+            var storage = new elravan.core.DataStorage();
+            storage.setData(state);
+
+            storage._set(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }), 0);
+            storage._set(new haxe.root.Array(new object[] { "map", "builders", "count" }), 1);
+            storage.rollback();
+
+            Assert.Equal(1500, haxe.lang.Runtime.toInt(storage._get(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }))));
+            Assert.Null(storage._get(new haxe.root.Array(new object[] { "map", "builders" })));
+            Assert.Equal(0, storage.commit().length);
+        }
+
+#if EVTEDOR_CONTEXT
+        // The game context compiles once the modules it creates exist (issue 6); then drop this #if.
+        private static int _commandId;
+
+        private static evtedor.Context NewContext(out GameData data)
+        {
+            var defs = LoadData("defs.json");
+            var state = LoadData("state.json");
+            var context = new evtedor.Context(s => { });
+            var patched = context.getPatchedDefs(defs, new string[0]);
+            context.setDefs(patched);
+            context.init(state, patched, new haxe.root.Array());
+            lanvetor.ChildClassFactory.defIdToData = haxe.root.Reflect.field(patched, "_defIdToData");
+            data = new GameData(state);
+            _commandId = 0;
+            return context;
+        }
+
+        private static void Execute(evtedor.Context context, GameData data, double time, string name, params object[] args)
+        {
+            var result = context.execute(++_commandId, time, name, new haxe.root.Array(args));
+            Dispatch(data, (haxe.root.Array)haxe.root.Reflect.field(result, "changes"));
+        }
+
+        [Fact]
+        public void BuyingABuildingInASlotThenStartingItsUpgradeChangesTheClientState()
+        {
+            GameData data;
+            var context = NewContext(out data);
+            Assert.IsType<Headquarters>(data.map.items[1]);
+
+            Execute(context, data, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
+            Assert.Equal("building", data.map.items[4].state.stateId);
+            Assert.Equal("slot1", data.map.items[4].slotId);
+            Assert.Equal(1300, data.self.player.resources["gold"]);
+
+            Execute(context, data, 11000, "finishMapItemBuilding", 4);
+            Execute(context, data, 12000, "startMapItemUpgrade", 4, false, false);
+            Assert.Equal("upgrade", data.map.items[4].state.stateId);
+            Assert.Equal(132000, data.map.items[4].state.endTime);
+            Assert.Equal(900, data.self.player.resources["gold"]);
+            Assert.Equal(3, data.self.options.lastCommandId);
+        }
+
+        [Fact]
+        public void AnUpgradeBeyondTheResourcesIsRefusedAndChangesNothing()
+        {
+            GameData data;
+            var context = NewContext(out data);
+
+            var error = Assert.Throws<haxe.lang.HaxeException>(() => Execute(context, data, 1000, "startMapItemUpgrade", 1, false, false));
+            Assert.Equal("Недостаточно реала для докупки ресурсов", error.obj);
+            Assert.Equal(0, context.getLastCommandId());
+            Assert.Equal(1500, haxe.lang.Runtime.toInt(context.storage._get(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }))));
+            Assert.Equal("idle", data.map.items[1].state.stateId);
+        }
+
+        [Fact]
+        public void AQueryPricesAMapItemsUpgradeCostFromTheDefs()
+        {
+            GameData data;
+            var context = NewContext(out data);
+            var queries = new lanvetor.QueryAPI(new evtedor.Queries(context));
+
+            Assert.Equal(3, queries.GetResourcesCost(new Dictionary<string, int> { { "gold", 400 } })["real"]);
+        }
+#endif
+    }
+}
