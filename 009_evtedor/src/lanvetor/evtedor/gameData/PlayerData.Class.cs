@@ -26,6 +26,10 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<AdviceData> currentAdviceChanged;
 
+		public event Action<BattleData> currentBattleChanged;
+
+		public event Action<DispatchingDictionary<string, DailyQuestState, DailyQuestState>> dailyQuestsChanged;
+
 		public event Action<int?> dailySessionChanged;
 
 		public event Action<int?> dockLevelChanged;
@@ -39,6 +43,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<DispatchingDictionary<string, int, int?>> heroPartsChanged;
 
 		public event Action<DispatchingDictionary<string, Hero, Hero>> heroesChanged;
+
+		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
 
 		public event Action<int?> lastBattleIdChanged;
 
@@ -73,6 +79,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<int?> sessionNumberChanged;
 
 		public event Action<double?> sessionStartTimeChanged;
+
+		public event Action<DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>> squadsChanged;
 
 		public event Action<int?> tutorDoneSessionNumberChanged;
 
@@ -152,6 +160,22 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public BattleData currentBattle
+		{
+			get
+			{
+				return this._get_currentBattle();
+			}
+		}
+
+		public DispatchingDictionary<string, DailyQuestState, DailyQuestState> dailyQuests
+		{
+			get
+			{
+				return this._get_dailyQuests();
+			}
+		}
+
 		public int? dailySession
 		{
 			get
@@ -205,6 +229,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_heroes();
+			}
+		}
+
+		public DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> inboxMessages
+		{
+			get
+			{
+				return this._get_inboxMessages();
 			}
 		}
 
@@ -344,6 +376,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> squads
+		{
+			get
+			{
+				return this._get_squads();
+			}
+		}
+
 		public int? tutorDoneSessionNumber
 		{
 			get
@@ -416,6 +456,10 @@ namespace lanvetor.evtedor.gameData
 
 		protected AdviceData _currentAdvice;
 
+		protected BattleData _currentBattle;
+
+		protected DispatchingDictionary<string, DailyQuestState, DailyQuestState> _dailyQuests;
+
 		protected int? _dailySession;
 
 		protected int? _dockLevel;
@@ -429,6 +473,8 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, int, int?> _heroParts;
 
 		protected DispatchingDictionary<string, Hero, Hero> _heroes;
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
 
 		protected int? _lastBattleId;
 
@@ -463,6 +509,8 @@ namespace lanvetor.evtedor.gameData
 		protected int? _sessionNumber;
 
 		protected double? _sessionStartTime;
+
+		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _squads;
 
 		protected int? _tutorDoneSessionNumber;
 
@@ -512,6 +560,14 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._currentAdvice = new AdviceData(haxe.lang.Runtime.getField(value, "currentAdvice", 240890897, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "currentBattle"))
+			{
+				this._currentBattle = new BattleData(haxe.lang.Runtime.getField(value, "currentBattle", 960054865, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "dailyQuests"))
+			{
+				this._dailyQuests = new DispatchingDictionary<string, DailyQuestState, DailyQuestState>((string k) => k, (object v) => new DailyQuestState(v), haxe.lang.Runtime.getField(value, "dailyQuests", 82769674, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "dailySession"))
 			{
 				this._dailySession = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "dailySession", 1228020861, true)));
@@ -539,6 +595,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "heroes"))
 			{
 				this._heroes = new DispatchingDictionary<string, Hero, Hero>((string k) => k, (object v) => new Hero(v), haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
+			{
+				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
@@ -604,6 +664,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "sessionStartTime"))
 			{
 				this._sessionStartTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "sessionStartTime", 720663385, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "squads"))
+			{
+				this._squads = new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "tutorDoneSessionNumber"))
 			{
@@ -672,6 +736,16 @@ namespace lanvetor.evtedor.gameData
 			return this._currentAdvice;
 		}
 
+		protected BattleData _get_currentBattle()
+		{
+			return this._currentBattle;
+		}
+
+		protected DispatchingDictionary<string, DailyQuestState, DailyQuestState> _get_dailyQuests()
+		{
+			return this._dailyQuests;
+		}
+
 		protected int? _get_dailySession()
 		{
 			return this._dailySession;
@@ -705,6 +779,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, Hero, Hero> _get_heroes()
 		{
 			return this._heroes;
+		}
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
+		{
+			return this._inboxMessages;
 		}
 
 		protected int? _get_lastBattleId()
@@ -790,6 +869,11 @@ namespace lanvetor.evtedor.gameData
 		protected double? _get_sessionStartTime()
 		{
 			return this._sessionStartTime;
+		}
+
+		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _get_squads()
+		{
+			return this._squads;
 		}
 
 		protected int? _get_tutorDoneSessionNumber()
@@ -1017,6 +1101,56 @@ namespace lanvetor.evtedor.gameData
 			    }
 			    
 			    
+			    case "currentBattle" :
+			    {
+			        if (!cond)
+			        {
+			            this._currentBattle = (value == null) ? null : new BattleData(value);
+			            if (this.currentBattleChanged != null)
+			            {
+			                this.currentBattleChanged(this._currentBattle);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._currentBattle == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: currentBattle");
+			            }
+			            
+			            return this._currentBattle.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "dailyQuests" :
+			    {
+			        if (!cond)
+			        {
+			            this._dailyQuests = (value == null) ? null : new DispatchingDictionary<string, DailyQuestState, DailyQuestState>((string k) => k, (object v) => new DailyQuestState(v), value);
+			            if (this.dailyQuestsChanged != null)
+			            {
+			                this.dailyQuestsChanged(this._dailyQuests);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._dailyQuests == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: dailyQuests");
+			            }
+			            
+			            return this._dailyQuests.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "dailySession" :
 			    {
 			        if (!cond)
@@ -1166,6 +1300,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._heroes.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "inboxMessages" :
+			    {
+			        if (!cond)
+			        {
+			            this._inboxMessages = (value == null) ? null : new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), value);
+			            if (this.inboxMessagesChanged != null)
+			            {
+			                this.inboxMessagesChanged(this._inboxMessages);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._inboxMessages == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: inboxMessages");
+			            }
+			            
+			            return this._inboxMessages.Dispatch(path, value);
 			        }
 			        
 			        break;
@@ -1531,6 +1690,31 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: sessionStartTime");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "squads" :
+			    {
+			        if (!cond)
+			        {
+			            this._squads = (value == null) ? null : new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), value);
+			            if (this.squadsChanged != null)
+			            {
+			                this.squadsChanged(this._squads);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._squads == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: squads");
+			            }
+			            
+			            return this._squads.Dispatch(path, value);
 			        }
 			        
 			        break;
