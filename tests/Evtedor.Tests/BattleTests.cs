@@ -26,6 +26,10 @@ namespace Evtedor.Tests
             defs.actions = new StringMap();
             defs.actions.set("deploy", new ActionDef { cost = 100, delay = 500 });
             defs.actions.set("retreat", new ActionDef());
+            var paratroops = new ActionDef { cost = 200, unit = "rifle", spread = 24, period = 1000, delay = 500 };
+            paratroops.levels = new IntMap();
+            paratroops.levels.set(0, new ActionLevelDef { count = 4, duration = 1000 });
+            defs.actions.set("paratroops", paratroops);
 
             var rifle = new UnitDef { type = "Infantry", cellSize = 8, speed = 32, rangeMin = 24, period = 1000, targetUpdatePeriod = 500 };
             rifle.levels = new IntMap();
@@ -53,6 +57,8 @@ namespace Evtedor.Tests
         private static InitState MakeInit(int units, int damagePerk)
         {
             var init = new InitState { mapId = "island", energy = 1000 };
+            init.actions = new StringMap();
+            init.actions.set("paratroops", 0);
             init.objects = new haxe.root.Array(new object[] { Object(1, "hq", 20, 10), Object(2, "turret", 20, 14) });
             init.squads = new haxe.root.Array(new object[] { new SquadState { id = 7, def = "rifle", count = units } });
             init.heroes = new haxe.root.Array();
@@ -69,12 +75,16 @@ namespace Evtedor.Tests
             return new ObjectState { id = id, def = def, x = x, y = y };
         }
 
-        private static ProcessResult Play(State state, int squadExtId)
+        private static ProcessResult Play(State state, int squadExtId, System.Action<State> at3s = null)
         {
             Assert.True(state.doAction("deploy", 8, 15, squadExtId));
             for (int time = 0; state.result == null && time <= State.DURATION + 10000; time += 1000)
             {
                 state.update(time);
+                if (time == 3000 && at3s != null)
+                {
+                    at3s(state);
+                }
             }
             return state.result;
         }
@@ -113,9 +123,22 @@ namespace Evtedor.Tests
         [Fact]
         public void SameInitStateAndActionsGiveTheSameResult()
         {
-            string first = Play(new State(MakeDefs(30), MakeInit(6, 0), null), 7).toString();
-            string second = Play(new State(MakeDefs(30), MakeInit(6, 0), null), 7).toString();
+            // Paratroops land at random points: the state's seed makes them the same points.
+            System.Action<State> drop = s => Assert.True(s.doAction("paratroops", 14, 12, 0));
+            var one = new State(MakeDefs(50), MakeInit(6, 0), null);
+            string first = Play(one, 7, drop).toString();
+            var two = new State(MakeDefs(50), MakeInit(6, 0), null);
+            string second = Play(two, 7, drop).toString();
             Assert.Equal(first, second);
+            Assert.Equal(one.seed, two.seed);
+            Assert.NotEqual(0, one.seed);
+            Assert.Equal(10, one.attackersCount);
+            Assert.Equal(one.attackersCount, two.attackersCount);
+            for (int i = 0; i < one.attackersCount; i++)
+            {
+                Assert.Equal(one.attackers[i].posX, two.attackers[i].posX);
+                Assert.Equal(one.attackers[i].health, two.attackers[i].health);
+            }
         }
 
         [Fact]
