@@ -5,7 +5,7 @@ using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using evtedor.lanvetor.commonTypes;
 using Evtedor.SharedLogic;
 using Elravan.SharedLogic;

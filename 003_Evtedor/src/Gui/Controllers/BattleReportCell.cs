@@ -7,7 +7,7 @@ using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Canvases;
 using Evtedor.GlobalMap;

@@ -7,7 +7,7 @@ using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using evtedor.lanvetor.stateTypes;
 using UnityEngine;
 using UnityEngine.UI;

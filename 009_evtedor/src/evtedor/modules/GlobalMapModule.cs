@@ -186,7 +186,7 @@ namespace evtedor.modules {
 					
 				}
 				
-				this.context.storage.changes.push(global::elravan.core.Change.CreateService("matchmaking", ((object) ("user") ), ((object) (userId) ), newCell));
+				this.context.storage.changes.push(global::elravan.core.Change.CreateService("matchmaking", "user", userId, newCell));
 			}
 		}
 		
