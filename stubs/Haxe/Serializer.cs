@@ -10,7 +10,7 @@ namespace haxe
 {
 	public class Serializer
 	{
-		private readonly StringBuilder _buf = new StringBuilder();
+		protected readonly StringBuilder _buf = new StringBuilder();
 
 		public static string run(object v)
 		{
@@ -29,13 +29,13 @@ namespace haxe
 			return toString();
 		}
 
-		private void WriteString(string s)
+		protected void serializeString(string s)
 		{
 			string escaped = Uri.EscapeDataString(s);
 			_buf.Append('y').Append(escaped.Length).Append(':').Append(escaped);
 		}
 
-		public void serialize(object v)
+		public virtual void serialize(object v)
 		{
 			if (v == null)
 			{
@@ -57,7 +57,7 @@ namespace haxe
 			}
 			else if (v is string)
 			{
-				WriteString((string)v);
+				serializeString((string)v);
 			}
 			else if (v is haxe.root.Array)
 			{
@@ -76,7 +76,7 @@ namespace haxe
 				while (haxe.lang.Runtime.toBool(haxe.lang.Runtime.slowCallField(keys, "hasNext", null)))
 				{
 					string key = (string)haxe.lang.Runtime.slowCallField(keys, "next", null);
-					WriteString(key);
+					serializeString(key);
 					serialize(((haxe.ds.StringMap)v).@get(key));
 				}
 				_buf.Append('h');
@@ -99,7 +99,7 @@ namespace haxe
 				haxe.root.Array<string> names = haxe.root.Reflect.fields(v);
 				for (int i = 0; i < names.length; i++)
 				{
-					WriteString(names[i]);
+					serializeString(names[i]);
 					serialize(haxe.root.Reflect.field(v, names[i]));
 				}
 				_buf.Append('g');
@@ -109,8 +109,8 @@ namespace haxe
 				haxe.lang.Enum e = (haxe.lang.Enum)v;
 				haxe.root.Array ps = e.getParams();
 				_buf.Append('w');
-				WriteString(v.GetType().FullName);
-				WriteString(e.getTag());
+				serializeString(v.GetType().FullName);
+				serializeString(e.getTag());
 				_buf.Append(':').Append(ps.length);
 				for (int i = 0; i < ps.length; i++)
 				{
@@ -120,10 +120,10 @@ namespace haxe
 			else
 			{
 				_buf.Append('c');
-				WriteString(v.GetType().FullName);
+				serializeString(v.GetType().FullName);
 				foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
-					WriteString(f.Name);
+					serializeString(f.Name);
 					serialize(f.GetValue(v));
 				}
 				_buf.Append('g');
