@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.defData {
 	/// Storage building. Its levels are created through ChildClassFactory rather than by direct
 	/// construction.
 	/// </summary>
-	public class ResourceStorageDef : global::lanvetor.evtedor.defData.MapItemDef {
+	public class ResourceStorageDef : global::lanvetor.evtedor.defData.ResourceStorageBaseDef {
 		public ResourceStorageDef(object value) : base(value) {
 		}
 		
