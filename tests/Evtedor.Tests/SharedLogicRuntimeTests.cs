@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using haxe.lang;
 using Xunit;
 
@@ -12,6 +13,27 @@ namespace Evtedor.Tests
             "\"buildExp\":5,\"canBuy\":true,\"canMove\":false,\"desc\":\"d\",\"icon\":\"i\",\"marketType\":\"m\",\"shortDesc\":\"s\"," +
             "\"attackTime\":1.5,\"damageRange\":0,\"maxRange\":7,\"minRange\":0,\"projectileSpeed\":10,\"shotDelay\":0.25," +
             "\"levels\":[{\"health\":500,\"restoreDuration\":60,\"damage\":40,\"states\":{\"normal\":{\"prefabId\":\"tower_1\"}}}]}";
+
+        [Fact]
+        public void DefsParsedFromJsonGiveDefDataWhoseDefsReadBack()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "defs.json")))
+            {
+                dir = dir.Parent;
+            }
+            object defs = haxe.Json.parse(File.ReadAllText(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "defs.json")));
+            // As NativeSharedLogic.InitDefs does before wrapping the defs.
+            lanvetor.ChildClassFactory.typeToDef = haxe.root.Reflect.field(defs, "_typeToDef");
+
+            var data = new lanvetor.evtedor.defData.DefData(defs);
+
+            var hq = Assert.IsType<lanvetor.evtedor.defData.HeadquartersDef>(data.mapItems["headquarters"]);
+            var level = Assert.IsAssignableFrom<lanvetor.evtedor.defData.HeadquartersLevelDef>(hq.levels[0]);
+            Assert.Equal(1000, level.health);
+            Assert.Equal(2000, level.capacity["gold"]);
+            Assert.Equal("Tank", data.units["tank"].name);
+        }
 
         [Fact]
         public void MapItemDefFromJsonBecomesTheChildDefThatTypeToDefNames()
