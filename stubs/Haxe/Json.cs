@@ -68,7 +68,7 @@ namespace haxe
 			if (c == '[')
 			{
 				pos++;
-				haxe.root.Array arr = new haxe.root.Array();
+				haxe.root.Array arr = new haxe.root.Array<object>();
 				SkipSpace(s, ref pos);
 				if (s[pos] == ']')
 				{

@@ -54,7 +54,7 @@ namespace elravan.core
 				global::haxe.root.Array arr2 = ( ( global::haxe.root.Array )value );
 				#line 201 "Src/elravan/core/CopyObject.hx"
 				// Pre-sized to the source length, so every index is written exactly once.
-				global::haxe.root.Array res = new global::haxe.root.Array(new object[( arr2).length]);
+				global::haxe.root.Array res = new global::haxe.root.Array<object>(new object[( arr2).length]);
 				#line 201 "Src/elravan/core/CopyObject.hx"
 				{
 					#line 201 "Src/elravan/core/CopyObject.hx"
