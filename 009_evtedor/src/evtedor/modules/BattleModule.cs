@@ -3,8 +3,8 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.modules {
 	/// <summary>
 	/// Battles against global map cells and battle-report revenges. The current battle lives in
-	/// self.battle ({cellId, battleReportId}); its reward at stake ({resources, rating}) in the cell's
-	/// or report's battleReward. endBattle replays the player's actions on the battle core and
+	/// self.currentBattle ({cellId} or {battleReportId, cellId}); its reward at stake ({resources,
+	/// rating}) in the cell's or report's battleReward. endBattle replays the player's actions on the battle core and
 	/// applies what the result gives.
 	/// </summary>
 	public class BattleModule : global::haxe.lang.HxObject {
@@ -37,30 +37,25 @@ namespace evtedor.modules {
 				throw error("Нет отчёта о битве " + battleReportId);
 			}
 			
-			this.startBattle(obj("cellId", field(report, "cellId"), "battleReportId", battleReportId), spendReal);
+			this.startBattle(obj("battleReportId", battleReportId, "cellId", field(report, "cellId")), spendReal);
 		}
 		
 		
 		/// <summary>
-		/// One battle at a time; a battle costs the squads' energy perk nothing here, and the cost
-		/// of the cell (defs globalMap.cells.id.battleCost), if any, is paid up front.
+		/// One battle at a time. The battle itself costs nothing here: its price was the cell's
+		/// opening and the squads' units.
 		/// </summary>
 		public virtual void startBattle(object battle, bool spendReal) {
-			if (this.context.storage._get(path("self", "battle")) != null) {
+			if (this.context.storage._get(path("self", "currentBattle")) != null) {
 				throw error("Битва уже идёт");
 			}
 			
-			object cost = this.context.defs._get(path("globalMap", "cells", global::haxe.lang.Runtime.toString(field(battle, "cellId")), "battleCost"));
-			if (cost != null) {
-				this.context.modules.player.spendResources(cost, global::evtedor.ResourceChangeReason.BattleStart, spendReal);
-			}
-			
-			this.context.storage._set(path("self", "battle"), battle);
+			this.context.storage._set(path("self", "currentBattle"), battle);
 		}
 		
 		
 		public virtual object endBattle(double time, global::haxe.root.Array actions, int duration) {
-			object battle = this.context.storage._get(path("self", "battle"));
+			object battle = this.context.storage._get(path("self", "currentBattle"));
 			if (battle == null) {
 				throw error("Битва не начата");
 			}
@@ -93,7 +88,7 @@ namespace evtedor.modules {
 			this.lastCellId = cellId;
 			this.lastWin = result.victory;
 			this.removeCurrentBattleReward();
-			this.context.storage._delete(path("self", "battle"));
+			this.context.storage._delete(path("self", "currentBattle"));
 			return endResult;
 		}
 		
@@ -186,7 +181,7 @@ namespace evtedor.modules {
 		
 		/// <summary>
 		/// Fixes what a victory on the cell will give: the capture reward's resources for the
-		/// cell's level (spread by randomSpread) and the rating getWinRating gives.
+		/// cell's level (spread by the capture reward's randomSpread) and the rating getWinRating gives.
 		/// </summary>
 		public virtual void setCellBattleReward(string cellId) {
 			if (this.context.storage._get(path("self", "globalMap", "openCells", cellId)) == null) {
@@ -210,11 +205,12 @@ namespace evtedor.modules {
 		
 		public virtual object makeReward(string cellId) {
 			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
-			global::haxe.root.Array levels = (global::haxe.root.Array) this.context.defs._get(path("captureRewards", this.isPlayerBase(cellId) ? "playerBase" : "npcZone", "levels"));
+			object captureReward = this.context.defs._get(path("captureRewards", this.isPlayerBase(cellId) ? "playerBase" : "npcZone"));
+			global::haxe.root.Array levels = (global::haxe.root.Array) field(captureReward, "levels");
 			object resources = obj();
 			if (levels != null && levels.length > 0) {
 				object levelDef = levels.__get(global::System.Math.Min(toInt(field(cell, "level")), levels.length - 1));
-				double spread = toDouble(field(levelDef, "randomSpread"));
+				double spread = toDouble(field(captureReward, "randomSpread"));
 				object amounts = field(levelDef, "resources");
 				global::haxe.root.Array names = global::haxe.root.Reflect.fields(amounts);
 				for (int i = 0; i < names.length; i++) {
@@ -229,7 +225,7 @@ namespace evtedor.modules {
 		
 		
 		public virtual void removeCurrentBattleReward() {
-			object battle = this.context.storage._get(path("self", "battle"));
+			object battle = this.context.storage._get(path("self", "currentBattle"));
 			if (battle == null) {
 				return;
 			}

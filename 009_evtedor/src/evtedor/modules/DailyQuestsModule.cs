@@ -5,7 +5,8 @@ namespace evtedor.modules {
 	/// The player's daily quests (self.dailyQuests.questId: count, requiredCount, difficulty,
 	/// rewardId, rewardLevelIndex, reward, seen, rewardReceived). Progress comes from the
 	/// condition processor on each command's events; new quests are drawn from defs dailyQuests
-	/// and dailyQuestRewards by weight, fitting the player's level.
+	/// and dailyQuestRewards by weight, fitting the player's level; a difficulty sets
+	/// both the count (levels.counts.difficulty) and the reward (levels.rewards.difficulty).
 	/// </summary>
 	public class DailyQuestsModule : global::haxe.lang.HxObject {
 		public DailyQuestsModule(global::evtedor.Context context, global::evtedor.ConditionProcessor condProcessor) {
@@ -19,8 +20,6 @@ namespace evtedor.modules {
 		public global::evtedor.ConditionProcessor condProcessor;
 		
 		public const double DAY = 86400000.0;
-		
-		public static readonly string[] DIFFICULTIES = new string[]{"easy", "medium", "hard"};
 		
 		public virtual void processQuests(double time) {
 			object quests = this.context.storage._get(path("self", "dailyQuests"));
@@ -150,13 +149,14 @@ namespace evtedor.modules {
 			}
 			
 			string questId = global::haxe.lang.Runtime.toString(this.context.modules.random.weightedRandom(candidates, new WeightOf(defs)));
-			global::haxe.root.Array counts = (global::haxe.root.Array) field(levelEntry(field(field(defs, questId), "levels"), level), "counts");
-			int difficulty = (int) (this.context.modules.random.random() * counts.length);
+			object counts = field(levelEntry(field(field(defs, questId), "levels"), level), "counts");
+			global::haxe.root.Array difficulties = global::haxe.root.Reflect.fields(counts);
+			string difficulty = global::haxe.lang.Runtime.toString(difficulties.__get((int) (this.context.modules.random.random() * difficulties.length)));
 			object rewardDefs = this.context.defs._get(path("dailyQuestRewards"));
 			string rewardId = global::haxe.lang.Runtime.toString(this.context.modules.random.weightedRandom(global::haxe.root.Reflect.fields(rewardDefs), new WeightOf(rewardDefs)));
-			global::haxe.root.Array rewards = (global::haxe.root.Array) field(levelEntry(field(field(rewardDefs, rewardId), "levels"), level), "rewards");
-			int rewardIndex = global::System.Math.Min(difficulty, rewards.length - 1);
-			this.context.storage._set(path("self", "dailyQuests", questId), obj("count", 0, "requiredCount", toInt(counts.__get(difficulty)), "difficulty", DIFFICULTIES[global::System.Math.Min(difficulty, 2)], "rewardId", rewardId, "rewardLevelIndex", rewardIndex, "reward", rewards.__get(rewardIndex), "seen", false));
+			global::haxe.root.Array rewardLevels = (global::haxe.root.Array) field(field(rewardDefs, rewardId), "levels");
+			object rewardLevel = levelEntry(rewardLevels, level);
+			this.context.storage._set(path("self", "dailyQuests", questId), obj("count", 0, "requiredCount", toInt(field(counts, difficulty)), "difficulty", difficulty, "rewardId", rewardId, "rewardLevelIndex", rewardLevels.indexOf(rewardLevel, null), "reward", field(field(rewardLevel, "rewards"), difficulty), "seen", false));
 			return true;
 		}
 		

@@ -9,11 +9,16 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// A plain state object from name/value pairs: obj("a", 1, "b", "x").
+		/// A plain state object from name/value pairs: obj("a", 1, "b", "x"). A null value leaves
+		/// its field out, as the state holds no nulls.
 		/// </summary>
 		public static object obj(params object[] namesAndValues) {
 			object o = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			for (int i = 0; i + 1 < namesAndValues.Length; i += 2) {
+				if (namesAndValues[i + 1] == null) {
+					continue;
+				}
+				
 				global::haxe.root.Reflect.setField(o, (string) namesAndValues[i], namesAndValues[i + 1]);
 			}
 			return o;

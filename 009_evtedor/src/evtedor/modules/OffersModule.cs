@@ -2,7 +2,7 @@ using static evtedor.modules.ModuleTools;
 
 namespace evtedor.modules {
 	/// <summary>
-	/// Special offers: the global offer of defs offerSettings.global (one time window for
+	/// Special offers: the global offers of defs offerSettings.global (time windows for
 	/// everyone) and the player's local offer (self.offers.local: packId, endTime), and the price
 	/// order of the in-app products (defs products.id = productValueId; productValues.id.usdPrice).
 	/// </summary>
@@ -28,13 +28,19 @@ namespace evtedor.modules {
 		}
 		
 		
+		/// <summary>
+		/// The global offer (defs offerSettings.global, a list of time windows) running at time.
+		/// </summary>
 		public virtual object getActiveGlobalOffer(double time) {
-			object global = this.context.defs._get(path("offerSettings", "global"));
-			if (global == null || time < toDouble(field(global, "startTime")) || time >= toDouble(field(global, "endTime"))) {
-				return null;
+			global::haxe.root.Array offers = (global::haxe.root.Array) this.context.defs._get(path("offerSettings", "global"));
+			for (int i = 0; offers != null && i < offers.length; i++) {
+				object offer = offers.__get(i);
+				if (time >= toDouble(field(offer, "startTime")) && time < toDouble(field(offer, "endTime"))) {
+					return offer;
+				}
 			}
 			
-			return global;
+			return null;
 		}
 		
 		
