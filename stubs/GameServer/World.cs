@@ -281,7 +281,7 @@ namespace LocalServer
                     ["mapId"] = player.MapId,
                     ["exp"] = profile["exp"]?.DeepClone() ?? 0,
                     ["rating"] = profile["rating"]?.DeepClone() ?? 0,
-                    ["flagId"] = profile["flagId"]?.DeepClone() ?? 0,
+                    ["flagId"] = profile["flagId"]?.DeepClone(),
                     ["league"] = profile["league"]?.DeepClone() ?? 0,
                     ["clanDonateExp"] = profile["clanDonateExp"]?.DeepClone() ?? 0,
                     ["links"] = profile["links"]?.DeepClone() ?? new JsonObject(),
