@@ -187,6 +187,14 @@ namespace LocalServer
                     var args = JsonNode.Parse(item["params"].ToJsonString()).AsArray();
                     Clans.Create(player, args);
                 }
+                else if ((string)item["name"] == "battleEnd")
+                {
+                    // The attack is over: the map it locked is free again.
+                    foreach (var defender in _byUser.Values.Where(p => p.LockedBy == player.UserId))
+                    {
+                        defender.LockedBy = null;
+                    }
+                }
             }
             return Answer(player);
         }
