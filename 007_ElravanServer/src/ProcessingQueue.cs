@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.SharedLogic;
+using UnityEngine;
 
 namespace Elravan.Server
 {
@@ -20,6 +21,7 @@ namespace Elravan.Server
         private bool _autoSending = true;
         private ProcessingListener _listener;
         private Timer _startTimer;
+        private float _currentStartTime;
 
         /// <summary>
         /// A batch or server command was answered; handlers read its changes, clan changes and
@@ -34,6 +36,14 @@ namespace Elravan.Server
         {
             _sessionId = sessionId;
             _batchStorage = new BatchStorage();
+        }
+
+        /// <summary>
+        /// Seconds the request in flight has waited for its answer; 0 when none (or a ping) is.
+        /// </summary>
+        public float WaitingTime
+        {
+            get { return _current != null && !(_current is PingTask) ? Time.time - _currentStartTime : 0f; }
         }
 
         public void AddBatchItem(BatchItem item)
@@ -161,6 +171,7 @@ namespace Elravan.Server
             }
             _current = _waiting[0];
             _waiting.RemoveAt(0);
+            _currentStartTime = Time.time;
             if (_current is SendSwitchTask && SwitchRoomTaskStarted != null)
             {
                 SwitchRoomTaskStarted(_current);
