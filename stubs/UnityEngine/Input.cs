@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input: no device here, so no touches, no buttons, mouse at 0.
+// Stand-in for Unity's UnityEngine.Input: no device here, so no touches, no buttons or keys, mouse at 0.
 namespace UnityEngine
 {
     public static class Input
@@ -13,11 +13,6 @@ namespace UnityEngine
             get { return new Touch[0]; }
         }
 
-        public static int touchCount
-        {
-            get { return 0; }
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return false;
@@ -28,7 +23,7 @@ namespace UnityEngine
             return false;
         }
 
-        public static bool GetMouseButton(int button)
+        public static bool GetKeyDown(KeyCode key)
         {
             return false;
         }

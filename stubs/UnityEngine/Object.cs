@@ -1,17 +1,14 @@
 // Stand-in for Unity's UnityEngine.Object: destroyed objects compare equal to null; Instantiate clones
 // GameObject hierarchies; Destroy runs at the end of the frame.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
     public class Object
     {
         private static int _nextId;
-        private readonly int _id = ++_nextId;
+        private int _id = ++_nextId;
         private string _name;
         internal bool _destroyed;
         internal bool _destroyQueued;
@@ -70,8 +67,14 @@ namespace UnityEngine
         internal Object ShallowCopy()
         {
             var copy = (Object) MemberwiseClone();
-            typeof(Object).GetField("_id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++_nextId);
+            copy._id = ++_nextId;
+            copy.Cloned();
             return copy;
+        }
+
+        // A copy's own state that must not be shared with its original.
+        internal virtual void Cloned()
+        {
         }
 
         public static void Destroy(Object obj, float t = 0f)
@@ -82,12 +85,6 @@ namespace UnityEngine
                 EngineHost.DestroyLater(obj, Time.time + t);
             else
                 EngineHost.QueueDestroy(obj);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-                EngineHost.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -118,22 +115,12 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return FindObjectsOfType(type).FirstOrDefault();
+            return EngineHost.SceneObjects(type).FirstOrDefault();
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T) FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return EngineHost.SceneObjects(type).ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return EngineHost.SceneObjects(typeof(T)).Cast<T>().ToArray();
         }
     }
 }

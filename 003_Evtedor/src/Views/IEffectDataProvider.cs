@@ -1,7 +1,5 @@
-using Elravan.Configuration;
 using Evtedor.Configuration;
 using Evtedor.Fx;
-using Evtedor.Resources;
 using UnityEngine;
 
 namespace Evtedor.Views

@@ -14,42 +14,32 @@ namespace UnityEngine.UI
             set { _color = value; }
         }
 
-        public virtual Material material { get; set; }
+        private static Material _defaultMaterial;
+        private Material _material;
 
-        public bool raycastTarget { get; set; } = true;
+        private static Material DefaultMaterial
+        {
+            get { return _defaultMaterial ?? (_defaultMaterial = new Material((Shader) null) {name = "Default UI Material"}); }
+        }
+
+        // Without a material of its own a graphic draws with the default one.
+        public virtual Material material
+        {
+            get { return _material ?? DefaultMaterial; }
+            set { _material = value; }
+        }
 
         public RectTransform rectTransform
         {
             get { return (RectTransform) transform; }
         }
 
-        public Canvas canvas
-        {
-            get { return GetComponentInParent<Canvas>(); }
-        }
-
         public virtual void SetAllDirty()
-        {
-        }
-
-        public virtual void SetVerticesDirty()
         {
         }
 
         public virtual void SetNativeSize()
         {
-        }
-
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            color = targetColor;
-        }
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            var c = color;
-            c.a = alpha;
-            color = c;
         }
     }
 }

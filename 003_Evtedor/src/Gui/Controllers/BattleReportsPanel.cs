@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Configuration.Model;
-using Evtedor.Configuration.Model;
-using Evtedor.Constants;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Data;
-using Evtedor.Managers;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
-using Evtedor.Utils.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using Evtedor.Gui.Data;
-using Evtedor.Logger;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Events;
 using Evtedor.Tools;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using GameDefManager = Elravan.Configuration.GameDefManager;
 using DefData = lanvetor.evtedor.defData.DefData;
 
 namespace Evtedor.Models.Carrier {

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Configuration;
 using evtedor.battle;
 using Evtedor.Battle;
-using Evtedor.Battle.Gui;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;

@@ -1,13 +1,10 @@
 using System;
 using Elravan.Common;
-using Elravan.Configuration;
 using Evtedor.Configuration;
 using Evtedor.Fx;
 using evtedor.battle.skills;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Views;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Views.Common;
 using UnityEngine;
 namespace Evtedor.Views.Common
