@@ -58,7 +58,7 @@ namespace Evtedor.Battle.Initialization
         private int _lastSyncTyme;
         protected string _serializedDefs;
         protected string _serializedState;
-        protected lanvetor.evtedor.modules.battleModule.EndBattleResult _actualReward;
+        protected evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult _actualReward;
         private BattleTimeManager _timeManager;
         private int _battleReportId = -1;
         private ApplicationPauseProvider _pauseProvider;
@@ -561,7 +561,7 @@ namespace Evtedor.Battle.Initialization
         {
             // All recorded actions and the final simulation time go into BattleEnd. The returned
             // reward is kept for the end dialog and analytics.
-            lanvetor.evtedor.modules.battleModule.EndBattleResult endBattleResult = _logic.Commands.BattleEnd(_actionStorage.GetActions(), evtedor.battle.State.instance.time);
+            evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult endBattleResult = _logic.Commands.BattleEnd(_actionStorage.GetActions(), evtedor.battle.State.instance.time);
             _actualReward = endBattleResult;
 
             _endBattleBatch = _processingQueue.SendBatch();

@@ -160,7 +160,7 @@ namespace Evtedor.Gui.Controllers
 		private bool _isMine;
 		private bool _firstCapture;
 		private FacebookOpenGraph.ExplicitData _explicitEventData;
-		private lanvetor.evtedor.modules.battleModule.EndBattleResult _battleReward;
+		private evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult _battleReward;
 		private Material _defaultFacebookButtonMaterial;
 		public static bool HideAdditionalInfos;
 		Dictionary<string, int> _adArgs = null;
@@ -304,7 +304,7 @@ namespace Evtedor.Gui.Controllers
 		public void InitVictory(
 			Dictionary<int, int> losses, 
 			Dictionary<int, bool> heroLosses,
-			lanvetor.evtedor.modules.battleModule.EndBattleResult battleReward, 
+			evtedor.lanvetor.commonTypes.modules_BattleModule_EndBattleResult battleReward, 
 			bool firstCapture, 
 			bool isMine, 
 			bool returnToMap,
