@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 
 
-namespace evtedor.lanvetor.stateTypes {
+namespace lanvetor.evtedor.gameData {
 
     /// <summary>
     /// Tournament state: league number plus an optional current entry.
@@ -13,10 +13,10 @@ namespace evtedor.lanvetor.stateTypes {
     public class Tournament : IDispatcher {
 
         public event Action<int> leagueChanged;
-        public event Action<evtedor.lanvetor.stateTypes.Tournament_current> currentChanged;
+        public event Action<Tournament_current> currentChanged;
 
         public int league => _get_league();
-        public evtedor.lanvetor.stateTypes.Tournament_current current => _get_current();
+        public Tournament_current current => _get_current();
 
         protected Tournament_current _current;
         protected int _league;
