@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using Elravan.Common;
+using Elravan.Evtedor.Resources;
+using Elravan.Resources;
 using UnityEngine;
 using Xunit;
 using Locale = Elravan.Locale.Locale;
@@ -99,6 +102,33 @@ namespace Evtedor.Tests
             EngineHost.Step();
             EngineHost.Step();
             Assert.Equal(1, fired);
+        }
+
+        [Fact]
+        public void ResourceStorageLoadsABundleResourceThroughTheLocalLoader()
+        {
+            string root = "framework-test-bundles";
+            Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, root, "units"));
+            File.WriteAllText(Path.Combine(Environment.CurrentDirectory, root, "units", "Tank.prefab"), "");
+            var storage = ResourceStorage.Init(ResourceLoaderType.Local, root, null, null, null);
+            try
+            {
+                Assert.Equal(new[] { "Tank" }, storage.GetBundleResourcesList("units"));
+                var resource = storage.Get<GameObject>("Tank");
+                GameObject loaded = null;
+                resource.GetAsset(asset => loaded = asset);
+                Assert.Null(loaded);
+
+                EngineHost.Step();
+                Assert.NotNull(loaded);
+                Assert.Equal("Tank", loaded.name);
+                Assert.Same(loaded, storage.Get<GameObject>("Tank").Asset);
+            }
+            finally
+            {
+                storage.Uninit();
+                Directory.Delete(Path.Combine(Environment.CurrentDirectory, root), true);
+            }
         }
     }
 }
