@@ -109,11 +109,11 @@ namespace Elravan.Log
 
         private void Rotate()
         {
-            // The oldest file falls out; each other one moves one place back.
+            // The oldest files (from this limit on) fall out; each other one moves one place back.
             int last = Math.Max(1, MaxLogFiles) - 1;
-            if (File.Exists(GetPath(last)))
+            for (int i = last; File.Exists(GetPath(i)); i++)
             {
-                File.Delete(GetPath(last));
+                File.Delete(GetPath(i));
             }
             for (int i = last - 1; i >= 0; i--)
             {
