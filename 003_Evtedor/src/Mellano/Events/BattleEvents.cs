@@ -10,7 +10,6 @@ using Evtedor.SharedLogic;
 #else
 #endif
 
-using DataResources = Elravan.Resources.Resources;
 
 namespace Evtedor.Mellano.Events
 {

@@ -9,7 +9,6 @@ using UnityEngine;
 #else
 #endif
 
-using DataResources= Elravan.Resources.Resources;
 
 
 namespace Evtedor.Mellano.Events
