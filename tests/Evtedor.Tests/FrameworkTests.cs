@@ -60,6 +60,7 @@ namespace Evtedor.Tests
         [Theory]
         [InlineData(TaskQueueMode.Sequential, "a b", false)]
         [InlineData(TaskQueueMode.ParallelOnce, "a b c", true)]
+        [InlineData(TaskQueueMode.OnlyMain, "a b", false)]
         public void TaskQueueRunsInOrderAndStopsOnErrorAsItsModeSays(TaskQueueMode mode, string ran, bool completes)
         {
             var log = new List<string>();
@@ -73,6 +74,11 @@ namespace Evtedor.Tests
             queue.Complete += task => completed = true;
 
             queue.Start();
+            // OnlyMain starts its tasks from the frame updates, one frame after a slot frees.
+            for (int frame = 0; frame < 4; frame++)
+            {
+                EngineHost.Step();
+            }
 
             Assert.Equal(ran, string.Join(" ", log));
             Assert.Equal("b", ((StepTask)failed).Name);

@@ -130,7 +130,7 @@ namespace Elravan.Common
                 return;
             }
 
-            StartWaiting(slots);
+            StartWaiting(slots, int.MaxValue);
         }
 
         private void StartOnMain()
@@ -139,13 +139,15 @@ namespace Elravan.Common
             _nextScheduled = false;
             if (IsRunning)
             {
-                StartWaiting(Math.Max(1, _maxThreads));
+                // Only the slots free now: one freed by a task ending meanwhile waits a frame.
+                int slots = Math.Max(1, _maxThreads);
+                StartWaiting(slots, slots - _running.Count);
             }
         }
 
-        private void StartWaiting(int slots)
+        private void StartWaiting(int slots, int starts)
         {
-            while (IsRunning && _running.Count < slots && _waiting.Count > 0)
+            while (IsRunning && starts-- > 0 && _running.Count < slots && _waiting.Count > 0)
             {
                 T task = TakeNext();
                 _running.Add(task);
