@@ -59,6 +59,8 @@ namespace Evtedor.Tests
 
             Assert.Same(screen, top);
             Assert.Null(guiManager.TryGet<SimpleDialog>());
+            guiManager.ShowAlert("clan_carrier_built");
+            Assert.Same(screen, top);
             Assert.Empty(guiManager.GetComponentsInChildren<Modal>());
             Assert.True(screen.gameObject.activeSelf);
         }

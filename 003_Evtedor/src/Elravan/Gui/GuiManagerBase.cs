@@ -266,9 +266,14 @@ namespace Elravan.Gui
             }
         }
 
+        /// <summary>
+        /// The top is the last GUI opened that is not an overlay kept over everything (a GUI
+        /// opened as Normal with savePrevious, like the messages or the blocking overlay).
+        /// </summary>
         private void UpdateTop()
         {
-            GuiControllerBase top = _stack.Count > 0 ? _stack[_stack.Count - 1].Controller : null;
+            Entry topEntry = _stack.FindLast(e => e.Mode != DisplayMode.Normal || !e.Kept);
+            GuiControllerBase top = topEntry != null ? topEntry.Controller : null;
             if (!ReferenceEquals(top, _top))
             {
                 _top = top;
