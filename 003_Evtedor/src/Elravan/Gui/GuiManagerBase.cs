@@ -101,6 +101,10 @@ namespace Elravan.Gui
                 }
             }
             Place(instance.transform, controller.InOwnCanvas());
+            foreach (Entry overlay in _stack.FindAll(IsOverlay))
+            {
+                overlay.Controller.transform.SetAsLastSibling();
+            }
 
             _stack.Add(entry);
             LastOpenedGui = guiType.Name;
@@ -267,12 +271,17 @@ namespace Elravan.Gui
         }
 
         /// <summary>
-        /// The top is the last GUI opened that is not an overlay kept over everything (a GUI
-        /// opened as Normal with savePrevious, like the messages or the blocking overlay).
+        /// An overlay is a GUI opened as Normal with savePrevious (the messages, the blocking
+        /// overlay): it stays drawn over the GUIs opened after it, and is never the top.
         /// </summary>
+        private static bool IsOverlay(Entry entry)
+        {
+            return entry.Mode == DisplayMode.Normal && entry.Kept;
+        }
+
         private void UpdateTop()
         {
-            Entry topEntry = _stack.FindLast(e => e.Mode != DisplayMode.Normal || !e.Kept);
+            Entry topEntry = _stack.FindLast(e => !IsOverlay(e));
             GuiControllerBase top = topEntry != null ? topEntry.Controller : null;
             if (!ReferenceEquals(top, _top))
             {
