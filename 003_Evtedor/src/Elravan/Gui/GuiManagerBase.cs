@@ -117,11 +117,16 @@ namespace Elravan.Gui
             return controller;
         }
 
+        /// <summary>A GUI in its own canvas stays at the root, with a Canvas of its own.</summary>
         private void Place(Transform guiTransform, bool ownCanvas)
         {
             if (!ownCanvas)
             {
                 guiTransform.SetParent(transform, false);
+            }
+            else if (guiTransform.GetComponent<Canvas>() == null)
+            {
+                guiTransform.gameObject.AddComponent<Canvas>();
             }
             guiTransform.SetAsLastSibling();
         }
