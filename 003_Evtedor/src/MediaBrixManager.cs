@@ -2,7 +2,7 @@ using UnityEngine;
 using Evtedor.Gui;
 using Evtedor.SharedLogic;
 using evtedor.lanvetor.stateTypes;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Evtedor.SharedLogic;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.Gui;
 using evtedor.lanvetor.stateTypes;
 using System.Collections;

@@ -3,8 +3,7 @@ using Elravan.Common;
 namespace Evtedor.Gui
 {
     /// <summary>
-    /// A step of the reward animations shown one after another (after a battle, opening a chest,
-    /// taking an inbox reward), run by a TaskQueue.
+    /// A reward animation (chest opening, hero parts, closing) that a TaskQueue plays in turn.
     /// </summary>
     public interface IBattleEndRewardAnimationTask : ITask<IBattleEndRewardAnimationTask>
     {

@@ -205,8 +205,8 @@ namespace evtedor
 			// This local shadows the captured healthModifier field. It holds the defend perk bonus
 			// as base health times the perk value. The field is a separate multiplier applied
 			// below.
-			double healthModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "health", 2097555612, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendHealth", default(global::haxe.lang.Null<double>), default(global::haxe.lang.Null<bool>))) );
-			double damageModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "damage", 501518447, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendDamage", default(global::haxe.lang.Null<double>), default(global::haxe.lang.Null<bool>))) );
+			double healthModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "health", 2097555612, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendHealth", default(string), default(object))) );
+			double damageModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "damage", 501518447, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendDamage", default(string), default(object))) );
 			heroState.fusion = fusionCounter;
 			// Health is base times the captured multiplier plus the perk bonus, truncated to int.
 			// For example, base 100 with multiplier 1.5 and perk 0.2 gives 150 + 20 = 170.
@@ -275,8 +275,8 @@ namespace evtedor
 			object stats = this.context.modules.heroes.calculateHeroStats(heroDef, global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(hero, "level", 1919096196, true)) )), ( global::haxe.root.Reflect.hasField(hero, "fusionCounter") ? ((int) (global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField(hero, "fusionCounter", 245947224, true)) ))) ) : ((int) (0) ) ));
 			// Attack bonuses come from the player's own perks, not the owner's defend perks.
 			// Unlike the defend path, base health is not scaled by any extra multiplier.
-			double healthModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "health", 2097555612, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromSelf("HeroAttackHealth", default(global::haxe.lang.Null<double>), default(global::haxe.lang.Null<bool>))) );
-			double damageModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "damage", 501518447, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromSelf("HeroAttackDamage", default(global::haxe.lang.Null<double>), default(global::haxe.lang.Null<bool>))) );
+			double healthModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "health", 2097555612, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromSelf("HeroAttackHealth", default(string), default(object))) );
+			double damageModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "damage", 501518447, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromSelf("HeroAttackDamage", default(string), default(object))) );
 			heroState.level = global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(hero, "level", 1919096196, true)) ));
 			heroState.fusion = ( global::haxe.root.Reflect.hasField(hero, "fusionCounter") ? ((int) (global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField(hero, "fusionCounter", 245947224, true)) ))) ) : ((int) (0) ) );
 			// A dead hero keeps its stats but gets health 0.

@@ -2,7 +2,7 @@ using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.SharedLogic;
 using Elravan.Gui;
 using UnityEngine;

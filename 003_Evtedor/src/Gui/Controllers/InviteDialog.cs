@@ -7,7 +7,7 @@ using Elravan.Social;
 using Elravan.SharedLogic;
 using Evtedor.Gui.Controllers.Elements;
 using evtedor.lanvetor;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using evtedor.lanvetor.stateTypes;
 using Evtedor.SharedLogic;
 using UnityEngine;

@@ -156,7 +156,7 @@ namespace evtedor.modules{
 			}
 			// Only production perks affect resource rates, so other types need no recalculation.
 			if (string.Equals(type, "BuildingProduce")) {
-				this.context.modules.player.updateResourceRates(default(string));
+				this.context.modules.player.updateResourceRates(default(global::haxe.root.Array));
 			}
 			
 		}
