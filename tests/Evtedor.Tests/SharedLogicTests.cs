@@ -45,14 +45,17 @@ namespace Evtedor.Tests
             var state = LoadData("state.json");
             var storage = new elravan.core.DataStorage();
             storage.setData(state);
-            var defs = new elravan.core.DefStorage();
-            defs.setData(LoadData("defs.json"));
+            var defData = LoadData("defs.json");
+            // As NativeSharedLogic.InitDefs joins them: the factory's tables, then the client's defs.
+            lanvetor.ChildClassFactory.defIdToData = haxe.root.Reflect.field(defData, "_defIdToData");
+            lanvetor.ChildClassFactory.typeToDef = haxe.root.Reflect.field(defData, "_typeToDef");
+            var defs = new lanvetor.evtedor.defData.DefData(defData);
             var data = new GameData(state);
 
             Assert.Equal(1500, data.self.player.resources["gold"]);
             Assert.Equal(new[] { "headquarters", "goldGenerator", "goldStorage" }, new List<MapItem>(data.map.items.Values).ConvertAll(i => i.defId));
-            var levels = (haxe.root.Array)defs._get(new haxe.root.Array(new object[] { "mapItems", "trainingGround", "levels" }));
-            Assert.Equal(400, haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.root.Reflect.field(haxe.root.Reflect.field(levels[0], "upgrade"), "cost"), "gold")));
+            Assert.IsType<Headquarters>(data.map.items[1]);
+            Assert.Equal(400, defs.mapItems["trainingGround"].levels[0].upgrade.cost["gold"]);
 
             string stateSeen = null;
             data.map.items[2].stateChanged += s => stateSeen = s.stateId;
