@@ -139,38 +139,53 @@ namespace evtedor
 		
 		
 		/// <summary>
-		/// Replaces the room parts of the state (the map on view and its owner) with the player's
-		/// own, and returns the changes for the client.
+		/// Back on the player's own base: the map on view becomes the player's own (state.map) and
+		/// no other player owns it. The player's own state stays as the commands left it. Returns
+		/// the changes for the client.
 		/// </summary>
 		public virtual   global::haxe.root.Array switchToSelf(object state)
 		{
-			return this.switchRoom(state);
-		}
-		
-		
-		public virtual   global::haxe.root.Array switchToOther(object state)
-		{
-			return this.switchRoom(state);
+			return this.switchRoom(global::haxe.root.Reflect.field(state, "map"), null);
 		}
 		
 		
 		/// <summary>
-		/// Every top-level part the server sends replaces the local one; an owner the new room
-		/// lacks is removed. The map listeners then recompute from the new map.
+		/// On another player's map (or an NPC's): the map on view is theirs and its owner's state
+		/// (state.owner, or the state's own self) is kept as "owner". The player's own state stays.
 		/// </summary>
-		public virtual   global::haxe.root.Array switchRoom(object state)
+		public virtual   global::haxe.root.Array switchToOther(object state)
 		{
-			global::haxe.root.Array fields = global::haxe.root.Reflect.fields(state);
-			for (int i = 0; i < fields.length; i++) {
-				string field = global::haxe.lang.Runtime.toString(fields[i]);
-				this.storage._set(new global::haxe.root.Array(new object[]{field}), global::haxe.root.Reflect.field(state, field));
+			object owner = global::haxe.root.Reflect.field(state, "owner");
+			return this.switchRoom(global::haxe.root.Reflect.field(state, "map"), ( (( owner != null )) ? (owner) : (global::haxe.root.Reflect.field(state, "self")) ));
+		}
+		
+		
+		/// <summary>
+		/// Replaces the map on view and its owner (none removes it; the owner's state is written
+		/// past the write check, which guards it from commands). Back on the own map, the map
+		/// listeners recompute what the player's state derives from it. Returns the changes.
+		/// </summary>
+		public virtual   global::haxe.root.Array switchRoom(object map, object owner)
+		{
+			this.validateStorageModification = false;
+			try {
+				this.storage._set(new global::haxe.root.Array(new object[]{"map"}), map);
+				if (( owner != null )) {
+					this.storage._set(new global::haxe.root.Array(new object[]{"owner"}), owner);
+				}
+				else {
+					this.storage._delete(new global::haxe.root.Array(new object[]{"owner"}));
+				}
+				
+			}
+			finally {
+				this.validateStorageModification = true;
 			}
 			
-			if ( ! (global::haxe.root.Reflect.hasField(state, "owner")) ) {
-				this.storage._delete(new global::haxe.root.Array(new object[]{"owner"}));
+			if (( owner == null )) {
+				this.mapStorage.rebuild();
 			}
 			
-			this.mapStorage.rebuild();
 			return this.storage.commit();
 		}
 		
