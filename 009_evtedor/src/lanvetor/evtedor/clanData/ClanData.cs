@@ -12,6 +12,8 @@ namespace lanvetor.evtedor.clanData
 	{
 		public event Action<double?> clanDonateCooldownChanged;
 
+		public event Action<DonateLog[]> donateLogsChanged;
+
 		public event Action<double?> factoryTickTimeoutChanged;
 
 		public event Action<string> idChanged;
@@ -22,6 +24,8 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<lanvetor.evtedor.gameData.MapData> mapChanged;
 
+		public event Action<DispatchingDictionary<string, ClanMember, ClanMember>> membersChanged;
+
 		public event Action<int?> minLevelChanged;
 
 		public event Action<int?> minRatingChanged;
@@ -30,9 +34,13 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<bool?> openChanged;
 
+		public event Action<PerkGradeResearch> perkGradeResearchChanged;
+
 		public event Action<DispatchingDictionary<string, int, int?>> resourceLimitsChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> resourcesChanged;
+
+		public event Action<SpeedupLog[]> speedupLogsChanged;
 
 		public event Action<int> versionChanged;
 
@@ -41,6 +49,14 @@ namespace lanvetor.evtedor.clanData
 			get
 			{
 				return this._get_clanDonateCooldown();
+			}
+		}
+
+		public DonateLog[] donateLogs
+		{
+			get
+			{
+				return this._get_donateLogs();
 			}
 		}
 
@@ -84,6 +100,14 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public DispatchingDictionary<string, ClanMember, ClanMember> members
+		{
+			get
+			{
+				return this._get_members();
+			}
+		}
+
 		public int? minLevel
 		{
 			get
@@ -116,6 +140,14 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public PerkGradeResearch perkGradeResearch
+		{
+			get
+			{
+				return this._get_perkGradeResearch();
+			}
+		}
+
 		public DispatchingDictionary<string, int, int?> resourceLimits
 		{
 			get
@@ -132,6 +164,14 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public SpeedupLog[] speedupLogs
+		{
+			get
+			{
+				return this._get_speedupLogs();
+			}
+		}
+
 		public int version
 		{
 			get
@@ -141,6 +181,8 @@ namespace lanvetor.evtedor.clanData
 		}
 
 		protected double? _clanDonateCooldown;
+
+		protected DonateLog[] _donateLogs;
 
 		protected double? _factoryTickTimeout;
 
@@ -152,6 +194,8 @@ namespace lanvetor.evtedor.clanData
 
 		protected lanvetor.evtedor.gameData.MapData _map;
 
+		protected DispatchingDictionary<string, ClanMember, ClanMember> _members;
+
 		protected int? _minLevel;
 
 		protected int? _minRating;
@@ -160,9 +204,13 @@ namespace lanvetor.evtedor.clanData
 
 		protected bool? _open;
 
+		protected PerkGradeResearch _perkGradeResearch;
+
 		protected DispatchingDictionary<string, int, int?> _resourceLimits;
 
 		protected DispatchingDictionary<string, int, int?> _resources;
+
+		protected SpeedupLog[] _speedupLogs;
 
 		protected int _version;
 
@@ -171,6 +219,10 @@ namespace lanvetor.evtedor.clanData
 			if (haxe.root.Reflect.hasField(value, "clanDonateCooldown"))
 			{
 				this._clanDonateCooldown = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "clanDonateCooldown", 272189104, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "donateLogs"))
+			{
+				this._donateLogs = ToArray_donateLogs(haxe.lang.Runtime.getField(value, "donateLogs", 612475006, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "factoryTickTimeout"))
 			{
@@ -189,6 +241,10 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._map = new lanvetor.evtedor.gameData.MapData(haxe.lang.Runtime.getField(value, "map", 5442204, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "members"))
+			{
+				this._members = new DispatchingDictionary<string, ClanMember, ClanMember>((string k) => k, (object v) => new ClanMember(v), haxe.lang.Runtime.getField(value, "members", 443559129, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "minLevel"))
 			{
 				this._minLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minLevel", 1771733650, true)));
@@ -205,6 +261,10 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._open = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "open", 1236534218, true)));
 			}
+			if (haxe.root.Reflect.hasField(value, "perkGradeResearch"))
+			{
+				this._perkGradeResearch = new PerkGradeResearch(haxe.lang.Runtime.getField(value, "perkGradeResearch", 2122359172, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "resourceLimits"))
 			{
 				this._resourceLimits = new DispatchingDictionary<string, int, int?>((string k) => k, new ClanData_Dispatch_514__Fun_8().Delegate, haxe.lang.Runtime.getField(value, "resourceLimits", 404853830, true));
@@ -213,12 +273,21 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._resources = new DispatchingDictionary<string, int, int?>((string k) => k, new ClanData_Dispatch_514__Fun_8().Delegate, haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "speedupLogs"))
+			{
+				this._speedupLogs = ToArray_speedupLogs(haxe.lang.Runtime.getField(value, "speedupLogs", 70873649, true));
+			}
 			this._version = (int)haxe.lang.Runtime.getField_f(value, "version", 2096228120, true);
 		}
 
 		protected double? _get_clanDonateCooldown()
 		{
 			return this._clanDonateCooldown;
+		}
+
+		protected DonateLog[] _get_donateLogs()
+		{
+			return this._donateLogs;
 		}
 
 		protected double? _get_factoryTickTimeout()
@@ -246,6 +315,11 @@ namespace lanvetor.evtedor.clanData
 			return this._map;
 		}
 
+		protected DispatchingDictionary<string, ClanMember, ClanMember> _get_members()
+		{
+			return this._members;
+		}
+
 		protected int? _get_minLevel()
 		{
 			return this._minLevel;
@@ -266,6 +340,11 @@ namespace lanvetor.evtedor.clanData
 			return this._open;
 		}
 
+		protected PerkGradeResearch _get_perkGradeResearch()
+		{
+			return this._perkGradeResearch;
+		}
+
 		protected DispatchingDictionary<string, int, int?> _get_resourceLimits()
 		{
 			return this._resourceLimits;
@@ -276,9 +355,38 @@ namespace lanvetor.evtedor.clanData
 			return this._resources;
 		}
 
+		protected SpeedupLog[] _get_speedupLogs()
+		{
+			return this._speedupLogs;
+		}
+
 		protected int _get_version()
 		{
 			return this._version;
+		}
+
+		protected static DonateLog[] ToArray_donateLogs(object value)
+		{
+			haxe.root.Array source = (haxe.root.Array)value;
+			DonateLog[] result = new DonateLog[source.length];
+			for (int i = 0; i < source.length; i++)
+			{
+				result[i] = new DonateLog(source[i]);
+			}
+			
+			return result;
+		}
+
+		protected static SpeedupLog[] ToArray_speedupLogs(object value)
+		{
+			haxe.root.Array source = (haxe.root.Array)value;
+			SpeedupLog[] result = new SpeedupLog[source.length];
+			for (int i = 0; i < source.length; i++)
+			{
+				result[i] = new SpeedupLog(source[i]);
+			}
+			
+			return result;
 		}
 
 		/// <summary>
@@ -305,6 +413,44 @@ namespace lanvetor.evtedor.clanData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: clanDonateCooldown");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "donateLogs" :
+			    {
+			        if (!cond)
+			        {
+			            this._donateLogs = (value == null) ? null : ToArray_donateLogs(value);
+			            if (this.donateLogsChanged != null)
+			            {
+			                this.donateLogsChanged(this._donateLogs);
+			            }
+			            
+			        }
+			        else
+			        {
+			            int index = int.Parse(path.Pop());
+			            if (path.Count > 0)
+			            {
+			                return this._donateLogs[index].Dispatch(path, value);
+			            }
+			            
+			            // A new last element grows the array by one.
+			            if (index >= this._donateLogs.Length)
+			            {
+			                Array.Resize(ref this._donateLogs, index + 1);
+			            }
+			            
+			            this._donateLogs[index] = new DonateLog(value);
+			            if (this.donateLogsChanged != null)
+			            {
+			                this.donateLogsChanged(this._donateLogs);
+			            }
+			            
+			            return true;
 			        }
 			        
 			        break;
@@ -416,6 +562,31 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
+			    case "members" :
+			    {
+			        if (!cond)
+			        {
+			            this._members = (value == null) ? null : new DispatchingDictionary<string, ClanMember, ClanMember>((string k) => k, (object v) => new ClanMember(v), value);
+			            if (this.membersChanged != null)
+			            {
+			                this.membersChanged(this._members);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._members == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: members");
+			            }
+			            
+			            return this._members.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "minLevel" :
 			    {
 			        if (!cond)
@@ -496,6 +667,31 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
+			    case "perkGradeResearch" :
+			    {
+			        if (!cond)
+			        {
+			            this._perkGradeResearch = (value == null) ? null : new PerkGradeResearch(value);
+			            if (this.perkGradeResearchChanged != null)
+			            {
+			                this.perkGradeResearchChanged(this._perkGradeResearch);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._perkGradeResearch == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: perkGradeResearch");
+			            }
+			            
+			            return this._perkGradeResearch.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "resourceLimits" :
 			    {
 			        if (!cond)
@@ -540,6 +736,44 @@ namespace lanvetor.evtedor.clanData
 			            }
 			            
 			            return this._resources.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "speedupLogs" :
+			    {
+			        if (!cond)
+			        {
+			            this._speedupLogs = (value == null) ? null : ToArray_speedupLogs(value);
+			            if (this.speedupLogsChanged != null)
+			            {
+			                this.speedupLogsChanged(this._speedupLogs);
+			            }
+			            
+			        }
+			        else
+			        {
+			            int index = int.Parse(path.Pop());
+			            if (path.Count > 0)
+			            {
+			                return this._speedupLogs[index].Dispatch(path, value);
+			            }
+			            
+			            // A new last element grows the array by one.
+			            if (index >= this._speedupLogs.Length)
+			            {
+			                Array.Resize(ref this._speedupLogs, index + 1);
+			            }
+			            
+			            this._speedupLogs[index] = new SpeedupLog(value);
+			            if (this.speedupLogsChanged != null)
+			            {
+			                this.speedupLogsChanged(this._speedupLogs);
+			            }
+			            
+			            return true;
 			        }
 			        
 			        break;

@@ -12,6 +12,8 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<DispatchingDictionary<string, ResearchItem, ResearchItem>> actionsChanged;
 
+		public event Action<DispatchingDictionary<int, BattleReport, BattleReport>> battleReportsChanged;
+
 		public event Action<DispatchingDictionary<string, int, int?>> chestsChanged;
 
 		public event Action<int?> clanDonateLimitResetsChanged;
@@ -101,6 +103,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_actions();
+			}
+		}
+
+		public DispatchingDictionary<int, BattleReport, BattleReport> battleReports
+		{
+			get
+			{
+				return this._get_battleReports();
 			}
 		}
 
@@ -442,6 +452,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _actions;
 
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _battleReports;
+
 		protected DispatchingDictionary<string, int, int?> _chests;
 
 		protected int? _clanDonateLimitResets;
@@ -531,6 +543,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "actions"))
 			{
 				this._actions = new DispatchingDictionary<string, ResearchItem, ResearchItem>((string k) => k, (object v) => new ResearchItem(v), haxe.lang.Runtime.getField(value, "actions", 1731068925, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "battleReports"))
+			{
+				this._battleReports = new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new BattleReport(v), haxe.lang.Runtime.getField(value, "battleReports", 755030759, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "chests"))
 			{
@@ -699,6 +715,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _get_actions()
 		{
 			return this._actions;
+		}
+
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _get_battleReports()
+		{
+			return this._battleReports;
 		}
 
 		protected DispatchingDictionary<string, int, int?> _get_chests()
@@ -940,6 +961,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._actions.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "battleReports" :
+			    {
+			        if (!cond)
+			        {
+			            this._battleReports = (value == null) ? null : new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new BattleReport(v), value);
+			            if (this.battleReportsChanged != null)
+			            {
+			                this.battleReportsChanged(this._battleReports);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._battleReports == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: battleReports");
+			            }
+			            
+			            return this._battleReports.Dispatch(path, value);
 			        }
 			        
 			        break;

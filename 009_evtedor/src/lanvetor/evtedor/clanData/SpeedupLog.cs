@@ -1,0 +1,113 @@
+using elravan.clientapi;
+using System;
+using System.Collections.Generic;
+
+namespace lanvetor.evtedor.clanData
+{
+	/// <summary>
+	/// One speed-up a member paid for the clan, when.
+	/// </summary>
+	public class SpeedupLog: IDispatcher
+	{
+		public event Action<double> timeChanged;
+
+		public event Action<string> userIdChanged;
+
+		public double time
+		{
+			get
+			{
+				return this._get_time();
+			}
+		}
+
+		public string userId
+		{
+			get
+			{
+				return this._get_userId();
+			}
+		}
+
+		protected double _time;
+
+		protected string _userId;
+
+		public SpeedupLog(object value)
+		{
+			this._time = haxe.lang.Runtime.getField_f(value, "time", 1291635725, true);
+			this._userId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "userId", 1106197254, true));
+		}
+
+		protected double _get_time()
+		{
+			return this._time;
+		}
+
+		protected string _get_userId()
+		{
+			return this._userId;
+		}
+
+		/// <summary>
+		/// Pops one name: a leaf sets the field and raises its event; a deeper path goes on to the
+		/// field's own Dispatch. An unknown name is pushed back and false returned.
+		/// </summary>
+		public virtual bool Dispatch(Stack<string> path, object value)
+		{
+			string field = path.Pop();
+			bool cond = path.Count > 0;
+			switch (field)
+			{
+			    case "time" :
+			    {
+			        if (!cond)
+			        {
+			            this._time = haxe.lang.Runtime.toDouble(value);
+			            if (this.timeChanged != null)
+			            {
+			                this.timeChanged(this._time);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: time");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "userId" :
+			    {
+			        if (!cond)
+			        {
+			            this._userId = haxe.lang.Runtime.toString(value);
+			            if (this.userIdChanged != null)
+			            {
+			                this.userIdChanged(this._userId);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: userId");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    default :
+			    {
+			        path.Push(field);
+			        return false;
+			    }
+			    
+			}
+			
+			return true;
+		}
+	}
+}
