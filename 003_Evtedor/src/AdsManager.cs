@@ -7,7 +7,7 @@ using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.Statistic;
 using evtedor.lanvetor.stateTypes;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 using Evtedor.Gui;
 using Elravan.Locale;
 

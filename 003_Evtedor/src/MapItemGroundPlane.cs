@@ -1,6 +1,6 @@
 using UnityEngine;
 using Evtedor.SharedLogic;
-using evtedor.lanvetor.defTypes;
+using lanvetor.evtedor.defData;
 
 /// <summary>
 /// Ground plane under a map item that can show an upgradable marker.

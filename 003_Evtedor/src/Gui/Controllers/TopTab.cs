@@ -4,12 +4,10 @@ using UnityEngine.UI;
 using Elravan.Gui;
 using Evtedor.Views.Common;
 using Evtedor.SharedLogic;
-using evtedor.lanvetor.defTypes;
-using Elravan.StorageUtils;
+using lanvetor.evtedor.defData;
 using Elravan.Locale;
 using Scripts.Evtedor.Social;
 using Elravan.SharedLogic;
-using Evtedor.Tournaments;
 using Elravan.Utils;
 
 namespace Evtedor.Gui.Controllers

@@ -178,7 +178,7 @@ namespace evtedor.modules._Stats
 
                 case 25:
                 {
-                    spot1 = global::haxe.root.Type.enumConstructor(((global::evtedor.modules.BattleVictoryType) (reason.@params[1]) ));
+                    spot1 = global::haxe.root.Type.enumConstructor(((global::evtedor.BattleVictoryType) (reason.@params[1]) ));
                     break;
                 }
 
@@ -240,7 +240,7 @@ namespace evtedor.modules._Stats
                 {
                     // Only the two invite kinds shown are mapped. Any other index leaves the label
                     // null.
-                    switch (((global::evtedor.modules.InviteRewardType) (reason.@params[0]) ).index)
+                    switch (((global::evtedor.InviteRewardType) (reason.@params[0]) ).index)
                     {
                         case 0:
                         {
