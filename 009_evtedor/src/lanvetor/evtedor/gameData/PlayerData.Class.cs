@@ -64,6 +64,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<double?> nextDailyQuestTimeChanged;
 
+		public event Action<OffersData> offersChanged;
+
 		public event Action<Options> optionsChanged;
 
 		public event Action<Player> playerChanged;
@@ -314,6 +316,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public OffersData offers
+		{
+			get
+			{
+				return this._get_offers();
+			}
+		}
+
 		public Options options
 		{
 			get
@@ -504,6 +514,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected double? _nextDailyQuestTime;
 
+		protected OffersData _offers;
+
 		protected Options _options;
 
 		protected Player _player;
@@ -647,6 +659,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "nextDailyQuestTime"))
 			{
 				this._nextDailyQuestTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "nextDailyQuestTime", 369342025, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "offers"))
+			{
+				this._offers = new OffersData(haxe.lang.Runtime.getField(value, "offers", 1614086999, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "options"))
 			{
@@ -845,6 +861,11 @@ namespace lanvetor.evtedor.gameData
 		protected double? _get_nextDailyQuestTime()
 		{
 			return this._nextDailyQuestTime;
+		}
+
+		protected OffersData _get_offers()
+		{
+			return this._offers;
 		}
 
 		protected Options _get_options()
@@ -1536,6 +1557,31 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: nextDailyQuestTime");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "offers" :
+			    {
+			        if (!cond)
+			        {
+			            this._offers = (value == null) ? null : new OffersData(value);
+			            if (this.offersChanged != null)
+			            {
+			                this.offersChanged(this._offers);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._offers == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: offers");
+			            }
+			            
+			            return this._offers.Dispatch(path, value);
 			        }
 			        
 			        break;
