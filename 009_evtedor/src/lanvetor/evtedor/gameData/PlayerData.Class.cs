@@ -12,6 +12,8 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<DispatchingDictionary<string, ResearchItem, ResearchItem>> actionsChanged;
 
+		public event Action<DispatchingDictionary<int, BattleReport, BattleReport>> battleReportsChanged;
+
 		public event Action<DispatchingDictionary<string, int, int?>> chestsChanged;
 
 		public event Action<int?> clanDonateLimitResetsChanged;
@@ -62,6 +64,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<double?> nextDailyQuestTimeChanged;
 
+		public event Action<OffersData> offersChanged;
+
 		public event Action<Options> optionsChanged;
 
 		public event Action<Player> playerChanged;
@@ -101,6 +105,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_actions();
+			}
+		}
+
+		public DispatchingDictionary<int, BattleReport, BattleReport> battleReports
+		{
+			get
+			{
+				return this._get_battleReports();
 			}
 		}
 
@@ -304,6 +316,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public OffersData offers
+		{
+			get
+			{
+				return this._get_offers();
+			}
+		}
+
 		public Options options
 		{
 			get
@@ -442,6 +462,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _actions;
 
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _battleReports;
+
 		protected DispatchingDictionary<string, int, int?> _chests;
 
 		protected int? _clanDonateLimitResets;
@@ -492,6 +514,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected double? _nextDailyQuestTime;
 
+		protected OffersData _offers;
+
 		protected Options _options;
 
 		protected Player _player;
@@ -531,6 +555,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "actions"))
 			{
 				this._actions = new DispatchingDictionary<string, ResearchItem, ResearchItem>((string k) => k, (object v) => new ResearchItem(v), haxe.lang.Runtime.getField(value, "actions", 1731068925, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "battleReports"))
+			{
+				this._battleReports = new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new BattleReport(v), haxe.lang.Runtime.getField(value, "battleReports", 755030759, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "chests"))
 			{
@@ -632,6 +660,10 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._nextDailyQuestTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "nextDailyQuestTime", 369342025, true)));
 			}
+			if (haxe.root.Reflect.hasField(value, "offers"))
+			{
+				this._offers = new OffersData(haxe.lang.Runtime.getField(value, "offers", 1614086999, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "options"))
 			{
 				this._options = new Options(haxe.lang.Runtime.getField(value, "options", 1610494814, true));
@@ -699,6 +731,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _get_actions()
 		{
 			return this._actions;
+		}
+
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _get_battleReports()
+		{
+			return this._battleReports;
 		}
 
 		protected DispatchingDictionary<string, int, int?> _get_chests()
@@ -826,6 +863,11 @@ namespace lanvetor.evtedor.gameData
 			return this._nextDailyQuestTime;
 		}
 
+		protected OffersData _get_offers()
+		{
+			return this._offers;
+		}
+
 		protected Options _get_options()
 		{
 			return this._options;
@@ -940,6 +982,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._actions.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "battleReports" :
+			    {
+			        if (!cond)
+			        {
+			            this._battleReports = (value == null) ? null : new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new BattleReport(v), value);
+			            if (this.battleReportsChanged != null)
+			            {
+			                this.battleReportsChanged(this._battleReports);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._battleReports == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: battleReports");
+			            }
+			            
+			            return this._battleReports.Dispatch(path, value);
 			        }
 			        
 			        break;
@@ -1490,6 +1557,31 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: nextDailyQuestTime");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "offers" :
+			    {
+			        if (!cond)
+			        {
+			            this._offers = (value == null) ? null : new OffersData(value);
+			            if (this.offersChanged != null)
+			            {
+			                this.offersChanged(this._offers);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._offers == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: offers");
+			            }
+			            
+			            return this._offers.Dispatch(path, value);
 			        }
 			        
 			        break;
