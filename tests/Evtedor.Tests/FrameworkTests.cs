@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using Elravan.Common;
+using Elravan.Evtedor.Resources;
+using Elravan.Resources;
 using UnityEngine;
 using Xunit;
 using Locale = Elravan.Locale.Locale;
@@ -57,6 +60,7 @@ namespace Evtedor.Tests
         [Theory]
         [InlineData(TaskQueueMode.Sequential, "a b", false)]
         [InlineData(TaskQueueMode.ParallelOnce, "a b c", true)]
+        [InlineData(TaskQueueMode.OnlyMain, "a b", false)]
         public void TaskQueueRunsInOrderAndStopsOnErrorAsItsModeSays(TaskQueueMode mode, string ran, bool completes)
         {
             var log = new List<string>();
@@ -70,6 +74,11 @@ namespace Evtedor.Tests
             queue.Complete += task => completed = true;
 
             queue.Start();
+            // OnlyMain starts its tasks from the frame updates, one frame after a slot frees.
+            for (int frame = 0; frame < 4; frame++)
+            {
+                EngineHost.Step();
+            }
 
             Assert.Equal(ran, string.Join(" ", log));
             Assert.Equal("b", ((StepTask)failed).Name);
@@ -99,6 +108,33 @@ namespace Evtedor.Tests
             EngineHost.Step();
             EngineHost.Step();
             Assert.Equal(1, fired);
+        }
+
+        [Fact]
+        public void ResourceStorageLoadsABundleResourceThroughTheLocalLoader()
+        {
+            string root = "framework-test-bundles";
+            Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, root, "units"));
+            File.WriteAllText(Path.Combine(Environment.CurrentDirectory, root, "units", "Tank.prefab"), "");
+            var storage = ResourceStorage.Init(ResourceLoaderType.Local, root, null, null, null);
+            try
+            {
+                Assert.Equal(new[] { "Tank" }, storage.GetBundleResourcesList("units"));
+                var resource = storage.Get<GameObject>("Tank");
+                GameObject loaded = null;
+                resource.GetAsset(asset => loaded = asset);
+                Assert.Null(loaded);
+
+                EngineHost.Step();
+                Assert.NotNull(loaded);
+                Assert.Equal("Tank", loaded.name);
+                Assert.Same(loaded, storage.Get<GameObject>("Tank").Asset);
+            }
+            finally
+            {
+                storage.Uninit();
+                Directory.Delete(Path.Combine(Environment.CurrentDirectory, root), true);
+            }
         }
     }
 }

@@ -101,6 +101,10 @@ namespace Elravan.Gui
                 }
             }
             Place(instance.transform, controller.InOwnCanvas());
+            foreach (Entry overlay in _stack.FindAll(IsOverlay))
+            {
+                overlay.Controller.transform.SetAsLastSibling();
+            }
 
             _stack.Add(entry);
             LastOpenedGui = guiType.Name;
@@ -113,11 +117,16 @@ namespace Elravan.Gui
             return controller;
         }
 
+        /// <summary>A GUI in its own canvas stays at the root, with a Canvas of its own.</summary>
         private void Place(Transform guiTransform, bool ownCanvas)
         {
             if (!ownCanvas)
             {
                 guiTransform.SetParent(transform, false);
+            }
+            else if (guiTransform.GetComponent<Canvas>() == null)
+            {
+                guiTransform.gameObject.AddComponent<Canvas>();
             }
             guiTransform.SetAsLastSibling();
         }
@@ -266,9 +275,19 @@ namespace Elravan.Gui
             }
         }
 
+        /// <summary>
+        /// An overlay is a GUI opened as Normal with savePrevious (the messages, the blocking
+        /// overlay): it stays drawn over the GUIs opened after it, and is never the top.
+        /// </summary>
+        private static bool IsOverlay(Entry entry)
+        {
+            return entry.Mode == DisplayMode.Normal && entry.Kept;
+        }
+
         private void UpdateTop()
         {
-            GuiControllerBase top = _stack.Count > 0 ? _stack[_stack.Count - 1].Controller : null;
+            Entry topEntry = _stack.FindLast(e => !IsOverlay(e));
+            GuiControllerBase top = topEntry != null ? topEntry.Controller : null;
             if (!ReferenceEquals(top, _top))
             {
                 _top = top;
