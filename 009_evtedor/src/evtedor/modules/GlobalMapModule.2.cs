@@ -38,7 +38,7 @@ namespace evtedor.modules {
 					else {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/GlobalMapModule.hx:678: characters 31-89)");
 					}
-					global::evtedor.lanvetor.MineMapCell mineMapCell = global::evtedor.CastTools.as_MineMapCell(@object);
+					object mineMapCell = global::evtedor.CastTools.as_MineMapCell(@object);
 					int rate = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType));
 					int capacity = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "capacity", 1136329018, true), this.resType));
 					// A cell without accumulatedBonus counts as zero stored bonus for every
@@ -64,7 +64,7 @@ namespace evtedor.modules {
 					
 					object heroesData = heroes;
 					int heroIndex = 0;
-					global::haxe.root.Array<object> heroIds = _DynamicObject.DynamicObject_Impl_.orderedKeys(heroesData);
+					global::haxe.root.Array<object> heroIds = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(heroesData);
 					while (( heroIndex < heroIds.length )) {
 						string heroId = global::haxe.lang.Runtime.toString(heroIds.__get(heroIndex));
 						heroIndex = ( heroIndex + 1 );
@@ -297,9 +297,9 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/OffersModule.hx:67: characters 30-78)");
 				}
 				
-				global::lanvetor.evtedor.defData.BuildersBaseDef buildersBaseDef = global::evtedor.CastTools.as_BuildersBaseDef(mapItemDef);
+				object buildersBaseDef = global::evtedor.CastTools.as_BuildersBaseDef(mapItemDef);
 				// Map items whose def is not a builders' base are skipped.
-				if (( buildersBaseDef == default(global::lanvetor.evtedor.defData.BuildersBaseDef) )) {
+				if (( buildersBaseDef == null )) {
 					continue;
 				}
 				

@@ -3,8 +3,8 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.modules {
 	/// <summary>
 	/// Special offers: the global offers of defs offerSettings.global (time windows for
-	/// everyone) and the player's local offer (self.offers.local: packId, endTime), and the price
-	/// order of the in-app products (defs products.id = productValueId; productValues.id.usdPrice).
+	/// everyone) and the player's local offer (self.offers.local: packId, endTime), what a bought offer
+	/// pack gives, and the worth order of the in-app products.
 	/// </summary>
 	public class OffersModule : global::haxe.lang.HxObject {
 		public OffersModule(global::evtedor.Context context) {
@@ -15,16 +15,61 @@ namespace evtedor.modules {
 		public global::evtedor.Context context;
 		
 		/// <summary>
-		/// Positive when the first product costs more than the second, 0 when alike, else negative.
+		/// Positive when the first product is worth more than the second, 0 when alike, else
+		/// negative: the product values (defs productValues; a product id names its value in defs
+		/// products) in the order of the real they give.
 		/// </summary>
 		public virtual int compareIapPrice(string iapId1, string iapId2) {
-			return global::System.Math.Sign(this.usdPrice(iapId1) - this.usdPrice(iapId2));
+			object productValues = this.context.defs._get(path("productValues"));
+			global::haxe.root.Array order = global::haxe.root.Reflect.fields(productValues);
+			order.sort(new global::evtedor.modules.OffersModule_compareIapPrice_235__Fun(productValues));
+			return order.indexOf(this.productValueOf(iapId1), null) - order.indexOf(this.productValueOf(iapId2), null);
 		}
 		
 		
-		public virtual double usdPrice(string iapId) {
+		public virtual string productValueOf(string iapId) {
 			object valueId = this.context.defs._get(path("products", iapId));
-			return valueId == null ? 0.0 : toDouble(this.context.defs._get(path("productValues", global::haxe.lang.Runtime.toString(valueId), "usdPrice")));
+			return valueId == null ? iapId : global::haxe.lang.Runtime.toString(valueId);
+		}
+		
+		
+		/// <summary>
+		/// Gives what a bought offer pack holds (defs offerPacks.packId.rewards): a builders' base
+		/// level, chests, hero boost consumables, heroes and bonus real.
+		/// </summary>
+		public virtual void applyOffer(string packId) {
+			object rewards = this.context.defs._get(path("offerPacks", packId, "rewards"));
+			if (rewards == null) {
+				throw error("Нет предложения " + packId);
+			}
+			
+			if (field(rewards, "builders") != null) {
+				new global::evtedor.modules.OffersModule_applyOffer_63__Fun(this).__hx_invoke1_o(0.0, field(rewards, "builders"));
+			}
+			
+			global::haxe.root.Array chests = (global::haxe.root.Array) field(rewards, "chests");
+			for (int i = 0; chests != null && i < chests.length; i++) {
+				this.context.modules.chests.addChests(global::haxe.lang.Runtime.toString(field(chests.__get(i), "id")), toInt(field(chests.__get(i), "count"), 1), global::evtedor.ChestAddReason.Offer);
+			}
+			
+			global::haxe.root.Array consumables = (global::haxe.root.Array) field(rewards, "heroBoostConsumables");
+			if (consumables != null && consumables.length > 0) {
+				for (int i = 0; i < consumables.length; i++) {
+					this.context.modules.heroes.addHeroBoostConsumables(global::haxe.lang.Runtime.toString(field(consumables.__get(i), "id")), toInt(field(consumables.__get(i), "count"), 1));
+				}
+				
+				this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(global::evtedor.ClientEvent.OfferConsumablesAdded(packId, consumables)));
+			}
+			
+			global::haxe.root.Array heroes = (global::haxe.root.Array) field(rewards, "heroes");
+			for (int i = 0; heroes != null && i < heroes.length; i++) {
+				object result = this.context.modules.heroes.addHero(global::haxe.lang.Runtime.toString(field(heroes.__get(i), "id")), field(heroes.__get(i), "boost"), global::evtedor.modules.heroModule.AddHeroDuplicateMode.Normal);
+				this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(global::evtedor.ClientEvent.OfferHeroAdded(packId, result)));
+			}
+			
+			if (toInt(field(rewards, "realBonus")) > 0) {
+				this.context.modules.player.addResource("real", toInt(field(rewards, "realBonus")), global::evtedor.ResourceChangeReason.Offer(packId));
+			}
 		}
 		
 		

@@ -3,8 +3,9 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.services {
 	/// <summary>
 	/// Another player attacked the player's base: the report joins the battle reports, the lost
-	/// resources and rating go, the buildings' damage waits in lastBattleResult for the next
-	/// session, and a held base counts as defended.
+	/// resources and rating go, the heroes who fell leave tombs (heroTombs: coords, rarity), the
+	/// buildings' damage waits in lastBattleResult for the next session, and a held base counts as
+	/// defended.
 	/// </summary>
 	public class BattleResultServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public BattleResultServiceHandler(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
@@ -35,8 +36,36 @@ namespace evtedor.services {
 				this.context.modules.battleReports.addReport(global::elravan.core.CopyObject.copyObjectDynamic(field(data, "battleReport")));
 			}
 			
+			global::haxe.root.Array tombs = (global::haxe.root.Array) field(data, "heroTombs");
+			for (int i = 0; tombs != null && i < tombs.length; i++) {
+				this.context.modules.map.createHeroTomb(time, field(tombs.__get(i), "coords"), global::haxe.lang.Runtime.toString(field(tombs.__get(i), "rarity")));
+			}
+			
+			this.updateHeroTombs();
 			if (global::haxe.lang.Runtime.toBool(field(data, "defended") ?? false)) {
 				this.context.commandEvents.events.push(global::evtedor.Event.DefendBase);
+			}
+		}
+		
+		
+		/// <summary>
+		/// At most commonVariables.maxHeroTombs tombs stay on the map: the newest.
+		/// </summary>
+		public virtual void updateHeroTombs() {
+			object items = this.context.storage._get(path("map", "items"));
+			global::haxe.root.Array tombs = new global::haxe.root.Array(new object[]{});
+			global::haxe.root.Array ids = items == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(items);
+			for (int i = 0; i < ids.length; i++) {
+				object item = field(items, global::haxe.lang.Runtime.toString(ids.__get(i)));
+				if (global::evtedor.CastTools.as_HeroTomb(item) != null) {
+					tombs.push(item);
+				}
+			}
+			
+			tombs.sort(new global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_154__Fun());
+			int max = toInt(this.context.defs._get(path("commonVariables", "maxHeroTombs")), tombs.length);
+			for (int i = max; i < tombs.length; i++) {
+				this.context.mapStorage.deleteItem(toInt(field(tombs.__get(i), "itemId")));
 			}
 		}
 		

@@ -3,7 +3,8 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.services {
 	/// <summary>
 	/// Grants what the server says was paid: the paid product's value (defs products.productId names
-	/// a productValues entry, whose resources are given). The client never grants a purchase itself.
+	/// a productValues entry, whose resources are given) and the offer pack it was bought as
+	/// (offerPackId), if any. The client never grants a purchase itself.
 	/// </summary>
 	public class PaymentServiceHandler : global::evtedor.EvtedorServiceHandler {
 		public PaymentServiceHandler(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
@@ -32,7 +33,11 @@ namespace evtedor.services {
 				this.context.storage._set(path("self", "maxIapPurchased"), productId);
 			}
 			
-			this.context.storage._set(path("self", "offers", "lastPackBought", global::haxe.lang.Runtime.toString(valueId)), productId);
+			object packId = field(data, "offerPackId");
+			if (packId != null) {
+				this.context.modules.offers.applyOffer(global::haxe.lang.Runtime.toString(packId));
+				this.context.storage._set(path("self", "offers", "lastPackBought", global::haxe.lang.Runtime.toString(valueId)), packId);
+			}
 		}
 		
 		
