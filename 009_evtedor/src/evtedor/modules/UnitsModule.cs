@@ -4,7 +4,8 @@ namespace evtedor.modules {
 	/// <summary>
 	/// Recruiting units into the squads of the training grounds. A squad is
 	/// self.squads.groundId = {heroId, units: {defId, count, trainingCount}, training: {startTime,
-	/// endTime}}; it holds one unit kind, as many as the ground's level capacity leaves room for.
+	/// endTime}}; it holds one unit kind, as many as the ground's level capacity leaves room for; recruiting
+	/// another kind gives the old units back at their price.
 	/// </summary>
 	public class UnitsModule : global::haxe.lang.HxObject {
 		public UnitsModule(global::evtedor.Context context) {
@@ -25,8 +26,16 @@ namespace evtedor.modules {
 			this.context.modules.player.spendResources(this.calculateUnitRecruitCost(groundId, unitId, instant), instant ? global::evtedor.ResourceChangeReason.UnitRecruitInstant(unitId) : global::evtedor.ResourceChangeReason.UnitRecruitStart(unitId), spendReal);
 			string id = global::haxe.root.Std.@string(groundId);
 			object units = this.context.storage._get(path("self", "squads", id, "units"));
-			int count = field(units, "defId") != null && global::haxe.lang.Runtime.toString(field(units, "defId")) == unitId ? toInt(field(units, "count")) : 0;
-			int training = field(units, "defId") != null && global::haxe.lang.Runtime.toString(field(units, "defId")) == unitId ? toInt(field(units, "trainingCount")) : 0;
+			global::evtedor.modules._UnitsModule.RecruitType recruitType = this.recruitType(units, unitId);
+			if (recruitType.index == 2) {
+				this.context.modules.player.addResources(recruitType.@params[0], global::evtedor.ResourceChangeReason.UnitRecruitAbort(global::haxe.lang.Runtime.toString(field(units, "defId"))));
+				if (this.context.storage._get(path("self", "squads", id, "training")) != null) {
+					this.context.storage._delete(path("self", "squads", id, "training"));
+				}
+			}
+			
+			int count = recruitType.index == 1 ? toInt(field(units, "count")) : 0;
+			int training = recruitType.index == 1 ? toInt(field(units, "trainingCount")) : 0;
 			if (instant) {
 				this.context.storage._set(path("self", "squads", id, "units"), obj("defId", unitId, "count", count + amount, "trainingCount", training));
 				return;
@@ -141,6 +150,24 @@ namespace evtedor.modules {
 			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(field(this.unitLevel(unitId), "buyCost"), left), global::evtedor.ResourceChangeReason.UnitRecruitAbort(unitId));
 			this.context.storage._set(path("self", "squads", id, "units", "trainingCount"), 0);
 			this.context.storage._delete(path("self", "squads", id, "training"));
+		}
+		
+		
+		/// <summary>
+		/// New into an empty squad, Refill of the unit it holds, or Change from another unit,
+		/// whose units are given back at their price.
+		/// </summary>
+		public virtual global::evtedor.modules._UnitsModule.RecruitType recruitType(object units, string unitId) {
+			if (field(units, "defId") == null || toInt(field(units, "count")) + toInt(field(units, "trainingCount")) == 0) {
+				return global::evtedor.modules._UnitsModule.RecruitType.New;
+			}
+			
+			string current = global::haxe.lang.Runtime.toString(field(units, "defId"));
+			if (current == unitId) {
+				return global::evtedor.modules._UnitsModule.RecruitType.Refill;
+			}
+			
+			return global::evtedor.modules._UnitsModule.RecruitType.Change(global::evtedor.ResourceTools.mul(field(this.unitLevel(current), "buyCost"), toInt(field(units, "count")) + toInt(field(units, "trainingCount"))));
 		}
 		
 		
