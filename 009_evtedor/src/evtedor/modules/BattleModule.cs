@@ -257,7 +257,7 @@ namespace evtedor.modules {
 		
 		public static object withBonus(global::evtedor.Context context, object resources) {
 			object result = obj();
-			global::haxe.root.Array names = resources == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(resources);
+			global::haxe.root.Array names = resources == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(resources);
 			for (int i = 0; i < names.length; i++) {
 				string name = global::haxe.lang.Runtime.toString(names.__get(i));
 				double bonus = context.modules.perks.getPerksValueFromSelf("ZoneProduce", name, null);

@@ -45,7 +45,7 @@ namespace evtedor.modules {
 		
 		public virtual void forReportsOfTypes(global::haxe.root.Array types, global::System.Action<string, object> action) {
 			object reports = this.context.storage._get(path("self", "battleReports"));
-			global::haxe.root.Array ids = reports == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(reports);
+			global::haxe.root.Array ids = reports == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(reports);
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
 				object report = field(reports, id);
@@ -62,7 +62,7 @@ namespace evtedor.modules {
 		
 		
 		public virtual void testAddReport(double time, string type, bool success) {
-			this.addReport(obj("type", type, "time", time, "success", success, "viewed", false, "cellId", "", "reward", new global::haxe.root.Array(new object[]{})));
+			this.addReport(obj("type", type, "time", time, "success", success, "viewed", false, "cellId", "", "reward", new global::haxe.root.Array<object>(new object[]{})));
 		}
 		
 		

@@ -42,7 +42,7 @@ namespace evtedor.modules {
 		public virtual double getFirstActiveBuffOfTypeTimeLeft(string type, double time) {
 			object buffs = this.context.storage._get(path("self", "buffs"));
 			double left = 0.0;
-			global::haxe.root.Array ids = buffs == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(buffs);
+			global::haxe.root.Array ids = buffs == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(buffs);
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
 				if (global::haxe.lang.Runtime.toString(this.context.defs._get(path("buffs", id, "type"))) == type) {

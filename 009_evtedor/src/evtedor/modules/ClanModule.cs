@@ -58,7 +58,7 @@ namespace evtedor.modules {
 		
 		public virtual void clearExpiredClanJoinCooldowns(double time) {
 			object cooldowns = this.context.storage._get(path("self", "clanJoinCooldowns"));
-			global::haxe.root.Array ids = cooldowns == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(cooldowns);
+			global::haxe.root.Array ids = cooldowns == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(cooldowns);
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
 				if (toDouble(field(cooldowns, id)) <= time) {

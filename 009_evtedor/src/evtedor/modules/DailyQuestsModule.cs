@@ -135,7 +135,7 @@ namespace evtedor.modules {
 		public virtual bool addRandomQuest() {
 			object defs = this.context.defs._get(path("dailyQuests"));
 			int level = this.context.modules.player.getLevel(toInt(this.context.storage._get(path("self", "player", "exp"))));
-			global::haxe.root.Array candidates = new global::haxe.root.Array(new object[]{});
+			global::haxe.root.Array candidates = new global::haxe.root.Array<object>(new object[]{});
 			global::haxe.root.Array ids = global::haxe.root.Reflect.fields(defs);
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));

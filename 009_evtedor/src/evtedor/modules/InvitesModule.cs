@@ -76,7 +76,7 @@ namespace evtedor.modules {
 		
 		public virtual int countUsers(int userState) {
 			object users = this.context.storage._get(path("self", "invites", "users"));
-			global::haxe.root.Array ids = users == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(users);
+			global::haxe.root.Array ids = users == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(users);
 			int count = 0;
 			for (int i = 0; i < ids.length; i++) {
 				count += toInt(field(users, global::haxe.lang.Runtime.toString(ids.__get(i)))) == userState ? 1 : 0;

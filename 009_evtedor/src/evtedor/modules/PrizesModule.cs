@@ -24,8 +24,8 @@ namespace evtedor.modules {
 			}
 			
 			global::haxe.root.Array prizes = (global::haxe.root.Array) field(pack, "prizes");
-			global::haxe.root.Array chosen = new global::haxe.root.Array(new object[]{});
-			global::haxe.root.Array drawable = new global::haxe.root.Array(new object[]{});
+			global::haxe.root.Array chosen = new global::haxe.root.Array<object>(new object[]{});
+			global::haxe.root.Array drawable = new global::haxe.root.Array<object>(new object[]{});
 			for (int i = 0; i < prizes.length; i++) {
 				object prize = prizes.__get(i);
 				if (global::haxe.lang.Runtime.toBool(field(prize, "isGuaranteed") ?? false)) {

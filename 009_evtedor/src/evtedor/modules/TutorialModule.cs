@@ -45,7 +45,7 @@ namespace evtedor.modules {
 		
 		public virtual void completeStage(string name) {
 			global::haxe.root.Array done = (global::haxe.root.Array) this.context.storage._get(path("self", "tutorialStagesDone"));
-			done = done == null ? new global::haxe.root.Array(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(done);
+			done = done == null ? new global::haxe.root.Array<object>(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(done);
 			if (done.indexOf(name, null) == -1) {
 				done.push(name);
 				this.context.storage._set(path("self", "tutorialStagesDone"), done);
@@ -59,7 +59,7 @@ namespace evtedor.modules {
 		
 		public virtual void AddSessionListener(string name) {
 			global::haxe.root.Array waiting = (global::haxe.root.Array) this.context.storage._get(path("self", "tutorialSessionListeners"));
-			waiting = waiting == null ? new global::haxe.root.Array(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(waiting);
+			waiting = waiting == null ? new global::haxe.root.Array<object>(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(waiting);
 			if (waiting.indexOf(name, null) == -1) {
 				waiting.push(name);
 				this.context.storage._set(path("self", "tutorialSessionListeners"), waiting);
@@ -175,7 +175,7 @@ namespace evtedor.modules {
 		
 		public virtual void skipAllTutorials(double time) {
 			object stages = this.context.defs._get(path("tutorial"));
-			global::haxe.root.Array names = stages == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(stages);
+			global::haxe.root.Array names = stages == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(stages);
 			for (int i = 0; i < names.length; i++) {
 				this.completeStage(global::haxe.lang.Runtime.toString(names.__get(i)));
 			}

@@ -49,7 +49,7 @@ namespace evtedor.modules {
 		
 		public virtual void recruitUnitsToAllSquads(bool spendReal, bool instant, double time) {
 			object squads = this.context.storage._get(path("self", "squads"));
-			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(squads);
+			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(squads);
 			for (int i = 0; i < ids.length; i++) {
 				object units = field(field(squads, global::haxe.lang.Runtime.toString(ids.__get(i))), "units");
 				int groundId = global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(ids.__get(i))));
@@ -109,7 +109,7 @@ namespace evtedor.modules {
 		
 		public virtual void updateAllSquads(double time) {
 			object squads = this.context.storage._get(path("self", "squads"));
-			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(squads);
+			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(squads);
 			for (int i = 0; i < ids.length; i++) {
 				this.updateUnits(global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(ids.__get(i)))), time);
 			}

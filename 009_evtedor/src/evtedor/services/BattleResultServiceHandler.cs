@@ -53,8 +53,8 @@ namespace evtedor.services {
 		/// </summary>
 		public virtual void updateHeroTombs() {
 			object items = this.context.storage._get(path("map", "items"));
-			global::haxe.root.Array tombs = new global::haxe.root.Array(new object[]{});
-			global::haxe.root.Array ids = items == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(items);
+			global::haxe.root.Array tombs = new global::haxe.root.Array<object>(new object[]{});
+			global::haxe.root.Array ids = items == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(items);
 			for (int i = 0; i < ids.length; i++) {
 				object item = field(items, global::haxe.lang.Runtime.toString(ids.__get(i)));
 				if (global::evtedor.CastTools.as_HeroTomb(item) != null) {

@@ -58,9 +58,9 @@ namespace evtedor.services {
 				context.storage._delete(path("self", "clanRole"));
 			}
 			
-			global::haxe.root.Array removed = new global::haxe.root.Array(new object[]{});
+			global::haxe.root.Array removed = new global::haxe.root.Array<object>(new object[]{});
 			object heroes = context.storage._get(path("self", "heroes"));
-			global::haxe.root.Array ids = heroes == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(heroes);
+			global::haxe.root.Array ids = heroes == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(heroes);
 			for (int i = 0; i < ids.length; i++) {
 				string heroId = global::haxe.lang.Runtime.toString(ids.__get(i));
 				if (global::evtedor.services.RemoveHeroFromCarrierServiceHandler.removeFromCarrier(context, heroId)) {
