@@ -97,20 +97,26 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AVideoOffersPrizePackIsDrawnThenCollected()
+        public void AWatchedVideoOfferGivesItsPrizePackWhenTaken()
         {
             var context = NewContext(defs =>
             {
                 Set(defs, "prizePacks", "{\"pack1\":{\"prizes\":[{\"isGuaranteed\":true,\"isHidden\":false,\"randomWeight\":0,\"reward\":{\"choice\":{\"resource\":{\"id\":\"gold\",\"count\":50}}}},{\"isGuaranteed\":false,\"isHidden\":false,\"randomWeight\":1,\"reward\":{\"choice\":{\"chest\":{\"id\":\"woodenChest\",\"count\":2}}}}]}}");
                 Set(defs, "videoOfferPrizePacks", "[\"pack1\"]");
+                Set(defs, "ads.adContentOptions", "[{\"id\":\"boat\",\"rewardResource\":\"\",\"rewardCount\":0,\"parameters\":{\"cooldown\":60000}}]");
             });
             Execute(context, 1000, "preprocessPrizePack", "pack1");
             Assert.Equal(2, ((haxe.root.Array)Get(context, "self", "preprocessedPrizes", "pack1")).length);
+            Execute(context, 2000, "startWatchVideo", "boat");
+            Execute(context, 3000, "receiveAdReward", "boat", null);
+            Assert.Equal(2, ((haxe.root.Array)Get(context, "self", "videoOfferRewards")).length);
+            Assert.Equal(1500, Resource(context, "gold"));
 
-            Execute(context, 2000, "receiveVideoOfferReward", "surprise");
+            Execute(context, 4000, "receiveVideoOfferReward", "boat");
             Assert.Equal(1550, Resource(context, "gold"));
             Assert.Equal(3, haxe.lang.Runtime.toInt(Get(context, "self", "chests", "woodenChest")));
             Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "videoOffersViewCount")));
+            Assert.Null(Get(context, "self", "videoOfferRewards"));
             Assert.Null(Get(context, "self", "preprocessedPrizes", "pack1"));
         }
 

@@ -4,7 +4,7 @@ namespace evtedor.modules {
 	/// <summary>
 	/// The player's clan: creating one (asked of the server, paid when the createClan service
 	/// confirms it), joining (self.clanId, clanRole, clanJoinCooldowns), clan levels (defs
-	/// clanLevels) and the squads of clan war attacks (self.clanWarAttacks.attackId.squads.squadId).
+	/// clanLevels) and the squads of clan war attacks (self.clanWarSquads.attackId.squadId).
 	/// </summary>
 	public class ClanModule : global::haxe.lang.HxObject {
 		public ClanModule(global::evtedor.Context context) {
@@ -73,14 +73,14 @@ namespace evtedor.modules {
 				throw error("Нет героя " + heroId);
 			}
 			
-			this.context.storage._set(path("self", "clanWarAttacks", global::haxe.root.Std.@string(attackId), "squads", global::haxe.root.Std.@string(squadId), "heroId"), heroId);
+			this.context.storage._set(path("self", "clanWarSquads", global::haxe.root.Std.@string(attackId), global::haxe.root.Std.@string(squadId), "heroId"), heroId);
 		}
 		
 		
 		public virtual void setClanWarUnits(int attackId, int squadId, string unitId, bool spendReal) {
 			object recruit = this.calculateClanWarUnitRecruit(attackId, squadId, unitId);
 			this.context.modules.player.spendResources(field(recruit, "cost"), global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId), spendReal);
-			this.context.storage._set(path("self", "clanWarAttacks", global::haxe.root.Std.@string(attackId), "squads", global::haxe.root.Std.@string(squadId), "units"), obj("defId", unitId, "count", field(recruit, "count")));
+			this.context.storage._set(path("self", "clanWarSquads", global::haxe.root.Std.@string(attackId), global::haxe.root.Std.@string(squadId), "units"), obj("defId", unitId, "count", field(recruit, "count")));
 		}
 		
 		

@@ -3,7 +3,7 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.modules {
 	/// <summary>
 	/// The clan's perk trees (defs clanPerksTrees.treeId: rootPackIds, packs.packId: grades,
-	/// prevPackIds). The grades the clan has researched are self.clanPerks.treeId.packId (the last
+	/// prevPackIds). The grades the clan has researched are self.clanPerksTrees.treeId.packId (the last
 	/// grade index reached); the server grants them through the addClanPerk service.
 	/// </summary>
 	public class ClanPerksModule : global::haxe.lang.HxObject {
@@ -20,8 +20,8 @@ namespace evtedor.modules {
 				throw error("Нет уровня " + gradeIndex + " у перка " + treeId + "." + packId);
 			}
 			
-			if (gradeIndex > toInt(this.context.storage._get(path("self", "clanPerks", treeId, packId)), -1)) {
-				this.context.storage._set(path("self", "clanPerks", treeId, packId), gradeIndex);
+			if (gradeIndex > toInt(this.context.storage._get(path("self", "clanPerksTrees", treeId, packId)), -1)) {
+				this.context.storage._set(path("self", "clanPerksTrees", treeId, packId), gradeIndex);
 			}
 		}
 		
@@ -55,7 +55,7 @@ namespace evtedor.modules {
 		
 		public virtual bool isComplete(string treeId, string packId) {
 			global::haxe.root.Array grades = (global::haxe.root.Array) this.context.defs._get(path("clanPerksTrees", treeId, "packs", packId, "grades"));
-			return grades != null && toInt(this.context.storage._get(path("self", "clanPerks", treeId, packId)), -1) >= grades.length - 1;
+			return grades != null && toInt(this.context.storage._get(path("self", "clanPerksTrees", treeId, packId)), -1) >= grades.length - 1;
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace evtedor.modules {
 	/// Rewards for inviting friends (defs invites: byCount = [{userCount, reward}], byLevel =
 	/// rewards for invited players reaching rewardLevel). The state is self.invites: requests
 	/// (requestId to user ids), users (user id to 0 registered, 1 reached the level, 2 rewarded),
-	/// registerRewards (indexes of byCount rewards taken).
+	/// claimedRewards (indexes of the byCount rewards taken).
 	/// </summary>
 	public class InvitesModule : global::haxe.lang.HxObject {
 		public InvitesModule(global::evtedor.Context context) {
@@ -31,7 +31,10 @@ namespace evtedor.modules {
 			}
 			
 			this.context.modules.prizes.grantReward(field(byCount.__get(rewardIdx), "reward"), global::evtedor.ResourceChangeReason.InviteReward(global::evtedor.InviteRewardType.Register), global::evtedor.ChestAddReason.Invite);
-			this.context.storage._set(path("self", "invites", "registerRewards", global::haxe.root.Std.@string(rewardIdx)), true);
+			global::haxe.root.Array claimed = (global::haxe.root.Array) this.context.storage._get(path("self", "invites", "claimedRewards"));
+			claimed = claimed == null ? new global::haxe.root.Array<object>(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(claimed);
+			claimed.push(rewardIdx);
+			this.context.storage._set(path("self", "invites", "claimedRewards"), claimed);
 		}
 		
 		
@@ -70,7 +73,19 @@ namespace evtedor.modules {
 			object reward = ((global::haxe.root.Array) this.context.defs._get(path("invites", "byCount"))).__get(rewardIdx);
 			object users = this.context.storage._get(path("self", "invites", "users"));
 			int registered = users == null ? 0 : global::haxe.root.Reflect.fields(users).length;
-			return registered >= toInt(field(reward, "userCount")) && this.context.storage._get(path("self", "invites", "registerRewards", global::haxe.root.Std.@string(rewardIdx))) == null;
+			return registered >= toInt(field(reward, "userCount")) && !this.isClaimed(rewardIdx);
+		}
+		
+		
+		public virtual bool isClaimed(int rewardIdx) {
+			global::haxe.root.Array claimed = (global::haxe.root.Array) this.context.storage._get(path("self", "invites", "claimedRewards"));
+			for (int i = 0; claimed != null && i < claimed.length; i++) {
+				if (toInt(claimed.__get(i)) == rewardIdx) {
+					return true;
+				}
+			}
+			
+			return false;
 		}
 		
 		

@@ -45,19 +45,15 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Grants the pack's prizes, drawn before or now, and forgets the draw.
+		/// The pack's prizes, drawn before or now; the draw is used up.
 		/// </summary>
-		public virtual global::haxe.root.Array collectPrizePack(string name, global::evtedor.ResourceChangeReason reason, global::evtedor.ChestAddReason chestReason) {
+		public virtual global::haxe.root.Array takePrizePack(string name) {
 			if (this.context.storage._get(path("self", "preprocessedPrizes", name)) == null) {
 				this.preprocessPrizePack(name);
 			}
 			
 			global::haxe.root.Array rewards = (global::haxe.root.Array) this.context.storage._get(path("self", "preprocessedPrizes", name));
 			this.context.storage._delete(path("self", "preprocessedPrizes", name));
-			for (int i = 0; i < rewards.length; i++) {
-				this.grantReward(rewards.__get(i), reason, chestReason);
-			}
-			
 			return rewards;
 		}
 		

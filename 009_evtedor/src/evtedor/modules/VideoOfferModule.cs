@@ -2,10 +2,11 @@ using static evtedor.modules.ModuleTools;
 
 namespace evtedor.modules {
 	/// <summary>
-	/// Rewarded video ads (defs ads.adContentOptions.id: rewardType, rewardResource, rewardCount,
-	/// minUserLevel, minHeadquartersLevel, minSessionNumber, parameters.cooldown) and the video
-	/// offer's surprise prize packs (defs videoOfferPrizePacks, one a view). The state is
-	/// self.videoOffers (watching, lastWatch.id) and self.videoOffersViewCount.
+	/// Rewarded video ads (defs ads.adContentOptions: id, rewardResource, rewardCount,
+	/// minUserLevel, minHeadquartersLevel, minSessionNumber, parameters.cooldown). An ad that gives
+	/// no resource gives the video offer's prize pack (defs videoOfferPrizePacks, one a view): its
+	/// prizes wait in self.videoOfferRewards until the player takes them. The watch state is
+	/// self.videoOffers (watching, lastWatch.id, nextSpawnTime), the views self.videoOffersViewCount.
 	/// </summary>
 	public class VideoOfferModule : global::haxe.lang.HxObject {
 		public VideoOfferModule(global::evtedor.Context context) {
@@ -25,51 +26,69 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// The reward of a watched ad: rewardCount of rewardResource, or for the prize pack kind
-		/// the pack the view count points at.
+		/// The reward of a watched ad: rewardCount of rewardResource, or the prizes of the pack
+		/// the view count points at, kept for the player to take.
 		/// </summary>
 		public virtual void rewardAdReward(double time, string adContentOption, object args) {
 			if (global::haxe.lang.Runtime.toString(this.context.storage._get(path("self", "videoOffers", "watching", "id"))) != adContentOption) {
 				throw error("Видео " + adContentOption + " не просмотрено");
 			}
 			
-			object def = this.context.defs._get(path("ads", "adContentOptions", adContentOption));
+			object def = this.adContentOption(adContentOption);
 			this.context.storage._delete(path("self", "videoOffers", "watching"));
 			this.context.storage._set(path("self", "videoOffers", "lastWatch", adContentOption), time);
-			if (global::haxe.lang.Runtime.toString(field(def, "rewardType")) == "prizePack") {
-				this.collectCurrentPack();
-			}
-			else {
-				this.context.modules.player.addResource(global::haxe.lang.Runtime.toString(field(def, "rewardResource")), toInt(field(def, "rewardCount")), global::evtedor.ResourceChangeReason.VideoOfferReward);
-			}
-		}
-		
-		
-		public virtual void receiveSurpriseReward(string adContentId, double time) {
-			if (time < toDouble(this.context.storage._get(path("self", "videoOffers", "nextSpawnTime")))) {
-				throw error("Видео-предложение ещё не появилось");
+			string resource = global::haxe.lang.Runtime.toString(field(def, "rewardResource"));
+			if (!string.IsNullOrEmpty(resource)) {
+				this.context.modules.player.addResource(resource, toInt(field(def, "rewardCount")), global::evtedor.ResourceChangeReason.VideoOfferReward);
+				return;
 			}
 			
-			this.collectCurrentPack();
-			this.context.storage._set(path("self", "videoOffers", "lastWatch", adContentId), time);
-		}
-		
-		
-		public virtual void collectCurrentPack() {
 			global::haxe.root.Array packs = (global::haxe.root.Array) this.context.defs._get(path("videoOfferPrizePacks"));
 			int views = toInt(this.context.storage._get(path("self", "videoOffersViewCount")));
 			if (packs == null || packs.length == 0) {
 				throw error("Нет наборов призов для видео");
 			}
 			
-			this.context.modules.prizes.collectPrizePack(global::haxe.lang.Runtime.toString(packs.__get(global::System.Math.Min(views, packs.length - 1))), global::evtedor.ResourceChangeReason.VideoOfferReward, global::evtedor.ChestAddReason.VideoOffer);
+			this.context.storage._set(path("self", "videoOfferRewards"), this.context.modules.prizes.takePrizePack(global::haxe.lang.Runtime.toString(packs.__get(global::System.Math.Min(views, packs.length - 1)))));
 			this.context.storage._set(path("self", "videoOffersViewCount"), views + 1);
 		}
 		
 		
+		/// <summary>
+		/// The player takes the prizes the last video offer gave.
+		/// </summary>
+		public virtual void receiveSurpriseReward(string adContentId, double time) {
+			global::haxe.root.Array rewards = (global::haxe.root.Array) this.context.storage._get(path("self", "videoOfferRewards"));
+			if (rewards == null) {
+				throw error("Нет наград видео-предложения");
+			}
+			
+			this.context.storage._delete(path("self", "videoOfferRewards"));
+			for (int i = 0; i < rewards.length; i++) {
+				this.context.modules.prizes.grantReward(rewards.__get(i), global::evtedor.ResourceChangeReason.VideoOfferReward, global::evtedor.ChestAddReason.VideoOffer);
+			}
+		}
+		
+		
+		public virtual object adContentOption(string id) {
+			global::haxe.root.Array options = (global::haxe.root.Array) this.context.defs._get(path("ads", "adContentOptions"));
+			for (int i = 0; options != null && i < options.length; i++) {
+				if (global::haxe.lang.Runtime.toString(field(options.__get(i), "id")) == id) {
+					return options.__get(i);
+				}
+			}
+			
+			return null;
+		}
+		
+		
+		/// <summary>
+		/// The option exists, the player meets its level, headquarters and session minimums, the
+		/// video offer has spawned and the option's cooldown has passed.
+		/// </summary>
 		public virtual bool isVideoOfferAvailable(string adContentId, double time) {
-			object def = this.context.defs._get(path("ads", "adContentOptions", adContentId));
-			if (def == null) {
+			object def = this.adContentOption(adContentId);
+			if (def == null || time < toDouble(this.context.storage._get(path("self", "videoOffers", "nextSpawnTime")))) {
 				return false;
 			}
 			
@@ -85,7 +104,7 @@ namespace evtedor.modules {
 				return 0.0;
 			}
 			
-			double cooldown = toDouble(field(this.context.defs._get(path("ads", "adContentOptions", adContentId, "parameters")), "cooldown"));
+			double cooldown = toDouble(field(field(this.adContentOption(adContentId), "parameters"), "cooldown"));
 			return global::System.Math.Max(0.0, toDouble(last) + cooldown - time);
 		}
 		
