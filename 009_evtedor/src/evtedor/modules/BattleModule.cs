@@ -94,8 +94,8 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Replays the actions ({time, name, x, y, arg}) on the battle core built from the current
-		/// map and squads, up to the battle's duration.
+		/// Replays the actions ({time, name, posX, posY, arg}, as the client records them) on the
+		/// battle core built from the current map and squads, up to the battle's duration.
 		/// </summary>
 		public virtual global::evtedor.battle.ProcessResult runBattle(global::haxe.root.Array actions, int duration) {
 			object mapItems = this.context.storage._get(path("map", "items"));
@@ -108,7 +108,7 @@ namespace evtedor.modules {
 			for (int t = 0; state.result == null && t <= duration; t += global::evtedor.battle.State.STEP) {
 				while (next < actions.length && toInt(field(actions.__get(next), "time")) <= t) {
 					object action = actions.__get(next++);
-					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "x")), toDouble(field(action, "y")), toInt(field(action, "arg")));
+					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "posX")), toDouble(field(action, "posY")), toInt(field(action, "arg")));
 				}
 				
 				state.update(t);
