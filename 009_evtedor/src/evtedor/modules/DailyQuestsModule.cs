@@ -79,8 +79,8 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Once a day (at the hours commonVariables.dailyQuestUpdateHours, UTC) the list fills up
-		/// to commonVariables.maxDailyQuests.
+		/// Once a day (at the hours commonVariables.dailyQuestUpdateHours, UTC) the rewarded quests
+		/// go and the list fills up to commonVariables.maxDailyQuests.
 		/// </summary>
 		public virtual void updateQuests(double time) {
 			if (time < toDouble(this.context.storage._get(path("self", "nextDailyQuestTime")))) {
@@ -89,7 +89,15 @@ namespace evtedor.modules {
 			
 			int max = toInt(this.context.defs._get(path("commonVariables", "maxDailyQuests")), 3);
 			object quests = this.context.storage._get(path("self", "dailyQuests"));
-			int have = quests == null ? 0 : global::haxe.root.Reflect.fields(quests).length;
+			global::haxe.root.Array ids = quests == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(quests);
+			int have = ids.length;
+			for (int i = 0; i < ids.length; i++) {
+				if (global::haxe.lang.Runtime.toBool(field(field(quests, global::haxe.lang.Runtime.toString(ids.__get(i))), "rewardReceived") ?? false)) {
+					this.context.storage._delete(path("self", "dailyQuests", global::haxe.lang.Runtime.toString(ids.__get(i))));
+					have--;
+				}
+			}
+			
 			for (int i = have; i < max; i++) {
 				if (!this.addRandomQuest()) {
 					break;
