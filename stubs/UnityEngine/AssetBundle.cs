@@ -6,20 +6,9 @@ namespace UnityEngine
 {
     public sealed class AssetBundle : Object
     {
-
-        public Object Load(string name)
-        {
-            return Load(name, typeof(Object));
-        }
-
         public Object Load(string name, Type type)
         {
             return Resources.Blank(name, type);
-        }
-
-        public bool Contains(string name)
-        {
-            return true;
         }
 
         public void Unload(bool unloadAllLoadedObjects)

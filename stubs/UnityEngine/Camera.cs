@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-
         public static Camera[] allCameras
         {
             get { return EngineHost.SceneObjects(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray(); }

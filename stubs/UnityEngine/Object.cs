@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Object: destroyed objects compare equal to null; Instantiate clones
 // GameObject hierarchies; Destroy runs at the end of the frame.
-using System;
 using System.Linq;
 
 namespace UnityEngine
@@ -108,19 +107,9 @@ namespace UnityEngine
             return clone;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T) Instantiate((Object) original);
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            return EngineHost.SceneObjects(type).FirstOrDefault();
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T) FindObjectOfType(typeof(T));
+            return (T) EngineHost.SceneObjects(typeof(T)).FirstOrDefault();
         }
     }
 }

@@ -3,12 +3,6 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layermask = -1)
         {
             return new RaycastHit[0];

@@ -9,10 +9,5 @@ namespace UnityEngine
         {
             return new Sprite {rect = rect};
         }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return Create(texture, rect, pivot);
-        }
     }
 }

@@ -19,10 +19,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public Vector4(float x, float y, float z) : this(x, y, z, 0f)
-        {
-        }
-
         public Vector4(float x, float y) : this(x, y, 0f, 0f)
         {
         }
