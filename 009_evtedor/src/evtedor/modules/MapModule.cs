@@ -1087,7 +1087,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/MapModule.hx:625: characters 23-69)");
 			}
 			
-			global::evtedor.utils.MapObstaclesController mapObstaclesController = new global::evtedor.utils.MapObstaclesController((global::haxe.root.Array) global::haxe.lang.Runtime.getField(currentLocation, "buildContour", 735533132, true));
+			global::evtedor.modules.MapObstaclesController mapObstaclesController = new global::evtedor.modules.MapObstaclesController((global::haxe.root.Array) global::haxe.lang.Runtime.getField(currentLocation, "buildContour", 735533132, true));
 			object items = this.context.storage._get(new global::haxe.root.Array(new object[]{"map", "items"}));
 			if (items != null) {
 			} else {
