@@ -192,7 +192,7 @@ namespace evtedor.modules
 				object h = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(rewardCategory, "reward", 186260335, true), "hero", 1158363130, true);
 				string heroId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(h, "heroId", 138734197, true));
 				object boost = ( global::haxe.root.Reflect.hasField(h, "boost") ? (global::haxe.lang.Runtime.getField(h, "boost", 922232611, true)) : (null) );
-				global::evtedor.modules.heroModule.AddHeroResult addHeroResult = this.context.modules.heroes.addHero(heroId, boost, default(global::evtedor.modules.RankOption));
+				global::evtedor.modules.heroModule.AddHeroResult addHeroResult = this.context.modules.heroes.addHero(heroId, boost, default(global::evtedor.modules.heroModule.AddHeroDuplicateMode));
 				// Case 0 means the hero was added as a whole hero. Case 1 means it was turned into
 				// parts, and the result is reported as a heroPart reward.
 				switch (addHeroResult.index) {
