@@ -17,7 +17,7 @@ namespace haxe.lang
 		private static readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
 
 		/// <summary>The field hash the generated code passes beside each name.</summary>
-		public static int hash(string s)
+		internal static int hash(string s)
 		{
 			int h = 0;
 			foreach (char c in s)
@@ -37,7 +37,7 @@ namespace haxe.lang
 
 		/// <summary>The name behind a hash: names seen so far, else the string literals of the loaded assemblies
 		/// (the generated code builds anonymous objects from hashes alone).</summary>
-		public static string nameOf(int h)
+		internal static string nameOf(int h)
 		{
 			string name;
 			lock (_names)
@@ -147,7 +147,7 @@ namespace haxe.lang
 		}
 
 		/// <summary>Reads a field, a property or a method (as a closure) of a plain .NET object or type by name.</summary>
-		public static object slowGetField(object obj, string field, bool throwErrors)
+		internal static object slowGetField(object obj, string field, bool throwErrors)
 		{
 			if (obj == null)
 			{
@@ -160,17 +160,17 @@ namespace haxe.lang
 				t = obj.GetType();
 			}
 			BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-			FieldInfo fi = t.GetField(field, flags);
+			FieldInfo fi = FindField(t, field, flags);
 			if (fi != null)
 			{
 				return fi.GetValue(target);
 			}
-			PropertyInfo pi = t.GetProperty(field, flags);
-			if (pi != null && pi.GetIndexParameters().Length == 0)
+			PropertyInfo pi = FindProperty(t, field, flags);
+			if (pi != null)
 			{
 				return pi.GetValue(target, null);
 			}
-			if (t.GetMethod(field, flags | BindingFlags.FlattenHierarchy) != null || HasMethod(t, field, flags))
+			if (HasMethod(t, field, flags | BindingFlags.FlattenHierarchy))
 			{
 				return new Closure(obj, field, hash(field));
 			}
@@ -181,6 +181,35 @@ namespace haxe.lang
 			if (throwErrors)
 			{
 				throw HaxeException.wrap("Field not found: " + field);
+			}
+			return null;
+		}
+
+		// The most derived field or property of that name (a member hidden with new is not ambiguous here).
+		private static FieldInfo FindField(Type t, string name, BindingFlags flags)
+		{
+			for (; t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, flags | BindingFlags.DeclaredOnly);
+				if (f != null)
+				{
+					return f;
+				}
+			}
+			return null;
+		}
+
+		private static PropertyInfo FindProperty(Type t, string name, BindingFlags flags)
+		{
+			for (; t != null; t = t.BaseType)
+			{
+				foreach (PropertyInfo p in t.GetProperties(flags | BindingFlags.DeclaredOnly))
+				{
+					if (p.Name == name && p.GetIndexParameters().Length == 0)
+					{
+						return p;
+					}
+				}
 			}
 			return null;
 		}
@@ -198,7 +227,7 @@ namespace haxe.lang
 		}
 
 		/// <summary>Writes a field or property of a plain .NET object by name.</summary>
-		public static object slowSetField(object obj, string field, object value)
+		internal static object slowSetField(object obj, string field, object value)
 		{
 			if (obj == null)
 			{
@@ -211,13 +240,13 @@ namespace haxe.lang
 				t = obj.GetType();
 			}
 			BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-			FieldInfo fi = t.GetField(field, flags);
+			FieldInfo fi = FindField(t, field, flags);
 			if (fi != null)
 			{
 				fi.SetValue(target, Convert(value, fi.FieldType));
 				return value;
 			}
-			PropertyInfo pi = t.GetProperty(field, flags);
+			PropertyInfo pi = FindProperty(t, field, flags);
 			if (pi != null && pi.CanWrite)
 			{
 				pi.SetValue(target, Convert(value, pi.PropertyType), null);
