@@ -187,6 +187,14 @@ namespace LocalServer
                     var args = JsonNode.Parse(item["params"].ToJsonString()).AsArray();
                     Clans.Create(player, args);
                 }
+                else if ((string)item["name"] == "battleEnd")
+                {
+                    // The attack is over: the map it locked is free again.
+                    foreach (var defender in _byUser.Values.Where(p => p.LockedBy == player.UserId))
+                    {
+                        defender.LockedBy = null;
+                    }
+                }
             }
             return Answer(player);
         }
@@ -281,7 +289,7 @@ namespace LocalServer
                     ["mapId"] = player.MapId,
                     ["exp"] = profile["exp"]?.DeepClone() ?? 0,
                     ["rating"] = profile["rating"]?.DeepClone() ?? 0,
-                    ["flagId"] = profile["flagId"]?.DeepClone() ?? 0,
+                    ["flagId"] = profile["flagId"]?.DeepClone(),
                     ["league"] = profile["league"]?.DeepClone() ?? 0,
                     ["clanDonateExp"] = profile["clanDonateExp"]?.DeepClone() ?? 0,
                     ["links"] = profile["links"]?.DeepClone() ?? new JsonObject(),
