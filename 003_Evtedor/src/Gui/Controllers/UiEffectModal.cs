@@ -33,7 +33,7 @@ namespace Evtedor.Gui.Controllers
         [SerializeField]
         private GameObject _shareButtons;
         [SerializeField]
-        private FacebookButton _shareButton;
+        private Elements.FacebookButton _shareButton;
 
         [SerializeField]
         private GameObject _drum;
@@ -68,7 +68,7 @@ namespace Evtedor.Gui.Controllers
 
             // With Facebook forced off the text label stays hidden, and SetText also ignores later
             // calls.
-            if (FacebookButton.ForceDisable == true)
+            if (Elements.FacebookButton.ForceDisable == true)
             {
                 _text.gameObject.SetActive(false);
             }
@@ -225,7 +225,7 @@ namespace Evtedor.Gui.Controllers
 
         public void SetText(string text)
         {
-            if (FacebookButton.ForceDisable == true)
+            if (Elements.FacebookButton.ForceDisable == true)
             {
                 return;
             }

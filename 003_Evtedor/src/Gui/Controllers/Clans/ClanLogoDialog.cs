@@ -118,7 +118,7 @@ namespace Evtedor.Gui.Controllers.Clans
 		}
 
 		[UnityEngine.SerializeField]
-		private StretchedTitle _title;
+		private Elements.StretchedTitle _title;
 		[UnityEngine.SerializeField]
 		private Button _button;
 		[UnityEngine.SerializeField]
