@@ -38,6 +38,10 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool?> facebookRewardReceivedChanged;
 
+		public event Action<FreeChestData> freeChestChanged;
+
+		public event Action<PlayerGlobalMap> globalMapChanged;
+
 		public event Action<int?> headquartersLevelChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> heroBoostConsumablesChanged;
@@ -209,6 +213,22 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_facebookRewardReceived();
+			}
+		}
+
+		public FreeChestData freeChest
+		{
+			get
+			{
+				return this._get_freeChest();
+			}
+		}
+
+		public PlayerGlobalMap globalMap
+		{
+			get
+			{
+				return this._get_globalMap();
 			}
 		}
 
@@ -488,6 +508,10 @@ namespace lanvetor.evtedor.gameData
 
 		protected bool? _facebookRewardReceived;
 
+		protected FreeChestData _freeChest;
+
+		protected PlayerGlobalMap _globalMap;
+
 		protected int? _headquartersLevel;
 
 		protected DispatchingDictionary<string, int, int?> _heroBoostConsumables;
@@ -607,6 +631,14 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "facebookRewardReceived"))
 			{
 				this._facebookRewardReceived = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "facebookRewardReceived", 505246102, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "freeChest"))
+			{
+				this._freeChest = new FreeChestData(haxe.lang.Runtime.getField(value, "freeChest", 663620213, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "globalMap"))
+			{
+				this._globalMap = new PlayerGlobalMap(haxe.lang.Runtime.getField(value, "globalMap", 1487753465, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "headquartersLevel"))
 			{
@@ -796,6 +828,16 @@ namespace lanvetor.evtedor.gameData
 		protected bool? _get_facebookRewardReceived()
 		{
 			return this._facebookRewardReceived;
+		}
+
+		protected FreeChestData _get_freeChest()
+		{
+			return this._freeChest;
+		}
+
+		protected PlayerGlobalMap _get_globalMap()
+		{
+			return this._globalMap;
 		}
 
 		protected int? _get_headquartersLevel()
@@ -1272,6 +1314,56 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: facebookRewardReceived");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "freeChest" :
+			    {
+			        if (!cond)
+			        {
+			            this._freeChest = (value == null) ? null : new FreeChestData(value);
+			            if (this.freeChestChanged != null)
+			            {
+			                this.freeChestChanged(this._freeChest);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._freeChest == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: freeChest");
+			            }
+			            
+			            return this._freeChest.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "globalMap" :
+			    {
+			        if (!cond)
+			        {
+			            this._globalMap = (value == null) ? null : new PlayerGlobalMap(value);
+			            if (this.globalMapChanged != null)
+			            {
+			                this.globalMapChanged(this._globalMap);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._globalMap == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: globalMap");
+			            }
+			            
+			            return this._globalMap.Dispatch(path, value);
 			        }
 			        
 			        break;
