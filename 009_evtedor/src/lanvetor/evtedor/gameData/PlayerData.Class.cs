@@ -52,6 +52,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
 
+		public event Action<InvitesData> invitesChanged;
+
 		public event Action<int?> lastBattleIdChanged;
 
 		public event Action<int?> lastClanWarIdChanged;
@@ -269,6 +271,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_inboxMessages();
+			}
+		}
+
+		public InvitesData invites
+		{
+			get
+			{
+				return this._get_invites();
 			}
 		}
 
@@ -522,6 +532,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
 
+		protected InvitesData _invites;
+
 		protected int? _lastBattleId;
 
 		protected int? _lastClanWarId;
@@ -659,6 +671,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
 			{
 				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "invites"))
+			{
+				this._invites = new InvitesData(haxe.lang.Runtime.getField(value, "invites", 1083678346, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
@@ -863,6 +879,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
 		{
 			return this._inboxMessages;
+		}
+
+		protected InvitesData _get_invites()
+		{
+			return this._invites;
 		}
 
 		protected int? _get_lastBattleId()
@@ -1484,6 +1505,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._inboxMessages.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "invites" :
+			    {
+			        if (!cond)
+			        {
+			            this._invites = (value == null) ? null : new InvitesData(value);
+			            if (this.invitesChanged != null)
+			            {
+			                this.invitesChanged(this._invites);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._invites == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: invites");
+			            }
+			            
+			            return this._invites.Dispatch(path, value);
 			        }
 			        
 			        break;
