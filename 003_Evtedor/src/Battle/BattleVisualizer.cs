@@ -922,7 +922,7 @@ namespace Evtedor.Battle
 
             Vector3 position = ToVector3(pos);
             
-            if (action.Projectile != ProjectileType.None)
+            if (action.Projectile != BattleProjectileType.None)
             {
                 // Launched before the area effect is created, with the same position and delay for
                 // both.

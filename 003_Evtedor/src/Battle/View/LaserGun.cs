@@ -11,7 +11,7 @@ namespace Evtedor.Battle.View
         [SerializeField]
         private RayEffect _ray;
 
-        public override void MakeShot(Vector3 pos, evtedor.battle.BattleEffectDamageType type, int hitDelay)
+        public override void MakeShot(Vector3 pos, BattleEffectDamageType type, int hitDelay)
         {
             base.MakeShot(pos, type, hitDelay);
             if (_ray != null)
