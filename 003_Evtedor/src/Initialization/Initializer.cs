@@ -1,4 +1,5 @@
 using System;
+using Elravan.Audio;
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Server;
@@ -9,6 +10,7 @@ using Evtedor.Mellano.Events;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using UnityEngine;
+using Locale = Elravan.Locale.Locale;
 
 namespace Evtedor.Initialization
 {
@@ -53,6 +55,8 @@ namespace Evtedor.Initialization
         public void Init(GameObject globalMap, FpsMeter fpsMeter)
         {
             LocationChangeEvent.SetFpsMeter(fpsMeter);
+            // The one language the game ships.
+            Locale.Init("en");
             GuiManager = new GameObject("GuiManager").AddComponent<GuiManager>();
             GameStateManager.SetGuiManager(GuiManager);
             _screenLoading = GuiManager.Show<ScreenLoading>();
@@ -69,6 +73,7 @@ namespace Evtedor.Initialization
             _queue.Add(worldTask);
             _queue.Add(_logicTask);
             _queue.Add(_dataCenterTask);
+            _queue.Add(new LoadAudioTask(EvtedorAudioBundleLoader.Bundle.AudioBase));
             _queue.Add(new TutorialBattleTask(_logicTask, _dataCenterTask, worldTask, _authTask, GuiManager, _queue));
             _queue.Add(new FacebookStoryReplayTask(_dataCenterTask, GuiManager, _queue));
             _queue.Complete += OnQueueComplete;

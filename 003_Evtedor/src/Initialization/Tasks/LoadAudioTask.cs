@@ -1,0 +1,27 @@
+using Elravan.Audio;
+
+namespace Evtedor.Initialization.Tasks
+{
+    /// <summary>
+    /// Loads one of the game's audio bundles.
+    /// </summary>
+    public class LoadAudioTask : LoadingTask
+    {
+        private readonly EvtedorAudioBundleLoader.Bundle _bundle;
+
+        public LoadAudioTask(EvtedorAudioBundleLoader.Bundle bundle)
+        {
+            _bundle = bundle;
+        }
+
+        public override string ErrorCode
+        {
+            get { return "AUDI"; }
+        }
+
+        public override void Start()
+        {
+            EvtedorAudioBundleLoader.Instance.Load(_bundle, OnComplete);
+        }
+    }
+}
