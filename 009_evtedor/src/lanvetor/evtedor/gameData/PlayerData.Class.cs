@@ -38,6 +38,10 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool?> facebookRewardReceivedChanged;
 
+		public event Action<FreeChestData> freeChestChanged;
+
+		public event Action<PlayerGlobalMap> globalMapChanged;
+
 		public event Action<int?> headquartersLevelChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> heroBoostConsumablesChanged;
@@ -47,6 +51,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<DispatchingDictionary<string, Hero, Hero>> heroesChanged;
 
 		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
+
+		public event Action<InvitesData> invitesChanged;
 
 		public event Action<int?> lastBattleIdChanged;
 
@@ -212,6 +218,22 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public FreeChestData freeChest
+		{
+			get
+			{
+				return this._get_freeChest();
+			}
+		}
+
+		public PlayerGlobalMap globalMap
+		{
+			get
+			{
+				return this._get_globalMap();
+			}
+		}
+
 		public int? headquartersLevel
 		{
 			get
@@ -249,6 +271,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_inboxMessages();
+			}
+		}
+
+		public InvitesData invites
+		{
+			get
+			{
+				return this._get_invites();
 			}
 		}
 
@@ -488,6 +518,10 @@ namespace lanvetor.evtedor.gameData
 
 		protected bool? _facebookRewardReceived;
 
+		protected FreeChestData _freeChest;
+
+		protected PlayerGlobalMap _globalMap;
+
 		protected int? _headquartersLevel;
 
 		protected DispatchingDictionary<string, int, int?> _heroBoostConsumables;
@@ -497,6 +531,8 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, Hero, Hero> _heroes;
 
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
+
+		protected InvitesData _invites;
 
 		protected int? _lastBattleId;
 
@@ -608,6 +644,14 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._facebookRewardReceived = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "facebookRewardReceived", 505246102, true)));
 			}
+			if (haxe.root.Reflect.hasField(value, "freeChest"))
+			{
+				this._freeChest = new FreeChestData(haxe.lang.Runtime.getField(value, "freeChest", 663620213, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "globalMap"))
+			{
+				this._globalMap = new PlayerGlobalMap(haxe.lang.Runtime.getField(value, "globalMap", 1487753465, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "headquartersLevel"))
 			{
 				this._headquartersLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "headquartersLevel", 1064478749, true)));
@@ -627,6 +671,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
 			{
 				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "invites"))
+			{
+				this._invites = new InvitesData(haxe.lang.Runtime.getField(value, "invites", 1083678346, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
@@ -798,6 +846,16 @@ namespace lanvetor.evtedor.gameData
 			return this._facebookRewardReceived;
 		}
 
+		protected FreeChestData _get_freeChest()
+		{
+			return this._freeChest;
+		}
+
+		protected PlayerGlobalMap _get_globalMap()
+		{
+			return this._globalMap;
+		}
+
 		protected int? _get_headquartersLevel()
 		{
 			return this._headquartersLevel;
@@ -821,6 +879,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
 		{
 			return this._inboxMessages;
+		}
+
+		protected InvitesData _get_invites()
+		{
+			return this._invites;
 		}
 
 		protected int? _get_lastBattleId()
@@ -1278,6 +1341,56 @@ namespace lanvetor.evtedor.gameData
 			    }
 			    
 			    
+			    case "freeChest" :
+			    {
+			        if (!cond)
+			        {
+			            this._freeChest = (value == null) ? null : new FreeChestData(value);
+			            if (this.freeChestChanged != null)
+			            {
+			                this.freeChestChanged(this._freeChest);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._freeChest == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: freeChest");
+			            }
+			            
+			            return this._freeChest.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "globalMap" :
+			    {
+			        if (!cond)
+			        {
+			            this._globalMap = (value == null) ? null : new PlayerGlobalMap(value);
+			            if (this.globalMapChanged != null)
+			            {
+			                this.globalMapChanged(this._globalMap);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._globalMap == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: globalMap");
+			            }
+			            
+			            return this._globalMap.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "headquartersLevel" :
 			    {
 			        if (!cond)
@@ -1392,6 +1505,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._inboxMessages.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "invites" :
+			    {
+			        if (!cond)
+			        {
+			            this._invites = (value == null) ? null : new InvitesData(value);
+			            if (this.invitesChanged != null)
+			            {
+			                this.invitesChanged(this._invites);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._invites == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: invites");
+			            }
+			            
+			            return this._invites.Dispatch(path, value);
 			        }
 			        
 			        break;
