@@ -77,6 +77,9 @@ namespace evtedor.modules {
 				
 				if (rating != 0) {
 					this.context.modules.player.changeRating(rating);
+					if (!player) {
+						this.context.modules.player.addNpcRating(rating);
+					}
 				}
 				
 				global::haxe.root.Reflect.setField(endResult, "rating", rating);
@@ -261,7 +264,7 @@ namespace evtedor.modules {
 			for (int i = 0; i < names.length; i++) {
 				string name = global::haxe.lang.Runtime.toString(names.__get(i));
 				double bonus = context.modules.perks.getPerksValueFromSelf("ZoneProduce", name, null);
-				global::haxe.root.Reflect.setField(result, name, (int) global::System.Math.Floor(toDouble(field(resources, name)) * (1.0 + bonus / 100.0)));
+				global::haxe.root.Reflect.setField(result, name, (int) global::System.Math.Floor(toDouble(field(resources, name)) * (1.0 + bonus)));
 			}
 			
 			return result;
@@ -269,13 +272,10 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// The rating a victory on the cell gives: the cell level's rating in defs globalMap
-		/// (ratingByLevel), else one point a level above zero.
+		/// The rating a victory on the cell gives: one point a cell level, from one.
 		/// </summary>
 		public virtual int getWinRating(string cellId) {
-			int level = toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "level")));
-			global::haxe.root.Array byLevel = (global::haxe.root.Array) this.context.defs._get(path("globalMap", "ratingByLevel"));
-			return byLevel != null && byLevel.length > 0 ? toInt(byLevel.__get(global::System.Math.Min(level, byLevel.length - 1))) : level + 1;
+			return toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "level"))) + 1;
 		}
 	}
 }
