@@ -2,7 +2,7 @@ using static evtedor.modules.ModuleTools;
 
 namespace evtedor.modules {
 	/// <summary>
-	/// The tutorial's stages (defs tutorial.stageId: action, args). The running stage is
+	/// The tutorial's stages (defs tutorial.stageId: nextStage, mainTutor, actions). The running stage is
 	/// self.tutorialStage, the finished ones self.tutorialStagesDone; stages wait for the next
 	/// session in self.tutorialSessionListeners. The listeners in _TutorialModule start stages on
 	/// map, player level and battle changes.
@@ -88,22 +88,71 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// A command is the running stage's action when the stage's def names it.
+		/// Tutorial commands: skipTutorStage, which moves the tutorial on, and the commands the
+		/// running stage's actions (defs tutorial.stage.actions: name, execute, args) take over.
 		/// </summary>
 		public virtual bool IsTutorialAction(string name, global::haxe.root.Array args) {
-			object stage = this.context.storage._get(path("self", "tutorialStage"));
-			return stage != null && global::haxe.lang.Runtime.toString(this.context.defs._get(path("tutorial", global::haxe.lang.Runtime.toString(stage), "action"))) == name;
+			return name == "skipTutorStage" || this.stageAction(name) != null;
 		}
 		
 		
 		/// <summary>
-		/// Runs the stage's action as the command it is, then the stage is done.
+		/// skipTutorStage ends the running stage and starts its nextStage; a stage's action runs
+		/// the command it names in execute (else the same command) with the arguments it fixes.
 		/// </summary>
 		public virtual object ExecuteAction(double time, string name, global::haxe.root.Array args) {
-			string stage = global::haxe.lang.Runtime.toString(this.context.storage._get(path("self", "tutorialStage")));
-			object result = ((global::evtedor.Commands) this.context.commands)._execute(name, args);
-			this.completeStage(stage);
-			return result;
+			if (name == "skipTutorStage") {
+				this.advanceStage();
+				return null;
+			}
+			
+			object action = this.stageAction(name);
+			global::haxe.root.Array actionArgs = args.slice(0, null);
+			object fixedArgs = field(action, "args");
+			global::haxe.root.Array indexes = fixedArgs == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(fixedArgs);
+			for (int i = 0; i < indexes.length; i++) {
+				string index = global::haxe.lang.Runtime.toString(indexes.__get(i));
+				object value = field(fixedArgs, index);
+				object number = global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(value));
+				actionArgs.__set(global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(index)), number ?? value);
+			}
+			
+			string execute = global::haxe.lang.Runtime.toString(field(action, "execute"));
+			return ((global::evtedor.Commands) this.context.commands)._execute(string.IsNullOrEmpty(execute) ? name : execute, actionArgs);
+		}
+		
+		
+		public virtual object stageAction(string name) {
+			object stage = this.context.storage._get(path("self", "tutorialStage"));
+			global::haxe.root.Array actions = stage == null ? null : (global::haxe.root.Array) this.context.defs._get(path("tutorial", global::haxe.lang.Runtime.toString(stage), "actions"));
+			for (int i = 0; actions != null && i < actions.length; i++) {
+				if (global::haxe.lang.Runtime.toString(field(actions.__get(i), "name")) == name) {
+					return actions.__get(i);
+				}
+			}
+			
+			return null;
+		}
+		
+		
+		/// <summary>
+		/// The running stage is done and its nextStage runs; after the last stage of the main
+		/// tutorial the session that finished it is kept.
+		/// </summary>
+		public virtual void advanceStage() {
+			object stage = this.context.storage._get(path("self", "tutorialStage"));
+			if (stage == null) {
+				return;
+			}
+			
+			object def = this.context.defs._get(path("tutorial", global::haxe.lang.Runtime.toString(stage)));
+			this.completeStage(global::haxe.lang.Runtime.toString(stage));
+			if (field(def, "nextStage") != null) {
+				this.setTutorStage(global::haxe.lang.Runtime.toString(field(def, "nextStage")));
+			}
+			else if (global::haxe.lang.Runtime.toBool(field(def, "mainTutor") ?? false)) {
+				this.context.storage._set(path("self", "tutorDoneSessionNumber"), toInt(this.context.storage._get(path("self", "sessionNumber"))));
+			}
 		}
 		
 		
@@ -166,10 +215,7 @@ namespace evtedor.modules {
 		
 		
 		public virtual void skipTutorial(double time) {
-			object stage = this.context.storage._get(path("self", "tutorialStage"));
-			if (stage != null) {
-				this.completeStage(global::haxe.lang.Runtime.toString(stage));
-			}
+			this.advanceStage();
 		}
 		
 		
