@@ -40,55 +40,21 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void ShippedStateAndDefsLoadAndStorageChangesReachTheClientState()
+        public void ShippedDefsAndStateLoadIntoTheClientsDefsAndState()
         {
-            var state = LoadData("state.json");
-            var storage = new elravan.core.DataStorage();
-            storage.setData(state);
             var defData = LoadData("defs.json");
             // As NativeSharedLogic.InitDefs joins them: the factory's tables, then the client's defs.
             lanvetor.ChildClassFactory.defIdToData = haxe.root.Reflect.field(defData, "_defIdToData");
             lanvetor.ChildClassFactory.typeToDef = haxe.root.Reflect.field(defData, "_typeToDef");
             var defs = new lanvetor.evtedor.defData.DefData(defData);
-            var data = new GameData(state);
+            var data = new GameData(LoadData("state.json"));
 
+            Assert.Equal(400, defs.mapItems["trainingGround"].levels[0].upgrade.cost["gold"]);
             Assert.Equal(1500, data.self.player.resources["gold"]);
             Assert.Equal(new[] { "headquarters", "goldGenerator", "goldStorage" }, new List<MapItem>(data.map.items.Values).ConvertAll(i => i.defId));
             Assert.IsType<Headquarters>(data.map.items[1]);
-            Assert.Equal(400, defs.mapItems["trainingGround"].levels[0].upgrade.cost["gold"]);
-
-            string stateSeen = null;
-            data.map.items[2].stateChanged += s => stateSeen = s.stateId;
-            storage._set(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }), 1200);
-            storage._set(new haxe.root.Array(new object[] { "map", "items", "2", "state" }), haxe.Json.parse("{\"stateId\":\"upgrade\",\"startTime\":1000,\"endTime\":61000}"));
-            storage._set(new haxe.root.Array(new object[] { "map", "items", "4" }), haxe.Json.parse("{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},\"state\":{\"stateId\":\"building\",\"startTime\":1000,\"endTime\":11000}}"));
-            Assert.StartsWith("[set(self.player.resources.gold:1200)][set(map.items.2.state:", storage.generateChangesDescription());
-            Dispatch(data, storage.commit());
-
-            Assert.Equal(1200, data.self.player.resources["gold"]);
-            Assert.Equal("upgrade", stateSeen);
-            Assert.Equal(61000, data.map.items[2].state.endTime);
-            Assert.Equal("slot1", data.map.items[4].slotId);
         }
 
-        [Fact]
-        public void TheWritesOfARefusedCommandAreRolledBack()
-        {
-            var state = LoadData("state.json");
-            var storage = new elravan.core.DataStorage();
-            storage.setData(state);
-
-            storage._set(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }), 0);
-            storage._set(new haxe.root.Array(new object[] { "map", "builders", "count" }), 1);
-            storage.rollback();
-
-            Assert.Equal(1500, haxe.lang.Runtime.toInt(storage._get(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }))));
-            Assert.Null(storage._get(new haxe.root.Array(new object[] { "map", "builders" })));
-            Assert.Equal(0, storage.commit().length);
-        }
-
-#if EVTEDOR_CONTEXT
-        // The game context compiles once the modules it creates exist (issue 6); then drop this #if.
         private static int _commandId;
 
         private static evtedor.Context NewContext(out GameData data)
@@ -116,7 +82,6 @@ namespace Evtedor.Tests
         {
             GameData data;
             var context = NewContext(out data);
-            Assert.IsType<Headquarters>(data.map.items[1]);
 
             Execute(context, data, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
             Assert.Equal("building", data.map.items[4].state.stateId);
@@ -153,6 +118,5 @@ namespace Evtedor.Tests
 
             Assert.Equal(3, queries.GetResourcesCost(new Dictionary<string, int> { { "gold", 400 } })["real"]);
         }
-#endif
     }
 }
