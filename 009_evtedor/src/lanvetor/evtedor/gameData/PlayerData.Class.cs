@@ -58,7 +58,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<int?> lastClanWarIdChanged;
 
-		public event Action<int?> maxIapPurchasedChanged;
+		public event Action<string> maxIapPurchasedChanged;
 
 		public event Action<string> mellanoDistinctIdChanged;
 
@@ -91,6 +91,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<double?> sessionStartTimeChanged;
 
 		public event Action<DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>> squadsChanged;
+
+		public event Action<Tournament> tournamentChanged;
 
 		public event Action<int?> tutorDoneSessionNumberChanged;
 
@@ -298,7 +300,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int? maxIapPurchased
+		public string maxIapPurchased
 		{
 			get
 			{
@@ -434,6 +436,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public Tournament tournament
+		{
+			get
+			{
+				return this._get_tournament();
+			}
+		}
+
 		public int? tutorDoneSessionNumber
 		{
 			get
@@ -538,7 +548,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected int? _lastClanWarId;
 
-		protected int? _maxIapPurchased;
+		protected string _maxIapPurchased;
 
 		protected string _mellanoDistinctId;
 
@@ -571,6 +581,8 @@ namespace lanvetor.evtedor.gameData
 		protected double? _sessionStartTime;
 
 		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _squads;
+
+		protected Tournament _tournament;
 
 		protected int? _tutorDoneSessionNumber;
 
@@ -686,7 +698,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "maxIapPurchased"))
 			{
-				this._maxIapPurchased = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "maxIapPurchased", 1694498191, true)));
+				this._maxIapPurchased = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "maxIapPurchased", 1694498191, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "mellanoDistinctId"))
 			{
@@ -748,6 +760,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "squads"))
 			{
 				this._squads = new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "tournament"))
+			{
+				this._tournament = new Tournament(haxe.lang.Runtime.getField(value, "tournament", 1585520105, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "tutorDoneSessionNumber"))
 			{
@@ -896,7 +912,7 @@ namespace lanvetor.evtedor.gameData
 			return this._lastClanWarId;
 		}
 
-		protected int? _get_maxIapPurchased()
+		protected string _get_maxIapPurchased()
 		{
 			return this._maxIapPurchased;
 		}
@@ -979,6 +995,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _get_squads()
 		{
 			return this._squads;
+		}
+
+		protected Tournament _get_tournament()
+		{
+			return this._tournament;
 		}
 
 		protected int? _get_tutorDoneSessionNumber()
@@ -1580,7 +1601,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._maxIapPurchased = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._maxIapPurchased = haxe.lang.Runtime.toString(value);
 			            if (this.maxIapPurchasedChanged != null)
 			            {
 			                this.maxIapPurchasedChanged(this._maxIapPurchased);
@@ -1945,6 +1966,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._squads.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "tournament" :
+			    {
+			        if (!cond)
+			        {
+			            this._tournament = (value == null) ? null : new Tournament(value);
+			            if (this.tournamentChanged != null)
+			            {
+			                this.tournamentChanged(this._tournament);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._tournament == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: tournament");
+			            }
+			            
+			            return this._tournament.Dispatch(path, value);
 			        }
 			        
 			        break;
