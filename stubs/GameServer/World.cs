@@ -269,7 +269,7 @@ namespace LocalServer
 
         public JsonObject Service(string type, JsonNode data)
         {
-            return new JsonObject { ["id"] = "s" + NewId(), ["type"] = type, ["data"] = data };
+            return new JsonObject { ["id"] = NewId(), ["type"] = type, ["data"] = data };
         }
 
         private JsonNode PlayerInfo(string users)
