@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 namespace Elravan.Gui
@@ -13,6 +14,10 @@ namespace Elravan.Gui
         protected bool _isDialogOpened;
         /// <summary>Set when the GUI starts closing.</summary>
         protected internal bool _closing;
+
+        private const string CloseClip = "Close";
+
+        private bool _animationDisabled;
 
         internal GuiManagerBase Manager { get; set; }
 
@@ -38,9 +43,34 @@ namespace Elravan.Gui
             }
         }
 
-        /// <summary>Plays the closing of the GUI, then calls done.</summary>
+        /// <summary>
+        /// Plays the layout's close clip, when it has one and the animation is not disabled,
+        /// then calls done.
+        /// </summary>
         public virtual void AnimateClose(Action done)
         {
+            var clips = GetComponent<Animation>();
+            if (_animationDisabled || clips == null || clips.GetClip(CloseClip) == null || !gameObject.activeInHierarchy)
+            {
+                done();
+                return;
+            }
+            clips.Play(CloseClip);
+            StartCoroutine(WaitForClip(clips, done));
+        }
+
+        /// <summary>The GUI will close at once, without its close clip.</summary>
+        public void DisableAnimation()
+        {
+            _animationDisabled = true;
+        }
+
+        private static IEnumerator WaitForClip(Animation clips, Action done)
+        {
+            while (clips.isPlaying)
+            {
+                yield return null;
+            }
             done();
         }
 
