@@ -88,7 +88,7 @@ namespace haxe
 					return ReadString();
 				case 'a':
 				{
-					haxe.root.Array a = new haxe.root.Array();
+					haxe.root.Array a = new haxe.root.Array<object>();
 					while (_buf[_pos] != 'h')
 					{
 						a.push(Read());

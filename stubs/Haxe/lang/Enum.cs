@@ -17,7 +17,7 @@ namespace haxe.lang
 
 		public virtual haxe.root.Array getParams()
 		{
-			return new haxe.root.Array();
+			return new haxe.root.Array<object>();
 		}
 
 		public override string ToString()

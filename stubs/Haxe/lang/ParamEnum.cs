@@ -15,7 +15,7 @@ namespace haxe.lang
 
 		public override haxe.root.Array getParams()
 		{
-			return @params == null ? new haxe.root.Array() : new haxe.root.Array((object[])@params.Clone());
+			return @params == null ? new haxe.root.Array<object>() : new haxe.root.Array<object>((object[])@params.Clone());
 		}
 
 		public override bool Equals(object obj)

@@ -8,7 +8,7 @@ namespace haxe.lang
 		public static haxe.root.Array split(string me, string delimiter)
 		{
 			string[] parts = delimiter.Length == 0 ? ToChars(me) : me.Split(new[] { delimiter }, StringSplitOptions.None);
-			return new haxe.root.Array(parts);
+			return new haxe.root.Array<object>(parts);
 		}
 
 		private static string[] ToChars(string s)

@@ -116,7 +116,7 @@ namespace haxe.root
 			e = e < 0 ? System.Math.Max(0, length + e) : System.Math.Min(e, length);
 			object[] items = new object[System.Math.Max(0, e - pos)];
 			System.Array.Copy(__a, pos, items, 0, items.Length);
-			return new Array(items);
+			return new Array<object>(items);
 		}
 
 		public string join(string sep)
