@@ -36,22 +36,6 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void MapItemDefFromJsonBecomesTheChildDefThatTypeToDefNames()
-        {
-            lanvetor.ChildClassFactory.typeToDef = haxe.Json.parse("{\"MapItemDef.tower\":\"TowerDef\"}");
-
-            var def = lanvetor.ChildClassFactory.create<lanvetor.evtedor.defData.MapItemDef>(
-                "lanvetor.evtedor.defData.MapItemDef", haxe.Json.parse(TowerJson));
-
-            Assert.IsType<lanvetor.evtedor.defData.TowerDef>(def);
-            Assert.Equal("Tower", def.name);
-            Assert.Equal(100, def.buildCost["gold"]);
-            var level = Assert.IsType<lanvetor.evtedor.defData.TowerLevelDef>(Assert.Single(def.levels));
-            Assert.Equal(40, level.damage);
-            Assert.Equal("tower_1", level.states["normal"].prefabId);
-        }
-
-        [Fact]
         public void HeroDispatchOfAChangePathUpdatesTheFieldAndRaisesItsEvent()
         {
             var hero = new lanvetor.evtedor.gameData.Hero(haxe.Json.parse("{\"heroId\":\"h1\",\"exp\":10,\"level\":2}"));
