@@ -16,7 +16,6 @@ using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Initialization;
 using Evtedor.Initialization.Tasks;
-using Evtedor.Input;
 using Evtedor.Statistic;
 using Evtedor.Tutorial.Helpers;
 using Evtedor.Utils;

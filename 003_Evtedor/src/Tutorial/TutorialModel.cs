@@ -6,7 +6,6 @@ using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Input;
 using Evtedor.Mellano;
 using Evtedor.SharedLogic;
 using Evtedor.Statistic;

@@ -3,7 +3,6 @@ using Evtedor.Fx;
 using Evtedor.GlobalMap;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
-using Evtedor.Input;
 using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
 using System.Collections.Generic;

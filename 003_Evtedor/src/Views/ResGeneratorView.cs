@@ -30,7 +30,7 @@ namespace Evtedor.Views
         string _resType;
         bool _useMinDelay = false;
 
-        public override  void Init(IMapItemModel model, ITickScheduler tickScheduler, DataCenter dataCenter, GuiManager guiManager, bool swappable, IDamageStateProxy damageProxy)
+        public override  void Init(IMapItemModel model, ITickScheduler tickScheduler, DataCenter dataCenter, GuiManager guiManager, bool swappable, Assets.Scripts.Evtedor.Views.IDamageStateProxy damageProxy)
         {
             // AddMenuButtons and OnMapObjectInited read _resType, so it is set before base.Init.
             _resType = (model as ResGeneratorModel).GetResType();

@@ -3,7 +3,6 @@ using Elravan.Common;
 using Elravan.SharedLogic;
 using Evtedor.Common;
 using Evtedor.GlobalMap;
-using Evtedor.Input;
 using Evtedor.SharedLogic;
 using UnityEngine;
 

@@ -21,7 +21,9 @@ namespace Evtedor.Views.Common
         Normal,
         Moving,
         Rotating,
-        Removing
+        Removing,
+        Buying,
+        Invalid
     }
 
     /// <summary>

@@ -56,16 +56,6 @@ namespace Evtedor.Views.Common
     }
 
     /// <summary>
-    /// Buying means a new item is being placed. Moving means an existing one is being moved.
-    /// </summary>
-    public enum LocationMode
-    {
-        Buying,
-        Moving,
-        Normal
-    }
-
-    /// <summary>
     /// Creates a view under the parent for the given model.
     /// </summary>
     public interface IMapItemViewFactory

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Evtedor.Clans
+{
+    /// <summary>
+    /// The clan war map's prefab: where each side's heavy ship (the clan) and light ships (its
+    /// members) stand.
+    /// </summary>
+    public class ClanBattleLevel : MonoBehaviour
+    {
+        [SerializeField]
+        private GameObject _goodHeavyShip;
+        [SerializeField]
+        private GameObject _evilHeavyShip;
+        [SerializeField]
+        private List<GameObject> _goodLightShips;
+        [SerializeField]
+        private List<GameObject> _evilLightShips;
+
+        public GameObject GoodHeavyShip
+        {
+            get { return _goodHeavyShip; }
+        }
+
+        public GameObject EvilHeavyShip
+        {
+            get { return _evilHeavyShip; }
+        }
+
+        public List<GameObject> GoodLightShips
+        {
+            get { return _goodLightShips; }
+        }
+
+        public List<GameObject> EvilLightShips
+        {
+            get { return _evilLightShips; }
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using Evtedor.Fx;
+using Evtedor.Gui;
+using Evtedor.Views.Carrier;
+using lanvetor.evtedor.clanData;
+using UnityEngine;
+
+namespace Evtedor.Views
+{
+    /// <summary>
+    /// The clan carrier's location: its decks open one by one as the cleaner clears them (the
+    /// next one to open can be bought by who may edit the carrier), and its hull shows whether
+    /// it is the player's clan's or an enemy's.
+    /// </summary>
+    public class CarrierView : MonoBehaviour
+    {
+        [SerializeField]
+        private ClanCarrierDeck[] _decks;
+        [SerializeField]
+        private RenderHelper _renderHelper;
+        [SerializeField]
+        private Material _goodMaterial;
+        [SerializeField]
+        private Material _evilMaterial;
+
+        private DataCenter _dataCenter;
+
+        public ClanDataBase ClanData { get; private set; }
+
+        public void Init(DataCenter dataCenter, GuiManager guiManager)
+        {
+            _dataCenter = dataCenter;
+            foreach (ClanCarrierDeck deck in _decks)
+            {
+                deck.Init(guiManager, dataCenter);
+            }
+        }
+
+        /// <summary>
+        /// The first clearCounter decks are open, the next one is the one to open, the rest are
+        /// locked; only who can edit the carrier sees the next deck blink and can tap it.
+        /// </summary>
+        public void SetActiveParts(int clearCounter, bool canEdit)
+        {
+            for (int i = 0; i < _decks.Length; i++)
+            {
+                var status = i < clearCounter ? ClanCarrierDeck.Status.Opened
+                    : i == clearCounter ? ClanCarrierDeck.Status.NextToOpen
+                    : ClanCarrierDeck.Status.Locked;
+                _decks[i].SetStatus(status, status != ClanCarrierDeck.Status.Opened, canEdit, canEdit || status == ClanCarrierDeck.Status.Locked);
+            }
+        }
+
+        /// <summary>The carrier of another clan than the player's is an enemy's.</summary>
+        public void SetClanData(ClanDataBase clanData)
+        {
+            ClanData = clanData;
+            var ownClan = _dataCenter.ClanManager.OwnClan;
+            MarkAsEnemy(ownClan == null || clanData == null || ownClan.id != clanData.id);
+        }
+
+        public void MarkAsEnemy(bool isEnemy)
+        {
+            _renderHelper.SetRenderMaterial(isEnemy ? _evilMaterial : _goodMaterial);
+        }
+    }
+}
