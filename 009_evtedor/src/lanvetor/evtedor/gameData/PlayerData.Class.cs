@@ -12,6 +12,8 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<DispatchingDictionary<string, ResearchItem, ResearchItem>> actionsChanged;
 
+		public event Action<DispatchingDictionary<int, BattleReport, BattleReport>> battleReportsChanged;
+
 		public event Action<DispatchingDictionary<string, int, int?>> chestsChanged;
 
 		public event Action<int?> clanDonateLimitResetsChanged;
@@ -36,6 +38,10 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool?> facebookRewardReceivedChanged;
 
+		public event Action<FreeChestData> freeChestChanged;
+
+		public event Action<PlayerGlobalMap> globalMapChanged;
+
 		public event Action<int?> headquartersLevelChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> heroBoostConsumablesChanged;
@@ -45,6 +51,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<DispatchingDictionary<string, Hero, Hero>> heroesChanged;
 
 		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
+
+		public event Action<InvitesData> invitesChanged;
 
 		public event Action<int?> lastBattleIdChanged;
 
@@ -61,6 +69,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<double?> nextDailyQuestReplaceTimeChanged;
 
 		public event Action<double?> nextDailyQuestTimeChanged;
+
+		public event Action<OffersData> offersChanged;
 
 		public event Action<Options> optionsChanged;
 
@@ -101,6 +111,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_actions();
+			}
+		}
+
+		public DispatchingDictionary<int, BattleReport, BattleReport> battleReports
+		{
+			get
+			{
+				return this._get_battleReports();
 			}
 		}
 
@@ -200,6 +218,22 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public FreeChestData freeChest
+		{
+			get
+			{
+				return this._get_freeChest();
+			}
+		}
+
+		public PlayerGlobalMap globalMap
+		{
+			get
+			{
+				return this._get_globalMap();
+			}
+		}
+
 		public int? headquartersLevel
 		{
 			get
@@ -237,6 +271,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_inboxMessages();
+			}
+		}
+
+		public InvitesData invites
+		{
+			get
+			{
+				return this._get_invites();
 			}
 		}
 
@@ -301,6 +343,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_nextDailyQuestTime();
+			}
+		}
+
+		public OffersData offers
+		{
+			get
+			{
+				return this._get_offers();
 			}
 		}
 
@@ -442,6 +492,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _actions;
 
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _battleReports;
+
 		protected DispatchingDictionary<string, int, int?> _chests;
 
 		protected int? _clanDonateLimitResets;
@@ -466,6 +518,10 @@ namespace lanvetor.evtedor.gameData
 
 		protected bool? _facebookRewardReceived;
 
+		protected FreeChestData _freeChest;
+
+		protected PlayerGlobalMap _globalMap;
+
 		protected int? _headquartersLevel;
 
 		protected DispatchingDictionary<string, int, int?> _heroBoostConsumables;
@@ -475,6 +531,8 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, Hero, Hero> _heroes;
 
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
+
+		protected InvitesData _invites;
 
 		protected int? _lastBattleId;
 
@@ -491,6 +549,8 @@ namespace lanvetor.evtedor.gameData
 		protected double? _nextDailyQuestReplaceTime;
 
 		protected double? _nextDailyQuestTime;
+
+		protected OffersData _offers;
 
 		protected Options _options;
 
@@ -531,6 +591,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "actions"))
 			{
 				this._actions = new DispatchingDictionary<string, ResearchItem, ResearchItem>((string k) => k, (object v) => new ResearchItem(v), haxe.lang.Runtime.getField(value, "actions", 1731068925, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "battleReports"))
+			{
+				this._battleReports = new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new BattleReport(v), haxe.lang.Runtime.getField(value, "battleReports", 755030759, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "chests"))
 			{
@@ -580,6 +644,14 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._facebookRewardReceived = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "facebookRewardReceived", 505246102, true)));
 			}
+			if (haxe.root.Reflect.hasField(value, "freeChest"))
+			{
+				this._freeChest = new FreeChestData(haxe.lang.Runtime.getField(value, "freeChest", 663620213, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "globalMap"))
+			{
+				this._globalMap = new PlayerGlobalMap(haxe.lang.Runtime.getField(value, "globalMap", 1487753465, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "headquartersLevel"))
 			{
 				this._headquartersLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "headquartersLevel", 1064478749, true)));
@@ -599,6 +671,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
 			{
 				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "invites"))
+			{
+				this._invites = new InvitesData(haxe.lang.Runtime.getField(value, "invites", 1083678346, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
@@ -631,6 +707,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "nextDailyQuestTime"))
 			{
 				this._nextDailyQuestTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "nextDailyQuestTime", 369342025, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "offers"))
+			{
+				this._offers = new OffersData(haxe.lang.Runtime.getField(value, "offers", 1614086999, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "options"))
 			{
@@ -701,6 +781,11 @@ namespace lanvetor.evtedor.gameData
 			return this._actions;
 		}
 
+		protected DispatchingDictionary<int, BattleReport, BattleReport> _get_battleReports()
+		{
+			return this._battleReports;
+		}
+
 		protected DispatchingDictionary<string, int, int?> _get_chests()
 		{
 			return this._chests;
@@ -761,6 +846,16 @@ namespace lanvetor.evtedor.gameData
 			return this._facebookRewardReceived;
 		}
 
+		protected FreeChestData _get_freeChest()
+		{
+			return this._freeChest;
+		}
+
+		protected PlayerGlobalMap _get_globalMap()
+		{
+			return this._globalMap;
+		}
+
 		protected int? _get_headquartersLevel()
 		{
 			return this._headquartersLevel;
@@ -784,6 +879,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
 		{
 			return this._inboxMessages;
+		}
+
+		protected InvitesData _get_invites()
+		{
+			return this._invites;
 		}
 
 		protected int? _get_lastBattleId()
@@ -824,6 +924,11 @@ namespace lanvetor.evtedor.gameData
 		protected double? _get_nextDailyQuestTime()
 		{
 			return this._nextDailyQuestTime;
+		}
+
+		protected OffersData _get_offers()
+		{
+			return this._offers;
 		}
 
 		protected Options _get_options()
@@ -940,6 +1045,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._actions.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "battleReports" :
+			    {
+			        if (!cond)
+			        {
+			            this._battleReports = (value == null) ? null : new DispatchingDictionary<int, BattleReport, BattleReport>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new BattleReport(v), value);
+			            if (this.battleReportsChanged != null)
+			            {
+			                this.battleReportsChanged(this._battleReports);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._battleReports == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: battleReports");
+			            }
+			            
+			            return this._battleReports.Dispatch(path, value);
 			        }
 			        
 			        break;
@@ -1211,6 +1341,56 @@ namespace lanvetor.evtedor.gameData
 			    }
 			    
 			    
+			    case "freeChest" :
+			    {
+			        if (!cond)
+			        {
+			            this._freeChest = (value == null) ? null : new FreeChestData(value);
+			            if (this.freeChestChanged != null)
+			            {
+			                this.freeChestChanged(this._freeChest);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._freeChest == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: freeChest");
+			            }
+			            
+			            return this._freeChest.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "globalMap" :
+			    {
+			        if (!cond)
+			        {
+			            this._globalMap = (value == null) ? null : new PlayerGlobalMap(value);
+			            if (this.globalMapChanged != null)
+			            {
+			                this.globalMapChanged(this._globalMap);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._globalMap == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: globalMap");
+			            }
+			            
+			            return this._globalMap.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "headquartersLevel" :
 			    {
 			        if (!cond)
@@ -1325,6 +1505,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._inboxMessages.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "invites" :
+			    {
+			        if (!cond)
+			        {
+			            this._invites = (value == null) ? null : new InvitesData(value);
+			            if (this.invitesChanged != null)
+			            {
+			                this.invitesChanged(this._invites);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._invites == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: invites");
+			            }
+			            
+			            return this._invites.Dispatch(path, value);
 			        }
 			        
 			        break;
@@ -1490,6 +1695,31 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: nextDailyQuestTime");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "offers" :
+			    {
+			        if (!cond)
+			        {
+			            this._offers = (value == null) ? null : new OffersData(value);
+			            if (this.offersChanged != null)
+			            {
+			                this.offersChanged(this._offers);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._offers == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: offers");
+			            }
+			            
+			            return this._offers.Dispatch(path, value);
 			        }
 			        
 			        break;
