@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Gui;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
-using Evtedor.Mellano.Events.Trackers;
 using Evtedor.SharedLogic;
 using Elravan.Social;
 using Elravan.Common;
@@ -257,7 +256,7 @@ namespace Evtedor.Battle.Initialization
         /// needs extract, unit and map-item results, and InitBattleTask needs map items and
         /// effects, so the add order follows these dependencies.
         /// </summary>
-        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks)
+        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks = null)
         {
             // Resource counters restart so loading progress covers only this battle's assets.
             ResourceStorage.Instance.ClearCounters();
