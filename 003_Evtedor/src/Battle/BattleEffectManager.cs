@@ -24,7 +24,11 @@ namespace Evtedor.Battle
             { BattleEffectType.Deploy, typeof(BattleDeployEffect) },
             { BattleEffectType.Flare, typeof(BattleFlareEffect) },
             { BattleEffectType.Smoke, typeof(BattleSmokeEffect) },
-            { BattleEffectType.Shock, typeof(BattleShockEffect) }
+            { BattleEffectType.Shock, typeof(BattleShockEffect) },
+            { BattleEffectType.FreezeStun, typeof(BattleFreezeStunEffect) },
+            { BattleEffectType.Burn, typeof(BattleBurnEffect) },
+            { BattleEffectType.Healing, typeof(BattleHealingEffect) },
+            { BattleEffectType.Acidify, typeof(BattleAcidifyEffect) }
         };
 
         private readonly Dictionary<BattleEffectType, GameObject> _effectPrefabs = new Dictionary<BattleEffectType, GameObject>();
