@@ -217,7 +217,7 @@ namespace Evtedor.Gui.Controllers {
 
 			// The place button shows only on our own location, for an owned hero not yet on the
 			// map, and, during a clan war, only when scouting or when not on the carrier.
-			_placeButton.gameObject.SetActive(GameState.IsOurLocation && !isLocatedOnMap && IsOwnHero && (_logic.Clan == null || _logic.Clan.war == null || _logic.Clan.war.IsScout() || !GameState.IsCarrier));
+			_placeButton.gameObject.SetActive(GameStateManager.GameState.IsOurLocation && !isLocatedOnMap && IsOwnHero && (_logic.Clan == null || _logic.Clan.war == null || _logic.Clan.war.IsScout() || !GameStateManager.GameState.IsCarrier));
 			_levelButton.interactable = IsOwnHero;
             
             _buttonHelpTooltip.Text = heroDef.tooltipText;
@@ -292,7 +292,7 @@ namespace Evtedor.Gui.Controllers {
             heroActionData.MapId = _logic.Data.map.id;
             heroActionData.ReplacingHeroId = _replacingHeroId;
 
-            if(GameState.IsOurMine) 
+            if(GameStateManager.GameState.IsOurMine) 
             {
                 heroActionData.CellId = _logic.Queries.GetCellIdByMapId(heroActionData.MapId);
                 heroActionData.ShowAddHero = false;
@@ -431,7 +431,7 @@ namespace Evtedor.Gui.Controllers {
                 }
             }
 
-            if (_previewRenderer != null  &&  GameState.GameState != null)
+            if (_previewRenderer != null  &&  GameStateManager.GameState != null)
                 _previewRenderer.gameObject.SetActive(controller == this);
         }
     }

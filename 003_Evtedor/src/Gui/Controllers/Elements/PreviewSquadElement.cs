@@ -36,7 +36,7 @@ namespace Evtedor.Gui.Controllers.Elements
             // Null or empty unit icon id means no units were picked; the unit icon is then left as
             // it was.
             _noChoosenUnits = unitIconId == null || unitIconId == string.Empty;
-            if (GameState.IsCarrier)
+            if (GameStateManager.GameState.IsCarrier)
             {
                 // In carrier mode a zero count also counts as empty, so "×0" is never shown there.
                 _noChoosenUnits |= count == 0;
