@@ -19,7 +19,6 @@ namespace Evtedor.Gui
         public static BlockingOverlay ShowConnecting(GuiManager guiManager)
         {
             var overlay = guiManager.TryGetOrCreate<BlockingOverlay>(DisplayMode.Normal, true);
-            overlay.IsModal = true;
             overlay._count++;
             overlay._text.text = Locale.TryGet("connecting");
             return overlay;
