@@ -4,13 +4,20 @@ using UnityEngine;
 namespace Evtedor.Battle.Visualization
 {
 // Base of the effect animators: plays once from BeginAnimation and reports OnDone at its end.
-public abstract class EffectMeshAnimator : MonoBehaviour
+// On its own it has no frames, so each animation is over as soon as it begins.
+public class EffectMeshAnimator : MonoBehaviour
 {
 	public event Action OnDone;
 
-	public abstract void BeginAnimation();
+	public virtual void BeginAnimation()
+	{
+		Done();
+	}
 
-	public abstract void EndAnimation();
+	public virtual void EndAnimation()
+	{
+		Done();
+	}
 
 	protected void Done()
 	{
