@@ -41,7 +41,7 @@ namespace Evtedor
             Chat = new ChatRoom();
             BuffModel = new BuffModel(logic);
             DailyQuests = new DailyQuestsModel(logic);
-            Achievements = new AchievementModel(logic);
+            Achievements = new AchievementsModel(logic);
             MapView = new MapView(this, guiManager);
             LocationView = new LocationView(MapModel, PlayerModel);
             LocationView.Init(this, guiManager);
@@ -81,7 +81,7 @@ namespace Evtedor
         public ChatRoom Chat { get; private set; }
         public BuffModel BuffModel { get; private set; }
         public DailyQuestsModel DailyQuests { get; private set; }
-        public AchievementModel Achievements { get; private set; }
+        public AchievementsModel Achievements { get; private set; }
         public MapView MapView { get; private set; }
         public LocationView LocationView { get; private set; }
         public GlobalMapView GlobalMapView { get; private set; }

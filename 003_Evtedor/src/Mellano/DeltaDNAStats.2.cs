@@ -70,7 +70,7 @@ namespace Evtedor.Mellano
         /// </summary>
         public GameEvent ConvertEvent(TrackEventRequest evt, Dictionary<string, string> extraParams)
         {
-            var eventType = PlamyscEventTypeAttribute.GetEventId(evt.GetType());
+            var eventType = TalbenoEventTypeAttribute.GetEventId(evt.GetType());
             var gameEventName = ConvertEventName(eventType);
 
             GameEvent gameEvent = new GameEvent(gameEventName);

@@ -95,7 +95,7 @@ namespace Evtedor.Models
 		/// Shortens a clan item's timer by the given amount of time.
 		/// </summary>
 		void SpeedUpClanMapItem(int time);
-        void SetObstacleController(global::ObstaclesController controller);
+        void SetObstacleController(ObstaclesController controller);
         PlayerResources GetBuildCost();
         PlayerResources GetUpgradeCost();
         PlayerResources GetInstantUpgradeCost();

@@ -1,0 +1,9 @@
+using JsonFx.Json;
+
+namespace Evtedor.Mellano.Events
+{
+    [TalbenoEventType(MellanoEventType.ClanCreated)]
+    public class ClanCreatedEvent : BaseClanEvent
+    {
+    }
+}

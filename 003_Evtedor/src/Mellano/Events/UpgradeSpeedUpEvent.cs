@@ -1,0 +1,23 @@
+using JsonFx.Json;
+
+namespace Evtedor.Mellano.Events
+{
+    [TalbenoEventType(MellanoEventType.UpgradeSpeedUp)]
+    public class UpgradeSpeedUpEvent : TrackEventRequest
+    {
+        [JsonName("building_name")]
+        public string BuildingName { get; set; }
+
+        [JsonName("building_type")]
+        public string MarketType { get; set; }
+
+        [JsonName("upgrade_time")]
+        public int UpgradeTime { get; set; }
+
+        [JsonName("upgrade_time_left")]
+        public int RemainingUpgradeTime { get; set; }
+
+        [JsonName("boost_cost")]
+        public int SpeedUpCost { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using JsonFx.Json;
+
+namespace Evtedor.Mellano.Events
+{
+    [TalbenoEventType(MellanoEventType.VideoOfferAvailible)]
+    public class VideoOfferAvailibleEvent : TrackEventRequest
+    {
+        [JsonName("content_id")]
+        public string ContentId { get; set; }
+
+        [JsonName("ad_provider")]
+        public string AdProvider { get; set; }
+
+        [JsonName("placement_type")]
+        public string PlacementType { get; set; }
+
+        [JsonName("revenue")]
+        public double Revenue { get; set; }
+    }
+}

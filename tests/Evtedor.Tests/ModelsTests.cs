@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Text;
+using Evtedor.Mellano.Events;
+using Evtedor.Social;
+using JsonFx.Json;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The analytics requests and the CDN addresses the social stories use.
+    /// </summary>
+    public class ModelsTests
+    {
+        [Fact]
+        public void AnEventGoesOutUnderItsRequestNameAndGivesDeltaDnaOnlyItsOwnFields()
+        {
+            var evt = new BuildingAbortEvent { BuildingName = "goldStorage", BuildTime = 60, AppUserId = "u1", UserLevel = 3 };
+
+            var sent = JsonReader.Deserialize<Dictionary<string, Dictionary<string, object>>>(Encoding.UTF8.GetString(evt.Serialize()));
+            Assert.Equal(new[] { "track_event" }, sent.Keys);
+            Assert.Equal("goldStorage", sent["track_event"]["building_name"]);
+            Assert.Equal("u1", sent["track_event"]["app_user_id"]);
+
+            var ddna = new DeltaDNA.GameEvent(evt.DDnaEventName());
+            evt.AddDDnaParams(ddna, null, null);
+            Assert.Equal("buildingAbort {buildingName: goldStorage, buildTime: 60, remainingBuildTime: 0}", ddna.ToString());
+        }
+
+        [Fact]
+        public void AFileTheCdnManifestListsHasItsVersionedAddressAndAnotherHasNone()
+        {
+            var provider = new RawCdnAssetsUriProvider("http://127.0.0.1:8090/cdn/", new Dictionary<string, string>
+            {
+                { "facebook/level_up.jpeg", "files/facebook/level_up.3.jpeg" }
+            });
+
+            Assert.Equal("http://127.0.0.1:8090/cdn/files/facebook/level_up.3.jpeg", provider.GetAssetUri("facebook/level_up.jpeg"));
+            Assert.Null(provider.GetAssetUri("facebook/default.jpeg"));
+        }
+    }
+}
