@@ -38,6 +38,10 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool?> facebookRewardReceivedChanged;
 
+		public event Action<FreeChestData> freeChestChanged;
+
+		public event Action<PlayerGlobalMap> globalMapChanged;
+
 		public event Action<int?> headquartersLevelChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> heroBoostConsumablesChanged;
@@ -48,11 +52,13 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
 
+		public event Action<InvitesData> invitesChanged;
+
 		public event Action<int?> lastBattleIdChanged;
 
 		public event Action<int?> lastClanWarIdChanged;
 
-		public event Action<int?> maxIapPurchasedChanged;
+		public event Action<string> maxIapPurchasedChanged;
 
 		public event Action<string> mellanoDistinctIdChanged;
 
@@ -85,6 +91,8 @@ namespace lanvetor.evtedor.gameData
 		public event Action<double?> sessionStartTimeChanged;
 
 		public event Action<DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>> squadsChanged;
+
+		public event Action<Tournament> tournamentChanged;
 
 		public event Action<int?> tutorDoneSessionNumberChanged;
 
@@ -212,6 +220,22 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public FreeChestData freeChest
+		{
+			get
+			{
+				return this._get_freeChest();
+			}
+		}
+
+		public PlayerGlobalMap globalMap
+		{
+			get
+			{
+				return this._get_globalMap();
+			}
+		}
+
 		public int? headquartersLevel
 		{
 			get
@@ -252,6 +276,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public InvitesData invites
+		{
+			get
+			{
+				return this._get_invites();
+			}
+		}
+
 		public int? lastBattleId
 		{
 			get
@@ -268,7 +300,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int? maxIapPurchased
+		public string maxIapPurchased
 		{
 			get
 			{
@@ -404,6 +436,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public Tournament tournament
+		{
+			get
+			{
+				return this._get_tournament();
+			}
+		}
+
 		public int? tutorDoneSessionNumber
 		{
 			get
@@ -488,6 +528,10 @@ namespace lanvetor.evtedor.gameData
 
 		protected bool? _facebookRewardReceived;
 
+		protected FreeChestData _freeChest;
+
+		protected PlayerGlobalMap _globalMap;
+
 		protected int? _headquartersLevel;
 
 		protected DispatchingDictionary<string, int, int?> _heroBoostConsumables;
@@ -498,11 +542,13 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
 
+		protected InvitesData _invites;
+
 		protected int? _lastBattleId;
 
 		protected int? _lastClanWarId;
 
-		protected int? _maxIapPurchased;
+		protected string _maxIapPurchased;
 
 		protected string _mellanoDistinctId;
 
@@ -535,6 +581,8 @@ namespace lanvetor.evtedor.gameData
 		protected double? _sessionStartTime;
 
 		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _squads;
+
+		protected Tournament _tournament;
 
 		protected int? _tutorDoneSessionNumber;
 
@@ -608,6 +656,14 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._facebookRewardReceived = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "facebookRewardReceived", 505246102, true)));
 			}
+			if (haxe.root.Reflect.hasField(value, "freeChest"))
+			{
+				this._freeChest = new FreeChestData(haxe.lang.Runtime.getField(value, "freeChest", 663620213, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "globalMap"))
+			{
+				this._globalMap = new PlayerGlobalMap(haxe.lang.Runtime.getField(value, "globalMap", 1487753465, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "headquartersLevel"))
 			{
 				this._headquartersLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "headquartersLevel", 1064478749, true)));
@@ -628,6 +684,10 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "invites"))
+			{
+				this._invites = new InvitesData(haxe.lang.Runtime.getField(value, "invites", 1083678346, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
 				this._lastBattleId = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "lastBattleId", 2081738665, true)));
@@ -638,7 +698,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "maxIapPurchased"))
 			{
-				this._maxIapPurchased = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "maxIapPurchased", 1694498191, true)));
+				this._maxIapPurchased = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "maxIapPurchased", 1694498191, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "mellanoDistinctId"))
 			{
@@ -700,6 +760,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "squads"))
 			{
 				this._squads = new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "tournament"))
+			{
+				this._tournament = new Tournament(haxe.lang.Runtime.getField(value, "tournament", 1585520105, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "tutorDoneSessionNumber"))
 			{
@@ -798,6 +862,16 @@ namespace lanvetor.evtedor.gameData
 			return this._facebookRewardReceived;
 		}
 
+		protected FreeChestData _get_freeChest()
+		{
+			return this._freeChest;
+		}
+
+		protected PlayerGlobalMap _get_globalMap()
+		{
+			return this._globalMap;
+		}
+
 		protected int? _get_headquartersLevel()
 		{
 			return this._headquartersLevel;
@@ -823,6 +897,11 @@ namespace lanvetor.evtedor.gameData
 			return this._inboxMessages;
 		}
 
+		protected InvitesData _get_invites()
+		{
+			return this._invites;
+		}
+
 		protected int? _get_lastBattleId()
 		{
 			return this._lastBattleId;
@@ -833,7 +912,7 @@ namespace lanvetor.evtedor.gameData
 			return this._lastClanWarId;
 		}
 
-		protected int? _get_maxIapPurchased()
+		protected string _get_maxIapPurchased()
 		{
 			return this._maxIapPurchased;
 		}
@@ -916,6 +995,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _get_squads()
 		{
 			return this._squads;
+		}
+
+		protected Tournament _get_tournament()
+		{
+			return this._tournament;
 		}
 
 		protected int? _get_tutorDoneSessionNumber()
@@ -1278,6 +1362,56 @@ namespace lanvetor.evtedor.gameData
 			    }
 			    
 			    
+			    case "freeChest" :
+			    {
+			        if (!cond)
+			        {
+			            this._freeChest = (value == null) ? null : new FreeChestData(value);
+			            if (this.freeChestChanged != null)
+			            {
+			                this.freeChestChanged(this._freeChest);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._freeChest == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: freeChest");
+			            }
+			            
+			            return this._freeChest.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "globalMap" :
+			    {
+			        if (!cond)
+			        {
+			            this._globalMap = (value == null) ? null : new PlayerGlobalMap(value);
+			            if (this.globalMapChanged != null)
+			            {
+			                this.globalMapChanged(this._globalMap);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._globalMap == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: globalMap");
+			            }
+			            
+			            return this._globalMap.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "headquartersLevel" :
 			    {
 			        if (!cond)
@@ -1398,6 +1532,31 @@ namespace lanvetor.evtedor.gameData
 			    }
 			    
 			    
+			    case "invites" :
+			    {
+			        if (!cond)
+			        {
+			            this._invites = (value == null) ? null : new InvitesData(value);
+			            if (this.invitesChanged != null)
+			            {
+			                this.invitesChanged(this._invites);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._invites == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: invites");
+			            }
+			            
+			            return this._invites.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "lastBattleId" :
 			    {
 			        if (!cond)
@@ -1442,7 +1601,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._maxIapPurchased = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._maxIapPurchased = haxe.lang.Runtime.toString(value);
 			            if (this.maxIapPurchasedChanged != null)
 			            {
 			                this.maxIapPurchasedChanged(this._maxIapPurchased);
@@ -1807,6 +1966,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._squads.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "tournament" :
+			    {
+			        if (!cond)
+			        {
+			            this._tournament = (value == null) ? null : new Tournament(value);
+			            if (this.tournamentChanged != null)
+			            {
+			                this.tournamentChanged(this._tournament);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._tournament == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: tournament");
+			            }
+			            
+			            return this._tournament.Dispatch(path, value);
 			        }
 			        
 			        break;
