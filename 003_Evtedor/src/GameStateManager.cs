@@ -53,7 +53,7 @@ using MapMode = Evtedor.Views.Common.LocationMode;
 
 namespace Evtedor
 {
-    public static class GameStateManager
+    public static partial class GameStateManager
     {
         static Logger _logger;
         private static Initializer _initializer;
