@@ -274,7 +274,7 @@ namespace Evtedor.Battle
                     if (action.Coords != null)
                     {
                         var act = BattleAction.Create("touch");
-                        var eff = _effectManager.CreateBattleEffect(act.Effect, action.Coords.Value.Vector2ToVector3(), State.instance, null, null, null);
+                        var eff = _effectManager.CreateBattleEffect(act.Effect, Converter.Vector2ToVector3(action.Coords.Value), State.instance, null, null, null);
                         eff.StartEffect();
                     }
                 }
