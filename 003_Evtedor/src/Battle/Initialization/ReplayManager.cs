@@ -1,16 +1,19 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
+using Elravan.Gui;
 using Evtedor.Gui;
+using Evtedor.Gui.Controllers;
 using Evtedor.Initialization;
 using Evtedor.SharedLogic;
 
 namespace Evtedor.Battle.Initialization
 {
     /// <summary>
-    /// Plays a recorded battle: it loads and runs like an attack, and does the recorded actions
-    /// itself, each at the battle time it was done, so the battle goes as it went. It ends when
-    /// the battle does, or at the recorded duration.
+    /// Plays a recorded battle: it loads and runs like an attack, with the replay screen over it
+    /// and the player's taps locked, and does the recorded actions itself, each at the battle time
+    /// it was done, so the battle goes as it went. It ends when the battle does, or at the
+    /// recorded duration.
     /// </summary>
     public class ReplayManager : BattleManager
     {
@@ -19,9 +22,8 @@ namespace Evtedor.Battle.Initialization
         private int _next;
         private float _startTime;
         private float _replayTime;
-        private string _exitText;
-        private string _attackerName;
         private evtedor.battle.State _state;
+        private ScreenReplay _replayScreen;
 
         public ReplayManager(GuiManager guiManager, DataCenter dataCenter, ISharedLogic logic = null)
             : base(null, logic, guiManager, dataCenter)
@@ -29,8 +31,8 @@ namespace Evtedor.Battle.Initialization
         }
 
         /// <summary>
-        /// exitText and attackerName are for the replay screen: its exit button and whose attack
-        /// it shows.
+        /// exitText and attackerName are the replay screen's caption: its exit and whose attack it
+        /// shows; this client's replay screen has only its exit button, so they aren't shown.
         /// </summary>
         public void Init(IReplayDataProvider dataProvider, string exitText, string attackerName)
         {
@@ -38,8 +40,8 @@ namespace Evtedor.Battle.Initialization
             _actions.Sort((a, b) => a.time.CompareTo(b.time));
             _duration = dataProvider.BattleDuration;
             _next = 0;
-            _exitText = exitText;
-            _attackerName = attackerName;
+            End += CloseReplayScreen;
+            Error += CloseReplayScreen;
             Init(dataProvider);
         }
 
@@ -54,7 +56,13 @@ namespace Evtedor.Battle.Initialization
             _replayTime = 0;
             UpdateProvider.Instance.SubscribeUpdate(ReplayUpdate);
             base.OnQueueComplete(task);
-            UnityEngine.Debug.Log("Replay of " + _attackerName + " (" + _exitText + ")");
+
+            var visualizer = _state.eventHandler as BattleVisualizer;
+            if (visualizer != null)
+            {
+                visualizer.BattleTool.LockBattleActions = true;
+            }
+            _replayScreen = _guiManager.Show<ScreenReplay>(DisplayMode.Hide);
         }
 
         private void ReplayUpdate()
@@ -82,6 +90,15 @@ namespace Evtedor.Battle.Initialization
             if (_duration >= 0 && _next >= _actions.Count && state.time >= _duration)
             {
                 state.done();
+            }
+        }
+
+        private void CloseReplayScreen()
+        {
+            if (_replayScreen != null)
+            {
+                _guiManager.Close(_replayScreen);
+                _replayScreen = null;
             }
         }
     }
