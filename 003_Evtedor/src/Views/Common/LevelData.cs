@@ -14,7 +14,7 @@ namespace Evtedor.Views.Common
 
         public SportingBoat SportingBoat
         {
-            get { return GetComponentInChildren<SportingBoat>(true); }
+            get { return gameObject.GetComponentInChildren<SportingBoat>(true); }
         }
 
         /// <summary>
