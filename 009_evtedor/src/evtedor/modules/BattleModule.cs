@@ -77,6 +77,9 @@ namespace evtedor.modules {
 				
 				if (rating != 0) {
 					this.context.modules.player.changeRating(rating);
+					if (!player) {
+						this.context.modules.player.addNpcRating(rating);
+					}
 				}
 				
 				global::haxe.root.Reflect.setField(endResult, "rating", rating);
@@ -94,8 +97,8 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Replays the actions ({time, name, x, y, arg}) on the battle core built from the current
-		/// map and squads, up to the battle's duration.
+		/// Replays the actions ({time, name, posX, posY, arg}, as the client records them) on the
+		/// battle core built from the current map and squads, up to the battle's duration.
 		/// </summary>
 		public virtual global::evtedor.battle.ProcessResult runBattle(global::haxe.root.Array actions, int duration) {
 			object mapItems = this.context.storage._get(path("map", "items"));
@@ -108,7 +111,7 @@ namespace evtedor.modules {
 			for (int t = 0; state.result == null && t <= duration; t += global::evtedor.battle.State.STEP) {
 				while (next < actions.length && toInt(field(actions.__get(next), "time")) <= t) {
 					object action = actions.__get(next++);
-					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "x")), toDouble(field(action, "y")), toInt(field(action, "arg")));
+					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "posX")), toDouble(field(action, "posY")), toInt(field(action, "arg")));
 				}
 				
 				state.update(t);
@@ -257,11 +260,11 @@ namespace evtedor.modules {
 		
 		public static object withBonus(global::evtedor.Context context, object resources) {
 			object result = obj();
-			global::haxe.root.Array names = resources == null ? new global::haxe.root.Array(new object[]{}) : global::haxe.root.Reflect.fields(resources);
+			global::haxe.root.Array names = resources == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(resources);
 			for (int i = 0; i < names.length; i++) {
 				string name = global::haxe.lang.Runtime.toString(names.__get(i));
 				double bonus = context.modules.perks.getPerksValueFromSelf("ZoneProduce", name, null);
-				global::haxe.root.Reflect.setField(result, name, (int) global::System.Math.Floor(toDouble(field(resources, name)) * (1.0 + bonus / 100.0)));
+				global::haxe.root.Reflect.setField(result, name, (int) global::System.Math.Floor(toDouble(field(resources, name)) * (1.0 + bonus)));
 			}
 			
 			return result;
@@ -269,13 +272,10 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// The rating a victory on the cell gives: the cell level's rating in defs globalMap
-		/// (ratingByLevel), else one point a level above zero.
+		/// The rating a victory on the cell gives: one point a cell level, from one.
 		/// </summary>
 		public virtual int getWinRating(string cellId) {
-			int level = toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "level")));
-			global::haxe.root.Array byLevel = (global::haxe.root.Array) this.context.defs._get(path("globalMap", "ratingByLevel"));
-			return byLevel != null && byLevel.length > 0 ? toInt(byLevel.__get(global::System.Math.Min(level, byLevel.length - 1))) : level + 1;
+			return toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "level"))) + 1;
 		}
 	}
 }
