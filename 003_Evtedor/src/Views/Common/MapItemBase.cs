@@ -136,10 +136,16 @@ namespace Evtedor.Views.Common
             InitMenu();
         }
 
+        /// <summary>
+        /// The menu follows this item with the settings on it (an island item without any gets
+        /// the island's).
+        /// </summary>
         protected virtual void InitMenu()
         {
             if (MenuManager != null)
             {
+                var settings = GetComponent<CommonMapItemSettings>() ?? gameObject.AddComponent<LocationMapItemSettings>();
+                MenuManager.Init(settings, DynamicCanvas, transform);
                 InitMenuButtons();
                 ShowMenu(IsThisSelected);
             }

@@ -145,11 +145,11 @@ namespace Evtedor.Views.Common
                 return;
             }
             _menuManager = GetComponent<LocationMapItemMenuManager>() ?? gameObject.AddComponent<LocationMapItemMenuManager>();
-            _menuManager.Init(Settings, DynamicCanvas, transform);
         }
 
         protected override void InitMenu()
         {
+            _menuManager.Init(Settings, DynamicCanvas, transform);
             Vector3 top = ViewData != null ? ViewData.TopGuiAnchor : Vector3.up * _model.Size;
             _menuManager.SetTopGuiAnchor(top);
             _menuManager.SetupLabels(_model.GetObjectNameText(), _model.GetObjectImage(), GetObjectLevelText(),
