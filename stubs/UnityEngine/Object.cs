@@ -107,6 +107,11 @@ namespace UnityEngine
             return clone;
         }
 
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T) Instantiate((Object) original);
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T) EngineHost.SceneObjects(typeof(T)).FirstOrDefault();

@@ -56,6 +56,11 @@ namespace UnityEngine
             }
         }
 
+        public void Normalize()
+        {
+            this = normalized;
+        }
+
         public void Scale(Vector3 scale)
         {
             x *= scale.x;
