@@ -1,4 +1,4 @@
-namespace evtedor.lanvetor.stateTypes {
+namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// State of a key map item: a required id and an optional endTime.
 	/// </summary>

@@ -5,17 +5,17 @@ using System;
 using System.Collections.Generic;
 
 
-namespace evtedor.lanvetor.stateTypes {
+namespace lanvetor.evtedor.gameData {
 
     /// <summary>
     /// A squad with an optional hero reference and optional unit group.
     /// </summary>
     public class Squad : IDispatcher {
 
-        public event Action<evtedor.lanvetor.stateTypes.SquadUnits> unitsChanged;
+        public event Action<SquadUnits> unitsChanged;
         public event Action<string> heroIdChanged;
 
-        public evtedor.lanvetor.stateTypes.SquadUnits units => _get_units();
+        public SquadUnits units => _get_units();
         public string heroId => _get_heroId();
 
         protected string _heroId;
@@ -41,7 +41,7 @@ namespace evtedor.lanvetor.stateTypes {
         }
 
 
-        protected evtedor.lanvetor.stateTypes.SquadUnits _get_units() {
+        protected SquadUnits _get_units() {
 
             return (this)._units;
         }

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 
 
-namespace evtedor.lanvetor.stateTypes {
+namespace lanvetor.evtedor.gameData {
 
     /// <summary>
     /// A unit group of one definition with a count and an optional training count.

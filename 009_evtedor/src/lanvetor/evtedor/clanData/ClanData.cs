@@ -5,10 +5,11 @@ using System.Collections.Generic;
 namespace lanvetor.evtedor.clanData
 {
 	/// <summary>
-	/// The client's copy of the player's clan: its profile, resources, limits and clan map.
+	/// The client's copy of the player's own clan: on top of what any clan shows (ClanDataBase), its
+	/// bank and limits, donate and speed-up logs, factory, perk research and war invitations.
 	/// The server's clan changes reach it through Dispatch.
 	/// </summary>
-	public class ClanData: IDispatcher
+	public class ClanData: ClanDataBase, IDispatcher
 	{
 		public event Action<double?> clanDonateCooldownChanged;
 
@@ -16,23 +17,11 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<double?> factoryTickTimeoutChanged;
 
-		public event Action<string> idChanged;
+		public event Action<double?> findingEnemyChanged;
 
 		public event Action<double?> lastFactoryTimeChanged;
 
-		public event Action<string> logoChanged;
-
-		public event Action<lanvetor.evtedor.gameData.MapData> mapChanged;
-
-		public event Action<DispatchingDictionary<string, ClanMember, ClanMember>> membersChanged;
-
-		public event Action<int?> minLevelChanged;
-
-		public event Action<int?> minRatingChanged;
-
-		public event Action<string> nameChanged;
-
-		public event Action<bool?> openChanged;
+		public event Action<lanvetor.evtedor.gameData.ClanWarResultServiceData> lastWarResultInfoChanged;
 
 		public event Action<PerkGradeResearch> perkGradeResearchChanged;
 
@@ -40,9 +29,15 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<DispatchingDictionary<string, int, int?>> resourcesChanged;
 
+		public event Action<ClanWarInvitation> sentWarInvitationChanged;
+
 		public event Action<SpeedupLog[]> speedupLogsChanged;
 
+		public event Action<DispatchingDictionary<string, int, int?>> unusedRewardChanged;
+
 		public event Action<int> versionChanged;
+
+		public event Action<ClanWarInvitation> warInvitationChanged;
 
 		public double? clanDonateCooldown
 		{
@@ -68,11 +63,11 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public string id
+		public double? findingEnemy
 		{
 			get
 			{
-				return this._get_id();
+				return this._get_findingEnemy();
 			}
 		}
 
@@ -84,59 +79,11 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public string logo
+		public lanvetor.evtedor.gameData.ClanWarResultServiceData lastWarResultInfo
 		{
 			get
 			{
-				return this._get_logo();
-			}
-		}
-
-		public lanvetor.evtedor.gameData.MapData map
-		{
-			get
-			{
-				return this._get_map();
-			}
-		}
-
-		public DispatchingDictionary<string, ClanMember, ClanMember> members
-		{
-			get
-			{
-				return this._get_members();
-			}
-		}
-
-		public int? minLevel
-		{
-			get
-			{
-				return this._get_minLevel();
-			}
-		}
-
-		public int? minRating
-		{
-			get
-			{
-				return this._get_minRating();
-			}
-		}
-
-		public string name
-		{
-			get
-			{
-				return this._get_name();
-			}
-		}
-
-		public bool? open
-		{
-			get
-			{
-				return this._get_open();
+				return this._get_lastWarResultInfo();
 			}
 		}
 
@@ -164,11 +111,27 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public ClanWarInvitation sentWarInvitation
+		{
+			get
+			{
+				return this._get_sentWarInvitation();
+			}
+		}
+
 		public SpeedupLog[] speedupLogs
 		{
 			get
 			{
 				return this._get_speedupLogs();
+			}
+		}
+
+		public DispatchingDictionary<string, int, int?> unusedReward
+		{
+			get
+			{
+				return this._get_unusedReward();
 			}
 		}
 
@@ -180,29 +143,25 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public ClanWarInvitation warInvitation
+		{
+			get
+			{
+				return this._get_warInvitation();
+			}
+		}
+
 		protected double? _clanDonateCooldown;
 
 		protected DonateLog[] _donateLogs;
 
 		protected double? _factoryTickTimeout;
 
-		protected string _id;
+		protected double? _findingEnemy;
 
 		protected double? _lastFactoryTime;
 
-		protected string _logo;
-
-		protected lanvetor.evtedor.gameData.MapData _map;
-
-		protected DispatchingDictionary<string, ClanMember, ClanMember> _members;
-
-		protected int? _minLevel;
-
-		protected int? _minRating;
-
-		protected string _name;
-
-		protected bool? _open;
+		protected lanvetor.evtedor.gameData.ClanWarResultServiceData _lastWarResultInfo;
 
 		protected PerkGradeResearch _perkGradeResearch;
 
@@ -210,11 +169,17 @@ namespace lanvetor.evtedor.clanData
 
 		protected DispatchingDictionary<string, int, int?> _resources;
 
+		protected ClanWarInvitation _sentWarInvitation;
+
 		protected SpeedupLog[] _speedupLogs;
+
+		protected DispatchingDictionary<string, int, int?> _unusedReward;
 
 		protected int _version;
 
-		public ClanData(object value)
+		protected ClanWarInvitation _warInvitation;
+
+		public ClanData(object value): base(value)
 		{
 			if (haxe.root.Reflect.hasField(value, "clanDonateCooldown"))
 			{
@@ -228,38 +193,17 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._factoryTickTimeout = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "factoryTickTimeout", 1366413338, true)));
 			}
-			this._id = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "id", 23515, true));
+			if (haxe.root.Reflect.hasField(value, "findingEnemy"))
+			{
+				this._findingEnemy = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true)));
+			}
 			if (haxe.root.Reflect.hasField(value, "lastFactoryTime"))
 			{
 				this._lastFactoryTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "lastFactoryTime", 1427759937, true)));
 			}
-			if (haxe.root.Reflect.hasField(value, "logo"))
+			if (haxe.root.Reflect.hasField(value, "lastWarResultInfo"))
 			{
-				this._logo = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "logo", 1203216235, true));
-			}
-			if (haxe.root.Reflect.hasField(value, "map"))
-			{
-				this._map = new lanvetor.evtedor.gameData.MapData(haxe.lang.Runtime.getField(value, "map", 5442204, true));
-			}
-			if (haxe.root.Reflect.hasField(value, "members"))
-			{
-				this._members = new DispatchingDictionary<string, ClanMember, ClanMember>((string k) => k, (object v) => new ClanMember(v), haxe.lang.Runtime.getField(value, "members", 443559129, true));
-			}
-			if (haxe.root.Reflect.hasField(value, "minLevel"))
-			{
-				this._minLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minLevel", 1771733650, true)));
-			}
-			if (haxe.root.Reflect.hasField(value, "minRating"))
-			{
-				this._minRating = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minRating", 349320015, true)));
-			}
-			if (haxe.root.Reflect.hasField(value, "name"))
-			{
-				this._name = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "name", 1224700491, true));
-			}
-			if (haxe.root.Reflect.hasField(value, "open"))
-			{
-				this._open = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "open", 1236534218, true)));
+				this._lastWarResultInfo = new lanvetor.evtedor.gameData.ClanWarResultServiceData(haxe.lang.Runtime.getField(value, "lastWarResultInfo", 173649661, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "perkGradeResearch"))
 			{
@@ -273,11 +217,23 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._resources = new DispatchingDictionary<string, int, int?>((string k) => k, new ClanData_Dispatch_514__Fun_8().Delegate, haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "sentWarInvitation"))
+			{
+				this._sentWarInvitation = new ClanWarInvitation(haxe.lang.Runtime.getField(value, "sentWarInvitation", 301299945, true));
+			}
 			if (haxe.root.Reflect.hasField(value, "speedupLogs"))
 			{
 				this._speedupLogs = ToArray_speedupLogs(haxe.lang.Runtime.getField(value, "speedupLogs", 70873649, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "unusedReward"))
+			{
+				this._unusedReward = new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), haxe.lang.Runtime.getField(value, "unusedReward", 528620837, true));
+			}
 			this._version = (int)haxe.lang.Runtime.getField_f(value, "version", 2096228120, true);
+			if (haxe.root.Reflect.hasField(value, "warInvitation"))
+			{
+				this._warInvitation = new ClanWarInvitation(haxe.lang.Runtime.getField(value, "warInvitation", 634727777, true));
+			}
 		}
 
 		protected double? _get_clanDonateCooldown()
@@ -295,9 +251,9 @@ namespace lanvetor.evtedor.clanData
 			return this._factoryTickTimeout;
 		}
 
-		protected string _get_id()
+		protected double? _get_findingEnemy()
 		{
-			return this._id;
+			return this._findingEnemy;
 		}
 
 		protected double? _get_lastFactoryTime()
@@ -305,39 +261,9 @@ namespace lanvetor.evtedor.clanData
 			return this._lastFactoryTime;
 		}
 
-		protected string _get_logo()
+		protected lanvetor.evtedor.gameData.ClanWarResultServiceData _get_lastWarResultInfo()
 		{
-			return this._logo;
-		}
-
-		protected lanvetor.evtedor.gameData.MapData _get_map()
-		{
-			return this._map;
-		}
-
-		protected DispatchingDictionary<string, ClanMember, ClanMember> _get_members()
-		{
-			return this._members;
-		}
-
-		protected int? _get_minLevel()
-		{
-			return this._minLevel;
-		}
-
-		protected int? _get_minRating()
-		{
-			return this._minRating;
-		}
-
-		protected string _get_name()
-		{
-			return this._name;
-		}
-
-		protected bool? _get_open()
-		{
-			return this._open;
+			return this._lastWarResultInfo;
 		}
 
 		protected PerkGradeResearch _get_perkGradeResearch()
@@ -355,14 +281,29 @@ namespace lanvetor.evtedor.clanData
 			return this._resources;
 		}
 
+		protected ClanWarInvitation _get_sentWarInvitation()
+		{
+			return this._sentWarInvitation;
+		}
+
 		protected SpeedupLog[] _get_speedupLogs()
 		{
 			return this._speedupLogs;
 		}
 
+		protected DispatchingDictionary<string, int, int?> _get_unusedReward()
+		{
+			return this._unusedReward;
+		}
+
 		protected int _get_version()
 		{
 			return this._version;
+		}
+
+		protected ClanWarInvitation _get_warInvitation()
+		{
+			return this._warInvitation;
 		}
 
 		protected static DonateLog[] ToArray_donateLogs(object value)
@@ -392,9 +333,15 @@ namespace lanvetor.evtedor.clanData
 		/// <summary>
 		/// Pops one name: a leaf sets the field and raises its event; a deeper path goes on to the
 		/// field's own Dispatch. An unknown name is pushed back and false returned.
+		/// The base class's fields are tried first.
 		/// </summary>
-		public virtual bool Dispatch(Stack<string> path, object value)
+		public override bool Dispatch(Stack<string> path, object value)
 		{
+			if (base.Dispatch(path, value))
+			{
+				return true;
+			}
+			
 			string field = path.Pop();
 			bool cond = path.Count > 0;
 			switch (field)
@@ -477,20 +424,20 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
-			    case "id" :
+			    case "findingEnemy" :
 			    {
 			        if (!cond)
 			        {
-			            this._id = haxe.lang.Runtime.toString(value);
-			            if (this.idChanged != null)
+			            this._findingEnemy = (value == null) ? default(double?) : ((double?)haxe.lang.Runtime.toDouble(value));
+			            if (this.findingEnemyChanged != null)
 			            {
-			                this.idChanged(this._id);
+			                this.findingEnemyChanged(this._findingEnemy);
 			            }
 			            
 			        }
 			        else
 			        {
-			            throw new System.Exception("Invalid change dispatch: id");
+			            throw new System.Exception("Invalid change dispatch: findingEnemy");
 			        }
 			        
 			        break;
@@ -517,150 +464,25 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
-			    case "logo" :
+			    case "lastWarResultInfo" :
 			    {
 			        if (!cond)
 			        {
-			            this._logo = haxe.lang.Runtime.toString(value);
-			            if (this.logoChanged != null)
+			            this._lastWarResultInfo = (value == null) ? null : new lanvetor.evtedor.gameData.ClanWarResultServiceData(value);
+			            if (this.lastWarResultInfoChanged != null)
 			            {
-			                this.logoChanged(this._logo);
+			                this.lastWarResultInfoChanged(this._lastWarResultInfo);
 			            }
 			            
 			        }
 			        else
 			        {
-			            throw new System.Exception("Invalid change dispatch: logo");
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "map" :
-			    {
-			        if (!cond)
-			        {
-			            this._map = (value == null) ? null : new lanvetor.evtedor.gameData.MapData(value);
-			            if (this.mapChanged != null)
+			            if (this._lastWarResultInfo == null)
 			            {
-			                this.mapChanged(this._map);
+			                throw new System.Exception("Invalid change dispatch: lastWarResultInfo");
 			            }
 			            
-			        }
-			        else
-			        {
-			            if (this._map == null)
-			            {
-			                throw new System.Exception("Invalid change dispatch: map");
-			            }
-			            
-			            return this._map.Dispatch(path, value);
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "members" :
-			    {
-			        if (!cond)
-			        {
-			            this._members = (value == null) ? null : new DispatchingDictionary<string, ClanMember, ClanMember>((string k) => k, (object v) => new ClanMember(v), value);
-			            if (this.membersChanged != null)
-			            {
-			                this.membersChanged(this._members);
-			            }
-			            
-			        }
-			        else
-			        {
-			            if (this._members == null)
-			            {
-			                throw new System.Exception("Invalid change dispatch: members");
-			            }
-			            
-			            return this._members.Dispatch(path, value);
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "minLevel" :
-			    {
-			        if (!cond)
-			        {
-			            this._minLevel = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
-			            if (this.minLevelChanged != null)
-			            {
-			                this.minLevelChanged(this._minLevel);
-			            }
-			            
-			        }
-			        else
-			        {
-			            throw new System.Exception("Invalid change dispatch: minLevel");
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "minRating" :
-			    {
-			        if (!cond)
-			        {
-			            this._minRating = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
-			            if (this.minRatingChanged != null)
-			            {
-			                this.minRatingChanged(this._minRating);
-			            }
-			            
-			        }
-			        else
-			        {
-			            throw new System.Exception("Invalid change dispatch: minRating");
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "name" :
-			    {
-			        if (!cond)
-			        {
-			            this._name = haxe.lang.Runtime.toString(value);
-			            if (this.nameChanged != null)
-			            {
-			                this.nameChanged(this._name);
-			            }
-			            
-			        }
-			        else
-			        {
-			            throw new System.Exception("Invalid change dispatch: name");
-			        }
-			        
-			        break;
-			    }
-			    
-			    
-			    case "open" :
-			    {
-			        if (!cond)
-			        {
-			            this._open = (value == null) ? default(bool?) : ((bool?)haxe.lang.Runtime.toBool(value));
-			            if (this.openChanged != null)
-			            {
-			                this.openChanged(this._open);
-			            }
-			            
-			        }
-			        else
-			        {
-			            throw new System.Exception("Invalid change dispatch: open");
+			            return this._lastWarResultInfo.Dispatch(path, value);
 			        }
 			        
 			        break;
@@ -742,6 +564,31 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
+			    case "sentWarInvitation" :
+			    {
+			        if (!cond)
+			        {
+			            this._sentWarInvitation = (value == null) ? null : new ClanWarInvitation(value);
+			            if (this.sentWarInvitationChanged != null)
+			            {
+			                this.sentWarInvitationChanged(this._sentWarInvitation);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._sentWarInvitation == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: sentWarInvitation");
+			            }
+			            
+			            return this._sentWarInvitation.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "speedupLogs" :
 			    {
 			        if (!cond)
@@ -780,6 +627,31 @@ namespace lanvetor.evtedor.clanData
 			    }
 			    
 			    
+			    case "unusedReward" :
+			    {
+			        if (!cond)
+			        {
+			            this._unusedReward = (value == null) ? null : new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), value);
+			            if (this.unusedRewardChanged != null)
+			            {
+			                this.unusedRewardChanged(this._unusedReward);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._unusedReward == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: unusedReward");
+			            }
+			            
+			            return this._unusedReward.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
 			    case "version" :
 			    {
 			        if (!cond)
@@ -794,6 +666,31 @@ namespace lanvetor.evtedor.clanData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: version");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "warInvitation" :
+			    {
+			        if (!cond)
+			        {
+			            this._warInvitation = (value == null) ? null : new ClanWarInvitation(value);
+			            if (this.warInvitationChanged != null)
+			            {
+			                this.warInvitationChanged(this._warInvitation);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._warInvitation == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: warInvitation");
+			            }
+			            
+			            return this._warInvitation.Dispatch(path, value);
 			        }
 			        
 			        break;

@@ -90,7 +90,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<double?> sessionStartTimeChanged;
 
-		public event Action<DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>> squadsChanged;
+		public event Action<DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>> squadsChanged;
 
 		public event Action<Tournament> tournamentChanged;
 
@@ -428,7 +428,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> squads
+		public DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> squads
 		{
 			get
 			{
@@ -580,7 +580,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected double? _sessionStartTime;
 
-		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _squads;
+		protected DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _squads;
 
 		protected Tournament _tournament;
 
@@ -759,7 +759,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "squads"))
 			{
-				this._squads = new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+				this._squads = new DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::lanvetor.evtedor.gameData.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "tournament"))
 			{
@@ -992,7 +992,7 @@ namespace lanvetor.evtedor.gameData
 			return this._sessionStartTime;
 		}
 
-		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _get_squads()
+		protected DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _get_squads()
 		{
 			return this._squads;
 		}
@@ -1951,7 +1951,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._squads = (value == null) ? null : new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), value);
+			            this._squads = (value == null) ? null : new DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new global::lanvetor.evtedor.gameData.Squad(v), value);
 			            if (this.squadsChanged != null)
 			            {
 			                this.squadsChanged(this._squads);
