@@ -5,11 +5,13 @@ using System.Collections.Generic;
 namespace lanvetor.evtedor.clanData
 {
 	/// <summary>
-	/// One member of the player's clan: the role (leader, officer, member...).
+	/// One member of a clan: the player (userId) and the role (leader, officer, member...).
 	/// </summary>
 	public class ClanMember: IDispatcher
 	{
 		public event Action<string> roleChanged;
+
+		public event Action<string> userIdChanged;
 
 		public string role
 		{
@@ -19,16 +21,32 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public string userId
+		{
+			get
+			{
+				return this._get_userId();
+			}
+		}
+
 		protected string _role;
+
+		protected string _userId;
 
 		public ClanMember(object value)
 		{
 			this._role = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "role", 1269754742, true));
+			this._userId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "userId", 1106197254, true));
 		}
 
 		protected string _get_role()
 		{
 			return this._role;
+		}
+
+		protected string _get_userId()
+		{
+			return this._userId;
 		}
 
 		/// <summary>
@@ -55,6 +73,26 @@ namespace lanvetor.evtedor.clanData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: role");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "userId" :
+			    {
+			        if (!cond)
+			        {
+			            this._userId = haxe.lang.Runtime.toString(value);
+			            if (this.userIdChanged != null)
+			            {
+			                this.userIdChanged(this._userId);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: userId");
 			        }
 			        
 			        break;

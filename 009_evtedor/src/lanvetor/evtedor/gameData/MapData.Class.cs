@@ -21,6 +21,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<int?> mineLevelChanged;
 
+		public event Action<DispatchingDictionary<string, MineUpgrades, MineUpgrades>> mineUpgradesChanged;
+
 		public event Action<string> ownerChanged;
 
 		public int? builders
@@ -71,6 +73,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public DispatchingDictionary<string, MineUpgrades, MineUpgrades> mineUpgrades
+		{
+			get
+			{
+				return this._get_mineUpgrades();
+			}
+		}
+
 		public string owner
 		{
 			get
@@ -90,6 +100,8 @@ namespace lanvetor.evtedor.gameData
 		protected int? _lastItemId;
 
 		protected int? _mineLevel;
+
+		protected DispatchingDictionary<string, MineUpgrades, MineUpgrades> _mineUpgrades;
 
 		protected string _owner;
 
@@ -115,6 +127,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "mineLevel"))
 			{
 				this._mineLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "mineLevel", 206537201, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "mineUpgrades"))
+			{
+				this._mineUpgrades = new DispatchingDictionary<string, MineUpgrades, MineUpgrades>((string k) => k, (object v) => new MineUpgrades(v), haxe.lang.Runtime.getField(value, "mineUpgrades", 1962387978, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "owner"))
 			{
@@ -150,6 +166,11 @@ namespace lanvetor.evtedor.gameData
 		protected int? _get_mineLevel()
 		{
 			return this._mineLevel;
+		}
+
+		protected DispatchingDictionary<string, MineUpgrades, MineUpgrades> _get_mineUpgrades()
+		{
+			return this._mineUpgrades;
 		}
 
 		protected string _get_owner()
@@ -286,6 +307,31 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: mineLevel");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "mineUpgrades" :
+			    {
+			        if (!cond)
+			        {
+			            this._mineUpgrades = (value == null) ? null : new DispatchingDictionary<string, MineUpgrades, MineUpgrades>((string k) => k, (object v) => new MineUpgrades(v), value);
+			            if (this.mineUpgradesChanged != null)
+			            {
+			                this.mineUpgradesChanged(this._mineUpgrades);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._mineUpgrades == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: mineUpgrades");
+			            }
+			            
+			            return this._mineUpgrades.Dispatch(path, value);
 			        }
 			        
 			        break;

@@ -1,0 +1,58 @@
+namespace lanvetor.evtedor.gameData
+{
+	/// <summary>
+	/// Hero parts a reward gave the player: the hero, how many parts, and whether they make the whole
+	/// hero. The commands' result (evtedor.lanvetor.commonTypes.modules_HeroesModule_AddHeroPartsClientResult)
+	/// adds what became of them.
+	/// </summary>
+	public class AddHeroPartsClientResult
+	{
+		protected int _amount;
+		protected string _heroId;
+		protected bool _wholeHero;
+		/// <summary>
+		/// The three fields are read without presence checks.
+		/// </summary>
+		public AddHeroPartsClientResult(object value)
+		{
+			this._amount = (int)haxe.lang.Runtime.getField_f(value, "amount", 1426264536, true);
+			this._heroId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "heroId", 138734197, true));
+			// toBool coerces the loose value, and what an absent field gives depends on the Haxe
+			// runtime.
+			this._wholeHero = haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "wholeHero", 1483513041, true));
+		}
+		public bool wholeHero
+		{
+			get
+			{
+				return this._get_wholeHero();
+			}
+		}
+		public string heroId
+		{
+			get
+			{
+				return this._get_heroId();
+			}
+		}
+		public int amount
+		{
+			get
+			{
+				return this._get_amount();
+			}
+		}
+		protected int _get_amount()
+		{
+			return this._amount;
+		}
+		protected string _get_heroId()
+		{
+			return this._heroId;
+		}
+		protected bool _get_wholeHero()
+		{
+			return this._wholeHero;
+		}
+	}
+}
