@@ -1,7 +1,9 @@
-namespace Evtedor.Social
+using Evtedor.Social;
+
+namespace Assets.Scripts.Evtedor.Social
 {
     /// <summary>
-    /// A player in a rating list, with the player's place in it (1 for the first).
+    /// A player's row in a top list: their data and their place, counted from 1.
     /// </summary>
     public class TopPlayerGameData
     {
