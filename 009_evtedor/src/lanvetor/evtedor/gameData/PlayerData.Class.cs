@@ -50,7 +50,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, Hero, Hero>> heroesChanged;
 
-		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
+		public event Action<DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>> inboxMessagesChanged;
 
 		public event Action<InvitesData> invitesChanged;
 
@@ -268,7 +268,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> inboxMessages
+		public DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> inboxMessages
 		{
 			get
 			{
@@ -540,7 +540,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, Hero, Hero> _heroes;
 
-		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
+		protected DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> _inboxMessages;
 
 		protected InvitesData _invites;
 
@@ -682,7 +682,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
 			{
-				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
+				this._inboxMessages = new DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>((string k) => k, (object v) => new global::lanvetor.evtedor.gameData.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "invites"))
 			{
@@ -892,7 +892,7 @@ namespace lanvetor.evtedor.gameData
 			return this._heroes;
 		}
 
-		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
+		protected DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> _get_inboxMessages()
 		{
 			return this._inboxMessages;
 		}
@@ -1511,7 +1511,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._inboxMessages = (value == null) ? null : new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), value);
+			            this._inboxMessages = (value == null) ? null : new DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>((string k) => k, (object v) => new global::lanvetor.evtedor.gameData.InboxMessage(v), value);
 			            if (this.inboxMessagesChanged != null)
 			            {
 			                this.inboxMessagesChanged(this._inboxMessages);
