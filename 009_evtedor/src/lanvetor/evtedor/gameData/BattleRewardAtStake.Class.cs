@@ -5,13 +5,16 @@ using System.Collections.Generic;
 namespace lanvetor.evtedor.gameData
 {
 	/// <summary>
-	/// What a battle for a cell can win: rating and resources.
+	/// What a battle for a cell can win: rating, resources and a reward pack (a key of the defs'
+	/// rewardPacks).
 	/// </summary>
 	public class BattleRewardAtStake: IDispatcher
 	{
 		public event Action<int?> ratingChanged;
 
 		public event Action<DispatchingDictionary<string, int, int?>> resourcesChanged;
+
+		public event Action<string> rewardPackChanged;
 
 		public int? rating
 		{
@@ -29,9 +32,19 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public string rewardPack
+		{
+			get
+			{
+				return this._get_rewardPack();
+			}
+		}
+
 		protected int? _rating;
 
 		protected DispatchingDictionary<string, int, int?> _resources;
+
+		protected string _rewardPack;
 
 		public BattleRewardAtStake(object value)
 		{
@@ -43,6 +56,10 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._resources = new DispatchingDictionary<string, int, int?>((string k) => k, new BattleRewardAtStake_Dispatch_514__Fun().Delegate, haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
+			if (haxe.root.Reflect.hasField(value, "rewardPack"))
+			{
+				this._rewardPack = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "rewardPack", 275317224, true));
+			}
 		}
 
 		protected int? _get_rating()
@@ -53,6 +70,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, int, int?> _get_resources()
 		{
 			return this._resources;
+		}
+
+		protected string _get_rewardPack()
+		{
+			return this._rewardPack;
 		}
 
 		/// <summary>
@@ -104,6 +126,26 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._resources.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "rewardPack" :
+			    {
+			        if (!cond)
+			        {
+			            this._rewardPack = haxe.lang.Runtime.toString(value);
+			            if (this.rewardPackChanged != null)
+			            {
+			                this.rewardPackChanged(this._rewardPack);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: rewardPack");
 			        }
 			        
 			        break;
