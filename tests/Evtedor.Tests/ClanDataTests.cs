@@ -43,5 +43,19 @@ namespace Evtedor.Tests
             Assert.Equal(7, clan.resources["iso"]);
             Assert.False(clan.Dispatch(new Stack<string>(new[] { "nothing" }), 1));
         }
+
+        [Fact]
+        public void ClanDefReadsTheWarSettingsOnlyWhenPresent()
+        {
+            const string logo = "\"fronts\":[\"f\"],\"backs\":[\"b\"],\"frontColors\":[\"#FFF\"],\"backColors\":[\"#000\"]";
+            var withWar = new lanvetor.evtedor.defData.ClanDef(haxe.Json.parse("{" + logo + ",\"war\":{\"minMembersCount\":5,\"attackDisabledTime\":60," +
+                "\"winPoints\":[3,2],\"warPointsMultiplier\":[{\"multiplier\":1.5}],\"stages\":{\"scout\":{\"attacks\":0,\"duration\":3600}}}}"));
+            var plain = new lanvetor.evtedor.defData.ClanDef(haxe.Json.parse("{" + logo + "}"));
+
+            Assert.Equal(3600, withWar.war.stages["scout"].duration);
+            Assert.Equal(1.5, withWar.war.warPointsMultiplier[0].multiplier);
+            Assert.Null(plain.war);
+            Assert.Null(plain.carrierLocations);
+        }
     }
 }

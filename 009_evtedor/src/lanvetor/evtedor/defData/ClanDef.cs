@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using haxe.lang;
 
 namespace lanvetor.evtedor.defData
 {
 	/// <summary>
-	/// Clan settings: the parts and colours a clan logo is made of, by index.
+	/// Clan settings: the parts and colours a clan logo is made of, by index; the carrier's locations
+	/// and price, the bank donate limits, the factory's speed-ups, and the war. The settings past the
+	/// logo are read when present.
 	/// </summary>
 	public class ClanDef
 	{
@@ -33,6 +36,49 @@ namespace lanvetor.evtedor.defData
 				backColorsArray[i] = Runtime.toString(backColorsSource.__get(i));
 			}
 			this._backColors = backColorsArray;
+			if (haxe.root.Reflect.hasField(value, "carrierLocations")) {
+				haxe.root.Array carrierLocationsSource = (haxe.root.Array) Runtime.getField(value, "carrierLocations", 108592006, true);
+				string[] carrierLocationsArray = new string[carrierLocationsSource.length];
+				for (int i = 0; i < carrierLocationsSource.length; i++) {
+					carrierLocationsArray[i] = Runtime.toString(carrierLocationsSource.__get(i));
+				}
+				this._carrierLocations = carrierLocationsArray;
+			}
+			if (haxe.root.Reflect.hasField(value, "carrierCreationCost")) {
+				object carrierCreationCostSource = Runtime.getField(value, "carrierCreationCost", 699937828, true);
+				Dictionary<string, int> carrierCreationCostMap = new Dictionary<string, int>();
+				haxe.root.Array carrierCreationCostKeys = haxe.root.Reflect.fields(carrierCreationCostSource);
+				for (int i = 0; i < carrierCreationCostKeys.length; i++) {
+					string key = Runtime.toString(carrierCreationCostKeys.__get(i));
+					carrierCreationCostMap.Add(key, Runtime.toInt(haxe.root.Reflect.field(carrierCreationCostSource, key)));
+				}
+				this._carrierCreationCost = carrierCreationCostMap;
+			}
+			if (haxe.root.Reflect.hasField(value, "clanDonateCooldown")) {
+				this._clanDonateCooldown = Runtime.getField_f(value, "clanDonateCooldown", 272189104, true);
+			}
+			if (haxe.root.Reflect.hasField(value, "clanDonateLimitResetCost")) {
+				haxe.root.Array clanDonateLimitResetCostSource = (haxe.root.Array) Runtime.getField(value, "clanDonateLimitResetCost", 1753273798, true);
+				int[] clanDonateLimitResetCostArray = new int[clanDonateLimitResetCostSource.length];
+				for (int i = 0; i < clanDonateLimitResetCostSource.length; i++) {
+					clanDonateLimitResetCostArray[i] = Runtime.toInt(clanDonateLimitResetCostSource.__get(i));
+				}
+				this._clanDonateLimitResetCost = clanDonateLimitResetCostArray;
+			}
+			if (haxe.root.Reflect.hasField(value, "factoryTickTimeout")) {
+				this._factoryTickTimeout = Runtime.getField_f(value, "factoryTickTimeout", 1366413338, true);
+			}
+			if (haxe.root.Reflect.hasField(value, "factorySpeedUpCounts")) {
+				haxe.root.Array factorySpeedUpCountsSource = (haxe.root.Array) Runtime.getField(value, "factorySpeedUpCounts", 265466108, true);
+				int[] factorySpeedUpCountsArray = new int[factorySpeedUpCountsSource.length];
+				for (int i = 0; i < factorySpeedUpCountsSource.length; i++) {
+					factorySpeedUpCountsArray[i] = Runtime.toInt(factorySpeedUpCountsSource.__get(i));
+				}
+				this._factorySpeedUpCounts = factorySpeedUpCountsArray;
+			}
+			if (haxe.root.Reflect.hasField(value, "war")) {
+				this._war = new ClanWarDef(Runtime.getField(value, "war", 5939496, true));
+			}
 		}
 
 		public string[] fronts
@@ -75,5 +121,54 @@ namespace lanvetor.evtedor.defData
 		protected string[] _backs;
 		protected string[] _frontColors;
 		protected string[] _backColors;
+
+		protected string[] _carrierLocations;
+
+		public string[] carrierLocations
+		{
+			get { return this._carrierLocations; }
+		}
+
+		protected Dictionary<string, int> _carrierCreationCost;
+
+		public Dictionary<string, int> carrierCreationCost
+		{
+			get { return this._carrierCreationCost; }
+		}
+
+		protected double _clanDonateCooldown;
+
+		public double clanDonateCooldown
+		{
+			get { return this._clanDonateCooldown; }
+		}
+
+		protected int[] _clanDonateLimitResetCost;
+
+		public int[] clanDonateLimitResetCost
+		{
+			get { return this._clanDonateLimitResetCost; }
+		}
+
+		protected double _factoryTickTimeout;
+
+		public double factoryTickTimeout
+		{
+			get { return this._factoryTickTimeout; }
+		}
+
+		protected int[] _factorySpeedUpCounts;
+
+		public int[] factorySpeedUpCounts
+		{
+			get { return this._factorySpeedUpCounts; }
+		}
+
+		protected ClanWarDef _war;
+
+		public ClanWarDef war
+		{
+			get { return this._war; }
+		}
 	}
 }
