@@ -63,15 +63,10 @@ namespace Evtedor.Tests
             return (string)Assert.Throws<haxe.lang.HaxeException>(action).obj;
         }
 
-        private evtedor.Context QuestContext()
-        {
-            return NewContext(defs => Set(defs, "dailyQuests.buildQuest.condition", "{\"buildMapItem\":[\"trainingGround\"]}"));
-        }
-
         [Fact]
         public void ADailyQuestDoneByBuildingGivesItsRewardOnce()
         {
-            var context = QuestContext();
+            var context = NewContext();
             Execute(context, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
             Execute(context, 11000, "finishMapItemBuilding", 4);
             Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "dailyQuests", "buildQuest", "count")));
@@ -89,7 +84,7 @@ namespace Evtedor.Tests
         [Fact]
         public void OpeningAChestGivesItsRewardsAndUsesIt()
         {
-            var context = NewContext(defs => Set(defs, "chests.woodenChest.rewardCategories.gold", "[{\"weight\":1,\"reward\":{\"heroBoostConsumable\":\"xpBook\"}}]"));
+            var context = NewContext();
             Execute(context, 1000, "openChest", "woodenChest");
 
             Assert.Null(Get(context, "self", "chests", "woodenChest"));
@@ -156,7 +151,7 @@ namespace Evtedor.Tests
         [Fact]
         public void AQuestRewardIsRefusedUntilTheQuestIsDone()
         {
-            var context = QuestContext();
+            var context = NewContext();
             Assert.Equal("Квест buildQuest не выполнен", Error(() => Execute(context, 1000, "collectDailyQuestReward", "buildQuest")));
             Assert.Equal(1500, Resource(context, "gold"));
         }
