@@ -50,7 +50,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, Hero, Hero>> heroesChanged;
 
-		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>> inboxMessagesChanged;
+		public event Action<DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>> inboxMessagesChanged;
 
 		public event Action<InvitesData> invitesChanged;
 
@@ -90,7 +90,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<double?> sessionStartTimeChanged;
 
-		public event Action<DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>> squadsChanged;
+		public event Action<DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>> squadsChanged;
 
 		public event Action<Tournament> tournamentChanged;
 
@@ -268,7 +268,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> inboxMessages
+		public DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> inboxMessages
 		{
 			get
 			{
@@ -428,7 +428,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> squads
+		public DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> squads
 		{
 			get
 			{
@@ -540,7 +540,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, Hero, Hero> _heroes;
 
-		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _inboxMessages;
+		protected DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> _inboxMessages;
 
 		protected InvitesData _invites;
 
@@ -580,7 +580,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected double? _sessionStartTime;
 
-		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _squads;
+		protected DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _squads;
 
 		protected Tournament _tournament;
 
@@ -682,7 +682,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "inboxMessages"))
 			{
-				this._inboxMessages = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
+				this._inboxMessages = new DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>((string k) => k, (object v) => new global::lanvetor.evtedor.gameData.InboxMessage(v), haxe.lang.Runtime.getField(value, "inboxMessages", 24930866, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "invites"))
 			{
@@ -759,7 +759,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "squads"))
 			{
-				this._squads = new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+				this._squads = new DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new global::lanvetor.evtedor.gameData.Squad(v), haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "tournament"))
 			{
@@ -892,7 +892,7 @@ namespace lanvetor.evtedor.gameData
 			return this._heroes;
 		}
 
-		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage> _get_inboxMessages()
+		protected DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage> _get_inboxMessages()
 		{
 			return this._inboxMessages;
 		}
@@ -992,7 +992,7 @@ namespace lanvetor.evtedor.gameData
 			return this._sessionStartTime;
 		}
 
-		protected DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad> _get_squads()
+		protected DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _get_squads()
 		{
 			return this._squads;
 		}
@@ -1511,7 +1511,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._inboxMessages = (value == null) ? null : new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.InboxMessage, global::evtedor.lanvetor.stateTypes.InboxMessage>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.InboxMessage(v), value);
+			            this._inboxMessages = (value == null) ? null : new DispatchingDictionary<string, global::lanvetor.evtedor.gameData.InboxMessage, global::lanvetor.evtedor.gameData.InboxMessage>((string k) => k, (object v) => new global::lanvetor.evtedor.gameData.InboxMessage(v), value);
 			            if (this.inboxMessagesChanged != null)
 			            {
 			                this.inboxMessagesChanged(this._inboxMessages);
@@ -1951,7 +1951,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._squads = (value == null) ? null : new DispatchingDictionary<int, global::evtedor.lanvetor.stateTypes.Squad, global::evtedor.lanvetor.stateTypes.Squad>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new global::evtedor.lanvetor.stateTypes.Squad(v), value);
+			            this._squads = (value == null) ? null : new DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(new PlayerData_Dispatch_514__Fun_52().Delegate, (object v) => new global::lanvetor.evtedor.gameData.Squad(v), value);
 			            if (this.squadsChanged != null)
 			            {
 			                this.squadsChanged(this._squads);
