@@ -40,7 +40,7 @@ namespace lanvetor.evtedor.defData
             }
             // Nullable, so an absent value can be told apart from false.
             if (global::haxe.root.Reflect.hasField(value, "disableMellano")) {
-                this._disableMellano = ((global::System.Nullable<bool>) (((bool) (haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "disableMellano", 2142561657, true)) )) ) );
+                this._disableMellano = ((global::System.Nullable<bool>) (((bool) (haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "disableMellano", 186775810, true)) )) ) );
             }
             if (global::haxe.root.Reflect.hasField(value, "mainTutor")) {
                 this._mainTutor = ((global::System.Nullable<bool>) (((bool) (haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "mainTutor", 835547325, true)) )) ) );
