@@ -20,19 +20,19 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<string> idChanged;
 
-		public event Action<string> logoChanged;
+		public event Action<int> logoChanged;
 
 		public event Action<lanvetor.evtedor.gameData.MapData> mapChanged;
 
 		public event Action<DispatchingDictionary<string, ClanMember, ClanMember>> membersChanged;
 
-		public event Action<int?> minLevelChanged;
+		public event Action<int> minLevelChanged;
 
-		public event Action<int?> minRatingChanged;
+		public event Action<int> minRatingChanged;
 
 		public event Action<string> nameChanged;
 
-		public event Action<bool?> openChanged;
+		public event Action<bool> openChanged;
 
 		public event Action<int> ratingChanged;
 
@@ -82,7 +82,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public string logo
+		public int logo
 		{
 			get
 			{
@@ -106,7 +106,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public int? minLevel
+		public int minLevel
 		{
 			get
 			{
@@ -114,7 +114,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public int? minRating
+		public int minRating
 		{
 			get
 			{
@@ -130,7 +130,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public bool? open
+		public bool open
 		{
 			get
 			{
@@ -180,19 +180,19 @@ namespace lanvetor.evtedor.clanData
 
 		protected string _id;
 
-		protected string _logo;
+		protected int _logo;
 
 		protected lanvetor.evtedor.gameData.MapData _map;
 
 		protected DispatchingDictionary<string, ClanMember, ClanMember> _members;
 
-		protected int? _minLevel;
+		protected int _minLevel;
 
-		protected int? _minRating;
+		protected int _minRating;
 
 		protected string _name;
 
-		protected bool? _open;
+		protected bool _open;
 
 		protected int _rating;
 
@@ -223,7 +223,7 @@ namespace lanvetor.evtedor.clanData
 			this._id = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "id", 23515, true));
 			if (haxe.root.Reflect.hasField(value, "logo"))
 			{
-				this._logo = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "logo", 1203216235, true));
+				this._logo = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "logo", 1203216235, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "map"))
 			{
@@ -235,11 +235,11 @@ namespace lanvetor.evtedor.clanData
 			}
 			if (haxe.root.Reflect.hasField(value, "minLevel"))
 			{
-				this._minLevel = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minLevel", 1771733650, true)));
+				this._minLevel = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minLevel", 1771733650, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "minRating"))
 			{
-				this._minRating = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minRating", 349320015, true)));
+				this._minRating = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "minRating", 349320015, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "name"))
 			{
@@ -247,7 +247,7 @@ namespace lanvetor.evtedor.clanData
 			}
 			if (haxe.root.Reflect.hasField(value, "open"))
 			{
-				this._open = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "open", 1236534218, true)));
+				this._open = haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "open", 1236534218, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "rating"))
 			{
@@ -292,7 +292,7 @@ namespace lanvetor.evtedor.clanData
 			return this._id;
 		}
 
-		protected string _get_logo()
+		protected int _get_logo()
 		{
 			return this._logo;
 		}
@@ -307,12 +307,12 @@ namespace lanvetor.evtedor.clanData
 			return this._members;
 		}
 
-		protected int? _get_minLevel()
+		protected int _get_minLevel()
 		{
 			return this._minLevel;
 		}
 
-		protected int? _get_minRating()
+		protected int _get_minRating()
 		{
 			return this._minRating;
 		}
@@ -322,7 +322,7 @@ namespace lanvetor.evtedor.clanData
 			return this._name;
 		}
 
-		protected bool? _get_open()
+		protected bool _get_open()
 		{
 			return this._open;
 		}
@@ -466,7 +466,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._logo = haxe.lang.Runtime.toString(value);
+			            this._logo = haxe.lang.Runtime.toInt(value);
 			            if (this.logoChanged != null)
 			            {
 			                this.logoChanged(this._logo);
@@ -536,7 +536,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._minLevel = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._minLevel = haxe.lang.Runtime.toInt(value);
 			            if (this.minLevelChanged != null)
 			            {
 			                this.minLevelChanged(this._minLevel);
@@ -556,7 +556,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._minRating = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._minRating = haxe.lang.Runtime.toInt(value);
 			            if (this.minRatingChanged != null)
 			            {
 			                this.minRatingChanged(this._minRating);
@@ -596,7 +596,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._open = (value == null) ? default(bool?) : ((bool?)haxe.lang.Runtime.toBool(value));
+			            this._open = haxe.lang.Runtime.toBool(value);
 			            if (this.openChanged != null)
 			            {
 			                this.openChanged(this._open);

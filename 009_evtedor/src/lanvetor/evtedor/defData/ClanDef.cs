@@ -76,6 +76,9 @@ namespace lanvetor.evtedor.defData
 				}
 				this._factorySpeedUpCounts = factorySpeedUpCountsArray;
 			}
+			if (haxe.root.Reflect.hasField(value, "maxMembers")) {
+				this._maxMembers = (int) Runtime.getField_f(value, "maxMembers", 76850837, true);
+			}
 			if (haxe.root.Reflect.hasField(value, "war")) {
 				this._war = new ClanWarDef(Runtime.getField(value, "war", 5939496, true));
 			}
@@ -169,6 +172,13 @@ namespace lanvetor.evtedor.defData
 		public ClanWarDef war
 		{
 			get { return this._war; }
+		}
+
+		protected int _maxMembers;
+
+		public int maxMembers
+		{
+			get { return this._maxMembers; }
 		}
 	}
 }

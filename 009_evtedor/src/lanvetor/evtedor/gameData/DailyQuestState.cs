@@ -25,7 +25,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool?> rewardReceivedChanged;
 
-		public event Action<bool?> seenChanged;
+		public event Action<bool> seenChanged;
 
 		public int count
 		{
@@ -83,7 +83,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public bool? seen
+		public bool seen
 		{
 			get
 			{
@@ -105,7 +105,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected bool? _rewardReceived;
 
-		protected bool? _seen;
+		protected bool _seen;
 
 		public DailyQuestState(object value)
 		{
@@ -124,7 +124,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "seen"))
 			{
-				this._seen = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "seen", 1280345467, true)));
+				this._seen = haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "seen", 1280345467, true));
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace lanvetor.evtedor.gameData
 			return this._rewardReceived;
 		}
 
-		protected bool? _get_seen()
+		protected bool _get_seen()
 		{
 			return this._seen;
 		}
@@ -322,7 +322,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._seen = (value == null) ? default(bool?) : ((bool?)haxe.lang.Runtime.toBool(value));
+			            this._seen = haxe.lang.Runtime.toBool(value);
 			            if (this.seenChanged != null)
 			            {
 			                this.seenChanged(this._seen);
