@@ -20,6 +20,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, int, int?>> clanDonateResourcesChanged;
 
+		public event Action<DispatchingDictionary<string, int, int?>> clanWarRewardsChanged;
+
 		public event Action<double?> clanDonateTimeChanged;
 
 		public event Action<string> clanIdChanged;
@@ -145,6 +147,14 @@ namespace lanvetor.evtedor.gameData
 			get
 			{
 				return this._get_clanDonateResources();
+			}
+		}
+
+		public DispatchingDictionary<string, int, int?> clanWarRewards
+		{
+			get
+			{
+				return this._get_clanWarRewards();
 			}
 		}
 
@@ -510,6 +520,8 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, int, int?> _clanDonateResources;
 
+		protected DispatchingDictionary<string, int, int?> _clanWarRewards;
+
 		protected double? _clanDonateTime;
 
 		protected string _clanId;
@@ -619,6 +631,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "clanDonateResources"))
 			{
 				this._clanDonateResources = new DispatchingDictionary<string, int, int?>((string k) => k, new PlayerData_new_514__Fun_45().Delegate, haxe.lang.Runtime.getField(value, "clanDonateResources", 1731559744, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanWarRewards"))
+			{
+				this._clanWarRewards = new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), haxe.lang.Runtime.getField(value, "clanWarRewards", 933508434, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "clanDonateTime"))
 			{
@@ -815,6 +831,11 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, int, int?> _get_clanDonateResources()
 		{
 			return this._clanDonateResources;
+		}
+
+		protected DispatchingDictionary<string, int, int?> _get_clanWarRewards()
+		{
+			return this._clanWarRewards;
 		}
 
 		protected double? _get_clanDonateTime()
@@ -1161,6 +1182,31 @@ namespace lanvetor.evtedor.gameData
 			            }
 			            
 			            return this._clanDonateResources.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanWarRewards" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanWarRewards = (value == null) ? null : new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), value);
+			            if (this.clanWarRewardsChanged != null)
+			            {
+			                this.clanWarRewardsChanged(this._clanWarRewards);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._clanWarRewards == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: clanWarRewards");
+			            }
+			            
+			            return this._clanWarRewards.Dispatch(path, value);
 			        }
 			        
 			        break;
