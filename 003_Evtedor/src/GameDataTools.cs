@@ -1,4 +1,4 @@
-using evtedor.lanvetor.stateTypes;
+using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
 using Evtedor.Models;
 using evtedor.lanvetor;
@@ -9,7 +9,7 @@ public static class GameDataTools {
 	/// Looks up the reward by reward id, then level index, then difficulty; any missing key or
 	/// index out of range throws.
 	/// </summary>
-	public static DailyQuestRewardLevelDef_rewards_value GetQuestReward(this DailyQuestState quest, DefData defs) {
+	public static DailyQuestRewardLevelData GetQuestReward(this DailyQuestState quest, DefData defs) {
 		return defs.dailyQuestRewards[quest.rewardId].levels[quest.rewardLevelIndex].rewards[quest.difficulty];
 	}
 }

@@ -87,7 +87,7 @@ namespace Evtedor.Gui.Controllers
             _lostResources["iron"] = _lostIron;
         }
 
-        public override void Init(GuiManager guiManager, evtedor.lanvetor.stateTypes.BattleReport battleReport, SharedLogic.ISharedLogic sharedLogic,
+        public override void Init(GuiManager guiManager, lanvetor.evtedor.gameData.BattleReport battleReport, SharedLogic.ISharedLogic sharedLogic,
             DataCenter dataCenter, Views.Behaviours.TouchOutsideHandler touchOutsideHandler)
         {
             base.Init(guiManager, battleReport, sharedLogic, dataCenter, touchOutsideHandler);

@@ -16,7 +16,7 @@ namespace Evtedor.Gui.Controllers
 
         protected GuiManager _guiManager;
 
-        protected evtedor.lanvetor.stateTypes.BattleReport _battleReport;
+        protected lanvetor.evtedor.gameData.BattleReport _battleReport;
 
         protected ISharedLogic _sharedLogic;
 
@@ -39,7 +39,7 @@ namespace Evtedor.Gui.Controllers
         }
 
 
-        public virtual void Init(GuiManager guiManager, evtedor.lanvetor.stateTypes.BattleReport battleReport, ISharedLogic sharedLogic,
+        public virtual void Init(GuiManager guiManager, lanvetor.evtedor.gameData.BattleReport battleReport, ISharedLogic sharedLogic,
             DataCenter dataCenter, TouchOutsideHandler touchOutsideHandler)
         {
             _guiManager = guiManager;

@@ -34,7 +34,7 @@ namespace Evtedor.Gui.Controllers
         private GlobalMapCellKeyDef _cellDef;
 
 
-        public override void Init(GuiManager guiManager, evtedor.lanvetor.stateTypes.BattleReport battleReport, ISharedLogic sharedLogic,
+        public override void Init(GuiManager guiManager, lanvetor.evtedor.gameData.BattleReport battleReport, ISharedLogic sharedLogic,
             DataCenter dataCenter, Views.Behaviours.TouchOutsideHandler touchOutsideHandler)
         {
             base.Init(guiManager, battleReport, sharedLogic, dataCenter, touchOutsideHandler);

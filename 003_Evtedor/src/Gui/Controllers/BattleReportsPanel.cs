@@ -87,8 +87,8 @@ namespace Evtedor.Gui.Controllers {
 			_screenMain = screenMain;
 		}
 
-		private List<evtedor.lanvetor.stateTypes.BattleReport> GetBattleReports() {
-			var battleReports = new List<evtedor.lanvetor.stateTypes.BattleReport>(_sharedLogic.Data.self.battleReports.Values);
+		private List<lanvetor.evtedor.gameData.BattleReport> GetBattleReports() {
+			var battleReports = new List<lanvetor.evtedor.gameData.BattleReport>(_sharedLogic.Data.self.battleReports.Values);
 			// Sorts descending by time; the difference is cast to int, so gaps beyond the int
 			// range would wrap and misorder.
 			battleReports.Sort((a, b) => (int)(b.time - a.time));

@@ -8,7 +8,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
-using evtedor.lanvetor.stateTypes;
+using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Utils;

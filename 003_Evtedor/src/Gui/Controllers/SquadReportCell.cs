@@ -5,7 +5,6 @@ using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
 using Hero = evtedor.lanvetor.stateTypes.Hero;
-using Unit = evtedor.lanvetor.stateTypes.Unit;
 
 namespace Evtedor.Gui.Controllers {
 	

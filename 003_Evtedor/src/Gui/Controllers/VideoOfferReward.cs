@@ -1,7 +1,7 @@
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using lanvetor.evtedor.defData;
-using lanvetor.evtedor.prizeReward;
+using evtedor.lanvetor.commonTypes;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Utils;
