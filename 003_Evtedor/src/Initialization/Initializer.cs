@@ -2,10 +2,13 @@ using System;
 using Elravan.Audio;
 using Elravan.Auth;
 using Elravan.Common;
+using Elravan.Log;
+using Elravan.Payments;
 using Elravan.Server;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Initialization.Tasks;
+using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
@@ -25,6 +28,7 @@ namespace Evtedor.Initialization
         private InitSharedLogicTask _logicTask;
         private InitDataCenterTask _dataCenterTask;
         private ScreenLoading _screenLoading;
+        private PlayerInfoManager _playerInfoManager;
 
         public event Action Done;
         public event Action<ILoadingTask> Error;
@@ -54,6 +58,7 @@ namespace Evtedor.Initialization
 
         public void Init(GameObject globalMap, FpsMeter fpsMeter)
         {
+            UncaughtExceptionManager.Init();
             LocationChangeEvent.SetFpsMeter(fpsMeter);
             // The one language the game ships.
             Locale.Init("en");
@@ -91,7 +96,9 @@ namespace Evtedor.Initialization
 
         private void OnLogicInited(ILoadingTask task)
         {
-            GuiManager.SetLogic(SharedLogic, null, null, null);
+            MellanoStats.Init(SharedLogic);
+            _playerInfoManager = new PlayerInfoManager(SharedLogic);
+            GuiManager.SetLogic(SharedLogic, null, _playerInfoManager, null);
             if (ProcessingQueueInited != null)
             {
                 ProcessingQueueInited();
@@ -104,7 +111,7 @@ namespace Evtedor.Initialization
         /// </summary>
         private void OnQueueComplete(ILoadingTask task)
         {
-            GuiManager.SetLogic(SharedLogic, DataCenter, null, null);
+            GuiManager.SetLogic(SharedLogic, DataCenter, _playerInfoManager, new PaymentManager());
             DataCenter.LocationView.SetEnabled(true);
             GuiManagerTools.ShowGui(GuiManager, DataCenter, null);
             GuiManager.Close(_screenLoading);
