@@ -25,7 +25,7 @@ namespace Evtedor.Server
             {
                 return;
             }
-            SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Alert);
+            SimpleDialog dialog = _guiManager.Show<SimpleDialog>(DisplayMode.Modal);
             dialog.InitOkDialog("session_expired_title", "session_expired_body", "ok_button");
             dialog.OnOkCallback += () => GameStateManager.ReloadApp("Session expired");
         }
