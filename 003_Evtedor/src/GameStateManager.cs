@@ -29,6 +29,7 @@ using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using ScreenPreview = Evtedor.Gui.Controllers.PreviewScreens.ScreenPreview;
 using Evtedor.Initialization;
 using Evtedor.Initialization.Tasks;
 using Evtedor.Models;

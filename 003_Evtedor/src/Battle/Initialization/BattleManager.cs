@@ -13,6 +13,7 @@ using Evtedor.GlobalMap;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using ScreenPreview = Evtedor.Gui.Controllers.PreviewScreens.ScreenPreview;
 using Evtedor.Initialization;
 using Evtedor.Initialization.Tasks;
 using Elravan.Server;

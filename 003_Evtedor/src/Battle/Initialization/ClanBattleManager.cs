@@ -4,6 +4,7 @@ using haxe;
 using Elravan.Server;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using ScreenPreview = Evtedor.Gui.Controllers.PreviewScreens.ScreenPreview;
 using Evtedor.Models;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
