@@ -15,7 +15,6 @@ using lanvetor.evtedor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.queries;
 using Elravan.Common;
-using listPlay = lanvetor.evtedor.queries.listPlay;
 using EventTriggerType = UnityEngine.EventSystems.EventTriggerType;
 
 namespace Evtedor.GlobalMap

@@ -59,7 +59,7 @@ namespace Evtedor.Mellano
         /// Must run before ConvertEvent for battle, level-up or purchase events, since those read
         /// _logic.Data for userXP and throw while _logic is null.
         /// </summary>
-        public void SetData(ISharedLogic logic, lanvetor.evtedor.gameData.DataCenter dataCenter) 
+        public void SetData(ISharedLogic logic, DataCenter dataCenter) 
         {
             _logic = logic;
         }

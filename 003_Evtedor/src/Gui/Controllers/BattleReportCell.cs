@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Elravan.Locale;
 using evtedor.lanvetor;
-using evtedor.lanvetor.stateTypes;
+using lanvetor.evtedor.gameData;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using UnityEngine;

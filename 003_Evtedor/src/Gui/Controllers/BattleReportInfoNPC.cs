@@ -1,5 +1,5 @@
 using Elravan.Locale;
-using evtedor.lanvetor.stateTypes;
+using lanvetor.evtedor.gameData;
 using Evtedor.Battle.Initialization;
 using Evtedor.GlobalMap;
 using Evtedor.SharedLogic;

@@ -1,3 +1,4 @@
+using Elravan.Common;
 using System.Collections.Generic;
 using Evtedor.Gui.Data;
 using Evtedor.Models;

@@ -1,3 +1,4 @@
+using Elravan.Common;
 using evtedor.battle;
 using Evtedor.Gui.Data;
 using Evtedor.SharedLogic;

@@ -5,7 +5,6 @@ using Elravan.Resources;
 using Evtedor.Clans;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers.Clans;
-using Evtedor.Input;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
