@@ -33,6 +33,14 @@ namespace UnityEngine
             return max;
         }
 
+        public static int Min(params int[] values)
+        {
+            var min = values.Length == 0 ? 0 : values[0];
+            foreach (var v in values)
+                min = v < min ? v : min;
+            return min;
+        }
+
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }

@@ -47,7 +47,7 @@ namespace Evtedor.Utils
         }
 
         /// <summary>Whole numbers from 10 on, one decimal below: 12.4 gives "12", 2.46 gives "2.5".</summary>
-        public static string SmartRound(float value)
+        public static string SmartRound(this float value)
         {
             if (Math.Abs(value) >= 10f)
             {
