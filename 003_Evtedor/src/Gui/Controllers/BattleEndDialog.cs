@@ -178,7 +178,7 @@ namespace Evtedor.Gui.Controllers
             // before any of them.
             _rewardAnimationTasks = new TaskQueue<IBattleEndRewardAnimationTask>();
 			
-			_facebookButton.InitShare(_logic, new SocialButtonClickHandlers.FacebookShareHandler(ShareBattleStory, null));
+			_facebookButton.InitShare(_logic, new Social.SocialButtonClickHandlers.FacebookShareHandler(ShareBattleStory, null));
 
 			_buttonCloseText.text = !returnToMap ? Locale.TryGet("go_home") : Locale.TryGet("battle_end_button");
             

@@ -16,7 +16,7 @@ namespace Evtedor.Gui.Controllers {
 
 
 		public void Init() {
-			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler (_logic, _guiManager, null));
+			_button.InitInvite(_logic, new Social.SocialButtonClickHandlers.FacebookInviteHandler (_logic, _guiManager, null));
 			// The reward level is shown one-based, like hero levels.
 			_friendListDesc.text = "invite_info_friend_list_desc".TryGet(_logic.Defs.invites.rewardLevel + 1);
 			SetCounters();

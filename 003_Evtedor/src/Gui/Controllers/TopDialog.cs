@@ -120,7 +120,7 @@ namespace Evtedor.Gui.Controllers
 			var sprite = (_curPlatform == SocialPlatform.GoogleServices) ? _gameServiceIcon : _gameCenterIcon;
 			_socialButtonSmall.image.sprite = sprite;
 
-			_facebookButtonMain.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _guiManager));
+			_facebookButtonMain.InitInvite(_logic, new Social.SocialButtonClickHandlers.FacebookInviteHandler(_logic, _guiManager));
 
             // Every handler added here is removed in Dispose. Adding another one without a
             // matching removal leaves the handler alive after the dialog closes.
@@ -185,21 +185,21 @@ namespace Evtedor.Gui.Controllers
 
 		public void OnSocialButton()
 		{
-			var simpleLoginHandler = new SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, _curPlatform);
+			var simpleLoginHandler = new Social.SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, _curPlatform);
 
 			simpleLoginHandler.Handle();
 		}
 
 		public void OnFacebookSmallButton()
 		{
-			var simpleLoginHandler = new SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, SocialPlatform.Facebook);
+			var simpleLoginHandler = new Social.SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, SocialPlatform.Facebook);
 
 			simpleLoginHandler.Handle();
 		}
 
 		public void OnSocialSmallButton()
 		{
-			var simpleLoginHandler = new SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, _curPlatform);
+			var simpleLoginHandler = new Social.SocialButtonClickHandlers.SimpleLoginHandler(_guiManager, _curPlatform);
 
 			simpleLoginHandler.Handle();
 		}

@@ -61,7 +61,7 @@ namespace Evtedor.Gui.Controllers
             _onShare = onShare;
 
             // Share goes through TryShare so the share button is disabled after one use.
-            _shareButton.InitShare(_logic, new SocialButtonClickHandlers.FacebookShareHandler(() => TryShare(), null));
+            _shareButton.InitShare(_logic, new Social.SocialButtonClickHandlers.FacebookShareHandler(() => TryShare(), null));
             SetText(null);
             SetHeroName(null);
             ShowShareButtons(false);

@@ -15,7 +15,7 @@ namespace Evtedor.Utils.GuiEffect
 
         private static readonly Color GrayColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
-        public static void Desaturate(GameObject target, bool withChildren = true)
+        public static void Desaturate(this GameObject target, bool withChildren = true)
         {
             var material = new Material(Shader.Find(DesaturateShader));
             foreach (var graphic in Graphics(target, withChildren))

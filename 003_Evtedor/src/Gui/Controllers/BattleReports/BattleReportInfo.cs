@@ -5,6 +5,7 @@ using Evtedor.Battle.Initialization;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Mellano.Events;
 using Evtedor.Social;
+using Evtedor.Social.SocialButtonClickHandlers;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;

@@ -2,6 +2,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Mellano.Events;
 using Evtedor.Social;
+using Evtedor.Social.SocialButtonClickHandlers;
 using Evtedor.SharedLogic;
 using Elravan.Locale;
 using Evtedor.Utils;

@@ -2,6 +2,7 @@ using System;
 using Elravan.Auth;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Social;
+using Evtedor.Social.SocialButtonClickHandlers;
 using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
 using lanvetor.evtedor.gameData;

@@ -59,7 +59,7 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
 
 			_leagueIcons = leagueIcons;
 
-			_shareButton.InitShare(_logic, new SocialButtonClickHandlers.FacebookShareHandler(Share));
+			_shareButton.InitShare(_logic, new Social.SocialButtonClickHandlers.FacebookShareHandler(Share));
 		}
 		
 		public void Show()
