@@ -960,7 +960,7 @@ namespace Evtedor
             {
                 // Clan members are not stored locally, so the latest clan data is fetched before
                 // loading starts.
-                _dataCenter.ClanManager.GetClanInfo(clanData.id, true, (ClanInfo c) => _queue.Start());
+                _dataCenter.ClanManager.GetClanInfo(clanData.id, true, (ClanInfoManager.ClanInfo c) => _queue.Start());
             }
             else
             {

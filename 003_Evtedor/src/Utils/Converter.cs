@@ -23,9 +23,14 @@ namespace Evtedor.Utils
             return new Vector3(vector.x, 0f, vector.y);
         }
 
-        public static Vector2 Vector3ToVector2(Vector3 vector)
+        public static Vector2 Vector3ToVector2(this Vector3 vector)
         {
             return new Vector2(vector.x, vector.z);
+        }
+
+        public static evtedor.battle.Vec2f Vector2ToVec2f(this Vector2 vector)
+        {
+            return new evtedor.battle.Vec2f(vector.x, vector.y);
         }
 
         /// <summary>

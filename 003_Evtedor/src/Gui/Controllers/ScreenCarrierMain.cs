@@ -232,7 +232,7 @@ namespace Evtedor.Gui.Controllers
 			// once the info arrives.
 			_clanInfoRequestClanId = _logic.Clan.war.enemyClanId;
 
-		    Action<ClanInfo> onInfoRecieved  = (info) =>
+		    Action<ClanInfoManager.ClanInfo> onInfoRecieved  = (info) =>
 		    {      
                 // The callback can run again for a later request, so the previous panel is
                 // destroyed before a new one is made.

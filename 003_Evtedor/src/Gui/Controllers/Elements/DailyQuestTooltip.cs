@@ -1,5 +1,6 @@
 using System;
 using Elravan.Gui;
+using Evtedor.Common;
 using Elravan.Locale;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
