@@ -11,6 +11,7 @@ using Evtedor.Initialization.Tasks;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.SharedLogic;
+using Evtedor.Tutorial;
 using Evtedor.Utils;
 using UnityEngine;
 using Locale = Elravan.Locale.Locale;
