@@ -75,7 +75,7 @@ namespace Evtedor.Gui.Controllers
             // units at 2000 ms give 20000 ms.
             long time = unitSpace * def.levels[level].trainDuration;
         
-            _trainTime.text = time > 0 ? Converter.MsToFormatedString(time) : "0";
+            _trainTime.text = time > 0 ? Utils.Converter.MsToFormatedString(time) : "0";
 
             RestrictionFlags flags;
             if (_dataCenter.RestrictionManager.IsRestrictionSatisfied(def.restriction, out flags))
