@@ -235,6 +235,11 @@ namespace UnityEngine
             position += relativeTo == Space.Self ? rotation * translation : translation;
         }
 
+        public void Translate(float x, float y, float z)
+        {
+            Translate(new Vector3(x, y, z), Space.Self);
+        }
+
         public void Rotate(Vector3 eulerAngles)
         {
             _localRotation = _localRotation * Quaternion.Euler(eulerAngles);

@@ -29,7 +29,7 @@ namespace Evtedor.Gui.Controllers
 
         public void Init(IEnumerable<string> removedHeroes)
         {
-            _title.SetText(Locale.TryGet("heroes_remove_redundunt_title"), upper: true);
+            _title.SetText(Locale.TryGet("heroes_remove_redundunt_title"), useUpperCase: true);
             // The count covers every id passed in, including ids skipped below, so the text can
             // show more than the rows listed.
             _description.text = Locale.TryGet("heroes_remove_redundunt_desc", removedHeroes.Count());

@@ -54,7 +54,7 @@ namespace Evtedor.Gui.Controllers
             _guiManager.TopChanged += OnTopChanged;
 
 
-            _title.SetText(Locale.TryGet(model.MapItemDef.name).ToUpperInvariant(), upper: true);
+            _title.SetText(Locale.TryGet(model.MapItemDef.name).ToUpperInvariant(), useUpperCase: true);
             // Level is stored from zero, so a Level of 0 is shown as level 1.
             _levelLabel.text = string.Format(Locale.TryGet("formated_level").ToUpperInvariant(), model.Level + 1);
             _description.text = Locale.TryGet(model.MapItemDef.desc);

@@ -46,7 +46,7 @@ namespace Evtedor.Utils.GuiEffect
             }
         }
 
-        public static void Reset(GameObject target)
+        public static void Reset(this GameObject target)
         {
             foreach (var saved in target.GetComponentsInChildren<SavedOriginalMaterial>(true))
             {

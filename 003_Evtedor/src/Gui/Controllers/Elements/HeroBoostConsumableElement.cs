@@ -1,4 +1,5 @@
 using Elravan.Common;
+using Elravan.Resources;
 using Elravan.SharedLogic;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

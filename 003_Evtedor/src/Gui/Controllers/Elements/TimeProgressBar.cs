@@ -43,7 +43,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			// times 1000, clamped to the total.
 			long num = _initialElapsedTime + (long)((Time.time - _startSyncTime) * 1000f);
 			long value = (long)Mathf.Clamp(num, 0f, _totalTime);
-			SetValue(value, withAnimation: false);
+			SetValue(value, immediate: true);
 		}
 
 		public void SetIcon(string iconKey)
