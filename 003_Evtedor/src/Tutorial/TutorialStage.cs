@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Evtedor.Gui;
+using Evtedor.Gui.Data;
 using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.SharedLogic;
