@@ -49,14 +49,14 @@ namespace UnityEngine
             return _gameObject.GetComponents<T>();
         }
 
-        public Component GetComponentInChildren(Type type)
+        public Component GetComponentInChildren(Type type, bool includeInactive = false)
         {
-            return _gameObject.GetComponentInChildren(type);
+            return _gameObject.GetComponentInChildren(type, includeInactive);
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return _gameObject.GetComponentInChildren<T>();
+            return _gameObject.GetComponentInChildren<T>(includeInactive);
         }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)

@@ -120,15 +120,15 @@ namespace UnityEngine
             return GetComponents(typeof(T)).Cast<T>().ToArray();
         }
 
-        public Component GetComponentInChildren(Type type)
+        public Component GetComponentInChildren(Type type, bool includeInactive = false)
         {
-            var found = GetComponentsInChildren(type, false).FirstOrDefault();
+            var found = GetComponentsInChildren(type, includeInactive).FirstOrDefault();
             return found == null && _placeholder ? GetComponent(type) : found;
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return (T) (object) GetComponentInChildren(typeof(T));
+            return (T) (object) GetComponentInChildren(typeof(T), includeInactive);
         }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)

@@ -37,6 +37,14 @@ namespace haxe.root
 			return index >= 0 && index < length ? __a[index] : null;
 		}
 
+		/// <summary>
+		/// A read without the bounds check, for indexes the caller knows are in the array.
+		/// </summary>
+		public object __unsafe_get(int index)
+		{
+			return __a[index];
+		}
+
 		public object __set(int index, object value)
 		{
 			if (index >= __a.Length)
