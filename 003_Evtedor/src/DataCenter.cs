@@ -1,4 +1,3 @@
-using System;
 using Elravan.Common;
 using Elravan.Server;
 using Evtedor.Chat;
@@ -19,7 +18,7 @@ namespace Evtedor
     /// The client's models and views of the player's world, built once over the shared logic and
     /// handed to the screens.
     /// </summary>
-    public class DataCenter : IDisposable
+    public class DataCenter
     {
         private readonly ISharedLogic _logic;
 
@@ -93,15 +92,6 @@ namespace Evtedor
         public void OnInitializerDone(string sessionId, ProcessingQueue queue)
         {
             Chat.Init(_logic, sessionId);
-        }
-
-        public void Dispose()
-        {
-            MapView.Dispose();
-            LocationView.Dispose();
-            GlobalMapView.Dispose();
-            MapModel.Dispose();
-            PlayerModel.Dispose();
         }
     }
 }
