@@ -17,6 +17,10 @@ namespace Evtedor.Clans
         private List<GameObject> _goodLightShips;
         [SerializeField]
         private List<GameObject> _evilLightShips;
+        [SerializeField]
+        private string[] _heavyShipPrefabs;
+        [SerializeField]
+        private string[] _lightShipPrefabs;
 
         public GameObject GoodHeavyShip
         {
@@ -36,6 +40,18 @@ namespace Evtedor.Clans
         public List<GameObject> EvilLightShips
         {
             get { return _evilLightShips; }
+        }
+
+        /// <summary>Resource ids of the clan ship prefabs; the map uses the first.</summary>
+        public string[] HeavyShipPrefabs
+        {
+            get { return _heavyShipPrefabs; }
+        }
+
+        /// <summary>Resource ids of the member ship prefabs; the map uses the first.</summary>
+        public string[] LightShipPrefabs
+        {
+            get { return _lightShipPrefabs; }
         }
     }
 }

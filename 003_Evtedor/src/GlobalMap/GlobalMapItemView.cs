@@ -24,6 +24,7 @@ namespace Evtedor.GlobalMap
 		protected ITickScheduler 				_tickScheduler;
 		protected GuiManager 					_guiManager;
 		private GameCamera _camera;
+		private GameObject _arrow;
 
 		public event Action<Vector2?> Clicked;
 		public event Action<string, bool> MenuStatusChanged;
@@ -281,6 +282,59 @@ namespace Evtedor.GlobalMap
 		public GlobalMapItem GetModel()
 		{
 			return _model;
+		}
+
+		/// <summary>
+		/// Detaches the view from its model and camera at once; Destroy only takes effect later.
+		/// </summary>
+		public void Dispose()
+		{
+			HideArrow();
+			if (_camera != null)
+				_camera.DragStarted -= OnCameraDragStarted;
+			if (_model != null)
+			{
+				_model.RewardChanged -= OnRewardChanged;
+				_model.PlayerIdChanged -= OnPlayerIdChanged;
+				_model.TakeoverTimeChanged -= OnTakeoverTimeChanged;
+				_dataCenter.PlayerModel.NewResourceTypeAvailable -= OnNewResourceTypeAvailable;
+			}
+		}
+
+		/// <summary>
+		/// The tutorial arrow over the cell; rotation goes to the shader's _Direction as in the
+		/// battle's arrow. One arrow at a time.
+		/// </summary>
+		public void ShowArrow(float rotation)
+		{
+			HideArrow();
+			var prefab = Resources.Load<GameObject>("Prefabs/Tutorial/BuildingTutorialArrow/BuildingTutorialArrow");
+			_arrow = (GameObject)Instantiate(prefab, transform.position, Quaternion.identity);
+			_arrow.transform.SetParent(transform, true);
+			var arrowRenderer = _arrow.GetComponentInChildren<Renderer>();
+			if (arrowRenderer != null)
+				arrowRenderer.material.SetFloat("_Direction", rotation);
+		}
+
+		public void HideArrow()
+		{
+			if (_arrow != null)
+				Destroy(_arrow);
+			_arrow = null;
+		}
+
+		public void Hilight()
+		{
+			var renderHelper = GetComponentInChildren<Fx.RenderHelper>();
+			if (renderHelper != null)
+				renderHelper.AnimateColors(new Color(0f, 0f, 0.3f, 1f), new Color(0.3f, 0.3f, 1f, 1f), 0.7f);
+		}
+
+		public void Unhilight()
+		{
+			var renderHelper = GetComponentInChildren<Fx.RenderHelper>();
+			if (renderHelper != null)
+				renderHelper.SetDefaultMaterial();
 		}
 
 		public void SetBubbleInteractable(bool value)

@@ -14,6 +14,14 @@ namespace Evtedor.Gui
         private RectTransform _globalPersistentContainer = null;
         [SerializeField]
         private RectTransform _globalTemporaryContainer = null;
+        [SerializeField]
+        private RectTransform _persistentContainer = null;
+        [SerializeField]
+        private RectTransform _temporaryContainer = null;
+        [SerializeField]
+        private RectTransform _clanGlobalPersistentContainer = null;
+        [SerializeField]
+        private RectTransform _clanGlobalTemporaryContainer = null;
 
         public static DynamicCanvas Instance { get; private set; }
 
@@ -25,6 +33,26 @@ namespace Evtedor.Gui
         public RectTransform GlobalTemporaryContainer
         {
             get { return _globalTemporaryContainer; }
+        }
+
+        public RectTransform PersistentContainer
+        {
+            get { return _persistentContainer; }
+        }
+
+        public RectTransform TemporaryContainer
+        {
+            get { return _temporaryContainer; }
+        }
+
+        public RectTransform ClanGlobalPersistentContainer
+        {
+            get { return _clanGlobalPersistentContainer; }
+        }
+
+        public RectTransform ClanGlobalTemporaryContainer
+        {
+            get { return _clanGlobalTemporaryContainer; }
         }
 
         /// <summary>The canvas size in canvas units.</summary>
@@ -50,6 +78,7 @@ namespace Evtedor.Gui
         public void UpdatePersistent(LocationMode mode)
         {
             _globalPersistentContainer.gameObject.SetActive(mode == LocationMode.Normal);
+            _persistentContainer.gameObject.SetActive(mode == LocationMode.Normal);
         }
     }
 }

@@ -326,7 +326,7 @@ namespace Evtedor.Models
             Dictionary<int, SquadModel> squads = new Dictionary<int, SquadModel>();
             foreach (var squad in _sharedLogic.Data.self.clanWarSquads[attackNumber])
             {
-                squads[squad.Key] = new SquadModel(_dataCenter.HeroesModel, squad.Value, squad.Key);
+                squads[squad.Key] = new SquadModel(_dataCenter.HeroesModel, squad.Value, squad.Key, null);
             }
             return squads;
         }
@@ -621,6 +621,14 @@ namespace Evtedor.Models
             ExecuteServerCommand(() => _sharedLogic.ServerCommands.CollectFactoryResources(), null);
         }
 
+        /// <summary>
+        /// The research's end time has come: the server finalizes the researched grade.
+        /// </summary>
+        private void OnPerkResearchTick()
+        {
+            ExecuteServerCommand(() => _sharedLogic.ServerCommands.FinalizeResearchPerkGrade(), null);
+        }
+
         public void SpeedupClanMapItemState(int mapItemId, double speedupValue)
         {
             ExecuteServerCommand(() => _sharedLogic.ServerCommands.SpeedupClanMapItemState(mapItemId, speedupValue), null);
@@ -815,7 +823,7 @@ namespace Evtedor.Models
             }
             else
             {
-                desc = Locale.TryGet("speedup_dialog_desc", speedupValue.MsToFormatedString(false, false), _dataCenter.PlayerModel.GetResource("real"));
+                desc = Locale.TryGet("speedup_dialog_desc", Converter.MsToFormatedString(speedupValue, false, false), _dataCenter.PlayerModel.GetResource("real"));
             }
 
             SpeedupDialog.Show(_guiManager, Locale.TryGet("speedup_dialog_title"), desc, price, null, onSpeedUpClanResearch);

@@ -21,14 +21,14 @@ namespace Evtedor.Models
         private int _mapHeight;
         private int _zeroX;
         private int _zeroY;
-        private lanvetor.evtedor.vector.Vector[] _contour;
+        private evtedor.lanvetor.commonTypes.Vector[] _contour;
         private byte[,] _worldMap;
 
 		public Texture2D Bitmap { get; private set; }
 
         public Bounds Bounds { get; private set; }
 		
-        public ObstaclesController(lanvetor.evtedor.vector.Vector[] contour)
+        public ObstaclesController(evtedor.lanvetor.commonTypes.Vector[] contour)
         {
             var min = new Vector3(LinqAlternatives.SelectMin(contour, vertex => vertex.x),
                 0,
@@ -120,7 +120,7 @@ namespace Evtedor.Models
         /// contour in one winding direction; the +1 shifts by edge direction choose which corner of
         /// the cell is tested.
         /// </summary>
-        private bool IsInContour(int x, int y, lanvetor.evtedor.vector.Vector[] contour)
+        private bool IsInContour(int x, int y, evtedor.lanvetor.commonTypes.Vector[] contour)
         {
             int count = contour.Length;
             for (int t = 0; t < count; t++)
@@ -179,6 +179,32 @@ namespace Evtedor.Models
             }
 			// The index has no bounds check, so a point outside the map throws.
 			return _worldMap[realx, realy] >= size;
+        }
+
+        /// <summary>
+        /// Finds the free size x size square whose corner lies nearest to the world point (x, y);
+        /// false when no square of that size is free.
+        /// </summary>
+        public bool GetNearestFreeRect(int x, int y, int size, out Vector2 rectPos)
+        {
+            rectPos = Vector2.zero;
+            int bestDistance = int.MaxValue;
+            for (int i = 0; i < _mapWidth; i++)
+            {
+                for (int j = 0; j < _mapHeight; j++)
+                {
+                    if (_worldMap[i, j] < size)
+                        continue;
+                    int dx = i - _zeroX - x;
+                    int dy = j - _zeroY - y;
+                    if (dx * dx + dy * dy < bestDistance)
+                    {
+                        bestDistance = dx * dx + dy * dy;
+                        rectPos = new Vector2(i - _zeroX, j - _zeroY);
+                    }
+                }
+            }
+            return bestDistance != int.MaxValue;
         }
 
         /// <summary>

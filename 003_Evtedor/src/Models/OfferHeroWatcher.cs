@@ -32,14 +32,16 @@ namespace Evtedor.Models
             _logic.OfferHeroAdded += OnAddedHero;
         }
 
-        private void OnAddedHero(string heroId, modules_ChestsModule_OpenChestResult result)
+        private void OnAddedHero(string heroId, lanvetor.evtedor.gameData.OpenChestResult result)
         {
             // With no main screen there is nowhere to animate, so the offer is dropped.
             if (_guiManager.TryGet<ScreenMain>() == null)
             {
                 return;
             }
-            _queue.Add(new OpenChestTask(_logic, _guiManager, _dataCenter, new[] {result}));
+            var task = new OpenChestTask(_logic, _guiManager, _dataCenter);
+            task.InitShowPackResult(heroId, new[] {result});
+            _queue.Add(task);
             _queue.Start();
         }
     }

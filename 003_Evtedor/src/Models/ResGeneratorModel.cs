@@ -82,7 +82,7 @@ namespace Evtedor.Models
                     // A null resourceId means the skill applies to every produced resource.
                     if (incDef.resourceId != null && incDef.resourceId != res) continue;
                     int result = hero.fusionCounter ?? 0;
-                    incValue = _sharedLogic.Queries.CalculateSkillPower(skillId, result);
+                    incValue = (float)_sharedLogic.Queries.CalculateSkillPower(skillId, result);
                     if (!inc.ContainsKey(res))
                     {
                         inc[res] = incValue;

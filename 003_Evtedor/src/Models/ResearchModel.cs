@@ -308,6 +308,27 @@ namespace Evtedor.Models
             return false;
         }
 
+        public bool TrySpeedUpUpgrade()
+        {
+            return this.TryDo(this._logic.Commands.SpeedUpUnitUpgrade, this._units)
+                || this.TryDo(this._logic.Commands.SpeedUpActionUpgrade, this._actions)
+                || this.TryDo(this._logic.Commands.SpeedUpMineUpgrade, this._mines);
+        }
+
+        public bool TryAbortUpgrade()
+        {
+            return this.TryDo(this._logic.Commands.AbortUnitUpgrade, this._units)
+                || this.TryDo(this._logic.Commands.AbortActionUpgrade, this._actions)
+                || this.TryDo(this._logic.Commands.AbortMineUpgrade, this._mines);
+        }
+
+        public bool TryFinishUpgrade()
+        {
+            return this.TryDo(this._logic.Commands.FinishUnitUpgrade, this._units)
+                || this.TryDo(this._logic.Commands.FinishActionUpgrade, this._actions)
+                || this.TryDo(this._logic.Commands.FinishMineUpgrade, this._mines);
+        }
+
         /// <summary>
         /// Works on a copy of the dispatching dictionary, which later ItemChanged events keep
         /// current. A null collection leaves the previous copy in place.

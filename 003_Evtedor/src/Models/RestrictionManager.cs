@@ -121,7 +121,7 @@ namespace Evtedor.Models
 
             // A required state is compared only after the cell is known to be open, so GetOpenCell
             // is reached for open cells only.
-            if (restriction.openCell.state != null && restriction.openCell.state != this._globalMapModel.GetOpenCell(restriction.openCell.id).State.id)
+            if (restriction.openCell.state != null && restriction.openCell.state != ((KeyMapItem)this._globalMapModel.GetOpenCell(restriction.openCell.id)).State.id)
             {
                 return false;
             }

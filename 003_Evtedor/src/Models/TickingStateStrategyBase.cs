@@ -56,7 +56,7 @@ namespace Evtedor.Models
 
         public virtual long GetEndTime()
         {
-            return _model.State.endTime;
+            return (long)_model.State.endTime;
         }
 
         private void Reinit()

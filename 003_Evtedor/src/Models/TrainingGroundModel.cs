@@ -12,6 +12,7 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using evtedor.battle;
 using Elravan.Server;
+using UnitDef = lanvetor.evtedor.defData.UnitDef;
 
 namespace Evtedor.Models
 {
@@ -75,7 +76,7 @@ namespace Evtedor.Models
 
 		public int CalculateCapacity()
 		{
-			var perkCapacity = (int) _mapItemLocation.GetPerksValue("TrainingGroundCapacity", (MapObjectStats) null);
+			var perkCapacity = (int) _mapItemLocation.GetPerksValue("TrainingGroundCapacity", (string) null);
 			// A ground under construction holds nothing; otherwise the perk bonus adds to the
 			// level capacity.
 			return State.stateId == "building" ? 0 : LevelDef.capacity + perkCapacity;
@@ -249,7 +250,7 @@ namespace Evtedor.Models
 		protected override void AddInfoDetailsItems(List<ItemDetailsEntry> list,
 		                                            List<KeyValuePair<string, MapObjectStats>> affectingHeroStats, MapObjectStats clanStats)
 		{
-			var perkCapacity = (int) _mapItemLocation.GetPerksValue("TrainingGroundCapacity", (MapObjectStats) null);
+			var perkCapacity = (int) _mapItemLocation.GetPerksValue("TrainingGroundCapacity", (string) null);
 			InfoDetailsIncreaseData increase = null;
 			if (perkCapacity > 0)
 			{

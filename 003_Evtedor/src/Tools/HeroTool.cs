@@ -114,6 +114,18 @@ namespace Evtedor.Tools
         }
         
         /// <summary>
+        /// The move gizmo spans the hero place's footprint.
+        /// </summary>
+        private void OnMoveEffectCreated(GameObject effectObject)
+        {
+            MoveEffect moveEffect = effectObject.GetComponent<MoveEffect>();
+            if (moveEffect != null)
+            {
+                moveEffect.SetSize(_def.size);
+            }
+        }
+
+        /// <summary>
         /// The ring runs from 0 to the skill radius, so it shows exactly the area that
         /// getItemsInRadius searches.
         /// </summary>

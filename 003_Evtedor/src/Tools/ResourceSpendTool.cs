@@ -36,13 +36,13 @@ namespace Evtedor.Tools
         /// Convenience overload for a single cost.
         /// </summary>
         public ResourceSpendTool(PlayerResources cost, GuiManager guiManager, PlayerResources resources,
-            Func<PlayerResources, PlayerResources> query)
+            Func<PlayerResources, PlayerResources> query = null)
             : this(new[] { cost }, guiManager, resources, query)
         {
         }
 
         public ResourceSpendTool(PlayerResources[] costs, GuiManager guiManager, PlayerResources resources,
-            Func<PlayerResources, PlayerResources> query)
+            Func<PlayerResources, PlayerResources> query = null)
         {
             _costs = costs;
             _guiManager = guiManager;
@@ -104,7 +104,7 @@ namespace Evtedor.Tools
         /// Must run before InitDialog. _sumCost keeps adding up, so each call adds the speed-up and
         /// deficit costs again. mapModel is required when checkBuilders is true.
         /// </summary>
-        public bool Validate(bool checkBuilders, MapModel mapModel = null)
+        public bool Validate(bool checkBuilders = false, MapModel mapModel = null)
         {
             if (!checkBuilders)
             {

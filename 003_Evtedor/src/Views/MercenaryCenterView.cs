@@ -69,7 +69,7 @@ namespace Evtedor.Views
 
 		private void OnBoostHero()
 		{
-			_guiManager.Show<BoostHeroDialog>().Init();
+			_guiManager.Show<BoostHeroDialog>().Init(null);
 		}
 
 		public override void SwitchState(bool clear = false)

@@ -103,7 +103,7 @@ namespace Evtedor.Views
             {
                 // The first tick fires once one unit has accrued, after an hour divided by the max
                 // rate. Rate 120 per hour: 3,600,000 / 120 = 30,000 ms after the state start.
-                long tickTime = _model.State.startTime + Constant.HourMilliseconds / _model.GetMaxRate();
+                long tickTime = (long)_model.State.startTime + Constant.HourMilliseconds / _model.GetMaxRate();
                 _resourceEffectTick = _tickScheduler.AddAt(tickTime);
                 _resourceEffectTick.Complete += OnResourceCollectAvailable;
             }

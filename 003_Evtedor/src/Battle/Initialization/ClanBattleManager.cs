@@ -380,11 +380,11 @@ namespace Evtedor.Battle.Initialization
 
                 if (result.victory)
                 {
-                    dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, clanWarData);
+                    dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, clanWarData, false);
                 }
                 else
                 {
-                    dialog.InitClanDefeat(losses, _currentSquads);
+                    dialog.InitClanDefeat(losses, _currentSquads, false);
                 }
             }
             else

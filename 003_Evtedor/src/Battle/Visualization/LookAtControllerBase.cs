@@ -48,6 +48,12 @@ namespace Evtedor.Battle.Visualization
             _targetAngle = CurrentAngle + angle;
         }
 
+        /// <summary>Keeps the current angle from now on, as in a preview.</summary>
+        public void StopRotation()
+        {
+            enabled = false;
+        }
+
         protected virtual void Update()
         {
             if (_rotationPoint == null)

@@ -83,7 +83,7 @@ namespace Evtedor.Common.Tasks
       if (cellId == null)
         return _logic.Data.self.primaryLocation;
       
-      var cellOwner = IsCellNpc(_cellId) ? CellOwner.npc : CellOwner.player;
+      var cellOwner = IsCellNpc(_cellId) ? CellOwner.Npc : CellOwner.Player;
       return _logic.Defs.globalMap.cells[cellId].location[cellOwner.ToString().ToLowerInvariant()];
     }
 

@@ -17,6 +17,9 @@ namespace Evtedor.Mellano.Events
         [JsonName("base_level")]
         public int BaseLevel { get; set; }
 
+        [JsonName("base_defense")]
+        public int BaseDefenseValue { get; set; }
+
         [JsonName("if_clan_base")]
         public bool IsClanBase { get; set; }
     }

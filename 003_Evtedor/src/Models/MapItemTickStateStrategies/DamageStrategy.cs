@@ -88,7 +88,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
 		public int GetElapsedTime()
 		{
 			var currentServerTime = _logic.TimeProvider.GetTime();
-			long endTime = _model.DamageState.endTime - _duration;
+			long endTime = (long)_model.DamageState.endTime - _duration;
 			return (int)(currentServerTime - endTime);
 		}
 

@@ -49,7 +49,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
 
         public override long GetEndTime()
         {
-            return _logic.Clan.perkGradeResearch.endTime;
+            return (long)_logic.Clan.perkGradeResearch.endTime;
         }
     }
 }

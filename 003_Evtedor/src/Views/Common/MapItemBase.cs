@@ -162,6 +162,13 @@ namespace Evtedor.Views.Common
             MenuManager.InitButtons(buttons);
         }
 
+        /// <summary>Rebuilds the menu's buttons and shows it again if this item is selected.</summary>
+        protected void InitAndShowMenu()
+        {
+            InitMenuButtons();
+            ShowMenu(IsThisSelected);
+        }
+
         protected virtual void ShowMenu(bool show)
         {
             if (MenuManager != null)

@@ -368,7 +368,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			// short.
 			if (tool.Validate(true, _dataCenter.MapModel))
 			{
-				_model.Upgrade();
+				_model.Upgrade(false, false);
 			}
 			else
 			{
