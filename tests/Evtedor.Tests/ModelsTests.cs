@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Text;
 using Evtedor.Mellano.Events;
+using Evtedor.Models;
 using Evtedor.Social;
 using JsonFx.Json;
+using UnityEngine;
 using Xunit;
 
 namespace Evtedor.Tests
@@ -37,6 +39,21 @@ namespace Evtedor.Tests
 
             Assert.Equal("http://127.0.0.1:8090/cdn/files/facebook/level_up.3.jpeg", provider.GetAssetUri("facebook/level_up.jpeg"));
             Assert.Null(provider.GetAssetUri("facebook/default.jpeg"));
+        }
+
+        [Fact]
+        public void TheNearestFreeRectIsTheClosestCornerWhoseSquareIsClearAndNoneWhenNothingFits()
+        {
+            var contour = System.Array.ConvertAll(
+                new[] { "{\"x\":0,\"y\":0}", "{\"x\":0,\"y\":10}", "{\"x\":10,\"y\":10}", "{\"x\":10,\"y\":0}" },
+                json => new evtedor.lanvetor.commonTypes.Vector(haxe.Json.parse(json)));
+            var obstacles = new ObstaclesController(contour);
+            obstacles.AddItemToWorldMap(new Vector2(5, 5), 2, false);
+
+            Vector2 rect;
+            Assert.True(obstacles.GetNearestFreeRect(5, 5, 2, out rect));
+            Assert.Equal(new Vector2(3, 5), rect);
+            Assert.False(obstacles.GetNearestFreeRect(5, 5, 11, out rect));
         }
     }
 }
