@@ -51,6 +51,14 @@ namespace Evtedor.Models
             get { return _state != null && _state.lastCompleteLevel > LastLevel; }
         }
 
+        /// <summary>
+        /// When the last reward came; 0 when none has.
+        /// </summary>
+        public double RewardTime
+        {
+            get { return _state != null ? _state.lastRewardTime.GetValueOrDefault() : 0; }
+        }
+
         public bool Complete
         {
             get { return LastLevel >= Levels.Length - 1; }
