@@ -63,6 +63,8 @@ public class AdsManager
     public event Action OnAdClosedEvent = () => { };
 
     Action _actionAfterShowing;
+    string _rewardedContentOptionId;
+    const string RandomPrizeKey = "RandomPrizeRewardInView";
 
 
     public AdsManager()
@@ -275,6 +277,7 @@ public class AdsManager
 
         // Uses the args of the most recent ShowVideoAd call, which may be null.
         _sharedLogic.Commands.RewardAdReward(adContentOption.id, _lastAdArgs);
+        _rewardedContentOptionId = adContentOption.id;
         OnRewardEven(adContentOption.id);
 
         // Options without "reward_text" grant the reward silently, with no warning shown.
@@ -291,6 +294,67 @@ public class AdsManager
         e.Revenue = adContentOption.revenue;
         MellanoStats.SendEvent(e);
         TrackingSystem.Instance.AdWatched (adContentOption.id, adContentOption.placementType, adContentOption.adProvider, adContentOption.revenue);
+    }
+
+    /// <summary>
+    /// An option that gives no resource gives the video offer's prize pack the view count points
+    /// at; counts past the end take the last pack. Null for other options or with no packs.
+    /// </summary>
+    private string GetPrizePackName(string adContentOptionId)
+    {
+        string[] packs = _dataCenter.Defs.videoOfferPrizePacks;
+        AdContentOptionDef option = Array.Find(_dataCenter.Defs.ads.adContentOptions, item => item.id == adContentOptionId);
+        if (option == null || !string.IsNullOrEmpty(option.rewardResource) || packs == null || packs.Length == 0)
+        {
+            return null;
+        }
+        int index = _sharedLogic.Data.self.videoOffersViewCount.GetValueOrDefault();
+        return packs[Math.Min(index, packs.Length - 1)];
+    }
+
+    /// <summary>
+    /// Draws the option's pack once, so the prizes are known before the ad is watched.
+    /// </summary>
+    public void TryPreprocessRewards(string adContentOptionId)
+    {
+        string packName = GetPrizePackName(adContentOptionId);
+        if (packName != null && (_sharedLogic.Data.self.preprocessedPrizes == null || !_sharedLogic.Data.self.preprocessedPrizes.ContainsKey(packName)))
+        {
+            _sharedLogic.Commands.PreprocessPrizePack(packName);
+        }
+    }
+
+    public PrizePackDef GetPrizePack(string adContentOptionId)
+    {
+        string packName = GetPrizePackName(adContentOptionId);
+        return packName == null ? null : _sharedLogic.Queries.GetPrizePack(packName);
+    }
+
+    /// <summary>
+    /// A prize from fromIndex (inclusive) to the pack's end. The roll is kept in PlayerPrefs, so
+    /// the same prize is shown across reopenings until the reward is claimed.
+    /// </summary>
+    public PrizeDef GetRandomPrizeFromPack(int fromIndex, string adContentOptionId)
+    {
+        PrizeDef[] prizes = GetPrizePack(adContentOptionId).prizes;
+        int index = PlayerPrefs.GetInt(RandomPrizeKey, -1);
+        if (index < fromIndex || index >= prizes.Length)
+        {
+            index = UnityEngine.Random.Range(fromIndex, prizes.Length);
+            PlayerPrefs.SetInt(RandomPrizeKey, index);
+            PlayerPrefs.Save();
+        }
+        return prizes[index];
+    }
+
+    /// <summary>
+    /// Takes the prizes the last watched ad gave, and lets the next view roll a new prize.
+    /// </summary>
+    public void ClaimReward()
+    {
+        _sharedLogic.Commands.ReceiveVideoOfferReward(_rewardedContentOptionId);
+        PlayerPrefs.DeleteKey(RandomPrizeKey);
+        PlayerPrefs.Save();
     }
 
     private void OnAdClosed(AdContentOptionDef adContentOption)

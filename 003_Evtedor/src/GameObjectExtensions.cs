@@ -53,6 +53,16 @@ public static class GameObjectExtensions
 		return InstantiateInParent<T>(prefab, parent.transform, saveOffests);
 	}
 
+	public static GameObject InstantiateInParent(this Transform parent, GameObject prefab, bool saveOffests = false)
+	{
+		return InstantiateInParent(prefab, parent, saveOffests);
+	}
+
+	public static T InstantiateInParent<T>(this Transform parent, GameObject prefab, bool saveOffests = false) where T : MonoBehaviour
+	{
+		return InstantiateInParent<T>(prefab, parent, saveOffests);
+	}
+
     public static void InitializeParent(this Transform transform, Transform parent)
     {
         transform.SetParent(parent);
@@ -87,5 +97,15 @@ public static class GameObjectExtensions
     {
         // Null when the object has a plain Transform.
         return gameObject.transform as RectTransform;
+    }
+
+    public static RectTransform RectTransform(this Component component)
+    {
+        return component.transform as RectTransform;
+    }
+
+    public static RectTransform GetRectTransform(this Transform transform)
+    {
+        return transform as RectTransform;
     }
 }

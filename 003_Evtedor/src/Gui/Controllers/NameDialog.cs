@@ -107,7 +107,7 @@ namespace Evtedor.Gui.Controllers
                 return;
             }
 
-            _logic.Commands.SetPlayerName(CurrentName);
+            _logic.Commands.SetPlayerName(CurrentName, false);
             Close();
         }
         

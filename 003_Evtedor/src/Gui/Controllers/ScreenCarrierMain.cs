@@ -537,7 +537,7 @@ namespace Evtedor.Gui.Controllers
             else
             {
                 closePosition = -width;
-                _battleReportsPanel.Unselect();
+                _battleReportsPanel.UnselectAll();
 
                 onAnimationFinish = () =>
                 {

@@ -157,7 +157,7 @@ namespace Evtedor.Gui.Controllers {
             _isValuesInited = true;
         }
 
-        public void SetPreviewMode(bool isPreview, string name, int? level, int? rating, Sprite sprite) {
+        public void SetPreviewMode(bool isPreview, string name = null, int? level = null, int? rating = null, Sprite sprite = null) {
             InitName(!isPreview ? _dataCenter.PlayerModel.Name : name);
             if(!isPreview) {
                 _levelButton.enabled = true;
@@ -645,7 +645,7 @@ namespace Evtedor.Gui.Controllers {
         private int GetResourceRate(string type) {
             int count = 0;
             if(_logic.Data.self.resourcesRate != null && _logic.Data.self.resourcesRate.ContainsKey(type)) {
-                count = _logic.Data.self.resourcesRate[type];
+                count = (int)_logic.Data.self.resourcesRate[type];
             }
 
             var percents = new Dictionary<string, double>();
@@ -728,7 +728,7 @@ namespace Evtedor.Gui.Controllers {
                 }
             } else {
                 destinationPosX = -deltaWidth;
-                _battleReportsPanel.Unselect();
+                _battleReportsPanel.UnselectAll();
                 onFinishAnimationAction = () => {
                     _battleReportsCoroutine = null;
                     Destroy(_battleReportsPanel.gameObject);

@@ -317,7 +317,7 @@ namespace Evtedor.Gui.Controllers
             {
                 var part = _heroPartItemPrefab.InstantiateInParent(container);
                 var icon = _heroPartIconPrefab.InstantiateInParent<HeroPartIcon>(part.transform.FindChild("Container"));
-                icon.SetIcon(heroes[i].smallIcon);
+                icon.SetIcon(heroes[i].smallIcon, null);
                 slots--;
             }
         }

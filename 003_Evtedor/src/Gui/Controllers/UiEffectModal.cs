@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Social;
 using Elravan.Common;
 using Evtedor.SharedLogic;

@@ -52,7 +52,7 @@ namespace Evtedor.Gui.Controllers
                             {
                                 // The second argument is the inverse of "enough", so it is true
                                 // when resources fall short.
-                                trainingGround.RecruitUnits(unitDefId, !enough, playAnims: false);
+                                trainingGround.RecruitUnits(unitDefId, !enough, false);
                                 Back();
                             };
                         }
@@ -63,7 +63,7 @@ namespace Evtedor.Gui.Controllers
                     }
                     else
                     {
-                        trainingGround.RecruitUnits(unitDefId, !enough, playAnims: false);
+                        trainingGround.RecruitUnits(unitDefId, !enough, false);
                         Back();
                     }
                 };

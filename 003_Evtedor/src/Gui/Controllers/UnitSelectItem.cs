@@ -67,7 +67,7 @@ namespace Evtedor.Gui.Controllers
 
             // InitCommon sets _dataCenter and _cost, which the lines below read, so it must run
             // first.
-            InitCommon(guiManager, dataCenter, unitDefId, def, trainingGround.CalculateUnitRecruitCost(unitDefId), unitSpace);
+            InitCommon(guiManager, dataCenter, unitDefId, def, trainingGround.CalculateUnitRecruitCost(unitDefId, false), unitSpace);
 
             int level = _dataCenter.ResearchModel.GetUnitLevel(unitDefId);
        

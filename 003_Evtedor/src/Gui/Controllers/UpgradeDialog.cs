@@ -139,7 +139,7 @@ namespace Evtedor.Gui.Controllers
             }
 
 
-            InitializeDetails(model.GetDetailsInfo());
+            InitializeDetails(model.GetDetailsInfo(isUpgradable));
 
             // Upgradable items preview the idle prefab of the next level. This needs levels[Level
             // + 1] to exist whenever IsUpgradable is true.

@@ -140,7 +140,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens {
         }
 
         protected virtual int GetWinRating () {
-            return _logic.Queries.GetWinRating ();
+            return _logic.Queries.GetWinRating (null);
         }
 
         protected virtual PlayerResources GetTotalResources () {
