@@ -13,6 +13,9 @@ namespace lanvetor.evtedor.defData {
 			if (( global::haxe.root.Reflect.hasField(value, "academyLevel") )) {
 				this._academyLevel = (( (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(((object) (value) ), "academyLevel", 777664504, true))) ));
 			}
+			if (( global::haxe.root.Reflect.hasField(value, "clanLevel") )) {
+				this._clanLevel = (( (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(((object) (value) ), "clanLevel", 1998058958, true))) ));
+			}
 			if (( global::haxe.root.Reflect.hasField(value, "headquarterLevel") )) {
 				this._headquarterLevel = (( (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(((object) (value) ), "headquarterLevel", 1504061144, true))) ));
 			}
@@ -36,6 +39,8 @@ namespace lanvetor.evtedor.defData {
 		}
 		
 		protected global::System.Nullable<int> _academyLevel;
+		
+		protected global::System.Nullable<int> _clanLevel;
 		
 		protected global::System.Nullable<int> _headquarterLevel;
 		
@@ -79,6 +84,12 @@ namespace lanvetor.evtedor.defData {
 			}
 		}
 		
+		public global::System.Nullable<int> clanLevel {
+			get {
+				return this._get_clanLevel();
+			}
+		}
+		
 		public global::System.Nullable<int> headquarterLevel {
 			get {
 				return this._get_headquarterLevel();
@@ -113,6 +124,11 @@ namespace lanvetor.evtedor.defData {
 		
 		protected string _get_moreExpensiveIapBought() {
 			return this._moreExpensiveIapBought;
+		}
+		
+		
+		protected global::System.Nullable<int> _get_clanLevel() {
+			return this._clanLevel;
 		}
 		
 		

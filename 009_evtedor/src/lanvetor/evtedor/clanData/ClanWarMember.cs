@@ -20,6 +20,10 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<int?> winsCountChanged;
 
+		public event Action<int> orderIdChanged;
+
+		public event Action<int> pointsChanged;
+
 		public DispatchingDictionary<string, int, int?> attacksLeft
 		{
 			get
@@ -60,6 +64,22 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
+		public int orderId
+		{
+			get
+			{
+				return this._get_orderId();
+			}
+		}
+
+		public int points
+		{
+			get
+			{
+				return this._get_points();
+			}
+		}
+
 		protected DispatchingDictionary<string, int, int?> _attacksLeft;
 
 		protected int? _successfullDefenceCount;
@@ -69,6 +89,10 @@ namespace lanvetor.evtedor.clanData
 		protected int _warDamage;
 
 		protected int? _winsCount;
+
+		protected int _orderId;
+
+		protected int _points;
 
 		public ClanWarMember(object value)
 		{
@@ -88,6 +112,14 @@ namespace lanvetor.evtedor.clanData
 			if (haxe.root.Reflect.hasField(value, "winsCount"))
 			{
 				this._winsCount = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "winsCount", 985454712, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "orderId"))
+			{
+				this._orderId = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "orderId", 1940451337, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "points"))
+			{
+				this._points = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "points", 1999508003, true));
 			}
 		}
 
@@ -114,6 +146,16 @@ namespace lanvetor.evtedor.clanData
 		protected int? _get_winsCount()
 		{
 			return this._winsCount;
+		}
+
+		protected int _get_orderId()
+		{
+			return this._orderId;
+		}
+
+		protected int _get_points()
+		{
+			return this._points;
 		}
 
 		/// <summary>
@@ -225,6 +267,46 @@ namespace lanvetor.evtedor.clanData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: winsCount");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "orderId" :
+			    {
+			        if (!cond)
+			        {
+			            this._orderId = haxe.lang.Runtime.toInt(value);
+			            if (this.orderIdChanged != null)
+			            {
+			                this.orderIdChanged(this._orderId);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: orderId");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "points" :
+			    {
+			        if (!cond)
+			        {
+			            this._points = haxe.lang.Runtime.toInt(value);
+			            if (this.pointsChanged != null)
+			            {
+			                this.pointsChanged(this._points);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: points");
 			        }
 			        
 			        break;

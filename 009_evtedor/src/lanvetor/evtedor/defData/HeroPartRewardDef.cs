@@ -17,6 +17,10 @@ namespace lanvetor.evtedor.defData
                 this._heroId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "heroId", ((int) (138734197) ), true));
                 this._max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", ((int) (5442212) ), true) )) ;
                 this._min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", ((int) (5443986) ), true) )) ;
+                // A daily quest's reward gives a fixed amount of parts.
+                if (global::haxe.root.Reflect.hasField(value, "amount")) {
+                    this._amount = ((int) (global::haxe.lang.Runtime.getField_f(value, "amount", ((int) (1426264536) ), true) )) ;
+                }
             }
         }
         
@@ -51,6 +55,17 @@ namespace lanvetor.evtedor.defData
             get {
                 unchecked {
                     return this._get_min();
+                }
+            }
+            
+        }
+        
+        protected int _amount = default(int);
+        
+        public int amount {
+            get {
+                unchecked {
+                    return this._amount;
                 }
             }
             

@@ -2,14 +2,14 @@ namespace lanvetor.evtedor.gameData
 {
 	/// <summary>
 	/// Hero parts a reward gave the player: the hero, how many parts, and whether they make the whole
-	/// hero. The commands' result (evtedor.lanvetor.commonTypes.modules_HeroesModule_AddHeroPartsClientResult)
-	/// adds what became of them.
+	/// hero, and, in a command's result (a chest opened, a reward taken), what became of them.
 	/// </summary>
 	public class AddHeroPartsClientResult
 	{
 		protected int _amount;
 		protected string _heroId;
 		protected bool _wholeHero;
+		protected global::evtedor.lanvetor.commonTypes.modules_HeroesModule_AddHeroPartsClientResult_result _result;
 		/// <summary>
 		/// The three fields are read without presence checks.
 		/// </summary>
@@ -20,6 +20,18 @@ namespace lanvetor.evtedor.gameData
 			// toBool coerces the loose value, and what an absent field gives depends on the Haxe
 			// runtime.
 			this._wholeHero = haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "wholeHero", 1483513041, true));
+			// What became of the parts (added, fused) comes with a command's result only.
+			if (haxe.root.Reflect.hasField(value, "result"))
+			{
+				this._result = new global::evtedor.lanvetor.commonTypes.modules_HeroesModule_AddHeroPartsClientResult_result(haxe.lang.Runtime.getField(value, "result", 142895325, true));
+			}
+		}
+		public global::evtedor.lanvetor.commonTypes.modules_HeroesModule_AddHeroPartsClientResult_result result
+		{
+			get
+			{
+				return this._result;
+			}
 		}
 		public bool wholeHero
 		{

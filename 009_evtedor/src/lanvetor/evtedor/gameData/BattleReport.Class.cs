@@ -58,6 +58,20 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<string> victimNameChanged;
 
+		public event Action<int?> aggressorExpChanged;
+
+		public event Action<int?> aggressorLogoChanged;
+
+		public event Action<int?> aggressorMembersCountChanged;
+
+		public event Action<BattleRewardAtStake> battleRewardChanged;
+
+		public event Action<ClanWarInfo> clanWarInfo1Changed;
+
+		public event Action<ClanWarInfo> clanWarInfo2Changed;
+
+		public event Action<SquadReport[]> squadsChanged;
+
 		public DispatchingDictionary<string, int, int?> achieveResources
 		{
 			get
@@ -250,6 +264,62 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public int? aggressorExp
+		{
+			get
+			{
+				return this._get_aggressorExp();
+			}
+		}
+
+		public int? aggressorLogo
+		{
+			get
+			{
+				return this._get_aggressorLogo();
+			}
+		}
+
+		public int? aggressorMembersCount
+		{
+			get
+			{
+				return this._get_aggressorMembersCount();
+			}
+		}
+
+		public BattleRewardAtStake battleReward
+		{
+			get
+			{
+				return this._get_battleReward();
+			}
+		}
+
+		public ClanWarInfo clanWarInfo1
+		{
+			get
+			{
+				return this._get_clanWarInfo1();
+			}
+		}
+
+		public ClanWarInfo clanWarInfo2
+		{
+			get
+			{
+				return this._get_clanWarInfo2();
+			}
+		}
+
+		public SquadReport[] squads
+		{
+			get
+			{
+				return this._get_squads();
+			}
+		}
+
 		protected DispatchingDictionary<string, int, int?> _achieveResources;
 
 		protected string _aggressorClanId;
@@ -297,6 +367,20 @@ namespace lanvetor.evtedor.gameData
 		protected string _type;
 
 		protected string _victimName;
+
+		protected int? _aggressorExp;
+
+		protected int? _aggressorLogo;
+
+		protected int? _aggressorMembersCount;
+
+		protected BattleRewardAtStake _battleReward;
+
+		protected ClanWarInfo _clanWarInfo1;
+
+		protected ClanWarInfo _clanWarInfo2;
+
+		protected SquadReport[] _squads;
 
 		public BattleReport(object value)
 		{
@@ -377,6 +461,34 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "victimName"))
 			{
 				this._victimName = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "victimName", 261226483, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "aggressorExp"))
+			{
+				this._aggressorExp = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "aggressorExp", 2140931686, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "aggressorLogo"))
+			{
+				this._aggressorLogo = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "aggressorLogo", 763573634, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "aggressorMembersCount"))
+			{
+				this._aggressorMembersCount = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "aggressorMembersCount", 1953782349, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "battleReward"))
+			{
+				this._battleReward = new BattleRewardAtStake(haxe.lang.Runtime.getField(value, "battleReward", 2141130439, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanWarInfo1"))
+			{
+				this._clanWarInfo1 = new ClanWarInfo(haxe.lang.Runtime.getField(value, "clanWarInfo1", 1653125041, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanWarInfo2"))
+			{
+				this._clanWarInfo2 = new ClanWarInfo(haxe.lang.Runtime.getField(value, "clanWarInfo2", 1653125042, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "squads"))
+			{
+				this._squads = TypedArray.Of(haxe.lang.Runtime.getField(value, "squads", 1492251769, true), (object v) => new SquadReport(v));
 			}
 		}
 
@@ -498,6 +610,41 @@ namespace lanvetor.evtedor.gameData
 		protected string _get_victimName()
 		{
 			return this._victimName;
+		}
+
+		protected int? _get_aggressorExp()
+		{
+			return this._aggressorExp;
+		}
+
+		protected int? _get_aggressorLogo()
+		{
+			return this._aggressorLogo;
+		}
+
+		protected int? _get_aggressorMembersCount()
+		{
+			return this._aggressorMembersCount;
+		}
+
+		protected BattleRewardAtStake _get_battleReward()
+		{
+			return this._battleReward;
+		}
+
+		protected ClanWarInfo _get_clanWarInfo1()
+		{
+			return this._clanWarInfo1;
+		}
+
+		protected ClanWarInfo _get_clanWarInfo2()
+		{
+			return this._clanWarInfo2;
+		}
+
+		protected SquadReport[] _get_squads()
+		{
+			return this._squads;
 		}
 
 		/// <summary>
@@ -994,6 +1141,161 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: victimName");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "aggressorExp" :
+			    {
+			        if (!cond)
+			        {
+			            this._aggressorExp = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            if (this.aggressorExpChanged != null)
+			            {
+			                this.aggressorExpChanged(this._aggressorExp);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: aggressorExp");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "aggressorLogo" :
+			    {
+			        if (!cond)
+			        {
+			            this._aggressorLogo = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            if (this.aggressorLogoChanged != null)
+			            {
+			                this.aggressorLogoChanged(this._aggressorLogo);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: aggressorLogo");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "aggressorMembersCount" :
+			    {
+			        if (!cond)
+			        {
+			            this._aggressorMembersCount = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            if (this.aggressorMembersCountChanged != null)
+			            {
+			                this.aggressorMembersCountChanged(this._aggressorMembersCount);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: aggressorMembersCount");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "battleReward" :
+			    {
+			        if (!cond)
+			        {
+			            this._battleReward = (value == null) ? null : new BattleRewardAtStake(value);
+			            if (this.battleRewardChanged != null)
+			            {
+			                this.battleRewardChanged(this._battleReward);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._battleReward == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: battleReward");
+			            }
+			            
+			            return this._battleReward.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanWarInfo1" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanWarInfo1 = (value == null) ? null : new ClanWarInfo(value);
+			            if (this.clanWarInfo1Changed != null)
+			            {
+			                this.clanWarInfo1Changed(this._clanWarInfo1);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._clanWarInfo1 == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: clanWarInfo1");
+			            }
+			            
+			            return this._clanWarInfo1.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanWarInfo2" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanWarInfo2 = (value == null) ? null : new ClanWarInfo(value);
+			            if (this.clanWarInfo2Changed != null)
+			            {
+			                this.clanWarInfo2Changed(this._clanWarInfo2);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._clanWarInfo2 == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: clanWarInfo2");
+			            }
+			            
+			            return this._clanWarInfo2.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "squads" :
+			    {
+			        if (!cond)
+			        {
+			            this._squads = (value == null) ? null : TypedArray.Of(value, (object v) => new SquadReport(v));
+			            if (this.squadsChanged != null)
+			            {
+			                this.squadsChanged(this._squads);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: squads");
 			        }
 			        
 			        break;

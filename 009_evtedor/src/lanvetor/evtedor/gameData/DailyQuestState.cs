@@ -27,6 +27,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<bool> seenChanged;
 
+		public event Action<double> timeChanged;
+
 		public int count
 		{
 			get
@@ -91,6 +93,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public double time
+		{
+			get
+			{
+				return this._get_time();
+			}
+		}
+
 		protected int _count;
 
 		protected string _difficulty;
@@ -106,6 +116,8 @@ namespace lanvetor.evtedor.gameData
 		protected bool? _rewardReceived;
 
 		protected bool _seen;
+
+		protected double _time;
 
 		public DailyQuestState(object value)
 		{
@@ -125,6 +137,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "seen"))
 			{
 				this._seen = haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "seen", 1280345467, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "time"))
+			{
+				this._time = haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "time", 1291635725, true));
 			}
 		}
 
@@ -166,6 +182,11 @@ namespace lanvetor.evtedor.gameData
 		protected bool _get_seen()
 		{
 			return this._seen;
+		}
+
+		protected double _get_time()
+		{
+			return this._time;
 		}
 
 		/// <summary>
@@ -332,6 +353,26 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: seen");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "time" :
+			    {
+			        if (!cond)
+			        {
+			            this._time = haxe.lang.Runtime.toDouble(value);
+			            if (this.timeChanged != null)
+			            {
+			                this.timeChanged(this._time);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: time");
 			        }
 			        
 			        break;

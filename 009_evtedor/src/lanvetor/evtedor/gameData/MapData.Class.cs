@@ -25,6 +25,8 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<string> ownerChanged;
 
+		public event Action<string> clanIdChanged;
+
 		public int? builders
 		{
 			get
@@ -89,6 +91,14 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public string clanId
+		{
+			get
+			{
+				return this._get_clanId();
+			}
+		}
+
 		protected int? _builders;
 
 		protected string _cellId;
@@ -104,6 +114,8 @@ namespace lanvetor.evtedor.gameData
 		protected DispatchingDictionary<string, MineUpgrades, MineUpgrades> _mineUpgrades;
 
 		protected string _owner;
+
+		protected string _clanId;
 
 		public MapData(object value)
 		{
@@ -135,6 +147,10 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "owner"))
 			{
 				this._owner = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "owner", 947296307, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanId"))
+			{
+				this._clanId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "clanId", 84724049, true));
 			}
 		}
 
@@ -176,6 +192,11 @@ namespace lanvetor.evtedor.gameData
 		protected string _get_owner()
 		{
 			return this._owner;
+		}
+
+		protected string _get_clanId()
+		{
+			return this._clanId;
 		}
 
 		/// <summary>
@@ -352,6 +373,26 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: owner");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanId" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanId = haxe.lang.Runtime.toString(value);
+			            if (this.clanIdChanged != null)
+			            {
+			                this.clanIdChanged(this._clanId);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: clanId");
 			        }
 			        
 			        break;

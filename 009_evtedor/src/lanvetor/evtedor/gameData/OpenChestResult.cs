@@ -13,7 +13,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<string> heroBoostConsumableChanged;
 
-		public event Action<AddHeroPartsClientResult_result> heroPartChanged;
+		public event Action<AddHeroPartsClientResult> heroPartChanged;
 
 		public string hero
 		{
@@ -31,7 +31,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public AddHeroPartsClientResult_result heroPart
+		public AddHeroPartsClientResult heroPart
 		{
 			get
 			{
@@ -43,7 +43,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected string _heroBoostConsumable;
 
-		protected AddHeroPartsClientResult_result _heroPart;
+		protected AddHeroPartsClientResult _heroPart;
 
 		public OpenChestResult(object value)
 		{
@@ -57,7 +57,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "heroPart"))
 			{
-				this._heroPart = new AddHeroPartsClientResult_result(haxe.lang.Runtime.getField(value, "heroPart", 1472908557, true));
+				this._heroPart = new AddHeroPartsClientResult(haxe.lang.Runtime.getField(value, "heroPart", 1472908557, true));
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace lanvetor.evtedor.gameData
 			return this._heroBoostConsumable;
 		}
 
-		protected AddHeroPartsClientResult_result _get_heroPart()
+		protected AddHeroPartsClientResult _get_heroPart()
 		{
 			return this._heroPart;
 		}
@@ -130,7 +130,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._heroPart = (value == null) ? null : new AddHeroPartsClientResult_result(value);
+			            this._heroPart = (value == null) ? null : new AddHeroPartsClientResult(value);
 			            if (this.heroPartChanged != null)
 			            {
 			                this.heroPartChanged(this._heroPart);
@@ -139,12 +139,7 @@ namespace lanvetor.evtedor.gameData
 			        }
 			        else
 			        {
-			            if (this._heroPart == null)
-			            {
-			                throw new System.Exception("Invalid change dispatch: heroPart");
-			            }
-			            
-			            return this._heroPart.Dispatch(path, value);
+			            throw new System.Exception("Invalid change dispatch: heroPart");
 			        }
 			        
 			        break;

@@ -110,6 +110,18 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<int?> videoOffersViewCountChanged;
 
+		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState>> achievementsChanged;
+
+		public event Action<DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>>> clanPerksTreesChanged;
+
+		public event Action<DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>>> clanWarSquadsChanged;
+
+		public event Action<OpenChestResultInfo[]> openChestResultsChanged;
+
+		public event Action<DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]>> preprocessedPrizesChanged;
+
+		public event Action<global::evtedor.lanvetor.commonTypes.PrizeReward[]> videoOfferRewardsChanged;
+
 		public DispatchingDictionary<string, ResearchItem, ResearchItem> actions
 		{
 			get
@@ -510,6 +522,54 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState> achievements
+		{
+			get
+			{
+				return this._get_achievements();
+			}
+		}
+
+		public DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>> clanPerksTrees
+		{
+			get
+			{
+				return this._get_clanPerksTrees();
+			}
+		}
+
+		public DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> clanWarSquads
+		{
+			get
+			{
+				return this._get_clanWarSquads();
+			}
+		}
+
+		public OpenChestResultInfo[] openChestResults
+		{
+			get
+			{
+				return this._get_openChestResults();
+			}
+		}
+
+		public DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]> preprocessedPrizes
+		{
+			get
+			{
+				return this._get_preprocessedPrizes();
+			}
+		}
+
+		public global::evtedor.lanvetor.commonTypes.PrizeReward[] videoOfferRewards
+		{
+			get
+			{
+				return this._get_videoOfferRewards();
+			}
+		}
+
 		protected DispatchingDictionary<string, ResearchItem, ResearchItem> _actions;
 
 		protected DispatchingDictionary<int, BattleReport, BattleReport> _battleReports;
@@ -609,6 +669,18 @@ namespace lanvetor.evtedor.gameData
 		protected string _userId;
 
 		protected int? _videoOffersViewCount;
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState> _achievements;
+
+		protected DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>> _clanPerksTrees;
+
+		protected DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> _clanWarSquads;
+
+		protected OpenChestResultInfo[] _openChestResults;
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]> _preprocessedPrizes;
+
+		protected global::evtedor.lanvetor.commonTypes.PrizeReward[] _videoOfferRewards;
 
 		public PlayerData(object value)
 		{
@@ -805,6 +877,30 @@ namespace lanvetor.evtedor.gameData
 			if (haxe.root.Reflect.hasField(value, "videoOffersViewCount"))
 			{
 				this._videoOffersViewCount = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "videoOffersViewCount", 857088920, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "achievements"))
+			{
+				this._achievements = new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.AchievementState(v), haxe.lang.Runtime.getField(value, "achievements", 107716900, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanPerksTrees"))
+			{
+				this._clanPerksTrees = new DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>>((string k) => k, (object v) => new DispatchingDictionary<string, int, int?>((string p) => p, (object g) => haxe.lang.Runtime.toInt(g), v), haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "clanWarSquads"))
+			{
+				this._clanWarSquads = new DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>(new PlayerData_new_514__Fun_52().Delegate, (object s) => new ClanWarSquad(s), v), haxe.lang.Runtime.getField(value, "clanWarSquads", 414590219, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "openChestResults"))
+			{
+				this._openChestResults = TypedArray.Of(haxe.lang.Runtime.getField(value, "openChestResults", 635206431, true), (object v) => new OpenChestResultInfo(v));
+			}
+			if (haxe.root.Reflect.hasField(value, "preprocessedPrizes"))
+			{
+				this._preprocessedPrizes = new DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]>((string k) => k, (object v) => TypedArray.Of(v, (object p) => new global::evtedor.lanvetor.commonTypes.PrizeReward(p)), haxe.lang.Runtime.getField(value, "preprocessedPrizes", 771630092, true));
+			}
+			if (haxe.root.Reflect.hasField(value, "videoOfferRewards"))
+			{
+				this._videoOfferRewards = TypedArray.Of(haxe.lang.Runtime.getField(value, "videoOfferRewards", 963117315, true), (object v) => new global::evtedor.lanvetor.commonTypes.PrizeReward(v));
 			}
 		}
 
@@ -1056,6 +1152,36 @@ namespace lanvetor.evtedor.gameData
 		protected int? _get_videoOffersViewCount()
 		{
 			return this._videoOffersViewCount;
+		}
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState> _get_achievements()
+		{
+			return this._achievements;
+		}
+
+		protected DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>> _get_clanPerksTrees()
+		{
+			return this._clanPerksTrees;
+		}
+
+		protected DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> _get_clanWarSquads()
+		{
+			return this._clanWarSquads;
+		}
+
+		protected OpenChestResultInfo[] _get_openChestResults()
+		{
+			return this._openChestResults;
+		}
+
+		protected DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]> _get_preprocessedPrizes()
+		{
+			return this._preprocessedPrizes;
+		}
+
+		protected global::evtedor.lanvetor.commonTypes.PrizeReward[] _get_videoOfferRewards()
+		{
+			return this._videoOfferRewards;
 		}
 
 		/// <summary>
@@ -2182,6 +2308,146 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: videoOffersViewCount");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "achievements" :
+			    {
+			        if (!cond)
+			        {
+			            this._achievements = (value == null) ? null : new DispatchingDictionary<string, global::evtedor.lanvetor.stateTypes.AchievementState, global::evtedor.lanvetor.stateTypes.AchievementState>((string k) => k, (object v) => new global::evtedor.lanvetor.stateTypes.AchievementState(v), value);
+			            if (this.achievementsChanged != null)
+			            {
+			                this.achievementsChanged(this._achievements);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._achievements == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: achievements");
+			            }
+			            
+			            return this._achievements.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanPerksTrees" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanPerksTrees = (value == null) ? null : new DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>>((string k) => k, (object v) => new DispatchingDictionary<string, int, int?>((string p) => p, (object g) => haxe.lang.Runtime.toInt(g), v), value);
+			            if (this.clanPerksTreesChanged != null)
+			            {
+			                this.clanPerksTreesChanged(this._clanPerksTrees);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._clanPerksTrees == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: clanPerksTrees");
+			            }
+			            
+			            return this._clanPerksTrees.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "clanWarSquads" :
+			    {
+			        if (!cond)
+			        {
+			            this._clanWarSquads = (value == null) ? null : new DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>>(new PlayerData_new_514__Fun_52().Delegate, (object v) => new DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>(new PlayerData_new_514__Fun_52().Delegate, (object s) => new ClanWarSquad(s), v), value);
+			            if (this.clanWarSquadsChanged != null)
+			            {
+			                this.clanWarSquadsChanged(this._clanWarSquads);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._clanWarSquads == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: clanWarSquads");
+			            }
+			            
+			            return this._clanWarSquads.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "openChestResults" :
+			    {
+			        if (!cond)
+			        {
+			            this._openChestResults = (value == null) ? null : TypedArray.Of(value, (object v) => new OpenChestResultInfo(v));
+			            if (this.openChestResultsChanged != null)
+			            {
+			                this.openChestResultsChanged(this._openChestResults);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: openChestResults");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "preprocessedPrizes" :
+			    {
+			        if (!cond)
+			        {
+			            this._preprocessedPrizes = (value == null) ? null : new DispatchingDictionary<string, global::evtedor.lanvetor.commonTypes.PrizeReward[], global::evtedor.lanvetor.commonTypes.PrizeReward[]>((string k) => k, (object v) => TypedArray.Of(v, (object p) => new global::evtedor.lanvetor.commonTypes.PrizeReward(p)), value);
+			            if (this.preprocessedPrizesChanged != null)
+			            {
+			                this.preprocessedPrizesChanged(this._preprocessedPrizes);
+			            }
+			            
+			        }
+			        else
+			        {
+			            if (this._preprocessedPrizes == null)
+			            {
+			                throw new System.Exception("Invalid change dispatch: preprocessedPrizes");
+			            }
+			            
+			            return this._preprocessedPrizes.Dispatch(path, value);
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "videoOfferRewards" :
+			    {
+			        if (!cond)
+			        {
+			            this._videoOfferRewards = (value == null) ? null : TypedArray.Of(value, (object v) => new global::evtedor.lanvetor.commonTypes.PrizeReward(v));
+			            if (this.videoOfferRewardsChanged != null)
+			            {
+			                this.videoOfferRewardsChanged(this._videoOfferRewards);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: videoOfferRewards");
 			        }
 			        
 			        break;

@@ -11,6 +11,10 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<int> levelChanged;
 
+		public event Action<bool?> isNewChanged;
+
+		public event Action<string> stateIdChanged;
+
 		public int level
 		{
 			get
@@ -19,16 +23,54 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
+		public bool? isNew
+		{
+			get
+			{
+				return this._get_isNew();
+			}
+		}
+
+		public string stateId
+		{
+			get
+			{
+				return this._get_stateId();
+			}
+		}
+
 		protected int _level;
+
+		protected bool? _isNew;
+
+		protected string _stateId;
 
 		public ResearchItem(object value)
 		{
 			this._level = (int)haxe.lang.Runtime.getField_f(value, "level", 1919096196, true);
+			if (haxe.root.Reflect.hasField(value, "isNew"))
+			{
+				this._isNew = ((bool?)haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "isNew", 1095891606, true)));
+			}
+			if (haxe.root.Reflect.hasField(value, "stateId"))
+			{
+				this._stateId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "stateId", 912399436, true));
+			}
 		}
 
 		protected int _get_level()
 		{
 			return this._level;
+		}
+
+		protected bool? _get_isNew()
+		{
+			return this._isNew;
+		}
+
+		protected string _get_stateId()
+		{
+			return this._stateId;
 		}
 
 		/// <summary>
@@ -55,6 +97,46 @@ namespace lanvetor.evtedor.gameData
 			        else
 			        {
 			            throw new System.Exception("Invalid change dispatch: level");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "isNew" :
+			    {
+			        if (!cond)
+			        {
+			            this._isNew = (value == null) ? default(bool?) : ((bool?)haxe.lang.Runtime.toBool(value));
+			            if (this.isNewChanged != null)
+			            {
+			                this.isNewChanged(this._isNew);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: isNew");
+			        }
+			        
+			        break;
+			    }
+			    
+			    
+			    case "stateId" :
+			    {
+			        if (!cond)
+			        {
+			            this._stateId = haxe.lang.Runtime.toString(value);
+			            if (this.stateIdChanged != null)
+			            {
+			                this.stateIdChanged(this._stateId);
+			            }
+			            
+			        }
+			        else
+			        {
+			            throw new System.Exception("Invalid change dispatch: stateId");
 			        }
 			        
 			        break;
