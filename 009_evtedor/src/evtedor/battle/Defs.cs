@@ -18,5 +18,13 @@ namespace evtedor.battle {
 		public global::haxe.ds.StringMap heroes;
 
 		public global::haxe.ds.StringMap skills;
+
+		/// <summary>
+		/// A battle position (eighths of a map cell, as the units hold it) in map cells, as the
+		/// view places things.
+		/// </summary>
+		public static global::evtedor.battle.Vec2f scale2real(int x, int y) {
+			return new global::evtedor.battle.Vec2f(x / 8.0, y / 8.0);
+		}
 	}
 }

@@ -90,7 +90,7 @@ public interface IEventHandler {
 	/// <summary>
 	/// The id passed here is the one StopFX later uses to end the effect.
 	/// </summary>
-	void StartFX(string name, int id, global::evtedor.battle.Vec2f pos, global::haxe.root.Array args);
+	void StartFX(string name, int id, global::evtedor.battle.Vec2f pos, global::haxe.root.Array args = null);
 	
 	void StopFX(int id);
 }

@@ -28,9 +28,21 @@ namespace lanvetor.evtedor.defData {
 				}
 				this._resources = dictionary;
 			}
+			// The bonus part of resources, optional like hidden.
+			if (( global::haxe.root.Reflect.hasField(value, "bonus") )) {
+				object bonusValues = global::haxe.lang.Runtime.getField(((object) (value) ), "bonus", 922183327, true);
+				global::haxe.root.Array bonusNames = global::haxe.root.Reflect.fields(bonusValues);
+				this._bonus = new global::System.Collections.Generic.Dictionary<string,int>();
+				for (int i = 0; i < bonusNames.length; i++) {
+					string bonusName = global::haxe.lang.Runtime.toString(bonusNames.__get(i));
+					this._bonus.Add(bonusName, global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(bonusValues, bonusName)));
+				}
+			}
 			// The price is kept as a string and never parsed to a number here.
 			this._usdPrice = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((object) (value) ), "usdPrice", 698045539, true));
 		}
+		
+		protected global::System.Collections.Generic.Dictionary<string,int> _bonus;
 		
 		protected global::System.Nullable<bool> _hidden;
 		
@@ -39,6 +51,12 @@ namespace lanvetor.evtedor.defData {
 		protected global::System.Collections.Generic.Dictionary<string,int> _resources;
 		
 		protected string _usdPrice;
+		
+		public global::System.Collections.Generic.Dictionary<string,int> bonus {
+			get {
+				return this._bonus;
+			}
+		}
 		
 		public string usdPrice {
 			get {

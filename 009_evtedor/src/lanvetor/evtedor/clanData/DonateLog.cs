@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.clanData
 	{
 		public event Action<DispatchingDictionary<string, int, int?>> resourcesChanged;
 
-		public event Action<double> timeChanged;
+		public event Action<long> timeChanged;
 
 		public event Action<string> userIdChanged;
 
@@ -23,7 +23,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		public double time
+		public long time
 		{
 			get
 			{
@@ -41,7 +41,7 @@ namespace lanvetor.evtedor.clanData
 
 		protected DispatchingDictionary<string, int, int?> _resources;
 
-		protected double _time;
+		protected long _time;
 
 		protected string _userId;
 
@@ -51,7 +51,7 @@ namespace lanvetor.evtedor.clanData
 			{
 				this._resources = new DispatchingDictionary<string, int, int?>((string k) => k, new DonateLog_new_514__Fun().Delegate, haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
-			this._time = haxe.lang.Runtime.getField_f(value, "time", 1291635725, true);
+			this._time = (long)haxe.lang.Runtime.getField_f(value, "time", 1291635725, true);
 			this._userId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "userId", 1106197254, true));
 		}
 
@@ -60,7 +60,7 @@ namespace lanvetor.evtedor.clanData
 			return this._resources;
 		}
 
-		protected double _get_time()
+		protected long _get_time()
 		{
 			return this._time;
 		}
@@ -109,7 +109,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._time = haxe.lang.Runtime.toDouble(value);
+			            this._time = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.timeChanged != null)
 			            {
 			                this.timeChanged(this._time);

@@ -9,7 +9,7 @@ namespace lanvetor.evtedor.clanData
 	/// </summary>
 	public class PerkGradeResearch: IDispatcher
 	{
-		public event Action<double> endTimeChanged;
+		public event Action<long> endTimeChanged;
 
 		public event Action<int> gradeIndexChanged;
 
@@ -17,7 +17,7 @@ namespace lanvetor.evtedor.clanData
 
 		public event Action<string> treeIdChanged;
 
-		public double endTime
+		public long endTime
 		{
 			get
 			{
@@ -49,7 +49,7 @@ namespace lanvetor.evtedor.clanData
 			}
 		}
 
-		protected double _endTime;
+		protected long _endTime;
 
 		protected int _gradeIndex;
 
@@ -59,13 +59,13 @@ namespace lanvetor.evtedor.clanData
 
 		public PerkGradeResearch(object value)
 		{
-			this._endTime = haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
+			this._endTime = (long)haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
 			this._gradeIndex = (int)haxe.lang.Runtime.getField_f(value, "gradeIndex", 1799625403, true);
 			this._packId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "packId", 1670922004, true));
 			this._treeId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "treeId", 1210281177, true));
 		}
 
-		protected double _get_endTime()
+		protected long _get_endTime()
 		{
 			return this._endTime;
 		}
@@ -99,7 +99,7 @@ namespace lanvetor.evtedor.clanData
 			    {
 			        if (!cond)
 			        {
-			            this._endTime = haxe.lang.Runtime.toDouble(value);
+			            this._endTime = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.endTimeChanged != null)
 			            {
 			                this.endTimeChanged(this._endTime);

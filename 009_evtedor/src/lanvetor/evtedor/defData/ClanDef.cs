@@ -55,7 +55,7 @@ namespace lanvetor.evtedor.defData
 				this._carrierCreationCost = carrierCreationCostMap;
 			}
 			if (haxe.root.Reflect.hasField(value, "clanDonateCooldown")) {
-				this._clanDonateCooldown = Runtime.getField_f(value, "clanDonateCooldown", 272189104, true);
+				this._clanDonateCooldown = (long) Runtime.getField_f(value, "clanDonateCooldown", 272189104, true);
 			}
 			if (haxe.root.Reflect.hasField(value, "clanDonateLimitResetCost")) {
 				haxe.root.Array clanDonateLimitResetCostSource = (haxe.root.Array) Runtime.getField(value, "clanDonateLimitResetCost", 1753273798, true);
@@ -139,9 +139,9 @@ namespace lanvetor.evtedor.defData
 			get { return this._carrierCreationCost; }
 		}
 
-		protected double _clanDonateCooldown;
+		protected long _clanDonateCooldown;
 
-		public double clanDonateCooldown
+		public long clanDonateCooldown
 		{
 			get { return this._clanDonateCooldown; }
 		}

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.defData
 {
 	/// <summary>
 	/// One level of a player's donations to the clan: the donate experience it starts at and how
-	/// much of each resource may be donated per period.
+	/// much of each resource may be donated per period, and what reaching it gives.
 	/// </summary>
 	public class ClanDonateLevelDef
 	{
@@ -19,6 +19,13 @@ namespace lanvetor.evtedor.defData
 				limitResourcesMap.Add(key, Runtime.toInt(haxe.root.Reflect.field(limitResourcesSource, key)));
 			}
 			this._limitResources = limitResourcesMap;
+			if (haxe.root.Reflect.hasField(value, "rewards")) {
+				haxe.root.Array rewardsSource = (haxe.root.Array) Runtime.getField(value, "rewards", 733865508, true);
+				this._rewards = new ClanDonateLevelDef_rewards_element[rewardsSource.length];
+				for (int i = 0; i < rewardsSource.length; i++) {
+					this._rewards[i] = new ClanDonateLevelDef_rewards_element(rewardsSource.__get(i));
+				}
+			}
 		}
 
 		public int exp
@@ -31,6 +38,11 @@ namespace lanvetor.evtedor.defData
 			get { return this._get_limitResources(); }
 		}
 
+		public ClanDonateLevelDef_rewards_element[] rewards
+		{
+			get { return this._rewards; }
+		}
+
 		protected int _get_exp() {
 			return this._exp;
 		}
@@ -41,5 +53,6 @@ namespace lanvetor.evtedor.defData
 
 		protected int _exp;
 		protected System.Collections.Generic.Dictionary<string, int> _limitResources;
+		protected ClanDonateLevelDef_rewards_element[] _rewards;
 	}
 }

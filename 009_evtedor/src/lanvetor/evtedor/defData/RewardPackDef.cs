@@ -22,6 +22,15 @@ namespace lanvetor.evtedor.defData
 			get { return this._get_rewards(); }
 		}
 
+		/// <summary>
+		/// The pack's groups of weighted entries, as the preview screens walk them: its one group,
+		/// rewards.
+		/// </summary>
+		public System.Collections.Generic.IEnumerable<RewardPackGroupDef[]> Values
+		{
+			get { return new RewardPackGroupDef[][] { this._rewards }; }
+		}
+
 		protected RewardPackGroupDef[] _get_rewards() {
 			return this._rewards;
 		}

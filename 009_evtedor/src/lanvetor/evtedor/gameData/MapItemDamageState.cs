@@ -10,13 +10,13 @@ namespace lanvetor.evtedor.gameData
 	/// </summary>
 	public class MapItemDamageState: IDispatcher
 	{
-		public event Action<double> endTimeChanged;
+		public event Action<long> endTimeChanged;
 
-		public event Action<double> startPercentChanged;
+		public event Action<int> startPercentChanged;
 
-		public event Action<double> startTimeChanged;
+		public event Action<long> startTimeChanged;
 
-		public double endTime
+		public long endTime
 		{
 			get
 			{
@@ -24,7 +24,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public double startPercent
+		public int startPercent
 		{
 			get
 			{
@@ -32,7 +32,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public double startTime
+		public long startTime
 		{
 			get
 			{
@@ -40,30 +40,30 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		protected double _endTime;
+		protected long _endTime;
 
-		protected double _startPercent;
+		protected int _startPercent;
 
-		protected double _startTime;
+		protected long _startTime;
 
 		public MapItemDamageState(object value)
 		{
-			this._endTime = haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
-			this._startPercent = haxe.lang.Runtime.getField_f(value, "startPercent", 1787203203, true);
-			this._startTime = haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
+			this._endTime = (long)haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
+			this._startPercent = (int)haxe.lang.Runtime.getField_f(value, "startPercent", 1787203203, true);
+			this._startTime = (long)haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
 		}
 
-		protected double _get_endTime()
+		protected long _get_endTime()
 		{
 			return this._endTime;
 		}
 
-		protected double _get_startPercent()
+		protected int _get_startPercent()
 		{
 			return this._startPercent;
 		}
 
-		protected double _get_startTime()
+		protected long _get_startTime()
 		{
 			return this._startTime;
 		}
@@ -82,7 +82,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._endTime = haxe.lang.Runtime.toDouble(value);
+			            this._endTime = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.endTimeChanged != null)
 			            {
 			                this.endTimeChanged(this._endTime);
@@ -102,7 +102,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._startPercent = haxe.lang.Runtime.toDouble(value);
+			            this._startPercent = haxe.lang.Runtime.toInt(value);
 			            if (this.startPercentChanged != null)
 			            {
 			                this.startPercentChanged(this._startPercent);
@@ -122,7 +122,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._startTime = haxe.lang.Runtime.toDouble(value);
+			            this._startTime = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.startTimeChanged != null)
 			            {
 			                this.startTimeChanged(this._startTime);

@@ -10,13 +10,13 @@ namespace lanvetor.evtedor.gameData
 	/// </summary>
 	public class MapItemState: IDispatcher
 	{
-		public event Action<double> endTimeChanged;
+		public event Action<long> endTimeChanged;
 
-		public event Action<double> startTimeChanged;
+		public event Action<long> startTimeChanged;
 
 		public event Action<string> stateIdChanged;
 
-		public double endTime
+		public long endTime
 		{
 			get
 			{
@@ -24,7 +24,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public double startTime
+		public long startTime
 		{
 			get
 			{
@@ -40,25 +40,25 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		protected double _endTime;
+		protected long _endTime;
 
-		protected double _startTime;
+		protected long _startTime;
 
 		protected string _stateId;
 
 		public MapItemState(object value)
 		{
-			this._endTime = haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
-			this._startTime = haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
+			this._endTime = (long)haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
+			this._startTime = (long)haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
 			this._stateId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "stateId", 912399436, true));
 		}
 
-		protected double _get_endTime()
+		protected long _get_endTime()
 		{
 			return this._endTime;
 		}
 
-		protected double _get_startTime()
+		protected long _get_startTime()
 		{
 			return this._startTime;
 		}
@@ -82,7 +82,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._endTime = haxe.lang.Runtime.toDouble(value);
+			            this._endTime = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.endTimeChanged != null)
 			            {
 			                this.endTimeChanged(this._endTime);
@@ -102,7 +102,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._startTime = haxe.lang.Runtime.toDouble(value);
+			            this._startTime = (long)haxe.lang.Runtime.toDouble(value);
 			            if (this.startTimeChanged != null)
 			            {
 			                this.startTimeChanged(this._startTime);

@@ -13,7 +13,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<int?> energyChanged;
 
-		public event Action<int> expChanged;
+		public event Action<int?> expChanged;
 
 		public event Action<string> flagIdChanged;
 
@@ -21,7 +21,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<string> nameChanged;
 
-		public event Action<int> ratingChanged;
+		public event Action<int?> ratingChanged;
 
 		public event Action<string> regionChanged;
 
@@ -43,7 +43,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int exp
+		public int? exp
 		{
 			get
 			{
@@ -75,7 +75,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int rating
+		public int? rating
 		{
 			get
 			{
@@ -103,7 +103,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected int? _energy;
 
-		protected int _exp;
+		protected int? _exp;
 
 		protected string _flagId;
 
@@ -111,7 +111,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected string _name;
 
-		protected int _rating;
+		protected int? _rating;
 
 		protected string _region;
 
@@ -127,7 +127,10 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._energy = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "energy", 2067310792, true)));
 			}
-			this._exp = (int)haxe.lang.Runtime.getField_f(value, "exp", 5049501, true);
+			if (haxe.root.Reflect.hasField(value, "exp"))
+			{
+				this._exp = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "exp", 5049501, true)));
+			}
 			if (haxe.root.Reflect.hasField(value, "flagId"))
 			{
 				this._flagId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "flagId", 941199015, true));
@@ -140,7 +143,10 @@ namespace lanvetor.evtedor.gameData
 			{
 				this._name = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "name", 1224700491, true));
 			}
-			this._rating = (int)haxe.lang.Runtime.getField_f(value, "rating", 998913053, true);
+			if (haxe.root.Reflect.hasField(value, "rating"))
+			{
+				this._rating = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "rating", 998913053, true)));
+			}
 			if (haxe.root.Reflect.hasField(value, "region"))
 			{
 				this._region = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "region", 9224436, true));
@@ -158,7 +164,7 @@ namespace lanvetor.evtedor.gameData
 			return this._energy;
 		}
 
-		protected int _get_exp()
+		protected int? _get_exp()
 		{
 			return this._exp;
 		}
@@ -178,7 +184,7 @@ namespace lanvetor.evtedor.gameData
 			return this._name;
 		}
 
-		protected int _get_rating()
+		protected int? _get_rating()
 		{
 			return this._rating;
 		}
@@ -247,7 +253,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._exp = haxe.lang.Runtime.toInt(value);
+			            this._exp = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
 			            if (this.expChanged != null)
 			            {
 			                this.expChanged(this._exp);
@@ -327,7 +333,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._rating = haxe.lang.Runtime.toInt(value);
+			            this._rating = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
 			            if (this.ratingChanged != null)
 			            {
 			                this.ratingChanged(this._rating);

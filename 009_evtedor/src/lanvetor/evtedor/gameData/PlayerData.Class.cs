@@ -84,7 +84,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<DispatchingDictionary<string, int, int?>> resourceLimitsChanged;
 
-		public event Action<DispatchingDictionary<string, double, double?>> resourcesRateChanged;
+		public event Action<DispatchingDictionary<string, int, int?>> resourcesRateChanged;
 
 		public event Action<int?> safeBoxLevelChanged;
 
@@ -418,7 +418,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public DispatchingDictionary<string, double, double?> resourcesRate
+		public DispatchingDictionary<string, int, int?> resourcesRate
 		{
 			get
 			{
@@ -644,7 +644,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected DispatchingDictionary<string, int, int?> _resourceLimits;
 
-		protected DispatchingDictionary<string, double, double?> _resourcesRate;
+		protected DispatchingDictionary<string, int, int?> _resourcesRate;
 
 		protected int? _safeBoxLevel;
 
@@ -831,7 +831,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "resourcesRate"))
 			{
-				this._resourcesRate = new DispatchingDictionary<string, double, double?>((string k) => k, new PlayerData_new_514__Fun_49().Delegate, haxe.lang.Runtime.getField(value, "resourcesRate", 162049381, true));
+				this._resourcesRate = new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), haxe.lang.Runtime.getField(value, "resourcesRate", 162049381, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "safeBoxLevel"))
 			{
@@ -1089,7 +1089,7 @@ namespace lanvetor.evtedor.gameData
 			return this._resourceLimits;
 		}
 
-		protected DispatchingDictionary<string, double, double?> _get_resourcesRate()
+		protected DispatchingDictionary<string, int, int?> _get_resourcesRate()
 		{
 			return this._resourcesRate;
 		}
@@ -2038,7 +2038,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._resourcesRate = (value == null) ? null : new DispatchingDictionary<string, double, double?>((string k) => k, new PlayerData_Dispatch_514__Fun_49().Delegate, value);
+			            this._resourcesRate = (value == null) ? null : new DispatchingDictionary<string, int, int?>((string k) => k, (object v) => haxe.lang.Runtime.toInt(v), value);
 			            if (this.resourcesRateChanged != null)
 			            {
 			                this.resourcesRateChanged(this._resourcesRate);

@@ -10,11 +10,11 @@ namespace lanvetor.evtedor.gameData
 	/// </summary>
 	public class PlayerGlobalMap: IDispatcher
 	{
-		public event Action<double?> lastSpawnTimeChanged;
+		public event Action<double> lastSpawnTimeChanged;
 
 		public event Action<DispatchingDictionary<string, GlobalMapCell, GlobalMapCell>> openCellsChanged;
 
-		public double? lastSpawnTime
+		public double lastSpawnTime
 		{
 			get
 			{
@@ -30,7 +30,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		protected double? _lastSpawnTime;
+		protected double _lastSpawnTime;
 
 		protected DispatchingDictionary<string, GlobalMapCell, GlobalMapCell> _openCells;
 
@@ -38,7 +38,7 @@ namespace lanvetor.evtedor.gameData
 		{
 			if (haxe.root.Reflect.hasField(value, "lastSpawnTime"))
 			{
-				this._lastSpawnTime = ((double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "lastSpawnTime", 717269682, true)));
+				this._lastSpawnTime = haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "lastSpawnTime", 717269682, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "openCells"))
 			{
@@ -46,7 +46,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		protected double? _get_lastSpawnTime()
+		protected double _get_lastSpawnTime()
 		{
 			return this._lastSpawnTime;
 		}
@@ -70,7 +70,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._lastSpawnTime = (value == null) ? default(double?) : ((double?)haxe.lang.Runtime.toDouble(value));
+			            this._lastSpawnTime = haxe.lang.Runtime.toDouble(value);
 			            if (this.lastSpawnTimeChanged != null)
 			            {
 			                this.lastSpawnTimeChanged(this._lastSpawnTime);

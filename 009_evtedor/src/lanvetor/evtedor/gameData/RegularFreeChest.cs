@@ -12,7 +12,7 @@ namespace lanvetor.evtedor.gameData
 	{
 		public event Action<int?> claimCountChanged;
 
-		public event Action<int?> idxChanged;
+		public event Action<int> idxChanged;
 
 		public event Action<double?> timeChanged;
 
@@ -24,7 +24,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int? idx
+		public int idx
 		{
 			get
 			{
@@ -42,7 +42,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected int? _claimCount;
 
-		protected int? _idx;
+		protected int _idx;
 
 		protected double? _time;
 
@@ -54,7 +54,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "idx"))
 			{
-				this._idx = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "idx", 5243965, true)));
+				this._idx = haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "idx", 5243965, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "time"))
 			{
@@ -67,7 +67,7 @@ namespace lanvetor.evtedor.gameData
 			return this._claimCount;
 		}
 
-		protected int? _get_idx()
+		protected int _get_idx()
 		{
 			return this._idx;
 		}
@@ -111,7 +111,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._idx = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._idx = haxe.lang.Runtime.toInt(value);
 			            if (this.idxChanged != null)
 			            {
 			                this.idxChanged(this._idx);
