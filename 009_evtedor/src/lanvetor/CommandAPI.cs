@@ -68,7 +68,7 @@ namespace lanvetor{
 			executor(("applyMineCapture"), ( new global::haxe.root.Array(new object[]{}) ));
 		}
 		
-		public virtual void SetPlayerName(string name, bool isTemp){
+		public virtual void SetPlayerName(string name, bool isTemp = false){
 			executor(("setPlayerName"), ( new global::haxe.root.Array(new object[]{name, isTemp}) ));
 		}
 		

@@ -38,7 +38,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<int?> pointsChanged;
 
-		public event Action<string> replayIdChanged;
+		public event Action<int?> replayIdChanged;
 
 		public event Action<bool?> shieldSaveChanged;
 
@@ -184,7 +184,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public string replayId
+		public int? replayId
 		{
 			get
 			{
@@ -348,7 +348,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected int? _points;
 
-		protected string _replayId;
+		protected int? _replayId;
 
 		protected bool? _shieldSave;
 
@@ -433,7 +433,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "replayId"))
 			{
-				this._replayId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "replayId", 405241570, true));
+				this._replayId = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "replayId", 405241570, true)));
 			}
 			if (haxe.root.Reflect.hasField(value, "shieldSave"))
 			{
@@ -562,7 +562,7 @@ namespace lanvetor.evtedor.gameData
 			return this._points;
 		}
 
-		protected string _get_replayId()
+		protected int? _get_replayId()
 		{
 			return this._replayId;
 		}
@@ -951,7 +951,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._replayId = haxe.lang.Runtime.toString(value);
+			            this._replayId = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
 			            if (this.replayIdChanged != null)
 			            {
 			                this.replayIdChanged(this._replayId);

@@ -56,7 +56,7 @@ namespace lanvetor.evtedor.gameData
 
 		public event Action<InvitesData> invitesChanged;
 
-		public event Action<int?> lastBattleIdChanged;
+		public event Action<string> lastBattleIdChanged;
 
 		public event Action<int?> lastClanWarIdChanged;
 
@@ -306,7 +306,7 @@ namespace lanvetor.evtedor.gameData
 			}
 		}
 
-		public int? lastBattleId
+		public string lastBattleId
 		{
 			get
 			{
@@ -616,7 +616,7 @@ namespace lanvetor.evtedor.gameData
 
 		protected InvitesData _invites;
 
-		protected int? _lastBattleId;
+		protected string _lastBattleId;
 
 		protected int? _lastClanWarId;
 
@@ -778,7 +778,7 @@ namespace lanvetor.evtedor.gameData
 			}
 			if (haxe.root.Reflect.hasField(value, "lastBattleId"))
 			{
-				this._lastBattleId = ((int?)haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "lastBattleId", 2081738665, true)));
+				this._lastBattleId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "lastBattleId", 2081738665, true));
 			}
 			if (haxe.root.Reflect.hasField(value, "lastClanWarId"))
 			{
@@ -1019,7 +1019,7 @@ namespace lanvetor.evtedor.gameData
 			return this._invites;
 		}
 
-		protected int? _get_lastBattleId()
+		protected string _get_lastBattleId()
 		{
 			return this._lastBattleId;
 		}
@@ -1733,7 +1733,7 @@ namespace lanvetor.evtedor.gameData
 			    {
 			        if (!cond)
 			        {
-			            this._lastBattleId = (value == null) ? default(int?) : ((int?)haxe.lang.Runtime.toInt(value));
+			            this._lastBattleId = (value == null) ? null : haxe.lang.Runtime.toString(value);
 			            if (this.lastBattleIdChanged != null)
 			            {
 			                this.lastBattleIdChanged(this._lastBattleId);
