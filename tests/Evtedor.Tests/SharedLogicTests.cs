@@ -118,5 +118,26 @@ namespace Evtedor.Tests
 
             Assert.Equal(3, queries.GetResourcesCost(new Dictionary<string, int> { { "gold", 400 } })["real"]);
         }
+
+        [Fact]
+        public void AHeroSetForAClanWarSquadReachesTheClientsClanWarSquads()
+        {
+            GameData data;
+            var context = NewContext(out data);
+
+            // The attack and the squad don't exist yet: they come as empty objects first.
+            Execute(context, data, 1000, "setClanWarHero", 0, 1, "hero1");
+            Assert.Equal("hero1", data.self.clanWarSquads[0][1].heroId);
+            Assert.Null(data.self.clanWarSquads[0][1].deployed);
+        }
+
+        [Fact]
+        public void DamagePerSecondCountsABurstOverItsReloadAndTheSkillBonusesAsPercents()
+        {
+            Assert.Equal(100f, DefTools.CalculateDPS(50, 500));
+            Assert.Equal(150f, DefTools.CalculateDPS(50, 500, new evtedor.battle.MapObjectStats { damage = 50 }));
+            // 3 rockets of 100, then 2000 ms to reload; attackTime only spaces the rockets.
+            Assert.Equal(150, DefTools.CalculateDPS(100, 3, 300, 2000));
+        }
     }
 }
