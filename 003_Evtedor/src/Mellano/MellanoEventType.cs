@@ -50,6 +50,7 @@ namespace Evtedor.Mellano
         GlobalMapCellOccupied = 30406,
         GlobalMapCellLost = 30407,
         HeroMineExposed = 30408,
+        BattleBase = 30409,
         TutorialStageDone = 30500,
         ExplicitShown = 30700,
         ExplicitShared = 30701,
@@ -57,6 +58,7 @@ namespace Evtedor.Mellano
         Rate = 30703,
         FacebookMerge = 30704,
         RequestTaken = 30705,
+        RateUs = 30706,
         /// <summary>
         /// These codes do not follow the 30000-based pattern. Keep them exactly as they are.
         /// </summary>
@@ -71,6 +73,21 @@ namespace Evtedor.Mellano
         ClanLeft = 30802,
         ChatComplaint = 30803,
         ChatHide = 30804,
-        ChatBan = 30805
+        ChatBan = 30805,
+        GuildJoinCand = 30806,
+        GuildInviteUsed = 30807,
+        GuildReqSpeedup = 30808,
+        GuildTransferCand = 30809,
+        GuildTransferDone = 30810,
+        GuildContribution = 30811,
+        GuildReqAttackAccept = 30812,
+        GuildDeclineAttack = 30813,
+        GuildQuit = 30814,
+        GuildBossLancher = 30815,
+        GuildCreatedSucc = 30816,
+        GuildJoined = 30817,
+        GuildJoinAcceptedByOwner = 30818,
+        GuildJoinAcceptedAuto = 30819,
+        GuildJoinAcceptedByElder = 30820
     }
 }

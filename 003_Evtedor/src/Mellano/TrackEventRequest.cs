@@ -60,6 +60,21 @@ namespace Evtedor.Mellano
         [JsonName("content_version")]
         public string ContentVersion { get; set; }
 
+        [JsonName("wood_amt")]
+        public int WoodAmt { get; set; }
+
+        [JsonName("iron_amt")]
+        public int IronAmt { get; set; }
+
+        [JsonName("bucks_amt")]
+        public int BucksAmt { get; set; }
+
+        [JsonName("oil_amt")]
+        public int OilAmt { get; set; }
+
+        [JsonName("hq_level")]
+        public int HqLevel { get; set; }
+
         /// <summary>
         /// Kept and sent again after a failed send until the analytics server takes it.
         /// </summary>

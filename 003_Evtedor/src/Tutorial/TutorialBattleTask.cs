@@ -153,11 +153,11 @@ namespace Evtedor.Tutorial
 
 		    var helpers = new List<BaseHelper>
 		    {
-		        new BattleHelper(_dataCenterTask.DataCenter),
-		        new CameraHelper(_dataCenterTask.DataCenter),
-		        new GlobalMapHelper(_dataCenterTask.DataCenter),
-		        new GuiHelper(_guiManager, _dataCenterTask.DataCenter),
-		        new InputHelper(_dataCenterTask.DataCenter, _logicTask.Logic.GlobalTicks),
+		        new BattleHelper(_dataCenterTask.DataCenter, _logicTask.Logic, _guiManager),
+		        new CameraHelper(_dataCenterTask.DataCenter, _logicTask.Logic),
+		        new GlobalMapHelper(_dataCenterTask.DataCenter, _logicTask.Logic),
+		        new GuiHelper(_guiManager, _dataCenterTask.DataCenter, _logicTask.Logic),
+		        new InputHelper(_dataCenterTask.DataCenter, _logicTask.Logic.GlobalTicks, _logicTask.Logic),
 		        new MapHelper(_dataCenterTask.DataCenter, tapProvider)
 		    };
 

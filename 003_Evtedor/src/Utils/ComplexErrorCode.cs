@@ -6,7 +6,7 @@ namespace Evtedor.Utils
 	/// <summary>
 	/// The code shown to the player in an error dialog: the game error (spaced 10000 apart) plus
 	/// the detail below it, the server error and/or the loader's code. For example a batch refused
-	/// with UnderAttack (11) gives 10011.
+	/// with UnderAttack (11) gives 10011; a loading task's own code follows after a dash (10000-AUTH).
 	/// </summary>
 	public class ComplexErrorCode
 	{
@@ -17,7 +17,17 @@ namespace Evtedor.Utils
 		public ComplexErrorCode(GameErrorCode gameErrorCode, int detail)
 		{
 			GameErrorCode = gameErrorCode;
-			ErrorCode = (int)gameErrorCode + detail;
+			ErrorCode = ((int)gameErrorCode + detail).ToString();
+		}
+
+		public ComplexErrorCode(GameErrorCode gameErrorCode, string taskCode) : this(gameErrorCode, 0)
+		{
+			ErrorCode += "-" + taskCode;
+		}
+
+		public ComplexErrorCode(GameErrorCode gameErrorCode, ServerError serverError, string taskCode) : this(gameErrorCode, serverError)
+		{
+			ErrorCode += "-" + taskCode;
 		}
 
 		public ComplexErrorCode(GameErrorCode gameErrorCode, LoaderErrorCode loaderErrorCode) : this(gameErrorCode, (int)loaderErrorCode)
@@ -34,7 +44,7 @@ namespace Evtedor.Utils
 
 		public GameErrorCode GameErrorCode { get; private set; }
 
-		public int ErrorCode { get; private set; }
+		public string ErrorCode { get; private set; }
 
 		/// <summary>
 		/// Locale key of the dialog's text, which takes the code as {0}.

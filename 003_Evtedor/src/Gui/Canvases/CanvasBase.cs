@@ -10,6 +10,10 @@ namespace Evtedor.Gui.Canvases {
     public Rect CanvasRect {
       get { return ((RectTransform)transform).rect; }
     }
+
+    public Canvas CanvasObject {
+      get { return GetComponent<Canvas>(); }
+    }
   }
 
 }
