@@ -21,10 +21,17 @@ namespace Evtedor
     public class DataCenter
     {
         private readonly ISharedLogic _logic;
+        private readonly GuiManager _guiManager;
 
+        /// <summary>
+        /// Built before the player's state is set: the models follow it from DataInited on, and
+        /// the map model and view are started so the base's items come with the state. What
+        /// reads the state when made is made once it is set.
+        /// </summary>
         public DataCenter(ISharedLogic logic, GuiManager guiManager, GameObject globalMap)
         {
             _logic = logic;
+            _guiManager = guiManager;
             PlayerModel = new PlayerModel(logic);
             MapModel = new MapModel(logic, this);
             HeroesModel = new HeroesModel(logic, this);
@@ -33,21 +40,30 @@ namespace Evtedor
             SquadsModel = new SquadsModel(logic, this);
             RestrictionManager = new RestrictionManager(PlayerModel, MapModel, GlobalMapModel);
             InboxModel = new InboxModel(logic, guiManager);
-            BattleReportsManager = new BattleReportsManager(logic);
-            ClanManager = new ClanManager(logic, this, guiManager, logic.GlobalTicks, BattleReportsManager);
             Tournament = new TournamentModel(this, logic);
             Tutorial = new TutorialModel(logic, guiManager, this);
             Chat = new ChatRoom();
             BuffModel = new BuffModel(logic);
             DailyQuests = new DailyQuestsModel(logic);
-            Achievements = new AchievementsModel(logic);
             MapView = new MapView(this, guiManager);
             LocationView = new LocationView(MapModel, PlayerModel);
             LocationView.Init(this, guiManager);
             GlobalMapView = new GlobalMapView(this, guiManager, logic.GlobalTicks);
             GlobalMapView.Init(globalMap);
             ClanGlobalMapView = new ClanGlobalMapView(logic, this, guiManager);
+            MapModel.Init(null);
+            MapView.Init(false);
+            logic.DataInited += OnDataInited;
+        }
+
+        private void OnDataInited(GameData data)
+        {
+            _logic.DataInited -= OnDataInited;
+            BattleReportsManager = new BattleReportsManager(_logic);
+            ClanManager = new ClanManager(_logic, this, _guiManager, _logic.GlobalTicks, BattleReportsManager);
+            Achievements = new AchievementsModel(_logic);
             InboxModel.Init();
+            DailyQuests.Start();
         }
 
         public DefData Defs

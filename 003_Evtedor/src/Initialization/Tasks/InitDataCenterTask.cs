@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Evtedor.Initialization.Tasks
 {
     /// <summary>
-    /// Builds the client's models and views over the shared logic.
+    /// Builds the client's models and views over the shared logic, then sets the player's state
+    /// that they follow.
     /// </summary>
     public class InitDataCenterTask : LoadingTask
     {
@@ -29,6 +30,7 @@ namespace Evtedor.Initialization.Tasks
         public override void Start()
         {
             DataCenter = new DataCenter(_logicTask.Logic, _guiManager, _globalMap);
+            _logicTask.InitState();
             OnComplete();
         }
     }

@@ -5,8 +5,8 @@ using Evtedor.SharedLogic;
 namespace Evtedor.Initialization.Tasks
 {
     /// <summary>
-    /// Opens the processing queue of the session and builds the shared logic over it from the
-    /// world the server sent.
+    /// Opens the processing queue of the session and builds the shared logic over it with the
+    /// world's defs; the world's state is set by InitState, once the models listen for it.
     /// </summary>
     public class InitSharedLogicTask : LoadingTask, IProcessingProvider
     {
@@ -32,9 +32,13 @@ namespace Evtedor.Initialization.Tasks
             ProcessingQueue = new ProcessingQueue(_authManager.SessionId);
             var logic = new NativeSharedLogic(ProcessingQueue);
             logic.SetDefs(_worldTask.Defs, new string[0]);
-            logic.Init(_worldTask.State, _worldTask.Services);
             Logic = logic;
             OnComplete();
+        }
+
+        public void InitState()
+        {
+            Logic.Init(_worldTask.State, _worldTask.Services);
         }
     }
 }
