@@ -1,11 +1,14 @@
+using Evtedor.Server;
 using Evtedor.Utils;
 using UnityEngine;
 
 namespace Evtedor
 {
     /// <summary>
-    /// The boot scene's object: starts the logger and the game.
+    /// The boot scene's object (Core): starts the logger and the game. The queue watcher the game
+    /// looks for on Core comes with it.
     /// </summary>
+    [RequireComponent(typeof(ProcessingQueueWatcher))]
     public class Boot : MonoBehaviour
     {
         [SerializeField]
