@@ -6,6 +6,7 @@ using Elravan.Log;
 using Elravan.Payments;
 using Elravan.Server;
 using Evtedor.Gui;
+using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Initialization.Tasks;
 using Evtedor.Mellano;
@@ -64,6 +65,11 @@ namespace Evtedor.Initialization
             // The one language the game ships.
             Locale.Init("en");
             GuiManager = new GameObject("GuiManager").AddComponent<GuiManager>();
+            // The canvas over all screens, where the error dialog is moved to.
+            if (TopCanvas.Instance == null)
+            {
+                new GameObject("TopCanvas").AddComponent<TopCanvas>();
+            }
             GameStateManager.SetGuiManager(GuiManager);
             _screenLoading = GuiManager.Show<ScreenLoading>();
 
