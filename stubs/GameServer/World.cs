@@ -218,7 +218,8 @@ namespace LocalServer
 
         private JsonNode Switch(Player player, string mapId)
         {
-            var owner = mapId == player.MapId ? player : FindByMap(mapId);
+            // The client asks for "-1" on its way home: its own map.
+            var owner = mapId == player.MapId || mapId == "-1" ? player : FindByMap(mapId);
             if (owner == null)
             {
                 return Error("MapNotFound", mapId);
