@@ -797,7 +797,7 @@ namespace Evtedor.Gui.Controllers
                     _boostApplied = true;
                     // The last argument is true when gold was short, as reported by
                     // ResourceSpendTool.
-                    BoostResult result = _logic.Commands.BoostHero(HeroId, _selectedSacrifices.Key, _selectedSacrifices.Value, !enough);
+                    var result = _logic.Commands.BoostHero(HeroId, _selectedSacrifices.Key, _selectedSacrifices.Value, !enough);
 
                     // Rebuilds the whole dialog from the updated hero, including the sacrifice
                     // list, since sacrificed heroes and consumables are gone.

@@ -200,7 +200,7 @@ namespace Evtedor.Gui.Controllers {
             int rateValue = 0;
 
             if (_logic.Data.self.resourcesRate != null && _logic.Data.self.resourcesRate.ContainsKey(type)) {
-                rateValue = _logic.Data.self.resourcesRate[type];
+                rateValue = (int)_logic.Data.self.resourcesRate[type];
             }
 
             Dictionary<string, double> percentages = new Dictionary<string, double>();
@@ -351,7 +351,7 @@ namespace Evtedor.Gui.Controllers {
         private void SetupButtonTimerText() {
             var timeLeft =
                 (long) _logic.Data.self.clanDonateTime.GetValueOrDefault() +
-                _logic.Defs.clan.clanDonateCooldown - _logic.TimeProvider.GetTime();
+                (long) _logic.Defs.clan.clanDonateCooldown - _logic.TimeProvider.GetTime();
             if (timeLeft > 0) {
                 _donateButtonText.text = Locale.TryGet("clan_donate_window_timer", Converter.MsToFormatedString(timeLeft));
             }

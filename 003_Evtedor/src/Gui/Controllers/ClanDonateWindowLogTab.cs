@@ -124,7 +124,7 @@ namespace Evtedor.Gui.Controllers {
 					continue;
 				}
 				DonateHistoryElement e = _historyElementPrefab.InstantiateInParent<DonateHistoryElement>(_elementsContainer);
-				e.Init (data.Name, _logic.TimeProvider.GetTime() - log.time, GetResources(log), _spritesMap);
+				e.Init (data.Name, _logic.TimeProvider.GetTime() - (long)log.time, GetResources(log), _spritesMap);
 			}
 		}
 

@@ -254,7 +254,7 @@ namespace Evtedor.Gui.Controllers
 				// place.
 				_priceContainer.transform.RemoveAllChildren(go => go.activeSelf);
 				_durationText.text = Converter.MsToFormatedString(
-					gradeDef.researchTime, false, false);
+					(long)gradeDef.researchTime, false, false);
 
 				PlayerResources playerResources = PlayerResources.Create(gradeDef.cost);
 				foreach (KeyValuePair<string, int> data in playerResources.GetDataSorted())

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,7 +7,7 @@ namespace Evtedor.Gui.Controllers
     /// <summary>
     /// A switch button of the rating lists, with a selected and a deselected look.
     /// </summary>
-    public class TopButton : MonoBehaviour
+    public class TopButton : MonoBehaviour, ISelectable
     {
         [SerializeField]
         private Text _text = null;
@@ -17,14 +18,22 @@ namespace Evtedor.Gui.Controllers
 
         private bool _selected;
 
+        /// <summary>Raised when the button turns from deselected to selected.</summary>
+        public event Action<ISelectable> Select;
+
         public bool Selected
         {
             get { return _selected; }
             set
             {
+                var old = _selected;
                 _selected = value;
                 _selectedView.SetActive(_selected);
                 _deselectedView.SetActive(!_selected);
+                if (!old && _selected && Select != null)
+                {
+                    Select(this);
+                }
             }
         }
 

@@ -48,7 +48,7 @@ namespace Evtedor.Gui.Data
 		/// Picks the entry class by the runtime type of the definition. It returns null for any
 		/// other definition type, so callers must handle null.
 		/// </summary>
-		public static InfoDialogEntry Create(object def, string defId, int level, int squadId, DefData defs, Evtedor.SharedLogic.ISharedLogic logic)
+		public static InfoDialogEntry Create(object def, string defId, int level, int squadId, DefData defs, Evtedor.SharedLogic.ISharedLogic logic = null)
 		{
 			var unitDef = def as UnitDef;
 			if (unitDef != null)

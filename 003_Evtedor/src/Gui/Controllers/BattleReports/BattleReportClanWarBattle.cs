@@ -132,7 +132,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 
         public void OnPreviewClicked()
         {
-            GameStateManager.MapBattleReportPreview((long)_battleReport.id, _battleReport.aggressorMapId);
+            GameStateManager.MapBattleReportPreview((int)_battleReport.id, _battleReport.aggressorMapId);
         }
 
         private void OnReplayLoaded(HttpRequest request)

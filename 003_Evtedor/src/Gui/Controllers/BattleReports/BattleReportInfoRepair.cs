@@ -72,7 +72,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
                         _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.Modal).Init(InfoDialogEntry.Create(
                                     abilityDef, _cellDef.repairReward.ability,
                                     _dataCenter.ResearchModel.GetActionLevel(_cellDef.repairReward.ability), -1,
-                                    _dataCenter.Defs));
+                                    _dataCenter.Defs), null, false);
                     });
             }
             if (_cellDef.repairReward.deployType != null)

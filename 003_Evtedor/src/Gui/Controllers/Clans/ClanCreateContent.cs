@@ -35,7 +35,7 @@ namespace Evtedor.Gui.Controllers.Clans
 				_open.isOn = clan.open == true;
 				_minLevel.text = clan.minLevel.ToString();
 				_minRating.text = clan.minRating.ToString();
-				int.TryParse(clan.logo, out _logo);
+				_logo = clan.logo;
 			}
 		}
 

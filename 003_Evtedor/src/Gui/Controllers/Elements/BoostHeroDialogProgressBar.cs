@@ -170,7 +170,7 @@ namespace Evtedor.Gui.Controllers.Elements
         /// An inactive object cannot run coroutines, so the final values are applied at once
         /// instead.
         /// </summary>
-        public void SetValueAnimated(int currentValue, int newValue, float time)
+        public void SetValueAnimated(int currentValue, int newValue, float time = 0.5f)
         {
             if (!gameObject.activeSelf)
             {

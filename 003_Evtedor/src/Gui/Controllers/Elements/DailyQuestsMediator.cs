@@ -187,7 +187,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			// Untoggles the element whose tooltip is open once its state changes to anything but
 			// Missing, which closes the tooltip via OnElementToggled.
-			if(_tooltip.QuestId == elem.QuestId && elem.State != DailyQuestElement.EState.Missing)
+			if(_tooltip.QuestId == elem.QuestId && elem.State != DailyQuestElement.ElementState.InProgress)
 				elem.GetComponent<Toggle>().isOn = false;
 			_taskList.UpdateCount();
 		}

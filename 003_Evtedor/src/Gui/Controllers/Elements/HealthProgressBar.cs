@@ -27,7 +27,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			{
 				// startPercent is in hundredths of a percent, so 10000 is the full width; for
 				// example, 2500 gives a quarter of the starting width.
-				_damagePct = _model.DamageState.startPercent / 10000f;
+				_damagePct = (float)_model.DamageState.startPercent / 10000f;
 				_image.rectTransform.sizeDelta = new Vector2(_startRect.width * _damagePct, _startRect.height);
 			}
 		}

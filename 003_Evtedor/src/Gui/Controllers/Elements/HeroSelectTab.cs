@@ -53,7 +53,7 @@ namespace Evtedor.Gui.Controllers.Elements
         /// </summary>
         public void UpdateCounter()
         {
-            if (_counter != null && Kind == HeroSelectTabKind.List)
+            if (_counter != null && Kind == HeroSelectTabKind.Hero)
             {
                 _counter.SetValue(_dataCenter.HeroesModel.GetNewCount(_settings.ShowChests));
             }

@@ -9,7 +9,7 @@ namespace Evtedor.Gui.Controllers.Elements
     /// </summary>
     public abstract class HeroStarsBase : MonoBehaviour
     {
-        public abstract void Init(int capacity, int value, TextAnchor alignment, Vector2? starImageSize = null);
+        public abstract void Init(int capacity, int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null);
 
         public abstract void Clear();
     }

@@ -15,7 +15,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
         private List<Image> _stars = new List<Image>();
 
-        public override void Init(int capacity, int value, TextAnchor alignment, Vector2? starImageSize = null)
+        public override void Init(int capacity, int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null)
         {
             var group = gameObject.GetComponent<HorizontalLayoutGroup>() ?? gameObject.AddComponent<HorizontalLayoutGroup>();
             group.childForceExpandWidth = false;

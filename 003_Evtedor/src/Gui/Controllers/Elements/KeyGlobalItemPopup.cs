@@ -213,7 +213,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 {
                     _guiManager
                         .Show<ResearchItemInfoDialog>(Elravan.Gui.DisplayMode.Modal)
-                        .Init(InfoDialogEntry.Create(abilityDef, _def.repairReward.ability, _dataCenter.ResearchModel.GetActionLevel(_def.repairReward.ability), -1, _dataCenter.Defs));
+                        .Init(InfoDialogEntry.Create(abilityDef, _def.repairReward.ability, _dataCenter.ResearchModel.GetActionLevel(_def.repairReward.ability), -1, _dataCenter.Defs), null, false);
                 });
             }
 
@@ -257,7 +257,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 Destroy(element.gameObject);
             _repairPrices.Clear();
             
-            _repairTimeAmount.text = Converter.MsToFormatedString(_def.repairTime);
+            _repairTimeAmount.text = Converter.MsToFormatedString((long)_def.repairTime);
 
             // Null or empty cost shows the free label instead of rows.
             if (resources != null && resources.Count() > 0)

@@ -31,7 +31,7 @@ namespace Evtedor.Gui.Controllers.Elements
             _icon.sprite = icon;
         }
 
-        public void Init(string iconId, string descId, Action onInfoClickedCallback)
+        public void Init(string iconId, string descId, Action onInfoClickedCallback = null)
         {
             Init(descId, onInfoClickedCallback);
             _icon.sprite = _iconMap.GetSprite(iconId);

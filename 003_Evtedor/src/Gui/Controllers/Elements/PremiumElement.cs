@@ -239,7 +239,7 @@ namespace Evtedor.Gui.Controllers.Elements
 				_freeChestTick.Complete += () => InitFreeChestItem(guiManager, logic, dataCenter);
 			}
 
-			var chestReward = logic.Queries.GetRegularChestReward(claimCount);
+			var chestReward = logic.Queries.GetRegularChestReward((int)claimCount);
 			// idx picks the reward while claimCount feeds the "x of N" counter.
 			var claimCount2 = logic.Data.self.freeChest == null || logic.Data.self.freeChest.regular == null ? 0 : logic.Data.self.freeChest.regular.claimCount;
 

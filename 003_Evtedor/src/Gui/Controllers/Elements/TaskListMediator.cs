@@ -97,7 +97,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			_scroll.enabled = false;
 			_freeChest.OnClose();
 			// Switches off every active toggle so the list reopens with all sections collapsed.
-			Toggle[] array = _toggles.ActiveToggles();
+			var array = _toggles.ActiveToggles();
 			foreach (Toggle toggle in array)
 			{
 				toggle.isOn = false;
