@@ -71,7 +71,7 @@ namespace Evtedor.Gui.Controllers
                 {
                     var dialog = _guiManager.Show<ResearchItemInfoDialog>(DisplayMode.Modal);
                     string key = _cellDef.repairReward.ability;
-                    dialog.Init(InfoDialogEntry.Create(abilityDef, key, _dataCenter.ResearchModel.GetActionLevel(key), -1, _dataCenter.Defs), null, false);
+                    dialog.Init(InfoDialogEntry.Create(abilityDef, key, _dataCenter.ResearchModel.GetActionLevel(key), null));
                 });
             }
             if (_cellDef.repairReward.deployType != null)

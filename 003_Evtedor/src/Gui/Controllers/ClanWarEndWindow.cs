@@ -18,7 +18,7 @@ namespace Evtedor.Gui.Controllers
 
         public void Init(BattleReport report)
         {
-            _report.Init(_guiManager, report, _logic, _dataCenter, _touchOutsideHandler, BattleReports.BattleReportCell.CreateInfoMode.PointAtPanel);
+            _report.Init(_guiManager, report, _logic, _dataCenter, _touchOutsideHandler, BattleReportCell.CreateInfoMode.PointAtPanel);
         }
     }
 }

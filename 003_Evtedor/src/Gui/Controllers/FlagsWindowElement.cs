@@ -223,7 +223,7 @@ namespace Evtedor.Gui.Controllers
             {
                 var spendTool  = new ResourceSpendTool(_price, _guiManager, _dataCenter.PlayerModel.Resources, _dataCenter.PlayerModel.GetResourcesCost);
 
-                if(spendTool.Validate())
+                if(spendTool.Validate(false))
                 {
                     OnChange();
                 }

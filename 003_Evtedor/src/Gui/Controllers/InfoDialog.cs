@@ -58,7 +58,7 @@ namespace Evtedor.Gui.Controllers
             // Level is stored from zero, so a Level of 0 is shown as level 1.
             _levelLabel.text = string.Format(Locale.TryGet("formated_level").ToUpperInvariant(), model.Level + 1);
             _description.text = Locale.TryGet(model.MapItemDef.desc);
-            InitializeDetails(model.GetDetailsInfo());
+            InitializeDetails(model.GetDetailsInfo(false));
             InitializePreview(model.GetPrefabId());
         }
 

@@ -362,13 +362,13 @@ namespace Evtedor.Gui.Controllers.Clans
 		public void OnUpgradeClicked()
 		{
 			var cost = GetUpgradeCost();
-			var tool = new ResourceSpendTool(cost, _guiManager, ClanResources.Create(_logic.Clan.resources));
+			var tool = new ResourceSpendTool(cost, _guiManager, ClanResources.Create(_logic.Clan.resources), null);
 
 			// Upgrades when resources and builders suffice; otherwise explains which of them is
 			// short.
 			if (tool.Validate(true, _dataCenter.MapModel))
 			{
-				_model.Upgrade();
+				_model.Upgrade(false, false);
 			}
 			else
 			{
