@@ -66,5 +66,15 @@ namespace Evtedor.Tests
         {
             Assert.Equal("5d41402abc4b2a76b9719d911017c592", Md5.GetHash("hello"));
         }
+
+        [Fact]
+        public void ArabicSupportFixerJoinsLettersAndLamAlefAndPutsThemInVisualOrder()
+        {
+            var fixer = new Evtedor.Locales.ArabicSupportFixer();
+            // beh beh: initial then final, drawn right to left; lam alef: one ligature.
+            Assert.Equal("\uFE90\uFE91", fixer.Fix("\u0628\u0628"));
+            Assert.Equal("\uFEFB", fixer.Fix("\u0644\u0627"));
+            Assert.Equal("EN 12 \uFE8F", fixer.Fix("\u0628 EN 12"));
+        }
     }
 }
