@@ -225,7 +225,7 @@ namespace Evtedor.Gui.Controllers
 		}
 
 		public void InitClanVictory(Dictionary<int, int> losses, Dictionary<int, SquadModel> squads,
-			Battle.Initialization.ClanBattleData initial, Battle.Initialization.ClanBattleData resulting, bool neutralTitle)
+			Battle.Initialization.ClanBattleData initial, Battle.Initialization.ClanBattleData resulting, bool neutralTitle = false)
 		{
 			// The fields read here are never set on this path, so this call gets their defaults
 			// unless an earlier Init on this instance set them.
@@ -294,7 +294,7 @@ namespace Evtedor.Gui.Controllers
 			_freeReinforceButton.SetActive(false);
 		}
 
-		public void InitClanDefeat(Dictionary<int, int> losses, Dictionary<int, SquadModel> squads, bool returnToMap)
+		public void InitClanDefeat(Dictionary<int, int> losses, Dictionary<int, SquadModel> squads, bool returnToMap = false)
 		{
 			_defeatText.text = Locale.TryGet("clan_battle_end_defeat");
 			// Clan defeats pass no hero losses and never offer the ad.
