@@ -74,7 +74,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
             _selected = cell;
         }
 
-        public void Unselect()
+        public void UnselectAll()
         {
             if (_selected != null)
             {
@@ -107,7 +107,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 
         public void OnBeginDrag(PointerEventData eventData)
         {
-            Unselect();
+            UnselectAll();
         }
 
         private void OnPointerOutside(GameObject target)
