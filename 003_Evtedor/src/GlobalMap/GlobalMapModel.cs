@@ -78,7 +78,7 @@ namespace Evtedor.GlobalMap
 				GlobalMapInitialized();
 		}
 
-		private void GlobalMapOnLastSpawnTimeChanged(double? d)
+		private void GlobalMapOnLastSpawnTimeChanged(double d)
 		{
 			if (_tickEvent != null)
 			{
@@ -87,7 +87,7 @@ namespace Evtedor.GlobalMap
 			}
 			// Spawn time is the last spawn plus secondsToSpawn in ms, e.g. 1000 + 60 s gives
 			// 61000. The old tick is unhooked first so only one spawn is ever pending.
-			_tickEvent = _logic.GlobalTicks.AddAt(d.GetValueOrDefault() + _logic.Defs.spawnSettings.secondsToSpawn * 1000d);
+			_tickEvent = _logic.GlobalTicks.AddAt(d + _logic.Defs.spawnSettings.secondsToSpawn * 1000d);
 			_tickEvent.Complete += OnComplete;
 		}
 

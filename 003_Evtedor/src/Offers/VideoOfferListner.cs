@@ -42,7 +42,19 @@ namespace Evtedor.Offers
         {
             get
             {
-                return _sharedLogic.Queries.IsVideoOfferAvailable(_sharedLogic.TimeProvider.GetTime());
+                return _sharedLogic.Queries.IsVideoOfferAvailable(BoatContentOptionId, _sharedLogic.TimeProvider.GetTime());
+            }
+        }
+
+        /// <summary>
+        /// The ad option offered at the boat placement; null when none is.
+        /// </summary>
+        private string BoatContentOptionId
+        {
+            get
+            {
+                var option = AdsManager.Instance.getAvailablePlacement(AdsManager.AdPlacements.Boat);
+                return option == null ? null : option.id;
             }
         }
 
@@ -209,7 +221,7 @@ namespace Evtedor.Offers
         /// </summary>
         public void ReceiveReward()
         {
-            _sharedLogic.Commands.ReceiveVideoOfferReward();
+            _sharedLogic.Commands.ReceiveVideoOfferReward(BoatContentOptionId);
             ResetRandomPrizeFromPack();
 
             UpdateWindow();

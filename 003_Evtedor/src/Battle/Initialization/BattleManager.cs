@@ -719,7 +719,7 @@ namespace Evtedor.Battle.Initialization
                 string keyName = cell == null || !(cell.Def is GlobalMapCellKeyDef) ? null : Locale.GetPluralForm((cell.Def as GlobalMapCellKeyDef).name, "_accusative", 1);
                 // True only when the cell has been taken exactly once.
                 bool mineStrike = cell != null && cell.TakeCount == 1;
-                dialog.InitVictory(losses, heroLosses, _actualReward, mineStrike, cell is MineMapItem, hasNext, _isNpc, cellName, keyName, _logic.Data.self.lastBattleId.ToString(), _logic.Data.self.player.name);
+                dialog.InitVictory(losses, heroLosses, _actualReward, mineStrike, cell is MineMapItem, hasNext, _isNpc, cellName, keyName, _logic.Data.self.lastBattleId, _logic.Data.self.player.name);
             }
             else
             {
