@@ -40,6 +40,10 @@ namespace Evtedor.Models
         /// 3 is the same value as HeadquartersLevel | PlayerLevel.
         /// </summary>
         AcademyLevel = 3,
-        OpenCell = 4
+        OpenCell = 4,
+        // The research dialog's names for the same checks; a predecessor check is not made here.
+        LEVEL_LIMIT = HeadquartersLevel | PlayerLevel,
+        RESEARCH_LIMIT = AcademyLevel,
+        PREDECESSOR_LIMIT = 1 << 3
     }
 }

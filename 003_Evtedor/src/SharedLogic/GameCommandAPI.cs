@@ -26,6 +26,22 @@ namespace Evtedor.SharedLogic
             return _processingQueue.SendBatch(force);
         }
 
+        // These three need the server's answer, so their batch goes at once.
+        public new SendBatchTask ChangeEnemy(string cellId)
+        {
+            return ExecuteAndSendBatch(() => base.ChangeEnemy(cellId), true);
+        }
+
+        public new SendBatchTask OpenGlobalMapCell(string cellId, bool spendReal)
+        {
+            return ExecuteAndSendBatch(() => base.OpenGlobalMapCell(cellId, spendReal), true);
+        }
+
+        public new SendBatchTask TickTournamentEnd()
+        {
+            return ExecuteAndSendBatch(() => base.TickTournamentEnd(), true);
+        }
+
         public void RewardAdReward(string adContentOption, Dictionary<string, int> args)
         {
             executor("rewardAdReward", new haxe.root.Array(new object[] { adContentOption, ToDynamicObject(args) }));

@@ -62,7 +62,7 @@ namespace Evtedor.Gui.Controllers {
 
 				// The stars maximum is one less than the number of fusion steps for the hero's
 				// rarity.
-				_heroStarsProgressBar.Init(heroBoostDef.fusions.Length - 1, _squadReport.hero.fusionCounter);
+				_heroStarsProgressBar.Init(heroBoostDef.maxFusionCount, _squadReport.hero.fusionCounter);
 				_rarity.sprite = _spritesMap.GetSprite("rarity_" + heroDef.rarity);
 				// Level is stored from zero, so a stored 4 is shown as 5.
 				_level.text = Elravan.Locale.Locale.TryGet("battle_report_info_level") + " " + (_squadReport.hero.level + 1);

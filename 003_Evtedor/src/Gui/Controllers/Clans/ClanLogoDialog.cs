@@ -32,13 +32,13 @@ namespace Evtedor.Gui.Controllers.Clans
 			// call adds one more call per selection.
 			_frontSelector.Select += OnFrontSelected;
 
-			_frontColorSelector.Init(Locale.TryGet("clan_logo_frontcolor"), _logic.Defs.clan.frontColors.ToList(), _logo.FrontColorIndex);
+			_frontColorSelector.Init(Locale.TryGet("clan_logo_frontcolor"), _logic.Defs.clan.frontColors.Select(c => Convert.ToInt32(c.TrimStart('#'), 16)).ToList(), _logo.FrontColorIndex);
 			_frontColorSelector.Select += OnFrontColorSelected;
 
 			_backSelector.Init(Locale.TryGet("clan_logo_back"), _logic.Defs.clan.backs.ToList(), _logo.BackIndex);
 			_backSelector.Select += OnBackSelected;
 
-			_backColorSelector.Init(Locale.TryGet("clan_logo_backcolor"), _logic.Defs.clan.backColors.ToList(), _logo.BackColorIndex);
+			_backColorSelector.Init(Locale.TryGet("clan_logo_backcolor"), _logic.Defs.clan.backColors.Select(c => Convert.ToInt32(c.TrimStart('#'), 16)).ToList(), _logo.BackColorIndex);
 			_backColorSelector.Select += OnBackColorSelected;
 
 			UpdateButton();
