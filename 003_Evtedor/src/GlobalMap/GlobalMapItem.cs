@@ -229,7 +229,7 @@ namespace Evtedor.GlobalMap {
 		}
 
 		public SendBatchTask ChangeEnemy() {
-			return _logic.Commands.ExecuteAndSendBatch(() => _logic.Commands.ChangeEnemy(CellId), true);
+			return _logic.Commands.ChangeEnemy(CellId);
 		}
 
 		/// <summary>

@@ -224,7 +224,7 @@ namespace Evtedor.GlobalMap
 
 		public SendBatchTask OpenCell(string cellId, bool spendReal)
 		{
-			return _logic.Commands.ExecuteAndSendBatch(() => _logic.Commands.OpenGlobalMapCell(cellId, spendReal), true);
+			return _logic.Commands.OpenGlobalMapCell(cellId, spendReal);
 		}
 
 		public void CollectTribute(string resType)

@@ -146,7 +146,7 @@ namespace Evtedor.Models
 			// success and error alike.
 			if (State == TournamentState.InProgress && _logic.TimeProvider.GetTime() >= _season.endTime)
 			{
-				var task = _logic.Commands.ExecuteAndSendBatch(() => _logic.Commands.TickTournamentEnd(), true);
+				var task = _logic.Commands.TickTournamentEnd();
 				task.Complete += _ => cb();
 				task.Error += _ => cb();
 			}

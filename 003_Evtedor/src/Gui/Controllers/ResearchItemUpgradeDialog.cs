@@ -99,11 +99,11 @@ namespace Evtedor.Gui.Controllers
 
 			// Any of these three restriction flags hides both upgrade buttons and the price, and
 			// shows the level object instead.
-			bool levelRestricted = ((RestrictionFlags.HeadquartersLevel | RestrictionFlags.PlayerLevel) & flags) > 0;
-			bool topLevel = (RestrictionFlags.OpenCell & flags) > 0;
+			bool levelRestricted = (RestrictionFlags.LEVEL_LIMIT & flags) > 0;
+			bool topLevel = (RestrictionFlags.PREDECESSOR_LIMIT & flags) > 0;
 
 
-			bool research = (RestrictionFlags.AcademyLevel & flags) > 0;
+			bool research = (RestrictionFlags.RESEARCH_LIMIT & flags) > 0;
 
 			bool restricted = topLevel || levelRestricted || research;
 			
