@@ -151,6 +151,7 @@ namespace LocalServer
                 if (map != null)
                 {
                     map["id"] = player.MapId;
+                    map["owner"] = player.UserId;
                 }
                 _byUser[player.UserId] = player;
             }

@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class EngineHost
     {
         private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        private const int FillDepth = 3;
+        private const int FillDepth = 5;
 
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
@@ -601,9 +601,10 @@ namespace UnityEngine
 
         private static object Create(Type type, string name)
         {
-            if (type.GetConstructor(AllInstance, null, Type.EmptyTypes, null) == null)
-                return null;
-            var instance = Activator.CreateInstance(type, true);
+            // Unity fills a serialized object without calling a constructor when it has no plain one.
+            var instance = type.GetConstructor(AllInstance, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             if (instance is Object obj)
                 obj.name = name;
             return instance;

@@ -456,6 +456,11 @@ namespace Evtedor.GlobalMap
 		{
 			int x = item.Def.coords.x;
 			int y = item.Def.coords.y;
+			// As in HandleCell, a cell outside the placement's grid has nothing to show.
+			if (!this._cellPlacement.InBounds(x, y))
+			{
+				return;
+			}
 			this.AddGlobalMapItem(item.CellId, item.Def, item);
 			this._cellPlacement.HideCellPrice(x, y);
 			// The cell is opened in the fog at once, even before the map is initialized; the fog
