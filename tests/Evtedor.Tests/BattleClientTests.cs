@@ -1,22 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
 using Elravan.Audio;
-using Elravan.Common;
-using Elravan.Evtedor.Resources;
-using Elravan.Resources;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
-using Evtedor.Initialization;
-using Evtedor.Initialization.Tasks;
+using Evtedor.Gui.Controllers;
 using haxe.ds;
+using LocalServer;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Evtedor.Tests
 {
     /// <summary>
-    /// The client's side of a battle: the loading tasks BattleManager queues start the simulation
-    /// over the battle's views, the battle tool does the player's taps in it, and a replay reads
-    /// the battle back. A rifle squad against an HQ and a turret, on blank placeholder prefabs.
+    /// The client's side of a battle: from the started game, a cell battle loads over the served
+    /// states, the battle tool does the player's taps in it, and a replay reads the battle back.
+    /// The rules tests use a rifle squad against an HQ and a turret, on blank placeholder prefabs.
     /// </summary>
     [Collection("Engine")]
     public class BattleClientTests
@@ -63,49 +65,54 @@ namespace Evtedor.Tests
             return new DataProvider { Defs = defs, InitState = init };
         }
 
-        [Fact]
-        public void BattleStartedThroughItsLoadingTasksIsPlayedToItsResult()
+        private static T RunUntil<T>(Func<T> find) where T : class
         {
-            ResourceStorage.Init(ResourceLoaderType.Local, "no-bundles", null, null, null);
-            new GameObject("Audio").AddComponent<AudioSystem>();
-            var battle = MakeBattle(1000);
-
-            // The queue as BattleManager.StartQueue builds it.
-            var queue = new LoadingQueue(1, false, TaskQueueMode.OnlyMain);
-            var extract = new ExtractPreloadDataTask(battle);
-            var units = new LoadUnitPrefabsTask(battle, extract);
-            var mapItems = new LoadMapItemPrefabsTask(battle);
-            var effects = new InitBattleEffectManagerTask(extract, units, mapItems);
-            var location = new LoadLocationTask(battle);
-            var initBattle = new InitBattleTask(battle, mapItems, effects);
-            foreach (ILoadingTask task in new ILoadingTask[] { extract, units, mapItems, effects, location, initBattle, new LoadAudioTask(EvtedorAudioBundleLoader.Bundle.AudioBattle) })
-                queue.Add(task);
-            bool loaded = false;
-            queue.Complete += _ => loaded = true;
-            queue.Start();
-            for (int i = 0; i < 100 && !loaded; i++)
-                EngineHost.Step();
-
-            Assert.True(loaded);
-            Assert.Same(initBattle.BattleVisualizer, State.instance.eventHandler);
-            Assert.NotNull(location.Location);
-
-            BattleActionClickResult result = BattleActionClickResult.Unknown;
-            initBattle.BattleTool.ActionExecuted += (action, clickResult, arg) => result = clickResult;
-            initBattle.BattleTool.Select("deploy", 7);
-            initBattle.BattleTool.OnClick(new Vector2(8, 15));
-            Assert.Equal(BattleActionClickResult.Success, result);
-
-            for (int time = 1000; State.instance.result == null && time <= State.DURATION; time += 1000)
+            var clock = Stopwatch.StartNew();
+            T found;
+            while ((found = find()) == null && clock.Elapsed.TotalSeconds < 30)
             {
                 EngineHost.Step();
-                State.instance.update(time);
+                Thread.Sleep(5);
             }
+            return found;
+        }
 
-            Assert.True(State.instance.getResult().victory);
-            Assert.Equal(1, initBattle.BattleTool.GetActionUseCount("deploy"));
-            Assert.Single(initBattle.ActionStorage.GetActions());
-            initBattle.BattleVisualizer.Uninit();
+        [Fact]
+        public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndDialog()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // The boot scene's audio object (Boot doesn't bring one yet).
+                new GameObject("Audio").AddComponent<AudioSystem>();
+                new GameObject("Core").AddComponent<Boot>();
+                Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                // The enemy on the player's open cell c2: another player of the server.
+                var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+
+                BattleVisualizer battle = null;
+                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
+                GameStateManager.StartCellBattle("c2", enemy.MapId);
+                Assert.NotNull(RunUntil(() => battle));
+                var attacker = server.World.FindPlayer(enemy.LockedBy);
+
+                // The player picks squad 1's deploy and taps the ground.
+                BattleActionClickResult tap = BattleActionClickResult.Unknown;
+                battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
+                battle.BattleTool.Select("deploy", 1);
+                battle.BattleTool.OnClick(new Vector2(2, 12));
+                Assert.Equal(BattleActionClickResult.Success, tap);
+
+                // The battle's clock follows real time at the game's time scale.
+                Time.timeScale = 100;
+                var dialog = RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+
+                Assert.NotNull(dialog);
+                Assert.True(State.instance.result.victory);
+                // The battle's end reached the server, which freed the enemy's map.
+                Assert.Contains(attacker.Commands, c => (string)c["name"] == "battleEnd");
+                Assert.Null(enemy.LockedBy);
+            }
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Evtedor.Battle.Initialization
         {
             string mapId = _dataProvider.InitState.mapId;
             var mapDef = _dataProvider.Defs.maps.get(mapId) as MapDef;
-            if (mapDef == null || string.IsNullOrEmpty(mapDef.prefab))
+            if (mapDef == null)
             {
                 OnError("No location for map " + mapId);
                 return;
