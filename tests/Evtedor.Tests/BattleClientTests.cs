@@ -78,7 +78,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndDialog()
+        public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndAndBack()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -96,7 +96,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(RunUntil(() => battle));
                 var attacker = server.World.FindPlayer(enemy.LockedBy);
 
-                // The player picks squad 1's deploy and taps the ground.
+                // The player picks squad 1's deploy and taps the ground in the location's deploy zone.
                 BattleActionClickResult tap = BattleActionClickResult.Unknown;
                 battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
                 battle.BattleTool.Select("deploy", 1);
@@ -112,6 +112,10 @@ namespace Evtedor.Tests
                 // The battle's end reached the server, which freed the enemy's map.
                 Assert.Contains(attacker.Commands, c => (string)c["name"] == "battleEnd");
                 Assert.Null(enemy.LockedBy);
+
+                // Closing the dialog goes back to the global map.
+                dialog.OnCloseButtonClick();
+                Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
             }
         }
 
