@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Elravan.Server;
+using Elravan.SharedLogic;
+using Evtedor.SharedLogic;
 using lanvetor.evtedor.gameData;
+using UnityEngine;
 using Xunit;
 
 namespace Evtedor.Tests
@@ -9,14 +13,19 @@ namespace Evtedor.Tests
     public class SharedLogicTests
     {
         // The defs and new player's state the game server stand-in serves.
-        private static object LoadData(string name)
+        private static string ReadData(string name)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name)))
             {
                 dir = dir.Parent;
             }
-            return haxe.Json.parse(File.ReadAllText(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name)));
+            return File.ReadAllText(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name));
+        }
+
+        private static object LoadData(string name)
+        {
+            return haxe.Json.parse(ReadData(name));
         }
 
         // What NativeSharedLogicBase.DispatchChanges does with a command's Set and Delete changes.
@@ -78,22 +87,22 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void BuyingABuildingInASlotThenStartingItsUpgradeChangesTheClientState()
+        public void CommandsRunThroughTheClientsSharedLogicChangeItsStateAndJoinTheBatch()
         {
-            GameData data;
-            var context = NewContext(out data);
+            // As InitSharedLogicTask builds it: over the session's queue, the defs, then the state.
+            PlayerPrefs.DeleteKey("batch");
+            var logic = new NativeSharedLogic(new ProcessingQueue("session"));
+            logic.SetDefs(ReadData("defs.json"), new string[0]);
+            logic.Init(ReadData("state.json"), "[]");
 
-            Execute(context, data, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
-            Assert.Equal("building", data.map.items[4].state.stateId);
-            Assert.Equal("slot1", data.map.items[4].slotId);
-            Assert.Equal(1300, data.self.player.resources["gold"]);
+            logic.Commands.BuyMapItemInSlot("trainingGround", "slot1", false);
+            logic.Commands.StartMapItemUpgrade(3, false, false);
 
-            Execute(context, data, 11000, "finishMapItemBuilding", 4);
-            Execute(context, data, 12000, "startMapItemUpgrade", 4, false, false);
-            Assert.Equal("upgrade", data.map.items[4].state.stateId);
-            Assert.Equal(132000, data.map.items[4].state.endTime);
-            Assert.Equal(900, data.self.player.resources["gold"]);
-            Assert.Equal(3, data.self.options.lastCommandId);
+            Assert.Equal("building", logic.Data.map.items[4].state.stateId);
+            Assert.Equal("upgrade", logic.Data.map.items[3].state.stateId);
+            Assert.Equal(800, logic.Data.self.player.resources["gold"]);
+            Assert.Equal(2, logic.Data.self.options.lastCommandId);
+            Assert.Equal(new[] { "buyMapItemInSlot", "startMapItemUpgrade" }, new BatchStorage().Consume().ConvertAll(i => i.CommandName));
         }
 
         [Fact]

@@ -44,7 +44,8 @@ namespace Evtedor.SharedLogic
 
         public void RewardAdReward(string adContentOption, Dictionary<string, int> args)
         {
-            executor("rewardAdReward", new haxe.root.Array(new object[] { adContentOption, ToDynamicObject(args) }));
+            // The shared logic names it receiveAdReward; a show without args sends none.
+            ReceiveAdReward(adContentOption, args ?? new Dictionary<string, int>());
         }
 
         public void GenerateVideoOfferReward()
