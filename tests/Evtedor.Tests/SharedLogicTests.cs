@@ -102,7 +102,9 @@ namespace Evtedor.Tests
             Assert.Equal("upgrade", logic.Data.map.items[3].state.stateId);
             Assert.Equal(800, logic.Data.self.player.resources["gold"]);
             Assert.Equal(2, logic.Data.self.options.lastCommandId);
-            Assert.Equal(new[] { "buyMapItemInSlot", "startMapItemUpgrade" }, new BatchStorage().Consume().ConvertAll(i => i.CommandName));
+            var batch = new BatchStorage();
+            Assert.Equal(new[] { "buyMapItemInSlot", "startMapItemUpgrade" }, batch.Consume().ConvertAll(i => i.CommandName));
+            batch.ClearConsumed();
         }
 
         [Fact]
