@@ -87,12 +87,13 @@ namespace Evtedor.Tests
                 new GameObject("Audio").AddComponent<AudioSystem>();
                 new GameObject("Core").AddComponent<Boot>();
                 Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
-                // The enemy on the player's open cell c2: another player of the server.
+                // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
                 var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+                enemy.MapId = "enemyMap";
 
                 BattleVisualizer battle = null;
                 GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-                GameStateManager.StartCellBattle("c2", enemy.MapId);
+                GameStateManager.StartCellBattle("c2", "enemyMap");
                 Assert.NotNull(RunUntil(() => battle));
                 var attacker = server.World.FindPlayer(enemy.LockedBy);
 
