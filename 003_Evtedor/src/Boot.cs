@@ -1,3 +1,4 @@
+using Elravan.Audio;
 using Evtedor.Server;
 using Evtedor.Utils;
 using UnityEngine;
@@ -6,9 +7,9 @@ namespace Evtedor
 {
     /// <summary>
     /// The boot scene's object (Core): starts the logger and the game. The queue watcher the game
-    /// looks for on Core comes with it.
+    /// looks for on Core comes with it, and so does the scene's audio.
     /// </summary>
-    [RequireComponent(typeof(ProcessingQueueWatcher))]
+    [RequireComponent(typeof(ProcessingQueueWatcher), typeof(AudioSystem))]
     public class Boot : MonoBehaviour
     {
         [SerializeField]

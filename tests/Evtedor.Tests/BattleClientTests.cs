@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
-using Elravan.Audio;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
@@ -83,8 +82,6 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                // The boot scene's audio object (Boot doesn't bring one yet).
-                new GameObject("Audio").AddComponent<AudioSystem>();
                 new GameObject("Core").AddComponent<Boot>();
                 Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
                 // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
