@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
@@ -64,18 +62,6 @@ namespace Evtedor.Tests
             return new DataProvider { Defs = defs, InitState = init };
         }
 
-        private static T RunUntil<T>(Func<T> find) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            T found;
-            while ((found = find()) == null && clock.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Step();
-                Thread.Sleep(5);
-            }
-            return found;
-        }
-
         [Fact]
         public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndAndBack()
         {
@@ -83,7 +69,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 new GameObject("Core").AddComponent<Boot>();
-                Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
                 // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
                 var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
                 enemy.MapId = "enemyMap";
@@ -91,7 +77,7 @@ namespace Evtedor.Tests
                 BattleVisualizer battle = null;
                 GameStateManager.SwitchComplete += visualizer => battle = visualizer;
                 GameStateManager.StartCellBattle("c2", "enemyMap");
-                Assert.NotNull(RunUntil(() => battle));
+                Assert.NotNull(StartTests.RunUntil(() => battle));
                 var attacker = server.World.FindPlayer(enemy.LockedBy);
 
                 // The player picks squad 1's deploy and taps the ground in the location's deploy zone.
@@ -103,7 +89,7 @@ namespace Evtedor.Tests
 
                 // The battle's clock follows real time at the game's time scale.
                 Time.timeScale = 100;
-                var dialog = RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
 
                 Assert.NotNull(dialog);
                 Assert.True(State.instance.result.victory);
@@ -113,7 +99,7 @@ namespace Evtedor.Tests
 
                 // Closing the dialog goes back to the global map.
                 dialog.OnCloseButtonClick();
-                Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
             }
         }
 

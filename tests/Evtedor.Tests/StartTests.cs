@@ -15,7 +15,7 @@ namespace Evtedor.Tests
     public class StartTests
     {
         // Steps the player loop, as the example does, until the wanted object shows or 30 s pass.
-        private static T RunUntil<T>(Func<T> find) where T : class
+        internal static T RunUntil<T>(Func<T> find) where T : class
         {
             var clock = Stopwatch.StartNew();
             T found;
