@@ -221,11 +221,13 @@ namespace LocalServer
         {
             // The client asks for "-1" on its way home: its own map.
             var owner = mapId == player.MapId || mapId == "-1" ? player : FindByMap(mapId);
-            if (owner == null)
+            // A map no player holds is an NPC base of the server's data.
+            var state = owner != null ? owner.State : ReadData("npc.json")[mapId];
+            if (state == null)
             {
                 return Error("MapNotFound", mapId);
             }
-            return new JsonObject { ["state"] = owner.State.DeepClone(), ["services"] = player.TakeServices() };
+            return new JsonObject { ["state"] = state.DeepClone(), ["services"] = player.TakeServices() };
         }
 
         private JsonNode Command(Player player, string name, JsonArray args, Dictionary<string, string> fields)
