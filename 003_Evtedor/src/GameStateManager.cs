@@ -382,6 +382,7 @@ namespace Evtedor
             Debug.Log("Initializing done");
             _processingQueue.ProcessingTaskError += OnProcessingTaskError;
             _processingQueue.BatchTaskComplete += UseNotifications;
+            EnableUsingServices();
             MusicSystem.Instance.PlayJingle("Audio/jingle_start");
             MusicSystem.Instance.PlayMusic("Audio/music_base");
             // Back button handling is turned on only here, after all screens are ready.

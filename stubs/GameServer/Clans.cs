@@ -94,6 +94,7 @@ namespace LocalServer
                     ["warsWon"] = 0,
                     ["warsTotal"] = 0,
                     ["version"] = 0,
+                    ["resources"] = new JsonObject(),
                     ["members"] = new JsonObject { [player.UserId] = Member(player, "leader") },
                     ["requests"] = new JsonObject(),
                 };

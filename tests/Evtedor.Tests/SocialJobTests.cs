@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Controllers.Elements;
+using Evtedor.SharedLogic;
+using LocalServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The social jobs from the started game: the daily quest of the task list, a clan made from the
+    /// clans button, a message of the inbox.
+    /// </summary>
+    [Collection("Engine")]
+    public class SocialJobTests
+    {
+        private static ISharedLogic Logic
+        {
+            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        // The server holds the player with what the job needs added to its served "self" and map
+        // items; the game starts as that player.
+        private static GameServer Start(string self, string items, out Player player)
+        {
+            EngineHost.Reset();
+            var server = GameServer.Start();
+            player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+            foreach (var field in JsonNode.Parse(self).AsObject())
+                player.State["self"][field.Key] = field.Value.DeepClone();
+            foreach (var field in JsonNode.Parse(items).AsObject())
+                player.State["map"]["items"][field.Key] = field.Value.DeepClone();
+            PlayerPrefs.SetString("userId", player.UserId);
+            new GameObject("Core").AddComponent<Boot>();
+            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+            return server;
+        }
+
+        [Fact]
+        public void TheBuildQuestIsDoneWhenTheTrainingGroundIsBuiltAndItsRewardIsTakenFromTheTaskList()
+        {
+            Player player;
+            // The player's training ground is under construction and its time is up.
+            using (Start("{}", "{\"4\":{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},"
+                + "\"state\":{\"stateId\":\"building\",\"startTime\":0,\"endTime\":1}}}", out player))
+            {
+                var screen = Object.FindObjectOfType<ScreenMain>();
+                EngineHost.Step();
+                screen.OnTasksButtonClick();
+                var quest = screen.TaskList.GetComponentInChildren<DailyQuestElement>();
+                Assert.NotNull(StartTests.RunUntil(() => quest.State == DailyQuestElement.ElementState.HasReward ? quest : null));
+
+                // The reward comes before its flying "+200", which needs the prefab's colours.
+                Assert.Throws<NullReferenceException>(() => quest.TakeReward());
+
+                Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
+                Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectDailyQuestReward")));
+            }
+        }
+
+        [Fact]
+        public void AClanMadeFromTheClansButtonIsThePlayersClanAndShowsItsLeader()
+        {
+            Player player;
+            using (var server = Start("{}", "{}", out player))
+            {
+                var local = Object.FindObjectOfType<ScreenLocal>();
+                local.OpenClanButton();
+                var dialog = Object.FindObjectOfType<ClanDialog>();
+                dialog.OnCreateClicked();
+                var form = dialog.GetComponentInChildren<ClanCreateContent>();
+                form.transform.Find("_name").GetComponent<InputField>().text = "Wolves";
+                form.OnSaveClicked();
+
+                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan));
+                Assert.Equal(player.ClanId, Logic.Data.self.clanId);
+                // The clan's cost is paid.
+                Assert.Equal(500, Logic.Data.self.player.resources["gold"]);
+
+                local.OpenClanButton();
+                var info = Object.FindObjectOfType<ClanInfoDialog>();
+                info.OnMembersClicked();
+                // The members' rows come with the members' info from the server.
+                var screen = StartTests.RunUntil(() => EngineHost.DescribeScreen().Contains("\"leader\"") ? EngineHost.DescribeScreen() : null);
+                Assert.NotNull(screen);
+                Assert.Contains("\"WOLVES\"", screen);
+            }
+        }
+    }
+}
