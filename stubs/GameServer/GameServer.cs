@@ -1,5 +1,5 @@
 // Stand-in for the game's server: an HTTP server on 127.0.0.1 answering what the client asks
-// (auth, world, batches, pings, switches, server commands, clans, player info, replays, analytics),
+// (auth, world, batches, pings, switches, server commands, clans, player info, replays, analytics, the CDN's files),
 // with the chat server beside it. Everything it answers comes from its data files and what it was sent.
 using System;
 using System.Collections.Generic;

@@ -86,6 +86,12 @@ namespace LocalServer
                     case "/replay":
                         return Error("NotFound", "no replay " + Field(fields, "battleId"));
                 }
+                // The client's CDN (cdnUrl of its config) is here: the JSON files of data/cdn.
+                if (path.StartsWith("/cdn/"))
+                {
+                    var file = Path.Combine(_dataPath, path.Substring(1));
+                    return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : null;
+                }
                 Player player;
                 var sessionId = Field(fields, "sessionId");
                 if (sessionId == null || !_bySession.TryGetValue(sessionId, out player))

@@ -95,5 +95,29 @@ namespace Evtedor.Tests
                 Assert.Contains("\"WOLVES\"", screen);
             }
         }
+        [Fact]
+        public void AMessageOfTheInboxGivesItsRewardFromTheTaskList()
+        {
+            Player player;
+            // A message of the server whose texts are on the CDN, with gold in it.
+            var cdn = "http://127.0.0.1:" + GameServer.ReadSettings()["port"] + "/cdn/inbox.json";
+            using (Start("{\"inboxMessages\":{\"gift\":{\"id\":\"gift\",\"type\":\"message\",\"title\":\"inbox_gift_title\",\"description\":\"inbox_gift_text\","
+                + "\"time\":0,\"duration\":1e13,\"localeUrl\":\"" + cdn + "\",\"reward\":{\"resources\":{\"gold\":100}}}}}", "{}", out player))
+            {
+                var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
+                var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
+                Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+
+                taskList.OnInbox();
+                var window = Object.FindObjectOfType<InboxWindow>();
+                Assert.Contains("_bodyText \"Gold for the new base\"", EngineHost.DescribeScreen());
+                var claim = window.GetComponentInChildren<InboxBodyMessage>().transform.Find("_claimButton").gameObject;
+                EngineHost.Click(claim);
+
+                Assert.Equal(1600, Logic.Data.self.player.resources["gold"]);
+                Assert.False(claim.activeSelf);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "claimInboxMessageRewards")));
+            }
+        }
     }
 }
