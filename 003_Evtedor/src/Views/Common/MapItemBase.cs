@@ -86,7 +86,7 @@ namespace Evtedor.Views.Common
         /// </summary>
         protected void CreateObject(string prefabId)
         {
-            if (string.IsNullOrEmpty(prefabId) || (prefabId == _prefabId && _mapObject != null))
+            if (prefabId == null || (prefabId == _prefabId && _mapObject != null))
             {
                 return;
             }

@@ -1,0 +1,52 @@
+using System.Reflection;
+using Evtedor.Gui;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Views.Common;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>Base building from the started game, as the player does it on the base.</summary>
+    [Collection("Engine")]
+    public class BuildingJobTests
+    {
+        private static long ShownValue(ScreenMain screen, string bar)
+        {
+            var progress = screen.transform.Find(bar).GetComponent<ProgresBase>();
+            return (long)typeof(ProgresBase).GetField("_currentValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
+        }
+
+        [Fact]
+        public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialog()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                // The start scene's canvas of the map items' menus (the Initializer doesn't make it yet).
+                new GameObject("DynamicCanvas").AddComponent<DynamicCanvas>();
+                new GameObject("Core").AddComponent<Boot>();
+                var screen = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>());
+                Assert.Equal(500L, ShownValue(screen, "_oil"));
+
+                // A tap selects the mine; its menu offers the upgrade, which opens the dialog.
+                var mine = GameObject.Find("goldGenerator_2");
+                EngineHost.Click(mine);
+                var upgrade = StartTests.RunUntil(() => GameObject.Find("Upgrade"));
+                EngineHost.Click(upgrade.transform.Find("_button").gameObject);
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                dialog.OnUpgradeClicked();
+                EngineHost.Step();
+
+                // The mine upgrades (its menu now offers the speed-up) and its 200 oil are spent.
+                var model = ((IMapItemView)mine.GetComponent<MapItemBase>()).Model;
+                Assert.Equal("upgrade", model.State.stateId);
+                Assert.NotNull(GameObject.Find("SpeedUp"));
+                Assert.Equal(300L, ShownValue(screen, "_oil"));
+            }
+        }
+    }
+}
