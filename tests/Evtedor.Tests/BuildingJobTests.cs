@@ -48,5 +48,29 @@ namespace Evtedor.Tests
                 Assert.Equal(300L, ShownValue(screen, "_oil"));
             }
         }
+
+        [Fact]
+        public void TheMarketOpenedAtTheGoldMineListsTheBuildingsForSaleWithTheMineFirst()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                new GameObject("Core").AddComponent<Boot>();
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                var mineDef = ((IMapItemView)GameObject.Find("goldGenerator_2").GetComponent<MapItemBase>()).Model.MapItemDef;
+
+                // As the advice's goto opens it: the market of the def's type, at that item.
+                var market = Object.FindObjectOfType<GuiManager>().TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.Hide);
+                market.Init(mineDef.marketType);
+                market.ShowItem("goldGenerator", false, true);
+
+                var cards = market.GetComponentsInChildren<MarketElement>();
+                Assert.Equal("goldGenerator", cards[0].DefId);
+                Assert.False(cards[0].Locked);
+                Assert.Equal(100, cards[0].Cost.GetResource("oil"));
+                // The headquarters isn't for sale.
+                Assert.DoesNotContain(cards, card => card.DefId == "headquarters");
+            }
+        }
     }
 }

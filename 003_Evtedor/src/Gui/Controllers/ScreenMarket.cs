@@ -46,7 +46,7 @@ namespace Evtedor.Gui.Controllers
             ClearElements();
             foreach (var pair in _logic.Defs.mapItems)
             {
-                if (pair.Value.marketType == null || MarketManager.GetType(pair.Value.marketType) != type)
+                if (!pair.Value.canBuy || pair.Value.marketType == null || MarketManager.GetType(pair.Value.marketType) != type)
                 {
                     continue;
                 }
