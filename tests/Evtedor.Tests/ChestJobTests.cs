@@ -1,0 +1,146 @@
+using System.Reflection;
+using Evtedor.Gui;
+using Evtedor.Gui.Controllers;
+using Evtedor.SharedLogic;
+using LocalServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using DisplayMode = Elravan.Gui.DisplayMode;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// Chests from the started game: the served player owns one wooden chest (two xp books inside)
+    /// and 20 real; the chest costs 30 real, a pack of two 20.
+    /// </summary>
+    [Collection("Engine")]
+    public class ChestJobTests
+    {
+        private static ScreenMain StartGame()
+        {
+            new GameObject("Core").AddComponent<Boot>();
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>());
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().BaseType.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Steps(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineHost.Step();
+            }
+        }
+
+        // The chest's reveal, then the player's tap that closes it.
+        private static string TapOpenedChest()
+        {
+            var modal = StartTests.RunUntil(() => Object.FindObjectOfType<UiEffectModal>());
+            Steps(60);
+            string text = modal.transform.Find("_text").GetComponent<Text>().text;
+            modal.OnClick();
+            Steps(2);
+            return text;
+        }
+
+        [Fact]
+        public void An_owned_chest_opened_as_the_client_runs_it_leaves_the_inventory_and_its_rewards_reach_the_player()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartGame();
+                var logic = Field<ISharedLogic>(screen, "_logic");
+
+                // As the tutorial's open-chest action and the reward dialogs run it.
+                var task = new OpenChestTask(logic, Object.FindObjectOfType<GuiManager>(), Field<DataCenter>(screen, "_dataCenter"));
+                task.InitOpenChest("woodenChest");
+                task.Start();
+
+                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Null(Object.FindObjectOfType<UiEffectModal>());
+                Assert.False(logic.Data.self.chests.ContainsKey("woodenChest"));
+                Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
+            }
+        }
+
+        [Fact]
+        public void The_free_chest_claimed_in_its_info_dialog_is_opened_and_the_dialog_closes()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartGame();
+                var logic = Field<ISharedLogic>(screen, "_logic");
+
+                // As the market's free chest tile opens its info.
+                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
+                dialog.InitFree(logic.Queries.GetFreeChestId(), null);
+                Steps(2);
+                Assert.True(dialog.transform.Find("_claimButton").gameObject.activeSelf);
+                dialog.ClaimFreeChest();
+
+                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
+                Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
+                Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
+                Assert.True(logic.Queries.GetFreeChestTime() > logic.TimeProvider.GetTime());
+            }
+        }
+
+        [Fact]
+        public void A_chest_pack_bought_for_real_is_paid_and_its_chests_open_one_after_another()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartGame();
+                var logic = Field<ISharedLogic>(screen, "_logic");
+                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
+                dialog.InitBuy("woodenChest");
+                Steps(2);
+
+                dialog.BuyPack();
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+
+                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Null(Object.FindObjectOfType<UiEffectModal>());
+                Assert.Equal(0, logic.Data.self.player.resources["real"]);
+                Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
+                Assert.Equal(4, logic.Data.self.heroBoostConsumables["xpBook"]);
+            }
+        }
+
+        [Fact]
+        public void A_chest_dearer_than_the_players_real_is_not_bought_and_the_premium_market_opens()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartGame();
+                var logic = Field<ISharedLogic>(screen, "_logic");
+                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
+                dialog.InitBuy("woodenChest");
+                Steps(2);
+
+                dialog.BuyOne();
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                Steps(2);
+
+                Assert.Equal(MarketType.Premium, Object.FindObjectOfType<ScreenMarket>().Type);
+                Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
+                Assert.Null(Object.FindObjectOfType<UiEffectModal>());
+                Assert.Equal(20, logic.Data.self.player.resources["real"]);
+                Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
+            }
+        }
+    }
+}
