@@ -575,7 +575,11 @@ namespace UnityEngine
                     return null;
                 var child = new GameObject(name);
                 child._placeholder = true;
-                child.transform.SetParent(go.transform, false);
+                // A field named for a prefab holds an asset, which stays out of the scene.
+                if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0)
+                    child._isAsset = true;
+                else
+                    child.transform.SetParent(go.transform, false);
                 if (type == typeof(GameObject))
                     return child;
                 chain.Add(type);

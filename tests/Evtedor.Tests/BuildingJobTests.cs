@@ -26,8 +26,6 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                // The start scene's canvas of the map items' menus (the Initializer doesn't make it yet).
-                new GameObject("DynamicCanvas").AddComponent<DynamicCanvas>();
                 new GameObject("Core").AddComponent<Boot>();
                 var screen = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>());
                 Assert.Equal(500L, ShownValue(screen, "_oil"));

@@ -65,10 +65,15 @@ namespace Evtedor.Initialization
             // The one language the game ships.
             Locale.Init("en");
             GuiManager = new GameObject("GuiManager").AddComponent<GuiManager>();
-            // The canvas over all screens, where the error dialog is moved to.
+            // The canvas over all screens, where the error dialog is moved to, and the one of the
+            // map items' menus.
             if (TopCanvas.Instance == null)
             {
                 new GameObject("TopCanvas").AddComponent<TopCanvas>();
+            }
+            if (DynamicCanvas.Instance == null)
+            {
+                new GameObject("DynamicCanvas").AddComponent<DynamicCanvas>();
             }
             GameStateManager.SetGuiManager(GuiManager);
             _screenLoading = GuiManager.Show<ScreenLoading>();
