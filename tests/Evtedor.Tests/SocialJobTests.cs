@@ -64,6 +64,14 @@ namespace Evtedor.Tests
                 Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
                 Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectDailyQuestReward")));
+
+                // Taken once; a tap on the finished quest then takes it off the list.
+                quest.TakeReward();
+                Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
+                quest.ToggleHandler(true);
+                Assert.False(Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
+                EngineHost.Step();
+                Assert.DoesNotContain("\"Build something\"", EngineHost.DescribeScreen());
             }
         }
 
@@ -95,6 +103,34 @@ namespace Evtedor.Tests
                 Assert.Contains("\"WOLVES\"", screen);
             }
         }
+        [Fact]
+        public void AClanNameAnotherClanHoldsIsRefusedInTheFormAndNothingIsPaid()
+        {
+            Player player;
+            using (var server = Start("{}", "{}", out player))
+            {
+                var other = server.World.Handle("/auth", new Dictionary<string, string>());
+                server.World.Handle("/batch", new Dictionary<string, string>
+                {
+                    ["sessionId"] = (string)other["sessionId"],
+                    ["batch"] = "[{\"id\":1,\"time\":1,\"name\":\"createClan\",\"params\":[\"Wolves\",\"\",true,0,0,0,false]}]",
+                });
+
+                Object.FindObjectOfType<ScreenLocal>().OpenClanButton();
+                var dialog = Object.FindObjectOfType<ClanDialog>();
+                dialog.OnCreateClicked();
+                var form = dialog.GetComponentInChildren<ClanCreateContent>();
+                form.transform.Find("_name").GetComponent<InputField>().text = "Wolves";
+                form.OnSaveClicked();
+
+                var error = form.transform.Find("_error").GetComponent<Text>();
+                Assert.NotNull(StartTests.RunUntil(() => error.text != "" ? error : null));
+                Assert.Equal("clan_create_error_NameTaken", error.text);
+                Assert.Null(Logic.Clan);
+                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
+            }
+        }
+
         [Fact]
         public void AMessageOfTheInboxGivesItsRewardFromTheTaskList()
         {
