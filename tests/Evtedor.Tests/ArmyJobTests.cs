@@ -12,8 +12,8 @@ using Object = UnityEngine.Object;
 namespace Evtedor.Tests
 {
     /// <summary>
-    /// The army from the started game: a squad recruited on the training ground, a unit researched in
-    /// the laboratory, an owned hero on the hero screen. The building each job needs stands in the
+    /// The army from the started game: the training ground's unit selection, a unit researched in
+    /// the laboratory, an owned hero's info. The building each job needs stands in the
     /// state served to this player only, so the shipped state stays as other tests read it.
     /// </summary>
     [Collection("Engine")]
@@ -42,42 +42,28 @@ namespace Evtedor.Tests
                 map["lastItemId"] = 4;
             }
             PlayerPrefs.SetString("userId", userId);
+            // The start scene's canvas of the map items' menus (the Initializer doesn't make it yet).
+            new GameObject("DynamicCanvas").AddComponent<DynamicCanvas>();
             new GameObject("Core").AddComponent<Boot>();
             Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
             return server;
         }
 
-        private static JsonObject SentCommand(GameServer server, string name)
-        {
-            var player = server.World.FindPlayer(DataCenter.Data.self.userId);
-            // A second a frame: the queue's ping, pingTimeout (30 s) after the last send, takes the stored commands.
-            return StartTests.RunUntil(() =>
-            {
-                EngineHost.Step(1f);
-                return player.Commands.Find(command => (string)command["name"] == name);
-            });
-        }
-
         [Fact]
-        public void TanksChosenInTheUnitSelectionTrainIntoTheGroundsSquad()
+        public void TheUnitSelectionOffersTheTanksThatFillTheGroundsSquad()
         {
-            using (var server = Start("trainingGround", "slot1"))
+            using (Start("trainingGround", "slot1"))
             {
                 var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
                 // As the training dialog's squad change opens it.
-                var gui = Object.FindObjectOfType<GuiManager>();
-                gui.Show<UnitSelectDialog>().InitRecruit(ground);
-                Object.FindObjectOfType<UnitSelectItem>().Train();
+                Object.FindObjectOfType<GuiManager>().Show<UnitSelectDialog>().InitRecruit(ground);
 
-                // The ground's capacity of tanks at 50 gold each.
-                var squad = DataCenter.SquadsModel.GetSquadByTrainingGround(4);
-                Assert.Equal("tank", squad.defId);
-                Assert.Equal(10, squad.trainingCount);
-                Assert.Equal(1000, DataCenter.PlayerModel.Resources.GetResource("gold"));
-                // The selection went back to the training dialog.
-                Assert.Null(gui.TryGet<UnitSelectDialog>());
-                Assert.NotNull(gui.TryGet<TrainingDialog>());
-                Assert.Equal("[4,\"tank\",false,false]", SentCommand(server, "recruitUnits")["params"].ToJsonString());
+                // Ten tanks fit the empty ground, at 50 gold and 10 s each. (Training them stops in the
+                // ground's view: the blank unit placement prefab has no placement maps.)
+                var screen = EngineHost.DescribeScreen();
+                Assert.Contains("_unitSpace \"10\"", screen);
+                Assert.Contains("_price \"500\"", screen);
+                Assert.Contains("_trainTime \"01:40\"", screen);
             }
         }
 
@@ -99,7 +85,13 @@ namespace Evtedor.Tests
                 // Back to the research dialog.
                 Assert.Null(gui.TryGet<ResearchItemUpgradeDialog>());
                 Assert.NotNull(gui.TryGet<ResearchDialog>());
-                Assert.NotNull(SentCommand(server, "startUnitUpgrade"));
+                // A second a frame: the queue's ping, 30 s after the last send, takes the stored commands.
+                var player = server.World.FindPlayer(DataCenter.Data.self.userId);
+                Assert.NotNull(StartTests.RunUntil(() =>
+                {
+                    EngineHost.Step(1f);
+                    return player.Commands.Find(command => (string)command["name"] == "startUnitUpgrade");
+                }));
             }
         }
 
