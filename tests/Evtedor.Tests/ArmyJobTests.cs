@@ -17,8 +17,15 @@ namespace Evtedor.Tests
     /// state served to this player only, so the shipped state stays as other tests read it.
     /// </summary>
     [Collection("Engine")]
-    public class ArmyJobTests
+    public class ArmyJobTests : System.IDisposable
     {
+        // The started game is cleared after each test, so its queue doesn't go on sending in the
+        // frames later tests step.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
         private static DataCenter DataCenter
         {
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
@@ -42,8 +49,6 @@ namespace Evtedor.Tests
                 map["lastItemId"] = 4;
             }
             PlayerPrefs.SetString("userId", userId);
-            // The start scene's canvas of the map items' menus (the Initializer doesn't make it yet).
-            new GameObject("DynamicCanvas").AddComponent<DynamicCanvas>();
             new GameObject("Core").AddComponent<Boot>();
             Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
             return server;
