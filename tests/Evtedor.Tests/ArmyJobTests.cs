@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.Gui;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements.Upgrade;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The army from the started game: the training ground's unit selection, a unit researched in
+    /// the laboratory, an owned hero's info. The building each job needs stands in the
+    /// state served to this player only, so the shipped state stays as other tests read it.
+    /// </summary>
+    [Collection("Engine")]
+    public class ArmyJobTests : System.IDisposable
+    {
+        // The started game is cleared after each test, so its queue doesn't go on sending in the
+        // frames later tests step.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        private static DataCenter DataCenter
+        {
+            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        // Starts the game on the shipped state, with one more idle building (item 4) on the player's map if named.
+        private static GameServer Start(string defId, string slotId = null)
+        {
+            EngineHost.Reset();
+            var server = GameServer.Start();
+            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
+            if (defId != null)
+            {
+                var map = server.World.FindPlayer(userId).State["map"];
+                map["items"]["4"] = new JsonObject
+                {
+                    ["itemId"] = 4, ["defId"] = defId, ["level"] = 0, ["slotId"] = slotId,
+                    ["coords"] = new JsonObject { ["x"] = 16, ["y"] = 16 },
+                    ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
+                };
+                map["lastItemId"] = 4;
+            }
+            PlayerPrefs.SetString("userId", userId);
+            new GameObject("Core").AddComponent<Boot>();
+            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+            return server;
+        }
+
+        [Fact]
+        public void TheUnitSelectionOffersTheTanksThatFillTheGroundsSquad()
+        {
+            using (Start("trainingGround", "slot1"))
+            {
+                var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
+                // As the training dialog's squad change opens it.
+                Object.FindObjectOfType<GuiManager>().Show<UnitSelectDialog>().InitRecruit(ground);
+
+                // Ten tanks fit the empty ground, at 50 gold and 10 s each. (Training them stops in the
+                // ground's view: the blank unit placement prefab has no placement maps.)
+                var screen = EngineHost.DescribeScreen();
+                Assert.Contains("_unitSpace \"10\"", screen);
+                Assert.Contains("_price \"500\"", screen);
+                Assert.Contains("_trainTime \"01:40\"", screen);
+            }
+        }
+
+        [Fact]
+        public void ATankUpgradeChosenInTheResearchDialogRunsInTheLaboratory()
+        {
+            using (var server = Start("academy"))
+            {
+                var gui = Object.FindObjectOfType<GuiManager>();
+                var research = gui.Show<ResearchDialog>();
+                research.Init();
+                research.OnUnitsSelected();
+                research.GetComponentInChildren<ResearchElement>().OnUpgradeClicked();
+                gui.TryGet<ResearchItemUpgradeDialog>().OnUpgradeClicked(false);
+
+                Assert.Equal("tank", DataCenter.ResearchModel.GetUpgradingUnit());
+                Assert.Equal("researching", DataCenter.MapModel.AcademyModel.State.stateId);
+                Assert.Equal(1000, DataCenter.PlayerModel.Resources.GetResource("gold"));
+                // Back to the research dialog.
+                Assert.Null(gui.TryGet<ResearchItemUpgradeDialog>());
+                Assert.NotNull(gui.TryGet<ResearchDialog>());
+                // A second a frame: the queue's ping, 30 s after the last send, takes the stored commands.
+                var player = server.World.FindPlayer(DataCenter.Data.self.userId);
+                Assert.NotNull(StartTests.RunUntil(() =>
+                {
+                    EngineHost.Step(1f);
+                    return player.Commands.Find(command => (string)command["name"] == "startUnitUpgrade");
+                }));
+            }
+        }
+
+        [Fact]
+        public void TheHeroInfoShowsTheOwnedHerosLevelAndStats()
+        {
+            using (Start(null))
+            {
+                // As the training dialog's hero card opens it.
+                Object.FindObjectOfType<GuiManager>().Show<InfoHeroDialog>().Init("hero1", DataCenter.Data.self.heroes.Values);
+
+                var screen = EngineHost.DescribeScreen();
+                Assert.Contains("_title \"HERO\"", screen);
+                Assert.Contains("_value \"1/3\"", screen);
+                Assert.Contains("_value \"500\"", screen);
+            }
+        }
+    }
+}
