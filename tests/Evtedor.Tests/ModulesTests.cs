@@ -148,6 +148,43 @@ namespace Evtedor.Tests
             Assert.Equal(true, Get(context, "self", "battleReports", "1", "viewed"));
         }
 
+        private evtedor.Context TrainingTanks()
+        {
+            var context = NewContext();
+            Execute(context, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
+            Execute(context, 11000, "finishMapItemBuilding", 4);
+            Execute(context, 12000, "recruitUnits", 4, "tank", false, false);
+            return context;
+        }
+
+        [Fact]
+        public void RecruitedTanksTrainOnTheGroundAndJoinTheSquadWhenItsTrainingEnds()
+        {
+            var context = TrainingTanks();
+            // Ten tanks fit, 50 gold and 10 s each: the ground trains until 112 s.
+            Assert.Equal("training", Get(context, "map", "items", "4", "state", "stateId"));
+            Assert.Equal(112000, haxe.lang.Runtime.toInt(Get(context, "map", "items", "4", "state", "endTime")));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "trainingCount")));
+            Assert.Equal(800, Resource(context, "gold"));
+
+            Execute(context, 112000, "updateUnits", 4);
+            Assert.Equal("idle", Get(context, "map", "items", "4", "state", "stateId"));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "count")));
+            Assert.Null(Get(context, "self", "squads", "4", "units", "trainingCount"));
+        }
+
+        [Fact]
+        public void ASpedUpTrainingPaysGemsForTheTimeLeftAndEndsAtOnce()
+        {
+            var context = TrainingTanks();
+            // 90 s left, past the free minute: a gem.
+            Execute(context, 22000, "speedUpTraining", 4);
+            Assert.Equal(19, Resource(context, "real"));
+            Assert.Equal("idle", Get(context, "map", "items", "4", "state", "stateId"));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "count")));
+            Assert.Equal("Отряд 4 не обучается", Error(() => Execute(context, 23000, "speedUpTraining", 4)));
+        }
+
         [Fact]
         public void AQuestRewardIsRefusedUntilTheQuestIsDone()
         {

@@ -3,9 +3,10 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.modules {
 	/// <summary>
 	/// Recruiting units into the squads of the training grounds. A squad is
-	/// self.squads.groundId = {heroId, units: {defId, count, trainingCount}, training: {startTime,
-	/// endTime}}; it holds one unit kind, as many as the ground's level capacity leaves room for; recruiting
-	/// another kind gives the old units back at their price.
+	/// self.squads.groundId = {heroId, units: {defId, count, trainingCount?}}; while units train, the
+	/// ground's map item state is {stateId "training", startTime, endTime}. A squad holds one unit kind, as
+	/// many as the ground's level capacity leaves room for; recruiting another kind gives the old units back
+	/// at their price.
 	/// </summary>
 	public class UnitsModule : global::haxe.lang.HxObject {
 		public UnitsModule(global::evtedor.Context context) {
@@ -22,6 +23,11 @@ namespace evtedor.modules {
 				throw error("В отряде нет места");
 			}
 			
+			string state = this.context.mapStorage.getStateId(this.context.mapStorage.getItem(groundId));
+			if (!instant && state != "idle" && state != "training") {
+				throw error("Тренировочный лагерь " + groundId + " занят");
+			}
+			
 			object unitLevel = this.unitLevel(unitId);
 			this.context.modules.player.spendResources(this.calculateUnitRecruitCost(groundId, unitId, instant), instant ? global::evtedor.ResourceChangeReason.UnitRecruitInstant(unitId) : global::evtedor.ResourceChangeReason.UnitRecruitStart(unitId), spendReal);
 			string id = global::haxe.root.Std.@string(groundId);
@@ -29,21 +35,22 @@ namespace evtedor.modules {
 			global::evtedor.modules._UnitsModule.RecruitType recruitType = this.recruitType(units, unitId);
 			if (recruitType.index == 2) {
 				this.context.modules.player.addResources(recruitType.@params[0], global::evtedor.ResourceChangeReason.UnitRecruitAbort(global::haxe.lang.Runtime.toString(field(units, "defId"))));
-				if (this.context.storage._get(path("self", "squads", id, "training")) != null) {
-					this.context.storage._delete(path("self", "squads", id, "training"));
+				if (this.training(groundId) != null) {
+					this.setState(groundId, "idle", time, 0.0);
 				}
 			}
 			
 			int count = recruitType.index == 1 ? toInt(field(units, "count")) : 0;
 			int training = recruitType.index == 1 ? toInt(field(units, "trainingCount")) : 0;
 			if (instant) {
-				this.context.storage._set(path("self", "squads", id, "units"), obj("defId", unitId, "count", count + amount, "trainingCount", training));
+				this.setUnits(id, unitId, count + amount, training);
 				return;
 			}
 			
-			double start = global::System.Math.Max(time, toDouble(this.context.storage._get(path("self", "squads", id, "training", "endTime"))));
-			this.context.storage._set(path("self", "squads", id, "units"), obj("defId", unitId, "count", count, "trainingCount", training + amount));
-			this.context.storage._set(path("self", "squads", id, "training"), obj("startTime", toDouble(this.context.storage._get(path("self", "squads", id, "training", "startTime")), time), "endTime", start + toDouble(field(unitLevel, "trainDuration")) * amount));
+			object current = this.training(groundId);
+			double start = global::System.Math.Max(time, toDouble(field(current, "endTime")));
+			this.setUnits(id, unitId, count, training + amount);
+			this.setState(groundId, "training", toDouble(field(current, "startTime"), time), start + toDouble(field(unitLevel, "trainDuration")) * amount);
 		}
 		
 		
@@ -82,7 +89,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual void updateUnits(int groundId, double time) {
 			string id = global::haxe.root.Std.@string(groundId);
-			object training = this.context.storage._get(path("self", "squads", id, "training"));
+			object training = this.training(groundId);
 			object units = this.context.storage._get(path("self", "squads", id, "units"));
 			if (training == null || units == null || toInt(field(units, "trainingCount")) == 0) {
 				return;
@@ -97,12 +104,12 @@ namespace evtedor.modules {
 				return;
 			}
 			
-			this.context.storage._set(path("self", "squads", id, "units"), obj("defId", field(units, "defId"), "count", toInt(field(units, "count")) + done, "trainingCount", trainingCount - done));
+			this.setUnits(id, field(units, "defId"), toInt(field(units, "count")) + done, trainingCount - done);
 			if (done == trainingCount) {
-				this.context.storage._delete(path("self", "squads", id, "training"));
+				this.setState(groundId, "idle", time, 0.0);
 			}
 			else {
-				this.context.storage._set(path("self", "squads", id, "training"), obj("startTime", start + perUnit * done, "endTime", end));
+				this.setState(groundId, "training", start + perUnit * done, end);
 			}
 		}
 		
@@ -118,7 +125,7 @@ namespace evtedor.modules {
 		
 		public virtual void speedUpTraining(int groundId, double time) {
 			string id = global::haxe.root.Std.@string(groundId);
-			object training = this.context.storage._get(path("self", "squads", id, "training"));
+			object training = this.training(groundId);
 			if (training == null) {
 				throw error("Отряд " + id + " не обучается");
 			}
@@ -148,8 +155,30 @@ namespace evtedor.modules {
 			
 			string unitId = global::haxe.lang.Runtime.toString(field(units, "defId"));
 			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(field(this.unitLevel(unitId), "buyCost"), left), global::evtedor.ResourceChangeReason.UnitRecruitAbort(unitId));
-			this.context.storage._set(path("self", "squads", id, "units", "trainingCount"), 0);
-			this.context.storage._delete(path("self", "squads", id, "training"));
+			this.setUnits(id, unitId, toInt(field(units, "count")), 0);
+			this.setState(groundId, "idle", time, 0.0);
+		}
+		
+		
+		/// <summary>
+		/// The ground's state while its squad trains, else null.
+		/// </summary>
+		public virtual object training(int groundId) {
+			object state = this.context.storage._get(path("map", "items", global::haxe.root.Std.@string(groundId), "state"));
+			return global::haxe.lang.Runtime.toString(field(state, "stateId")) == "training" ? state : null;
+		}
+		
+		
+		public virtual void setState(int groundId, string stateId, double startTime, double endTime) {
+			this.context.mapStorage.setMapItemState(this.context.mapStorage.getItem(groundId), this.context.mapStorage.makeState(stateId, startTime, endTime));
+		}
+		
+		
+		/// <summary>
+		/// Writes the squad's units; trainingCount is left out when none train.
+		/// </summary>
+		public virtual void setUnits(string id, object defId, int count, int training) {
+			this.context.storage._set(path("self", "squads", id, "units"), obj("defId", defId, "count", count, "trainingCount", training > 0 ? (object) training : null));
 		}
 		
 		
