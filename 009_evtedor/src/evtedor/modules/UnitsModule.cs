@@ -23,11 +23,6 @@ namespace evtedor.modules {
 				throw error("В отряде нет места");
 			}
 			
-			string state = this.context.mapStorage.getStateId(this.context.mapStorage.getItem(groundId));
-			if (!instant && state != "idle" && state != "training") {
-				throw error("Тренировочный лагерь " + groundId + " занят");
-			}
-			
 			object unitLevel = this.unitLevel(unitId);
 			this.context.modules.player.spendResources(this.calculateUnitRecruitCost(groundId, unitId, instant), instant ? global::evtedor.ResourceChangeReason.UnitRecruitInstant(unitId) : global::evtedor.ResourceChangeReason.UnitRecruitStart(unitId), spendReal);
 			string id = global::haxe.root.Std.@string(groundId);
