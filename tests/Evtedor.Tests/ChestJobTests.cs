@@ -93,21 +93,27 @@ namespace Evtedor.Tests
             }
         }
 
+        // The chest's info dialog opened to buy, as the market tile opens it; buy and its confirmation.
+        private static ISharedLogic BuyInInfoDialog(System.Action<ChestInfoDialog> buy)
+        {
+            var logic = Field<ISharedLogic>(StartGame(), "_logic");
+            var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
+            dialog.InitBuy("woodenChest");
+            Steps(2);
+
+            buy(dialog);
+            var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+            EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+            return logic;
+        }
+
         [Fact]
         public void A_chest_pack_bought_for_real_is_paid_and_its_chests_open_one_after_another()
         {
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var screen = StartGame();
-                var logic = Field<ISharedLogic>(screen, "_logic");
-                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
-                dialog.InitBuy("woodenChest");
-                Steps(2);
-
-                dialog.BuyPack();
-                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
-                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                var logic = BuyInInfoDialog(dialog => dialog.BuyPack());
 
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Equal("chest_rewards", TapOpenedChest());
@@ -124,15 +130,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var screen = StartGame();
-                var logic = Field<ISharedLogic>(screen, "_logic");
-                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
-                dialog.InitBuy("woodenChest");
-                Steps(2);
-
-                dialog.BuyOne();
-                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
-                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                var logic = BuyInInfoDialog(dialog => dialog.BuyOne());
                 Steps(2);
 
                 Assert.Equal(MarketType.Premium, Object.FindObjectOfType<ScreenMarket>().Type);
