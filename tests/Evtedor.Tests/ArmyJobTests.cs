@@ -49,8 +49,7 @@ namespace Evtedor.Tests
                 map["lastItemId"] = 4;
             }
             PlayerPrefs.SetString("userId", userId);
-            new GameObject("Core").AddComponent<Boot>();
-            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+            StartTests.BootToMainScreen();
             return server;
         }
 

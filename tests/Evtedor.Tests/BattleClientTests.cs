@@ -68,8 +68,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                new GameObject("Core").AddComponent<Boot>();
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                StartTests.BootToMainScreen();
                 // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
                 var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
                 enemy.MapId = "enemyMap";

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
@@ -14,21 +13,14 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class BuildingJobTests
     {
-        private static long ShownValue(ScreenMain screen, string bar)
-        {
-            var progress = screen.transform.Find(bar).GetComponent<ProgresBase>();
-            return (long)typeof(ProgresBase).GetField("_currentValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
-        }
-
         [Fact]
         public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialog()
         {
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                new GameObject("Core").AddComponent<Boot>();
-                var screen = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>());
-                Assert.Equal(500L, ShownValue(screen, "_oil"));
+                var screen = StartTests.BootToMainScreen();
+                Assert.Equal(500L, StartTests.ShownValue(screen, "_oil"));
 
                 // A tap selects the mine; its menu offers the upgrade, which opens the dialog.
                 var mine = GameObject.Find("goldGenerator_2");
@@ -43,7 +35,7 @@ namespace Evtedor.Tests
                 var model = ((IMapItemView)mine.GetComponent<MapItemBase>()).Model;
                 Assert.Equal("upgrade", model.State.stateId);
                 Assert.NotNull(GameObject.Find("SpeedUp"));
-                Assert.Equal(300L, ShownValue(screen, "_oil"));
+                Assert.Equal(300L, StartTests.ShownValue(screen, "_oil"));
             }
         }
 
@@ -53,8 +45,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                new GameObject("Core").AddComponent<Boot>();
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                StartTests.BootToMainScreen();
                 var mineDef = ((IMapItemView)GameObject.Find("goldGenerator_2").GetComponent<MapItemBase>()).Model.MapItemDef;
 
                 // As the advice's goto opens it: the market of the def's type, at that item.

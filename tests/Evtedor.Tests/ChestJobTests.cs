@@ -18,12 +18,6 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class ChestJobTests
     {
-        private static ScreenMain StartGame()
-        {
-            new GameObject("Core").AddComponent<Boot>();
-            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>());
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().BaseType.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -54,7 +48,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var screen = StartGame();
+                var screen = StartTests.BootToMainScreen();
                 var logic = Field<ISharedLogic>(screen, "_logic");
 
                 // As the tutorial's open-chest action and the reward dialogs run it.
@@ -75,7 +69,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var screen = StartGame();
+                var screen = StartTests.BootToMainScreen();
                 var logic = Field<ISharedLogic>(screen, "_logic");
 
                 // As the market's free chest tile opens its info.
@@ -96,7 +90,7 @@ namespace Evtedor.Tests
         // The chest's info dialog opened to buy, as the market tile opens it; buy and its confirmation.
         private static ISharedLogic BuyInInfoDialog(System.Action<ChestInfoDialog> buy)
         {
-            var logic = Field<ISharedLogic>(StartGame(), "_logic");
+            var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
             var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
             dialog.InitBuy("woodenChest");
             Steps(2);

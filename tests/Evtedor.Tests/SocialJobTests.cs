@@ -39,8 +39,7 @@ namespace Evtedor.Tests
             foreach (var field in JsonNode.Parse(items).AsObject())
                 player.State["map"]["items"][field.Key] = field.Value.DeepClone();
             PlayerPrefs.SetString("userId", player.UserId);
-            new GameObject("Core").AddComponent<Boot>();
-            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+            StartTests.BootToMainScreen();
             return server;
         }
 

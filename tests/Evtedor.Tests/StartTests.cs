@@ -27,22 +27,34 @@ namespace Evtedor.Tests
             return found;
         }
 
+        // What a resource bar of the main screen was given: the blank prefab's bar is the base
+        // class, which keeps the value and draws nothing.
+        internal static long ShownValue(ScreenMain screen, string bar)
+        {
+            var progress = screen.transform.Find(bar).GetComponent<ProgresBase>();
+            return (long)typeof(ProgresBase).GetField("_currentValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
+        }
+
+        // The host's part of the start: the boot object, then frames until the main screen is up.
+        internal static ScreenMain BootToMainScreen()
+        {
+            new GameObject("Core").AddComponent<Boot>();
+            var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
+            Assert.NotNull(screen);
+            return screen;
+        }
+
         [Fact]
         public void From_the_boot_object_the_game_loads_the_players_base_and_shows_its_resources()
         {
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                new GameObject("Core").AddComponent<Boot>();
+                var screen = BootToMainScreen();
 
-                var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
-
-                Assert.NotNull(screen);
                 // The base's items from the served state stand on the location.
                 Assert.NotNull(GameObject.Find("headquarters_1"));
-                // The blank prefab's bar is the base class, which keeps the value it was given.
-                var gold = screen.transform.Find("_gold").GetComponent<ProgresBase>();
-                Assert.Equal(1500L, typeof(ProgresBase).GetField("_currentValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gold));
+                Assert.Equal(1500L, ShownValue(screen, "_gold"));
             }
         }
 
