@@ -169,7 +169,6 @@ namespace evtedor
 		{
 			this.validateStorageModification = false;
 			try {
-				this.storage._set(new global::haxe.root.Array(new object[]{"map"}), map);
 				if (( owner != null )) {
 					this.storage._set(new global::haxe.root.Array(new object[]{"owner"}), owner);
 				}
@@ -177,6 +176,7 @@ namespace evtedor
 					this.storage._delete(new global::haxe.root.Array(new object[]{"owner"}));
 				}
 				
+				this.storage._set(new global::haxe.root.Array(new object[]{"map"}), map);
 			}
 			finally {
 				this.validateStorageModification = true;
