@@ -14,7 +14,7 @@ public static class Program
     {
         using (LocalServer.GameServer.Start())
         {
-            EngineHost.StartScene = () => new GameObject("Core").AddComponent<Boot>();
+            EngineHost.StartScene = () => EngineHost.LoadScene("Start");
             EngineHost.StartScene();
             var clock = Stopwatch.StartNew();
             // The server answers in real time, so each frame also lets a little of it pass.

@@ -152,6 +152,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Loads a scene from its view file (Resources/Scenes/name.view.json): its children are the
+        /// scene's root objects.</summary>
+        public static void LoadScene(string name)
+        {
+            var scene = ViewLoader.Load("Scenes/" + name);
+            var map = new Dictionary<object, object>();
+            var roots = scene.transform._children.Select(child => CloneTree(child.gameObject, null, map)).ToArray();
+            foreach (var pair in map.ToArray())
+                if (pair.Value is Component component && !(component is Transform))
+                    Remap(component, map);
+            foreach (var root in roots)
+                Refresh(root);
+            DestroyNow(scene);
+        }
+
         internal static void LoadLevel()
         {
             foreach (var go in _objects.Where(o => o.transform.parent == null && !o._isAsset && !o._dontDestroyOnLoad).ToArray())
@@ -164,7 +179,7 @@ namespace UnityEngine
 
         #region Lifecycle
 
-        internal static Component AddComponent(GameObject go, Type type, int depth)
+        internal static Component AddComponent(GameObject go, Type type, int depth, bool fill = true)
         {
             if (typeof(Transform).IsAssignableFrom(type))
                 return go.transform;
@@ -175,18 +190,25 @@ namespace UnityEngine
             }
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var required in new[] {require.m_Type0, require.m_Type1, require.m_Type2})
-                    if (required != null && !go._components.Any(c => required.IsInstanceOfType(c)))
-                        AddComponent(go, required, depth);
+                    if (required != null && !required.IsAssignableFrom(type) && !go._components.Any(c => required.IsInstanceOfType(c)))
+                        AddComponent(go, required, depth, fill);
             var component = (Component) Activator.CreateInstance(type, true);
             component._gameObject = go;
             go._components.Add(component);
             if (component is MonoBehaviour mb)
             {
                 _behaviours.Add(mb);
-                Fill(mb, type, go, depth, new HashSet<Type> {type});
-                Refresh(mb);
+                if (fill)
+                    FillBlanks(mb, depth);
             }
             return component;
+        }
+
+        // The blank values of what a prefab didn't set, then Awake/OnEnable where the object is active.
+        internal static void FillBlanks(MonoBehaviour mb, int depth = 0)
+        {
+            Fill(mb, mb.GetType(), mb.gameObject, depth, new HashSet<Type> {mb.GetType()});
+            Refresh(mb);
         }
 
         // Awake when first active, OnEnable/OnDisable as the component becomes (in)active; a
@@ -449,8 +471,8 @@ namespace UnityEngine
         }
 
         // Unity copies what it serializes: the clone's references to the original's objects point at
-        // their clones, lists, arrays and [Serializable] objects are copied, events keep no runtime
-        // listeners; the rest of a script's state starts as a new instance has it.
+        // their clones, lists, arrays and [Serializable] objects are copied, events keep their persistent
+        // listeners only; the rest of a script's state starts as a new instance has it.
         private static void Remap(Component component, Dictionary<object, object> map)
         {
             var type = component.GetType();
@@ -475,8 +497,17 @@ namespace UnityEngine
                 return value;
             if (value is Object)
                 return map.TryGetValue(value, out mapped) ? mapped : value;
-            if (value is UnityEventBase)
-                return Activator.CreateInstance(value.GetType(), true);
+            if (value is UnityEventBase unityEvent)
+            {
+                var fresh = (UnityEventBase) Activator.CreateInstance(value.GetType(), true);
+                foreach (var call in unityEvent.PersistentCalls)
+                    fresh.PersistentCalls.Add(new UnityEventBase.PersistentCall
+                    {
+                        Target = (Object) RemapValue(call.Target, map, depth), Method = call.Method,
+                        HasArgument = call.HasArgument, Argument = call.Argument
+                    });
+                return fresh;
+            }
             if (value is Array array)
             {
                 var copy = (Array) array.Clone();
@@ -567,6 +598,12 @@ namespace UnityEngine
                 return Array.CreateInstance(type.GetElementType(), 0);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 return Activator.CreateInstance(type);
+            if (type.IsAbstract && typeof(Component).IsAssignableFrom(type))
+            {
+                // The prefab holds one of its concrete kinds: the one the project has.
+                var kinds = type.Assembly.GetTypes().Where(t => !t.IsAbstract && type.IsAssignableFrom(t)).Take(2).ToArray();
+                type = kinds.Length == 1 ? kinds[0] : type;
+            }
             if (type.IsAbstract || type.IsInterface || typeof(Delegate).IsAssignableFrom(type))
                 return null;
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

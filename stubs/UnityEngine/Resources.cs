@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources: text assets from the Resources folder beside the
-// assemblies; every other asset is a blank placeholder (an empty prefab, sprite, material...).
+// assemblies; a prefab with a view file is made from it (ViewLoader); every other asset is a blank
+// placeholder (an empty prefab, sprite, material...).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,10 +59,13 @@ namespace UnityEngine
         private static Object CreateBlank(string path, Type type)
         {
             var name = Path.GetFileNameWithoutExtension(path);
+            var view = type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type)
+                ? ViewLoader.Load(path) ?? EngineHost.Placeholder(name)
+                : null;
             if (type == typeof(GameObject) || type == typeof(Object))
-                return EngineHost.Placeholder(name);
+                return view;
             if (typeof(Component).IsAssignableFrom(type))
-                return EngineHost.Placeholder(name).GetComponent(type);
+                return view.GetComponent(type);
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null && type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
                 return null;
             var asset = (Object) Activator.CreateInstance(type, true);

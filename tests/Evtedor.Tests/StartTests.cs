@@ -35,10 +35,11 @@ namespace Evtedor.Tests
             return (long)typeof(ProgresBase).GetField("_currentValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
         }
 
-        // The host's part of the start: the boot object, then frames until the main screen is up.
+        // The host's part of the start: the start scene (the boot object), then frames until the main
+        // screen is up.
         internal static ScreenMain BootToMainScreen()
         {
-            new GameObject("Core").AddComponent<Boot>();
+            EngineHost.LoadScene("Start");
             var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
             Assert.NotNull(screen);
             return screen;
@@ -62,7 +63,7 @@ namespace Evtedor.Tests
         public void With_the_server_down_the_start_ends_in_the_reload_dialog()
         {
             EngineHost.Reset();
-            new GameObject("Core").AddComponent<Boot>();
+            EngineHost.LoadScene("Start");
 
             var dialog = RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
 

@@ -1,6 +1,8 @@
-// Stand-in for Unity's UnityEngine.Events.UnityEventBase: the listeners of an event.
+// Stand-in for Unity's UnityEngine.Events.UnityEventBase: the listeners of an event, the runtime ones
+// and the persistent ones a view file wires (a component's public method, as the inspector sets it).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -8,10 +10,43 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> Listeners = new List<Delegate>();
+        internal readonly List<PersistentCall> PersistentCalls = new List<PersistentCall>();
 
         public void RemoveAllListeners()
         {
             Listeners.Clear();
+        }
+
+        // A persistent call with its own argument passes it; one without gets the event's arguments
+        // when the method takes them.
+        internal void InvokePersistent(params object[] args)
+        {
+            foreach (var call in PersistentCalls.ToArray())
+            {
+                if (call.Target == null)
+                    continue;
+                var methods = call.Target.GetType().GetMethods().Where(m => m.Name == call.Method).ToArray();
+                var method = methods.FirstOrDefault(m => m.GetParameters().Length == (call.HasArgument ? 1 : args.Length))
+                             ?? methods.First(m => m.GetParameters().Length == 0);
+                var parameters = method.GetParameters();
+                method.Invoke(call.Target, parameters.Length == 0 ? new object[0]
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args);
+            }
+        }
+
+        private static object Convert(object value, Type type)
+        {
+            if (value == null || type.IsInstanceOfType(value))
+                return value;
+            return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
+        }
+
+        internal sealed class PersistentCall
+        {
+            public Object Target;
+            public string Method;
+            public bool HasArgument;
+            public object Argument;
         }
     }
 }

@@ -18,6 +18,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (UnityAction<T0> listener in Listeners.ToArray())
                 listener(arg0);
         }
