@@ -579,10 +579,12 @@ namespace UnityEngine
         // Gives every serialized field that is null the blank value Unity would have read from a prefab.
         private static void Fill(object target, Type type, GameObject go, int depth, HashSet<Type> chain)
         {
-            for (var t = type; t != null && t.Assembly != typeof(MonoBehaviour).Assembly && t != typeof(object); t = t.BaseType)
+            // Unity's own components: the fields they mark [SerializeField] (their prefab sets them).
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (var field in t.GetFields(AllInstance | BindingFlags.DeclaredOnly))
                 {
-                    if (field.FieldType.IsValueType || !IsSerialized(field) || field.GetValue(target) != null)
+                    if (field.FieldType.IsValueType || !IsSerialized(field) || field.GetValue(target) != null ||
+                        t.Assembly == typeof(MonoBehaviour).Assembly && !field.IsDefined(typeof(SerializeField), false))
                         continue;
                     var blank = Blank(field.FieldType, field.Name, go, depth, chain);
                     if (blank != null)

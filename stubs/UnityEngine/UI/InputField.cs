@@ -21,7 +21,14 @@ namespace UnityEngine.UI
 
         private string _text = "";
 
-        public Text textComponent { get; set; }
+        [SerializeField]
+        private Text m_TextComponent;
+
+        public Text textComponent
+        {
+            get { return m_TextComponent; }
+            set { m_TextComponent = value; }
+        }
 
         public int characterLimit { get; set; }
 
