@@ -35,7 +35,8 @@ namespace haxe.lang
 			return h;
 		}
 
-		/// <summary>The name behind a hash: names seen so far, else the string literals of the loaded assemblies
+		/// <summary>The name behind a hash: names seen so far, else the string literals and the member and parameter
+		/// names of the loaded assemblies' types, as Haxe's own field lookup knows every field name of the program
 		/// (the generated code builds anonymous objects from hashes alone).</summary>
 		internal static string nameOf(int h)
 		{
@@ -51,9 +52,66 @@ namespace haxe.lang
 					if (_scanned.Add(assembly))
 					{
 						ScanLiterals(assembly);
+						ScanMembers(assembly);
 					}
 				}
 				return _names.TryGetValue(h, out name) ? name : null;
+			}
+		}
+
+		// The names of the types' fields, properties and methods and of the methods' parameters.
+		private static void ScanMembers(Assembly assembly)
+		{
+			if (assembly.IsDynamic || assembly.FullName.StartsWith("System", StringComparison.Ordinal) || assembly.FullName.StartsWith("Microsoft", StringComparison.Ordinal))
+			{
+				return;
+			}
+			Type[] types;
+			try
+			{
+				types = assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types;
+			}
+			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+			foreach (Type type in types)
+			{
+				if (type == null)
+				{
+					continue;
+				}
+				foreach (MemberInfo member in type.GetMembers(all))
+				{
+					AddName(member.Name);
+					MethodBase method = member as MethodBase;
+					if (method != null)
+					{
+						foreach (ParameterInfo parameter in method.GetParameters())
+						{
+							AddName(parameter.Name);
+						}
+					}
+				}
+			}
+		}
+
+		private static void AddName(string s)
+		{
+			if (string.IsNullOrEmpty(s))
+			{
+				return;
+			}
+			int h = 0;
+			foreach (char c in s)
+			{
+				h = unchecked(h * 223 + c);
+			}
+			h &= 0x7fffffff;
+			if (!_names.ContainsKey(h))
+			{
+				_names[h] = s;
 			}
 		}
 
@@ -79,18 +137,9 @@ namespace haxe.lang
 				}
 				int bytes = s.Length * 2 + 1;
 				offset += (bytes < 0x80 ? 1 : bytes < 0x4000 ? 2 : 4) + bytes;
-				if (s.Length > 0 && s.Length < 64)
+				if (s.Length < 64)
 				{
-					int h = 0;
-					foreach (char c in s)
-					{
-						h = unchecked(h * 223 + c);
-					}
-					h &= 0x7fffffff;
-					if (!_names.ContainsKey(h))
-					{
-						_names[h] = s;
-					}
+					AddName(s);
 				}
 			}
 		}
