@@ -6,7 +6,9 @@ using Evtedor.Battle.Initialization;
 using Evtedor.Gui.Controllers;
 using haxe.ds;
 using LocalServer;
+using Evtedor.Views.Behaviours;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -62,6 +64,14 @@ namespace Evtedor.Tests
             return new DataProvider { Defs = defs, InitState = init };
         }
 
+        // A tap on the battle's ground at a point (in cells), as the location's click handler takes it.
+        internal static void TapGround(Vector2 at)
+        {
+            var data = new PointerEventData(EventSystem.current);
+            data.pointerPressRaycast = new RaycastResult { worldPosition = new Vector3(at.x, 0, at.y) };
+            ExecuteEvents.Execute(Object.FindObjectOfType<LevelEventHandler>().gameObject, data, ExecuteEvents.pointerClickHandler);
+        }
+
         [Fact]
         public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndAndBack()
         {
@@ -79,11 +89,11 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => battle));
                 var attacker = server.World.FindPlayer(enemy.LockedBy);
 
-                // The player picks squad 1's deploy and taps the ground in the location's deploy zone.
+                // The player taps squad 1's button and the ground in the location's deploy zone.
                 BattleActionClickResult tap = BattleActionClickResult.Unknown;
                 battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
-                battle.BattleTool.Select("deploy", 1);
-                battle.BattleTool.OnClick(new Vector2(2, 12));
+                EngineHost.Click(GameObject.Find("Squad1"));
+                TapGround(new Vector2(2, 12));
                 Assert.Equal(BattleActionClickResult.Success, tap);
 
                 // The battle's clock follows real time at the game's time scale.
