@@ -113,6 +113,30 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void AnNpcBaseAttackedAndLeftByTheRetreatButtonIsLost()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                BattleVisualizer battle = null;
+                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
+                GameStateManager.StartCellBattle("c4", "npc_c4");
+                Assert.NotNull(StartTests.RunUntil(() => battle));
+
+                EngineHost.Click(GameObject.Find("Squad1"));
+                TapGround(new Vector2(2, 12));
+                EngineHost.Click(GameObject.Find("RetreatButton"));
+
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+                Assert.NotNull(dialog);
+                Assert.False(State.instance.result.victory);
+                dialog.OnCloseButtonClick();
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+            }
+        }
+
+        [Fact]
         public void BattleToolSaysWhyATapDidNothing()
         {
             var battle = MakeBattle(50);

@@ -29,15 +29,22 @@ namespace UnityEngine.Events
                 var method = methods.FirstOrDefault(m => m.GetParameters().Length == (call.HasArgument ? 1 : args.Length))
                              ?? methods.First(m => m.GetParameters().Length == 0);
                 var parameters = method.GetParameters();
-                method.Invoke(call.Target, parameters.Length == 0 ? new object[0]
-                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args);
+                // The method's own exception comes out, as Unity's call throws it.
+                method.Invoke(call.Target, System.Reflection.BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType, call.Target)} : args, null);
             }
         }
 
-        private static object Convert(object value, Type type)
+        private static object Convert(object value, Type type, Object target)
         {
             if (value == null || type.IsInstanceOfType(value))
                 return value;
+            // An object argument "@A/B" is the object at A/B under the listener's target (a view's root).
+            if (value is string path && path.StartsWith("@") && target is Component owner)
+            {
+                var found = owner.transform.Find(path.Substring(1).Trim('/'));
+                return type == typeof(GameObject) ? (object) found.gameObject : found.GetComponent(type);
+            }
             return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
         }
 

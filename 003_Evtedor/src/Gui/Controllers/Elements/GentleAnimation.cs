@@ -26,8 +26,8 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             _clip = clip;
             _time = 0;
+            // The share played is checked from the next frame on, as the clip plays.
             GetComponent<Animation>().Play(clip);
-            CheckPlayed();
         }
 
         private void Update()

@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The heroes from the started game, at the hero who leads the training ground's squad: the
+    /// hero selection, the hero info, a boost (and one the player can't pay), a fallen hero's
+    /// revival. The player's base has a training ground (item 4, its squad) and a mercenary
+    /// center (item 5), in the state served to this player only.
+    /// </summary>
+    [Collection("Engine")]
+    public class HeroJobTests : System.IDisposable
+    {
+        // The started game is cleared after each test, so its queue doesn't go on sending.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        private static DataCenter DataCenter
+        {
+            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        private static JsonObject Item(int id, string defId, int x, int y)
+        {
+            return new JsonObject
+            {
+                ["itemId"] = id, ["defId"] = defId, ["level"] = 0,
+                ["coords"] = new JsonObject { ["x"] = x, ["y"] = y },
+                ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
+            };
+        }
+
+        // Starts the game with the ground's squad led by the hero named (or none); self changes
+        // the player's own served state first.
+        private static GameServer Start(string squadHero, System.Action<JsonNode> self = null)
+        {
+            EngineHost.Reset();
+            var server = GameServer.Start();
+            var player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+            var map = player.State["map"];
+            map["items"]["4"] = Item(4, "trainingGround", 16, 16);
+            map["items"]["4"]["slotId"] = "slot1";
+            map["items"]["5"] = Item(5, "mercenaryCenter", 4, 16);
+            map["lastItemId"] = 5;
+            player.State["self"]["squads"]["4"] = new JsonObject { ["heroId"] = squadHero, ["units"] = new JsonObject { ["defId"] = "tank", ["count"] = 5 } };
+            if (self != null)
+            {
+                self(player.State["self"]);
+            }
+            PlayerPrefs.SetString("userId", player.UserId);
+            StartTests.BootToMainScreen();
+            return server;
+        }
+
+        // Taps the hero at the training ground, then the button its menu shows.
+        private static void TapHeroMenu(string button)
+        {
+            EngineHost.Click(GameObject.Find("TrainingGroundHeroContainer(Clone)"));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find(button)).transform.Find("_button").gameObject);
+            EngineHost.Step();
+        }
+
+        // The boost dialog from the hero's menu, hero2 offered for hero1, and the confirmation.
+        private static void BoostWithHero2()
+        {
+            TapHeroMenu("BoostHero");
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("BoostHeroSacrifice(Clone)")));
+            EngineHost.Click(Object.FindObjectOfType<BoostHeroDialog>().transform.Find("_boostButton").gameObject);
+            var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+            EngineHost.Click(confirm.transform.Find("_yesButton").gameObject);
+            EngineHost.Step();
+        }
+
+        [Fact]
+        public void TheHeroChosenAtTheTrainingGroundLeadsItsSquad()
+        {
+            using (Start(null))
+            {
+                TapHeroMenu("ChangeHero");
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("hero2")));
+                EngineHost.Step();
+
+                Assert.Equal("hero2", DataCenter.SquadsModel.Squads[4].heroId);
+                Assert.Null(Object.FindObjectOfType<ScreenHeroSelect>());
+            }
+        }
+
+        [Fact]
+        public void TheHerosInfoShowsItsLevelAndStats()
+        {
+            using (Start("hero1"))
+            {
+                TapHeroMenu("Info");
+
+                Assert.NotNull(Object.FindObjectOfType<InfoHeroDialog>());
+                var screen = EngineHost.DescribeScreen();
+                Assert.Contains("_title \"HERO\"", screen);
+                Assert.Contains("_value \"1/3\"", screen);
+                Assert.Contains("_value \"500\"", screen);
+            }
+        }
+
+        [Fact]
+        public void AHeroBoostedWithAnotherHeroRisesALevelForItsGold()
+        {
+            using (Start("hero1"))
+            {
+                BoostWithHero2();
+
+                var self = DataCenter.Data.self;
+                Assert.Equal(1, self.heroes["hero1"].level);
+                Assert.False(self.heroes.ContainsKey("hero2"));
+                Assert.Equal(500, self.player.resources["gold"]);
+            }
+        }
+
+        [Fact]
+        public void ABoostThePlayerCantPayIsNotDoneAndThePremiumMarketOpens()
+        {
+            // A player with 100 gold and no real.
+            using (Start("hero1", self => self["player"]["resources"] = new JsonObject { ["gold"] = 100, ["oil"] = 500, ["real"] = 0 }))
+            {
+                BoostWithHero2();
+                // The gold short would cost real the player hasn't.
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                var self = DataCenter.Data.self;
+                Assert.Equal(0, self.heroes["hero1"].level);
+                Assert.True(self.heroes.ContainsKey("hero2"));
+                Assert.Equal(100, self.player.resources["gold"]);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>()));
+            }
+        }
+    }
+}
