@@ -387,6 +387,9 @@ namespace Evtedor
             MusicSystem.Instance.PlayMusic("Audio/music_base");
             // Back button handling is turned on only here, after all screens are ready.
             _guiManager.DisableBackButtonProcessing(false);
+            // The tutorial takes over from the loaded state before the start dialogs, which stay
+            // away while it runs.
+            _dataCenter.Tutorial.Init();
 
             OfferDialog.TryToShowForcedDialog(_sharedLogic, _dataCenter, _guiManager);
             TopDialog.TryShowTournamentDialogAtStart(_dataCenter, _guiManager);

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 namespace Evtedor.Tutorial
 {
     /// <summary>
-    /// A button the tutorial can find by its TutorialName: while enabled it is registered with
-    /// ButtonsController, which can point arrows at it, switch it off, or run listeners before its
-    /// click.
+    /// A button the tutorial can find by its TutorialName: from its Awake to its destruction it is
+    /// registered with ButtonsController, which can point arrows at it, switch it off (disable it),
+    /// or run listeners before its click.
     /// </summary>
     [AddComponentMenu("UI/SpecialButton")]
     public class SpecialButton : Button
@@ -18,30 +18,24 @@ namespace Evtedor.Tutorial
 
         private readonly List<Action> _beforeClick = new List<Action>();
 
-        protected override void OnEnable()
+        protected override void Awake()
         {
-            base.OnEnable();
+            base.Awake();
             ButtonsController.Instance.RegisterButton(this);
         }
 
-        protected override void OnDisable()
+        protected override void OnDestroy()
         {
-            base.OnDisable();
+            base.OnDestroy();
             ButtonsController.Instance.UnregisterButton(this);
         }
 
         /// <summary>Renames the button for the tutorial, registering it again under the new name.</summary>
         public void SetButtonName(string buttonName)
         {
-            if (isActiveAndEnabled)
-            {
-                ButtonsController.Instance.UnregisterButton(this);
-            }
+            ButtonsController.Instance.UnregisterButton(this);
             TutorialName = buttonName;
-            if (isActiveAndEnabled)
-            {
-                ButtonsController.Instance.RegisterButton(this);
-            }
+            ButtonsController.Instance.RegisterButton(this);
         }
 
         public void AddBeforeClickListner(Action beforeClick)

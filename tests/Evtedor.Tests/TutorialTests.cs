@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Reflection;
+using Evtedor.Gui.Controllers;
+using Evtedor.SharedLogic;
+using LocalServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The tutorial of a new player, from the boot to its end by the player's taps, and the game of
+    /// a player past it.
+    /// </summary>
+    [Collection("Engine")]
+    public class TutorialTests
+    {
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        [Fact]
+        public void A_new_player_goes_through_the_tutorial_from_its_first_stage_to_its_end_by_taps()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
+                var player = server.World.FindPlayer(logic.Data.self.userId);
+
+                // The first stage is the battle's; the game skips it and the next opens the name
+                // dialog, the only button let through, with the tutorial's message.
+                Assert.Equal("stage1", logic.Data.self.tutorialStage);
+                var dialog = Object.FindObjectOfType<NameDialog>();
+                Assert.NotNull(dialog);
+                Assert.Contains("\"Well fought! Now tell us your name, commander.\"", EngineHost.DescribeScreen());
+                var done = dialog.transform.Find("Done").gameObject;
+                Assert.NotNull(done.GetComponent<Image>().material);
+
+                // No name typed: the tap does nothing.
+                EngineHost.Click(done);
+                Assert.Equal("stage1", logic.Data.self.tutorialStage);
+
+                dialog.transform.Find("Name").GetComponent<InputField>().text = "Rex";
+                EngineHost.Click(done);
+
+                EngineHost.Step();
+                Assert.Equal("Rex", logic.Data.self.player.name);
+                Assert.Null(logic.Data.self.tutorialStage);
+                Assert.Null(Object.FindObjectOfType<NameDialog>());
+                Assert.DoesNotContain("Well fought", EngineHost.DescribeScreen());
+                // The server has the name and the tutorial's end.
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "setPlayerName")));
+                Assert.Contains(player.Commands, c => (string)c["name"] == "skipTutorStage");
+            }
+        }
+    }
+}
