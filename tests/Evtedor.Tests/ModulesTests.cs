@@ -68,7 +68,7 @@ namespace Evtedor.Tests
         {
             var context = NewContext();
             Execute(context, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
-            Execute(context, 11000, "finishMapItemBuilding", 4);
+            Execute(context, 11000, "finishMapItemBuilding", 5);
             Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "dailyQuests", "buildQuest", "count")));
 
             int gold = Resource(context, "gold");
@@ -152,8 +152,8 @@ namespace Evtedor.Tests
         {
             var context = NewContext();
             Execute(context, 1000, "buyMapItemInSlot", "trainingGround", "slot1", false);
-            Execute(context, 11000, "finishMapItemBuilding", 4);
-            Execute(context, 12000, "recruitUnits", 4, "tank", false, false);
+            Execute(context, 11000, "finishMapItemBuilding", 5);
+            Execute(context, 12000, "recruitUnits", 5, "tank", false, false);
             return context;
         }
 
@@ -162,15 +162,15 @@ namespace Evtedor.Tests
         {
             var context = TrainingTanks();
             // Ten tanks fit, 50 gold and 10 s each: the ground trains until 112 s.
-            Assert.Equal("training", Get(context, "map", "items", "4", "state", "stateId"));
-            Assert.Equal(112000, haxe.lang.Runtime.toInt(Get(context, "map", "items", "4", "state", "endTime")));
-            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "trainingCount")));
+            Assert.Equal("training", Get(context, "map", "items", "5", "state", "stateId"));
+            Assert.Equal(112000, haxe.lang.Runtime.toInt(Get(context, "map", "items", "5", "state", "endTime")));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "5", "units", "trainingCount")));
             Assert.Equal(800, Resource(context, "gold"));
 
-            Execute(context, 112000, "updateUnits", 4);
-            Assert.Equal("idle", Get(context, "map", "items", "4", "state", "stateId"));
-            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "count")));
-            Assert.Null(Get(context, "self", "squads", "4", "units", "trainingCount"));
+            Execute(context, 112000, "updateUnits", 5);
+            Assert.Equal("idle", Get(context, "map", "items", "5", "state", "stateId"));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "5", "units", "count")));
+            Assert.Null(Get(context, "self", "squads", "5", "units", "trainingCount"));
         }
 
         [Fact]
@@ -178,11 +178,11 @@ namespace Evtedor.Tests
         {
             var context = TrainingTanks();
             // 90 s left, past the free minute: a gem.
-            Execute(context, 22000, "speedUpTraining", 4);
+            Execute(context, 22000, "speedUpTraining", 5);
             Assert.Equal(19, Resource(context, "real"));
-            Assert.Equal("idle", Get(context, "map", "items", "4", "state", "stateId"));
-            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "4", "units", "count")));
-            Assert.Equal("Отряд 4 не обучается", Error(() => Execute(context, 23000, "speedUpTraining", 4)));
+            Assert.Equal("idle", Get(context, "map", "items", "5", "state", "stateId"));
+            Assert.Equal(10, haxe.lang.Runtime.toInt(Get(context, "self", "squads", "5", "units", "count")));
+            Assert.Equal("Отряд 5 не обучается", Error(() => Execute(context, 23000, "speedUpTraining", 5)));
         }
 
         [Fact]

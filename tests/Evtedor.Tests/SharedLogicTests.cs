@@ -60,7 +60,7 @@ namespace Evtedor.Tests
 
             Assert.Equal(400, defs.mapItems["trainingGround"].levels[0].upgrade.cost["gold"]);
             Assert.Equal(1500, data.self.player.resources["gold"]);
-            Assert.Equal(new[] { "headquarters", "goldGenerator", "goldStorage" }, new List<MapItem>(data.map.items.Values).ConvertAll(i => i.defId));
+            Assert.Equal(new[] { "headquarters", "goldGenerator", "goldStorage", "stone" }, new List<MapItem>(data.map.items.Values).ConvertAll(i => i.defId));
             Assert.IsType<Headquarters>(data.map.items[1]);
         }
 
@@ -98,7 +98,7 @@ namespace Evtedor.Tests
             logic.Commands.BuyMapItemInSlot("trainingGround", "slot1", false);
             logic.Commands.StartMapItemUpgrade(3, false, false);
 
-            Assert.Equal("building", logic.Data.map.items[4].state.stateId);
+            Assert.Equal("building", logic.Data.map.items[5].state.stateId);
             Assert.Equal("upgrade", logic.Data.map.items[3].state.stateId);
             Assert.Equal(800, logic.Data.self.player.resources["gold"]);
             Assert.Equal(2, logic.Data.self.options.lastCommandId);
