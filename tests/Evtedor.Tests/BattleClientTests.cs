@@ -79,6 +79,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
                 // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
                 var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
                 enemy.MapId = "enemyMap";

@@ -45,6 +45,15 @@ namespace Evtedor.Tests
             return screen;
         }
 
+        // A new player's tutorial played to its end, as a player must before the buttons it locks
+        // answer: a name typed in the dialog it opens and the dialog's done button tapped.
+        internal static void EndTutorial()
+        {
+            var dialog = Object.FindObjectOfType<NameDialog>();
+            dialog.transform.Find("Name").GetComponent<UnityEngine.UI.InputField>().text = "Rex";
+            EngineHost.Click(dialog.transform.Find("Done").gameObject);
+        }
+
         [Fact]
         public void From_the_boot_object_the_game_loads_the_players_base_and_shows_its_resources()
         {
