@@ -10,10 +10,13 @@ namespace LocalServer
     public class Clans
     {
         private const int MaxMembers = 50;
+        // The client's roles, highest first (Evtedor.Clan.ClanMemberRole).
+        private static readonly string[] Roles = { "leader", "officer", "defender", "soldier" };
 
         private readonly World _world;
         private readonly List<JsonObject> _clans = new List<JsonObject>();
         private readonly Dictionary<string, JsonArray> _changes = new Dictionary<string, JsonArray>();
+        private readonly Dictionary<string, JsonArray> _selfChanges = new Dictionary<string, JsonArray>();
 
         public Clans(World world)
         {
@@ -23,6 +26,36 @@ namespace LocalServer
         public JsonObject Get(string clanId)
         {
             return clanId == null ? null : _clans.FirstOrDefault(c => (string)c["id"] == clanId);
+        }
+
+        /// <summary>The changes to the player's state that its clan commands made, as {path, value}.</summary>
+        public JsonArray TakeSelfChanges(Player player)
+        {
+            JsonArray changes;
+            if (!_selfChanges.TryGetValue(player.UserId, out changes))
+            {
+                return new JsonArray();
+            }
+            _selfChanges.Remove(player.UserId);
+            return changes;
+        }
+
+        private void ChangeSelf(Player player, string[] path, int value)
+        {
+            JsonObject parent = player.State;
+            for (var i = 0; i < path.Length - 1; i++)
+            {
+                if (parent[path[i]] == null)
+                    parent[path[i]] = new JsonObject();
+                parent = (JsonObject)parent[path[i]];
+            }
+            parent[path[path.Length - 1]] = value;
+            JsonArray changes;
+            if (!_selfChanges.TryGetValue(player.UserId, out changes))
+            {
+                _selfChanges[player.UserId] = changes = new JsonArray();
+            }
+            changes.Add(new JsonObject { ["path"] = new JsonArray(path.Select(p => (JsonNode)p).ToArray()), ["value"] = value });
         }
 
         public JsonArray TakeChanges(Player player)
@@ -142,15 +175,39 @@ namespace LocalServer
             }
             if (clan == null)
                 return "NotAMember";
+            var defs = _world.ReadData("defs.json");
             switch (name)
             {
+                case "donateResources":
+                    return Donate(player, clan, (JsonObject)args[0], (bool)args[2], defs);
+                case "finalizeResearchPerkGrade":
+                {
+                    var research = clan["perkGradeResearch"];
+                    if (research == null || (double)research["endTime"] > World.Now())
+                        return "NoResearch";
+                    var treeId = (string)research["treeId"];
+                    var packId = (string)research["packId"];
+                    var gradeIndex = (int)research["gradeIndex"];
+                    Change(clan, new[] { "perkGradeResearch" }, null);
+                    if (clan["perks"]?[treeId] == null)
+                        clan["perks"] = new JsonObject { [treeId] = new JsonObject() };
+                    clan["perks"][treeId][packId] = gradeIndex;
+                    Change(clan, new[] { "exp" }, (int)clan["exp"] + (int)defs["clanPerksTrees"][treeId]["packs"][packId]["grades"][gradeIndex]["exp"]);
+                    foreach (var memberId in members.Select(m => m.Key))
+                        _world.FindPlayer(memberId)?.PendingServices.Add(_world.Service("addClanPerk", new JsonObject { ["treeId"] = treeId, ["packId"] = packId, ["gradeIndex"] = gradeIndex }));
+                    return null;
+                }
+                case "tickMatchmaking":
+                    if (clan["findingEnemy"] != null)
+                        Match(clan, defs);
+                    return null;
                 case "leaveClan":
-                    Leave(player, clan);
+                    Leave(player, clan, false);
                     return null;
                 case "acceptClanRequest":
                 case "rejectClanRequest":
                 {
-                    if (role == "member")
+                    if (role != "leader" && role != "officer")
                         return "PermissionDenied";
                     var requester = _world.FindPlayer((string)args[0]);
                     if (requester == null || !((JsonObject)clan["requests"]).ContainsKey(requester.UserId))
@@ -165,6 +222,79 @@ namespace LocalServer
                     return null;
                 }
             }
+            switch (name)
+            {
+                case "changeClanMemberRole":
+                case "removeClanMember":
+                {
+                    // A leader or an officer acts on members below itself, and gives only roles below its own.
+                    var memberId = (string)args[0];
+                    if (!members.ContainsKey(memberId) || memberId == player.UserId)
+                        return "NotAMember";
+                    var rank = System.Array.IndexOf(Roles, role);
+                    if (rank < 0 || rank > 1 || rank >= System.Array.IndexOf(Roles, (string)members[memberId]["role"])
+                        || (name == "changeClanMemberRole" && rank >= System.Array.IndexOf(Roles, (string)args[1])))
+                        return "PermissionDenied";
+                    if (name == "removeClanMember")
+                        Leave(_world.FindPlayer(memberId), clan, true);
+                    else
+                    {
+                        Change(clan, new[] { "members", memberId, "role" }, (string)args[1]);
+                        _world.FindPlayer(memberId)?.PendingServices.Add(_world.Service("clanRoleChanged", new JsonObject { ["role"] = (string)args[1] }));
+                    }
+                    return null;
+                }
+            }
+            // The carrier, the perks and the war are a leader's or an officer's.
+            if (role != "leader" && role != "officer")
+                return "PermissionDenied";
+            switch (name)
+            {
+                case "createCarrier":
+                {
+                    if (clan["map"] != null)
+                        return "CarrierExists";
+                    if (!Pay(clan, defs["clan"]["carrierCreationCost"] as JsonObject))
+                        return "NotEnoughResources";
+                    var map = defs["clanMap"].DeepClone();
+                    map["id"] = "clanMap" + clan["id"];
+                    Change(clan, new[] { "carrierLocation" }, 0);
+                    Change(clan, new[] { "map" }, map);
+                    return null;
+                }
+                case "researchPerkPackNextGrade":
+                {
+                    var treeId = (string)args[0];
+                    var packId = (string)args[1];
+                    var grades = defs["clanPerksTrees"]?[treeId]?["packs"]?[packId]?["grades"] as JsonArray;
+                    var gradeIndex = clan["perks"]?[treeId]?[packId] != null ? (int)clan["perks"][treeId][packId] + 1 : 0;
+                    if (grades == null || gradeIndex >= grades.Count)
+                        return "PerkNotFound";
+                    if (clan["perkGradeResearch"] != null)
+                        return "ResearchInProgress";
+                    if (!Pay(clan, grades[gradeIndex]["cost"] as JsonObject))
+                        return "NotEnoughResources";
+                    Change(clan, new[] { "perkGradeResearch" }, new JsonObject
+                    {
+                        ["treeId"] = treeId,
+                        ["packId"] = packId,
+                        ["gradeIndex"] = gradeIndex,
+                        ["endTime"] = World.Now() + (long)grades[gradeIndex]["researchTime"],
+                    });
+                    return null;
+                }
+                case "startClanMatchmaking":
+                    if (clan["war"] != null || clan["findingEnemy"] != null)
+                        return "AlreadyInWar";
+                    if (members.Count < (int)defs["clan"]["war"]["minMembersCount"])
+                        return "NotEnoughMembers";
+                    Change(clan, new[] { "findingEnemy" }, World.Now());
+                    Match(clan, defs);
+                    return null;
+                case "stopClanMatchmaking":
+                    Change(clan, new[] { "findingEnemy" }, null);
+                    return null;
+            }
             if (role != "leader")
                 return "PermissionDenied";
             switch (name)
@@ -176,35 +306,100 @@ namespace LocalServer
                     Change(clan, new[] { "minRating" }, args[3]?.DeepClone());
                     Change(clan, new[] { "logo" }, args[4]?.DeepClone());
                     return null;
-                case "changeClanMemberRole":
                 case "changeClanLeader":
-                case "removeClanMember":
                 {
                     var memberId = (string)args[0];
                     if (!members.ContainsKey(memberId) || memberId == player.UserId)
                         return "NotAMember";
-                    if (name == "removeClanMember")
-                        Leave(_world.FindPlayer(memberId), clan);
-                    else if (name == "changeClanMemberRole")
-                        Change(clan, new[] { "members", memberId, "role" }, (string)args[1]);
-                    else
-                    {
-                        Change(clan, new[] { "members", memberId, "role" }, "leader");
-                        Change(clan, new[] { "members", player.UserId, "role" }, "officer");
-                    }
+                    Change(clan, new[] { "members", memberId, "role" }, "leader");
+                    Change(clan, new[] { "members", player.UserId, "role" }, "officer");
                     return null;
                 }
                 case "removeClan":
                     foreach (var memberId in members.Select(m => m.Key).ToList())
-                        Leave(_world.FindPlayer(memberId), clan);
+                        Leave(_world.FindPlayer(memberId), clan, true);
                     return null;
             }
             return "UnknownCommand";
         }
 
+        /// <summary>
+        /// The member gives the clan resources it holds; with limits, no more than its donate
+        /// level's limits (defs clanDonateLevels by the player's clanDonateExp) in all.
+        /// </summary>
+        private string Donate(Player player, JsonObject clan, JsonObject resources, bool useLimits, JsonNode defs)
+        {
+            var self = player.Self;
+            var held = (JsonObject)player.Profile["resources"];
+            var used = self["clanDonateResources"] as JsonObject ?? new JsonObject();
+            var exp = (int?)player.Profile["clanDonateExp"] ?? 0;
+            var limits = ((JsonArray)defs["clanDonateLevels"]).Last(l => (int)l["exp"] <= exp)["limitResources"];
+            foreach (var resource in resources)
+            {
+                if (((int?)held[resource.Key] ?? 0) < (int)resource.Value)
+                    return "NotEnoughResources";
+                if (useLimits && ((int?)used[resource.Key] ?? 0) + (int)resource.Value > ((int?)limits[resource.Key] ?? 0))
+                    return "DonateLimit";
+            }
+            foreach (var resource in resources)
+            {
+                var count = (int)resource.Value;
+                ChangeSelf(player, new[] { "self", "player", "resources", resource.Key }, (int)held[resource.Key] - count);
+                if (useLimits)
+                    ChangeSelf(player, new[] { "self", "clanDonateResources", resource.Key }, ((int?)used[resource.Key] ?? 0) + count);
+                Change(clan, new[] { "resources", resource.Key }, ((int?)clan["resources"][resource.Key] ?? 0) + count);
+            }
+            var logs = clan["donateLogs"] as JsonArray ?? new JsonArray();
+            logs.Add(new JsonObject { ["userId"] = player.UserId, ["resources"] = resources.DeepClone(), ["time"] = World.Now() });
+            Change(clan, new[] { "donateLogs" }, logs.DeepClone());
+            return null;
+        }
+
+        /// <summary>The clan pays the cost from its resources, when it holds them all.</summary>
+        private bool Pay(JsonObject clan, JsonObject cost)
+        {
+            var resources = (JsonObject)clan["resources"];
+            if (cost.Any(c => ((int?)resources[c.Key] ?? 0) < (int)c.Value))
+                return false;
+            foreach (var c in cost.ToList())
+                Change(clan, new[] { "resources", c.Key }, (int)resources[c.Key] - (int)c.Value);
+            return true;
+        }
+
+        /// <summary>Two clans finding an enemy meet: both go to war with each other, from its scout stage.</summary>
+        private void Match(JsonObject clan, JsonNode defs)
+        {
+            var enemy = _clans.FirstOrDefault(c => c != clan && c["findingEnemy"] != null && c["war"] == null);
+            if (enemy == null)
+                return;
+            var uniqueId = _world.NewId();
+            foreach (var pair in new[] { new[] { clan, enemy }, new[] { enemy, clan } })
+            {
+                var warMembers = new JsonObject();
+                foreach (var member in (JsonObject)pair[0]["members"])
+                {
+                    var attacks = new JsonObject();
+                    foreach (var stage in (JsonObject)defs["clan"]["war"]["stages"])
+                        attacks[stage.Key] = stage.Value["attacks"].DeepClone();
+                    warMembers[member.Key] = new JsonObject { ["userId"] = member.Key, ["warDamage"] = 0, ["attacksLeft"] = attacks };
+                }
+                Change(pair[0], new[] { "findingEnemy" }, null);
+                Change(pair[0], new[] { "war" }, new JsonObject
+                {
+                    ["enemyClanId"] = pair[1]["id"].DeepClone(),
+                    ["stage"] = "scout",
+                    ["stageEndTime"] = World.Now() + (long)defs["clan"]["war"]["stages"]["scout"]["duration"],
+                    ["uniqueId"] = uniqueId,
+                    ["members"] = warMembers,
+                });
+            }
+        }
+
         private void Join(Player player, JsonObject clan)
         {
-            Change(clan, new[] { "members", player.UserId }, Member(player, "member"));
+            Change(clan, new[] { "members", player.UserId }, Member(player, "soldier"));
+            // The new member gets the clan whole, with its new version, not the change.
+            _changes.Remove(player.UserId);
             player.ClanId = (string)clan["id"];
             player.PendingServices.Add(_world.Service("getClan", new JsonObject
             {
@@ -213,10 +408,11 @@ namespace LocalServer
             }));
         }
 
-        private void Leave(Player player, JsonObject clan)
+        private void Leave(Player player, JsonObject clan, bool kicked)
         {
             Change(clan, new[] { "members", player.UserId }, null);
             player.ClanId = null;
+            player.PendingServices.Add(_world.Service("leaveClan", new JsonObject { ["kicked"] = kicked }));
             if (((JsonObject)clan["members"]).Count == 0)
             {
                 _clans.Remove(clan);
@@ -238,10 +434,13 @@ namespace LocalServer
                 parent[last] = value;
             var version = (int)clan["version"];
             clan["version"] = version + 1;
+            // The clan's new version comes as a change of its own, as the client's clan reads it.
             var change = new JsonObject
             {
                 ["version"] = version,
-                ["changes"] = new JsonArray(new JsonObject { ["path"] = new JsonArray(path.Select(p => (JsonNode)p).ToArray()), ["value"] = value?.DeepClone() }),
+                ["changes"] = new JsonArray(
+                    new JsonObject { ["path"] = new JsonArray(path.Select(p => (JsonNode)p).ToArray()), ["value"] = value?.DeepClone() },
+                    new JsonObject { ["path"] = new JsonArray("version"), ["value"] = version + 1 }),
             };
             foreach (var memberId in ((JsonObject)clan["members"]).Select(m => m.Key))
             {

@@ -129,7 +129,7 @@ namespace LocalServer
             return fields.TryGetValue(name, out value) ? value : null;
         }
 
-        private JsonNode ReadData(string name)
+        public JsonNode ReadData(string name)
         {
             var file = Path.Combine(_dataPath, name);
             return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : new JsonObject();
@@ -210,7 +210,7 @@ namespace LocalServer
         {
             var answer = new JsonObject
             {
-                ["changes"] = new JsonArray(),
+                ["changes"] = Clans.TakeSelfChanges(player),
                 ["clanChanges"] = Clans.TakeChanges(player),
                 ["services"] = player.TakeServices(),
                 ["notifications"] = new JsonArray(),
