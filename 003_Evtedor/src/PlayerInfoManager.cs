@@ -12,9 +12,8 @@ namespace Evtedor
 {
     /// <summary>
     /// The public info of other players, asked of the server by user id (PlayerInfoRequest) and
-    /// kept once loaded, and the top lists the screens build from it. The server names no top list
-    /// of players: the global, regional and tournament tops hold the players whose info the client
-    /// has loaded, the player included, best rating first. Friends come from a social network; no
+    /// kept once loaded, and the top lists: the global, regional and tournament tops are asked of
+    /// the server (its players' top), best rating first. Friends come from a social network; no
     /// network is logged in here, so the friends top stays unloaded (null).
     /// </summary>
     public class PlayerInfoManager
@@ -51,7 +50,7 @@ namespace Evtedor
 
         public void GetGlobalTop()
         {
-            LoadKnownTop(null, top =>
+            LoadTop(new List<IHttpField>(), top =>
             {
                 if (GlobalTopLoaded != null)
                 {
@@ -62,7 +61,7 @@ namespace Evtedor
 
         public void GetRegionalTop()
         {
-            LoadKnownTop(null, top =>
+            LoadTop(new List<IHttpField> { new HttpVariable("region", _logic.Data.self.player.region) }, top =>
             {
                 if (RegionalTopLoaded != null)
                 {
@@ -72,11 +71,11 @@ namespace Evtedor
         }
 
         /// <summary>
-        /// The players of the player's league (as the server tells it), best rating first.
+        /// The players of the tournament, best rating first.
         /// </summary>
         public TaskQueue<IRatingTask> GetTournamentTop(string tournamentId, Action<List<PlayerGameData>> loaded)
         {
-            return LoadKnownTop(info => info.League == _infos[_logic.Data.self.userId].League, loaded);
+            return LoadTop(new List<IHttpField> { new HttpVariable("tournamentId", tournamentId) }, loaded);
         }
 
         /// <summary>
@@ -158,25 +157,22 @@ namespace Evtedor
         }
 
         /// <summary>
-        /// The player's own info is loaded afresh; the list holds every known player the filter
-        /// lets through, best rating first, and is empty when the server doesn't answer for the
-        /// player.
+        /// Asks the server for the players' top the fields name; the list holds the players it
+        /// answered, best rating first, and is empty when the request fails.
         /// </summary>
-        private TaskQueue<IRatingTask> LoadKnownTop(Func<PlayerInfoResult, bool> filter, Action<List<PlayerGameData>> loaded)
+        private TaskQueue<IRatingTask> LoadTop(List<IHttpField> fields, Action<List<PlayerGameData>> loaded)
         {
-            return Load(new List<string> { _logic.Data.self.userId }, true, () =>
+            var top = new List<PlayerGameData>();
+            var queue = new TaskQueue<IRatingTask>();
+            queue.Add(new PlayerInfoTask(new PlayerInfoRequest<PlayerInfoResult>(UrlType.PlayerTop, "Players Top Request", fields), _infos,
+                infos => top.AddRange(infos.Select(pair => new PlayerGameData(pair.Key, pair.Value)))));
+            queue.Complete += task =>
             {
-                if (!_infos.ContainsKey(_logic.Data.self.userId))
-                {
-                    loaded(new List<PlayerGameData>());
-                    return;
-                }
-                var top = _infos.Where(pair => filter == null || filter(pair.Value))
-                    .Select(pair => new PlayerGameData(pair.Key, pair.Value))
-                    .ToList();
                 top.Sort((a, b) => -a.CompareTo(b));
                 loaded(top);
-            });
+            };
+            queue.Start();
+            return queue;
         }
 
         /// <summary>
@@ -190,7 +186,7 @@ namespace Evtedor
             var missing = userIds.Where(id => force || !_infos.ContainsKey(id)).ToArray();
             if (missing.Length > 0)
             {
-                queue.Add(new PlayerInfoTask(missing, _infos));
+                queue.Add(new PlayerInfoTask(new PlayerInfoRequest<PlayerInfoResult>(missing), _infos, null));
             }
             queue.Complete += task => done();
             queue.Start();
@@ -199,14 +195,16 @@ namespace Evtedor
 
         private class PlayerInfoTask : IRatingTask
         {
-            private readonly string[] _userIds;
             private readonly Dictionary<string, PlayerInfoResult> _infos;
+            private readonly Action<Dictionary<string, PlayerInfoResult>> _answered;
             private PlayerInfoRequest<PlayerInfoResult> _request;
 
-            public PlayerInfoTask(string[] userIds, Dictionary<string, PlayerInfoResult> infos)
+            public PlayerInfoTask(PlayerInfoRequest<PlayerInfoResult> request, Dictionary<string, PlayerInfoResult> infos,
+                Action<Dictionary<string, PlayerInfoResult>> answered)
             {
-                _userIds = userIds;
+                _request = request;
                 _infos = infos;
+                _answered = answered;
             }
 
             public Action<IRatingTask> Complete { get; set; }
@@ -219,7 +217,6 @@ namespace Evtedor
 
             public void Start()
             {
-                _request = new PlayerInfoRequest<PlayerInfoResult>(_userIds);
                 _request.Complete += OnRequestComplete;
                 _request.Error += OnRequestError;
                 _request.Start();
@@ -239,6 +236,10 @@ namespace Evtedor
                 foreach (var pair in _request.PlayerInfos)
                 {
                     _infos[pair.Key] = pair.Value;
+                }
+                if (_answered != null)
+                {
+                    _answered(_request.PlayerInfos);
                 }
                 _request = null;
                 if (Complete != null)

@@ -27,6 +27,7 @@ namespace Elravan.Server
             { UrlType.ClanList, "/clan/list" },
             { UrlType.ClanTop, "/clan/top" },
             { UrlType.PlayerInfo, "/player/info" },
+            { UrlType.PlayerTop, "/player/top" },
             { UrlType.Replay, "/replay" },
         };
 

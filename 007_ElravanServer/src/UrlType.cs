@@ -15,6 +15,7 @@ namespace Elravan.Server
         ClanList,
         ClanTop,
         PlayerInfo,
+        PlayerTop,
         Replay
     }
 }

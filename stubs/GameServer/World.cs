@@ -10,6 +10,8 @@ namespace LocalServer
 {
     public class World
     {
+        private const int TopSize = 100;
+
         private readonly object _lock = new object();
         private readonly string _dataPath;
         private readonly long _lockMillis;
@@ -83,6 +85,8 @@ namespace LocalServer
                         return Clans.Top(Field(fields, "region"));
                     case "/player/info":
                         return PlayerInfo(Field(fields, "users"));
+                    case "/player/top":
+                        return PlayerTop(Field(fields, "region"), Field(fields, "tournamentId"));
                     case "/replay":
                         return Error("NotFound", "no replay " + Field(fields, "battleId"));
                 }
@@ -306,6 +310,21 @@ namespace LocalServer
                 };
             }
             return answer;
+        }
+
+        /// <summary>
+        /// The players' top: the best rated players (of a region, or of a tournament, when named),
+        /// with their info.
+        /// </summary>
+        private JsonNode PlayerTop(string region, string tournamentId)
+        {
+            var top = _byUser.Values
+                .Where(p => region == null || (string)p.Profile?["region"] == region)
+                .Where(p => tournamentId == null || (string)p.Self?["tournament"]?["current"]?["id"] == tournamentId)
+                .OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0)
+                .Take(TopSize)
+                .Select(p => (JsonNode)p.UserId);
+            return PlayerInfo(new JsonArray(top.ToArray()).ToJsonString());
         }
 
         private Player FindPlayerUnlocked(string userId)

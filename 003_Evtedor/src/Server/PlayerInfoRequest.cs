@@ -6,7 +6,8 @@ namespace Evtedor.Server
 {
     /// <summary>
     /// Asks for the public info of several players at once; the answer maps each known user id to
-    /// its info (unknown ids are left out).
+    /// its info (unknown ids are left out). A top request answers the same way for the players of
+    /// its top.
     /// </summary>
     public class PlayerInfoRequest<T> : HttpRequest
     {
@@ -14,6 +15,11 @@ namespace Evtedor.Server
 
         public PlayerInfoRequest(string[] users)
             : base(UrlType.PlayerInfo, "Player Info Request", new List<IHttpField> { new HttpVariable("users", JsonWriter.Serialize(users)) })
+        {
+        }
+
+        public PlayerInfoRequest(UrlType urlType, string name, List<IHttpField> fields)
+            : base(urlType, name, fields)
         {
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK 6 entry point (FB in the global namespace): sign-in is not rebuilt,
-// so the SDK is never initialized and a call answers with an error result.
+// so the SDK is never initialized and a call (a login too) answers with an error result.
 using Facebook;
 
 public static class FB
@@ -9,6 +9,19 @@ public static class FB
     public static bool IsInitialized
     {
         get { return false; }
+    }
+
+    public static string UserId
+    {
+        get { return ""; }
+    }
+
+    public static void Login(string scope, FacebookDelegate callback)
+    {
+        if (callback != null)
+        {
+            callback(new FBResult(null, NotAvailable));
+        }
     }
 
     public static void GetDeepLink(FacebookDelegate callback)

@@ -1,17 +1,21 @@
 using System;
 using System.Collections.Generic;
+using GooglePlayGames;
 using UnityEngine;
 
 namespace Elravan.Social
 {
     /// <summary>
-    /// The player's sessions with the social networks. This build carries no network's sign-in
-    /// SDK: a login is answered "not available", so no platform is ever logged in, its id and name
-    /// are null, and whatever needs a session (permissions, invites, the achievements screen) is
+    /// The player's sessions with the social networks: Facebook signs in through its SDK, Google
+    /// and Game Center through the device's game service (Social's local user, Play Games once
+    /// activated). A refused sign-in leaves the platform logged out; without a session its id and
+    /// name are null, and whatever needs one (permissions, invites, the achievements screen) is
     /// refused.
     /// </summary>
     public class SocialManager : ISocialManager
     {
+        private const string FacebookPermissions = "public_profile,user_friends";
+
         private static SocialManager _instance;
 
         private readonly Dictionary<SocialPlatform, SocialSession> _sessions = new Dictionary<SocialPlatform, SocialSession>();
@@ -44,7 +48,31 @@ namespace Elravan.Social
             {
                 return;
             }
-            Debug.Log("Social: sign-in to " + platform + " is not available");
+            if (platform == SocialPlatform.Facebook)
+            {
+                FB.Login(FacebookPermissions, result => OnSignIn(platform, string.IsNullOrEmpty(result.Error), FB.UserId, null));
+                return;
+            }
+            if (platform == SocialPlatform.Google)
+            {
+                PlayGamesPlatform.Activate();
+            }
+            UnityEngine.Social.localUser.Authenticate(success =>
+                OnSignIn(platform, success, UnityEngine.Social.localUser.id, UnityEngine.Social.localUser.userName));
+        }
+
+        private void OnSignIn(SocialPlatform platform, bool success, string id, string userName)
+        {
+            if (!success)
+            {
+                Debug.Log("Social: sign-in to " + platform + " refused");
+                return;
+            }
+            _sessions[platform] = new SocialSession { Id = id, UserName = userName };
+            if (LoggedIn != null)
+            {
+                LoggedIn(platform);
+            }
         }
 
         public void Logout(SocialPlatform platform)
