@@ -18,7 +18,7 @@ namespace Evtedor.Gui.Data
 
         public GameObject Content;
 
-        public UnityEvent OnSelected;
+        public UnityEvent OnSelected = new UnityEvent();
 
         #endregion
     }
