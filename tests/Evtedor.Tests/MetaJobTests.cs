@@ -25,13 +25,14 @@ namespace Evtedor.Tests
             get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // The server holds the player with what the job needs added to its served "self"; the
-        // game starts as that player.
+        // The server holds the player with what the job needs added to its served "self", past the
+        // new player's tutorial; the game starts as that player.
         private static GameServer Start(string self, out Player player)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
             player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+            player.State["self"].AsObject().Remove("tutorialStage");
             foreach (var field in JsonNode.Parse(self).AsObject())
                 player.State["self"][field.Key] = field.Value.DeepClone();
             PlayerPrefs.SetString("userId", player.UserId);
