@@ -4,7 +4,9 @@ namespace evtedor.modules {
 	/// <summary>
 	/// Achievements (defs achievements: logic.simple = one condition counted up through levels of
 	/// {count, realReward}; logic.complex = one condition a level). The player's state is
-	/// self.achievements.id = {level, progress}; a reached level is collected for its gems.
+	/// self.achievements.id = {count, lastCompleteLevel, lastTakenRewardLevel, lastRewardTime} as the
+	/// client's AchievementState reads it (levels by index, -1 for none); a completed level is
+	/// collected for its gems.
 	/// </summary>
 	public class AchievementsModule : global::haxe.lang.HxObject {
 		public AchievementsModule(global::evtedor.Context context, global::evtedor.ConditionProcessor condProcessor) {
@@ -26,31 +28,44 @@ namespace evtedor.modules {
 			global::haxe.root.Array ids = global::haxe.root.Reflect.fields(defs);
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
-				int level = toInt(this.context.storage._get(path("self", "achievements", id, "level")));
-				object levelDef = this.levelDef(id, level);
+				object state = this.context.storage._get(path("self", "achievements", id));
+				int complete = toInt(field(state, "lastCompleteLevel"), -1);
+				object levelDef = this.levelDef(id, complete + 1);
 				if (levelDef == null) {
 					continue;
 				}
 				
-				int progress = toInt(this.context.storage._get(path("self", "achievements", id, "progress")));
-				int next = this.condProcessor.processCondition(this.condition(id, levelDef), progress);
-				if (next != progress) {
-					this.context.storage._set(path("self", "achievements", id), obj("level", level, "progress", next));
+				int count = toInt(field(state, "count"));
+				int next = this.condProcessor.processCondition(this.condition(id, levelDef), count);
+				if (next == count) {
+					continue;
 				}
+				
+				// A simple achievement's count goes on through its levels; a complex one counts each
+				// level's condition anew.
+				bool simple = field(this.context.defs._get(path("achievements", id, "logic")), "simple") != null;
+				while (levelDef != null && next >= toInt(field(levelDef, "count"), 1)) {
+					complete++;
+					levelDef = this.levelDef(id, complete + 1);
+					if (!simple) {
+						next = 0;
+					}
+				}
+				
+				this.context.storage._set(path("self", "achievements", id), obj("count", next, "lastCompleteLevel", complete, "lastTakenRewardLevel", field(state, "lastTakenRewardLevel"), "lastRewardTime", field(state, "lastRewardTime")));
 			}
 		}
 		
 		
 		public virtual void collectAchievementReward(string achievementId, double time) {
-			int level = toInt(this.context.storage._get(path("self", "achievements", achievementId, "level")));
-			int progress = toInt(this.context.storage._get(path("self", "achievements", achievementId, "progress")));
+			object state = this.context.storage._get(path("self", "achievements", achievementId));
+			int level = toInt(field(state, "lastTakenRewardLevel"), -1) + 1;
 			object levelDef = this.levelDef(achievementId, level);
 			if (levelDef == null) {
 				throw error("Достижение " + achievementId + " уже получено полностью");
 			}
 			
-			bool simple = field(this.context.defs._get(path("achievements", achievementId, "logic")), "simple") != null;
-			if (progress < (simple ? toInt(field(levelDef, "count"), 1) : 1)) {
+			if (level > toInt(field(state, "lastCompleteLevel"), -1)) {
 				throw error("Достижение " + achievementId + " не выполнено");
 			}
 			
@@ -59,7 +74,7 @@ namespace evtedor.modules {
 				this.context.modules.player.addResource("real", realReward, global::evtedor.ResourceChangeReason.AchievementCollect(achievementId));
 			}
 			
-			this.context.storage._set(path("self", "achievements", achievementId), obj("level", level + 1, "progress", simple ? progress : 0));
+			this.context.storage._set(path("self", "achievements", achievementId), obj("count", toInt(field(state, "count")), "lastCompleteLevel", toInt(field(state, "lastCompleteLevel")), "lastTakenRewardLevel", level, "lastRewardTime", time));
 		}
 		
 		
