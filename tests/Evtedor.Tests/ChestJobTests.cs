@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 namespace Evtedor.Tests
 {
     /// <summary>
-    /// Chests from the started game: the served player owns one wooden chest (two xp books inside)
+    /// Chests from the started game: the served player owns one wooden chest (an xp book and a big one inside)
     /// and 20 real; the chest costs 30 real, a pack of two 20.
     /// </summary>
     [Collection("Engine")]
@@ -59,7 +59,8 @@ namespace Evtedor.Tests
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
                 Assert.False(logic.Data.self.chests.ContainsKey("woodenChest"));
-                Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
+                Assert.Equal(1, logic.Data.self.heroBoostConsumables["xpBook"]);
+                Assert.Equal(1, logic.Data.self.heroBoostConsumables["bigXpBook"]);
             }
         }
 
@@ -76,26 +77,27 @@ namespace Evtedor.Tests
                 var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
                 dialog.InitFree(logic.Queries.GetFreeChestId(), null);
                 Steps(2);
-                Assert.True(dialog.transform.Find("_claimButton").gameObject.activeSelf);
-                dialog.ClaimFreeChest();
+                var claim = dialog.transform.Find("_claimButton").gameObject;
+                Assert.True(claim.activeSelf);
+                EngineHost.Click(claim);
 
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
                 Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
-                Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
+                Assert.Equal(1, logic.Data.self.heroBoostConsumables["xpBook"]);
                 Assert.True(logic.Queries.GetFreeChestTime() > logic.TimeProvider.GetTime());
             }
         }
 
         // The chest's info dialog opened to buy, as the market tile opens it; buy and its confirmation.
-        private static ISharedLogic BuyInInfoDialog(System.Action<ChestInfoDialog> buy)
+        private static ISharedLogic BuyInInfoDialog(string button)
         {
             var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
             var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
             dialog.InitBuy("woodenChest");
             Steps(2);
 
-            buy(dialog);
+            EngineHost.Click(dialog.transform.Find(button).gameObject);
             var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
             EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
             return logic;
@@ -107,14 +109,14 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var logic = BuyInInfoDialog(dialog => dialog.BuyPack());
+                var logic = BuyInInfoDialog("_multipleButton");
 
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
                 Assert.Equal(0, logic.Data.self.player.resources["real"]);
                 Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
-                Assert.Equal(4, logic.Data.self.heroBoostConsumables["xpBook"]);
+                Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
             }
         }
 
@@ -124,7 +126,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var logic = BuyInInfoDialog(dialog => dialog.BuyOne());
+                var logic = BuyInInfoDialog("_oneButton");
                 Steps(2);
 
                 Assert.Equal(MarketType.Premium, Object.FindObjectOfType<ScreenMarket>().Type);

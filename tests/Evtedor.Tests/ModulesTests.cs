@@ -88,7 +88,8 @@ namespace Evtedor.Tests
             Execute(context, 1000, "openChest", "woodenChest");
 
             Assert.Null(Get(context, "self", "chests", "woodenChest"));
-            Assert.Equal(2, haxe.lang.Runtime.toInt(Get(context, "self", "heroBoostConsumables", "xpBook")));
+            Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "heroBoostConsumables", "xpBook")));
+            Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "heroBoostConsumables", "bigXpBook")));
         }
 
         [Fact]

@@ -123,7 +123,10 @@ namespace Evtedor.Initialization
         /// </summary>
         private void OnQueueComplete(ILoadingTask task)
         {
-            GuiManager.SetLogic(SharedLogic, DataCenter, _playerInfoManager, new PaymentManager());
+            var payments = new PaymentManager();
+            payments.Init(SharedLogic.Defs);
+            DataCenter.PlayerModel.SetPaymentManager(payments);
+            GuiManager.SetLogic(SharedLogic, DataCenter, _playerInfoManager, payments);
             DataCenter.LocationView.SetEnabled(true);
             GuiManagerTools.ShowGui(GuiManager, DataCenter, null);
             GuiManager.Close(_screenLoading);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.UI.HorizontalOrVerticalLayoutGroup: children in a row or a column
-// with spacing; its preferred size sums theirs.
+// with spacing, placed one after another at the end of each frame by their preferred sizes; its
+// preferred size sums theirs.
 namespace UnityEngine.UI
 {
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -21,6 +22,20 @@ namespace UnityEngine.UI
             if (axis == Axis && children.Length > 1)
                 size += spacing * (children.Length - 1);
             return size + (axis == 0 ? padding.horizontal : padding.vertical);
+        }
+
+        private void LateUpdate()
+        {
+            var sign = Axis == 0 ? 1f : -1f;
+            float along = Axis == 0 ? padding.left : padding.top;
+            foreach (var child in LaidOutChildren)
+            {
+                var size = Preferred(child, Axis);
+                var position = child.localPosition;
+                position[Axis] = sign * (along + size / 2f);
+                child.localPosition = position;
+                along += size + spacing;
+            }
         }
 
         public float preferredWidth

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
+using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
 using Locale = Elravan.Locale.Locale;
@@ -20,8 +22,11 @@ namespace Evtedor.Gui.Controllers
         private RectTransform _itemsContainer = null;
         [SerializeField]
         private GameObject _itemPrefab = null;
+        [SerializeField]
+        private GameObject _premiumItemPrefab = null;
 
         private readonly List<MarketElement> _elements = new List<MarketElement>();
+        private readonly List<PremiumElement> _premiumElements = new List<PremiumElement>();
 
         public event Action CloseCallback;
 
@@ -54,6 +59,10 @@ namespace Evtedor.Gui.Controllers
                 element.Init(pair.Key, pair.Value, _dataCenter, _guiManager);
                 _elements.Add(element);
             }
+            if (type == MarketType.Premium)
+            {
+                AddPremiumElements();
+            }
             if (item != null)
             {
                 ShowItem(item, isPay, false);
@@ -70,8 +79,87 @@ namespace Evtedor.Gui.Controllers
             }
         }
 
+        /// <summary>
+        /// The premium tiles as the market manager lists them: the chests for sale, the free chest,
+        /// the buffs, the store's gem packs and the builders' base while it can be upgraded.
+        /// </summary>
+        private void AddPremiumElements()
+        {
+            var market = _guiManager.TryGet<ScreenMain>().MarketManager;
+            foreach (var chestId in _logic.Defs.chests.Keys.Where(market.ActiveChestSelector))
+            {
+                if (chestId != _logic.Queries.GetFreeChestId() && _logic.Defs.chests[chestId].tutorial != true)
+                {
+                    AddPremiumElement().InitCommonChestItem(_guiManager, _logic, _dataCenter, chestId);
+                }
+            }
+            AddPremiumElement().InitFreeChestItem(_guiManager, _logic, _dataCenter);
+            foreach (var buff in _logic.Defs.buffs)
+            {
+                AddPremiumElement().InitBuffItem(buff, _guiManager);
+            }
+            foreach (var inApp in _payments.InAppItems.Where(i => _logic.Defs.productValues[_logic.Defs.products[i.ProductId]].hidden != true))
+            {
+                AddPremiumElement().InitInApp(_logic, _payments, inApp.ProductId, _guiManager);
+            }
+            var builders = _dataCenter.MapModel.GetMapItems<BuildersBaseModel>().FirstOrDefault();
+            if (builders != null && builders.CanUpgrade(false))
+            {
+                AddPremiumElement().InitBuilderItem(builders, _guiManager);
+            }
+        }
+
+        private PremiumElement AddPremiumElement()
+        {
+            var element = _premiumItemPrefab.InstantiateInParent<PremiumElement>(_itemsContainer, false);
+            element.ChestClicked += (tile, chestId) => tile.OnInfo();
+            element.BuffClicked += OnBuffClicked;
+            element.InAppClicked += OnInAppClicked;
+            element.BuilderClicked += OnBuilderClicked;
+            _premiumElements.Add(element);
+            return element;
+        }
+
+        private void OnBuffClicked(KeyValuePair<string, BuffDef> buff)
+        {
+            ConfirmBuy(buff.Value.buyCost, Locale.TryGet(buff.Value.name), () => _logic.Commands.ActivateBuff(buff.Key, false));
+        }
+
+        private void OnBuilderClicked(BuildersBaseModel builders)
+        {
+            ConfirmBuy(builders.GetInstantUpgradeCost().GetData(), Locale.TryGet(builders.Def.marketTitle), () => builders.Upgrade(true, true));
+        }
+
+        /// <summary>
+        /// The store takes the purchase; what was paid comes from the server's payment service.
+        /// </summary>
+        private void OnInAppClicked(string productId)
+        {
+            _payments.Buy(productId, paid =>
+            {
+                if (!paid)
+                {
+                    _guiManager.ShowAlert(Locale.TryGet("payment_not_paid"));
+                }
+            });
+        }
+
+        private void ConfirmBuy(Dictionary<string, int> cost, string desc, Action onConfirmed)
+        {
+            var dialog = _guiManager.Show<SimpleDialog>(Elravan.Gui.DisplayMode.Modal, true);
+            dialog.InitOkDialog("market_buy_title", desc, cost["real"].ToString());
+            dialog.InitCostCheck(PlayerResources.Create(cost));
+            dialog.OnOkCallback += onConfirmed;
+        }
+
         private void ClearElements()
         {
+            foreach (var element in _premiumElements)
+            {
+                element.Dispose();
+                Destroy(element.gameObject);
+            }
+            _premiumElements.Clear();
             foreach (var element in _elements)
             {
                 Destroy(element.gameObject);
