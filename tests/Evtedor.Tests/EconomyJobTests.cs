@@ -24,10 +24,11 @@ namespace Evtedor.Tests
             get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // The main screen's "+" by the real opens the premium market.
+        // Past the new player's tutorial, the main screen's "+" by the real opens the premium market.
         private static ScreenMarket OpenPremiumMarket()
         {
             var screen = StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
             EngineHost.Click(screen.transform.Find("_addRealsButton").gameObject);
             return Object.FindObjectOfType<ScreenMarket>();
         }
