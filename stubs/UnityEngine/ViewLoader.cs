@@ -129,7 +129,10 @@ namespace UnityEngine
             }
             if (value is JObject obj && !type.IsValueType && type != typeof(string))
             {
-                var instance = Activator.CreateInstance(type, true);
+                // As Unity does, a serialized class without a plain constructor is made without one.
+                var instance = type.GetConstructor(AllInstance, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true)
+                    : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 foreach (var field in obj)
                     Set(instance, field.Key, field.Value, root);
                 return instance;

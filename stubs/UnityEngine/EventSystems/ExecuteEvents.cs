@@ -39,6 +39,10 @@ namespace UnityEngine.EventSystems
 
         public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
         {
+            // As the event system's raycast gives it: a pointer pressed on an object hits it where it stands.
+            var pointer = eventData as PointerEventData;
+            if (pointer != null && root != null && pointer.pointerPressRaycast.gameObject == null)
+                pointer.pointerPressRaycast = new RaycastResult { gameObject = root, worldPosition = root.transform.position };
             for (var t = root == null ? null : root.transform; t != null; t = t.parent)
                 if (Execute(t.gameObject, eventData, callbackFunction))
                     return t.gameObject;

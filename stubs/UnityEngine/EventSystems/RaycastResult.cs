@@ -3,6 +3,8 @@ namespace UnityEngine.EventSystems
 {
     public struct RaycastResult
     {
+        public GameObject gameObject;
+
         public Vector3 worldPosition;
     }
 }

@@ -1,3 +1,4 @@
+using Assets.Scripts.Evtedor.Gui.Controllers.PreviewScreens;
 using Elravan.Gui;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
@@ -7,7 +8,8 @@ namespace Evtedor.Gui.Controllers
 {
     /// <summary>
     /// The screen over the player's own base: the menu of the squads in training, shown while a
-    /// training ground is selected, the clans button and the market badge.
+    /// training ground is selected, the clans button, the market badge and the back button to the
+    /// global map.
     /// </summary>
     public class ScreenLocal : GuiController
     {
@@ -15,9 +17,12 @@ namespace Evtedor.Gui.Controllers
         private TrainSquadsMenu _unitsMenu = null;
         [SerializeField]
         private Counter _marketCounter = null;
+        [SerializeField]
+        private LocalScreenBackButton _backButton = null;
 
         public void Init()
         {
+            _backButton.Init(BackButtonType.GlobalMap);
             _unitsMenu.SetEnvironment(_dataCenter, _logic, _guiManager);
             TrySetUnitsMenuVisible(false);
         }

@@ -1,0 +1,95 @@
+using System.Linq;
+using System.Reflection;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The global map from the started game: opened by the base screen's back button, its cells
+    /// (the placement grid of the start scene's GlobalMap) and the items on the open ones.
+    /// </summary>
+    [Collection("Engine")]
+    public class GlobalMapJobTests : System.IDisposable
+    {
+        // The started game is cleared after each test, so its queue doesn't go on sending in the
+        // frames later tests step.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        private static DataCenter DataCenter
+        {
+            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        // From the boot, the base screen's back button: the global map's screen.
+        private static ScreenGlobal OpenGlobalMap()
+        {
+            StartTests.BootToMainScreen();
+            var local = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
+            EngineHost.Click(local.transform.Find("BackButton").gameObject);
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
+        }
+
+        // A tap on the map's ground at the grid cell of placement index (x, y).
+        private static void TapCell(int x, int y)
+        {
+            EngineHost.Click(GameObject.Find(x + "_" + y));
+            EngineHost.Step();
+        }
+
+        private static GameObject Shown(string name)
+        {
+            return StartTests.RunUntil(() => GameObject.Find(name));
+        }
+
+        [Fact]
+        public void TheBaseScreensBackButtonOpensTheGlobalMapAndTheHomeCellLeadsBack()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                Assert.NotNull(OpenGlobalMap());
+
+                Assert.True(GameStateManager.GameState.IsGlobalMap);
+                // The open cells' items stand on the map: the home, the enemy player's zone, the NPC's zone.
+                Assert.NotNull(GameObject.Find("c1"));
+                Assert.NotNull(GameObject.Find("c2"));
+                Assert.NotNull(GameObject.Find("c4"));
+
+                EngineHost.Click(GameObject.Find("c1"));
+                EngineHost.Click(Shown("GoHomeButton"));
+
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>()));
+                Assert.True(GameStateManager.GameState.IsLocation);
+            }
+        }
+
+        [Fact]
+        public void ATappedCellNextToAnOpenOneOpensFromItsPopupAndAnOpenCellShowsNone()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                OpenGlobalMap();
+
+                // c2, next to the home, is open: a tap shows no popup.
+                TapCell(2, 1);
+                Assert.Null(Object.FindObjectOfType<CellPopup>());
+
+                // c3 (the mine above the home) opens from its popup.
+                TapCell(1, 2);
+                EngineHost.Click(Shown("OpenButton"));
+
+                Assert.NotNull(StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")));
+                Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+            }
+        }
+    }
+}
