@@ -5,9 +5,13 @@ using System.Text.Json.Nodes;
 using Assets.Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Controllers.Elements;
+using Elravan.Audio;
+using Elravan.Social;
 using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -88,6 +92,67 @@ namespace Evtedor.Tests
                 EngineHost.Click(Find(dialog, "Tabs/Clans"));
                 Assert.NotNull(StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>()));
                 Assert.Equal("Wolves", dialog.GetComponentInChildren<TopClanElement>().Data.ClanData.name);
+            }
+        }
+
+        [Fact]
+        public void SigningInFromTheFriendsTopIsRefusedByFacebookAndTheGameServiceAndTheTopStaysDisconnected()
+        {
+            Player player;
+            using (Start(Level1, out player))
+            {
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                EngineHost.Click(Find(dialog, "Tabs/Friends"));
+                EngineHost.Click(Find(dialog, "FacebookSmall"));
+                EngineHost.Click(Find(dialog, "SocialSmall"));
+
+                Assert.False(SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook));
+                Assert.False(SocialManager.Instance.IsLoggedIn(SocialPlatform.Google));
+                // The friends' list asks to connect: the disconnected block and its reasons show.
+                Assert.True(Find(dialog, "_ratingBlock/_disconnectedBlock").activeSelf);
+                Assert.False(Find(dialog, "_ratingBlock/_connectedBlock").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheInviteOfTheTaskListAsksForFacebookWhichRefusesAndItsRewardWaitsForAnInvitedFriend()
+        {
+            Player player;
+            using (Start("{}", out player))
+            {
+                var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
+                EngineHost.Click(Find(taskList, "_inviteRewards"));
+                var info = Object.FindObjectOfType<InviteInfoDialog>();
+
+                // The invite button signs in to Facebook first; the sign-in is refused, nobody is invited.
+                EngineHost.Click(Find(info, "_button"));
+                Assert.False(SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook));
+
+                // The reward for one invited friend is a chest, not to be claimed yet.
+                EngineHost.Click(Find(info, "_rewardsButton"));
+                var reward = StartTests.RunUntil(() => Object.FindObjectOfType<InviteRewardItem>());
+                Assert.Contains("_itemText \"Wooden chest\"", EngineHost.DescribeScreen());
+                Assert.False(Find(reward, "_claim").activeSelf);
+                Assert.Equal(0, taskList.GetComponentInChildren<InviteRewardsMediator>().GetCount());
+            }
+        }
+
+        [Fact]
+        public void TheSoundSwitchOfTheOptionsMutesTheGamesSoundsAndIsKept()
+        {
+            Player player;
+            using (Start("{}", out player))
+            {
+                EngineHost.Click(Find(Object.FindObjectOfType<ScreenMain>().TaskList, "_settingsButton"));
+                var toggle = Find(Object.FindObjectOfType<OptionsDialog>(), "_soundToggle");
+                Assert.True(toggle.GetComponent<Toggle>().isOn);
+
+                EngineHost.Click(toggle);
+                Assert.True(AudioSystem.Instance.IsMuteByTags(1));
+                Assert.Contains("true", PlayerPrefs.GetString("MuteStatuses", ""));
+
+                EngineHost.Click(toggle);
+                Assert.False(AudioSystem.Instance.IsMuteByTags(1));
             }
         }
     }
