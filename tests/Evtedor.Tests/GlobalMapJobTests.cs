@@ -28,10 +28,12 @@ namespace Evtedor.Tests
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // From the boot, the base screen's back button: the global map's screen.
+        // From the boot, past the new player's tutorial, the base screen's back button: the global
+        // map's screen.
         private static ScreenGlobal OpenGlobalMap()
         {
             StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
             var local = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
             EngineHost.Click(local.transform.Find("BackButton").gameObject);
             return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
