@@ -61,6 +61,7 @@ namespace Evtedor
             _logic.DataInited -= OnDataInited;
             BattleReportsManager = new BattleReportsManager(_logic);
             ClanManager = new ClanManager(_logic, this, _guiManager, _logic.GlobalTicks, BattleReportsManager);
+            ServerCommandsManager = new ServerCommandsManager(_logic, this, _guiManager);
             Achievements = new AchievementsModel(_logic);
             InboxModel.Init();
             DailyQuests.Start();
@@ -91,6 +92,7 @@ namespace Evtedor
         public InboxModel InboxModel { get; private set; }
         public BattleReportsManager BattleReportsManager { get; private set; }
         public ClanManager ClanManager { get; private set; }
+        public ServerCommandsManager ServerCommandsManager { get; private set; }
         public TournamentModel Tournament { get; private set; }
         public TutorialModel Tutorial { get; private set; }
         public ChatRoom Chat { get; private set; }

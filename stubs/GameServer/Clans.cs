@@ -197,6 +197,11 @@ namespace LocalServer
                         _world.FindPlayer(memberId)?.PendingServices.Add(_world.Service("addClanPerk", new JsonObject { ["treeId"] = treeId, ["packId"] = packId, ["gradeIndex"] = gradeIndex }));
                     return null;
                 }
+                case "collectFactoryResources":
+                    // The carrier's factories' output since the last collection; a clan map from
+                    // defs clanMap holds no factory.
+                    Change(clan, new[] { "lastFactoryTime" }, World.Now());
+                    return null;
                 case "tickMatchmaking":
                     if (clan["findingEnemy"] != null)
                         Match(clan, defs);

@@ -254,7 +254,14 @@ namespace LocalServer
                 return LockMap(player, (string)args[0]);
             }
             var failure = Clans.Run(player, name, args);
-            return failure != null ? Error("CommandFailed", failure) : Answer(player);
+            if (failure == null)
+            {
+                return Answer(player);
+            }
+            // A refused command still brings the clan's changes the player hasn't had.
+            var error = Error("CommandFailed", failure);
+            error["clanChanges"] = Clans.TakeChanges(player);
+            return error;
         }
 
         /// <summary>

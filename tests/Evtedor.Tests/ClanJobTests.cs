@@ -106,5 +106,27 @@ namespace Evtedor.Tests
                 Assert.Null(Object.FindObjectOfType<SimpleDialog>());
             }
         }
+
+        [Fact]
+        public void ARoleChangeForAMemberWhoHasLeftIsRefusedAndTheListCatchesUp()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                MakeOpenClan("Wolves");
+                JsonNode other;
+                var otherId = JoinOther(server, out other);
+                var row = MemberRow(otherId);
+                // The member leaves while the list still shows it.
+                Run(server, other, "leaveClan", "[]");
+
+                ChooseRole(row, "officer");
+
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()));
+                Assert.False(Logic.Clan.members.ContainsKey(otherId));
+                Assert.Null(server.World.Clans.Get(Logic.Clan.id)["members"][otherId]);
+            }
+        }
     }
 }
