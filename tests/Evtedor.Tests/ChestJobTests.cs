@@ -1,19 +1,19 @@
 using System.Reflection;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using DisplayMode = Elravan.Gui.DisplayMode;
 using Object = UnityEngine.Object;
 
 namespace Evtedor.Tests
 {
     /// <summary>
     /// Chests from the started game: the served player owns one wooden chest (an xp book and a big one inside)
-    /// and 20 real; the chest costs 30 real, a pack of two 20.
+    /// and 20 real; the wooden chest is the free one, a pack of two costs 20 real; a gold chest costs 40.
     /// </summary>
     [Collection("Engine")]
     public class ChestJobTests
@@ -65,7 +65,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void The_free_chest_claimed_in_its_info_dialog_is_opened_and_the_dialog_closes()
+        public void The_free_chest_claimed_from_the_task_list_is_opened_and_its_info_closes()
         {
             EngineHost.Reset();
             using (GameServer.Start())
@@ -73,9 +73,10 @@ namespace Evtedor.Tests
                 var screen = StartTests.BootToMainScreen();
                 var logic = Field<ISharedLogic>(screen, "_logic");
 
-                // As the market's free chest tile opens its info.
-                var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
-                dialog.InitFree(logic.Queries.GetFreeChestId(), null);
+                Steps(1);
+                EngineHost.Click(screen.transform.Find("_taskList/_openButton").gameObject);
+                EngineHost.Click(screen.transform.Find("_taskList/_freeChest").gameObject);
+                var dialog = Object.FindObjectOfType<ChestInfoDialog>();
                 Steps(2);
                 var claim = dialog.transform.Find("_claimButton").gameObject;
                 Assert.True(claim.activeSelf);
@@ -89,12 +90,15 @@ namespace Evtedor.Tests
             }
         }
 
-        // The chest's info dialog opened to buy, as the market tile opens it; buy and its confirmation.
-        private static ISharedLogic BuyInInfoDialog(string button)
+        // The chest's info dialog opened from its tile of the premium market; a buy and its confirmation.
+        private static ISharedLogic BuyInInfoDialog(string tile, string button)
         {
-            var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
-            var dialog = Object.FindObjectOfType<GuiManager>().Show<ChestInfoDialog>(DisplayMode.Normal);
-            dialog.InitBuy("woodenChest");
+            var screen = StartTests.BootToMainScreen();
+            var logic = Field<ISharedLogic>(screen, "_logic");
+            EngineHost.Click(screen.transform.Find("_addRealsButton").gameObject);
+            var market = Object.FindObjectOfType<ScreenMarket>();
+            EngineHost.Click(System.Linq.Enumerable.First(market.GetComponentsInChildren<PremiumElement>(), e => e.name == tile).gameObject);
+            var dialog = Object.FindObjectOfType<ChestInfoDialog>();
             Steps(2);
 
             EngineHost.Click(dialog.transform.Find(button).gameObject);
@@ -109,7 +113,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var logic = BuyInInfoDialog("_multipleButton");
+                var logic = BuyInInfoDialog("free_chest", "_multipleButton");
 
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Equal("chest_rewards", TapOpenedChest());
@@ -126,14 +130,14 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                var logic = BuyInInfoDialog("_oneButton");
+                var logic = BuyInInfoDialog("goldChest", "_oneButton");
                 Steps(2);
 
                 Assert.Equal(MarketType.Premium, Object.FindObjectOfType<ScreenMarket>().Type);
                 Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
                 Assert.Equal(20, logic.Data.self.player.resources["real"]);
-                Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
+                Assert.False(logic.Data.self.chests.ContainsKey("goldChest"));
             }
         }
     }

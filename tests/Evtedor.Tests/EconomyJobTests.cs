@@ -79,22 +79,6 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void A_chest_tile_of_the_premium_market_opens_the_chests_info_to_buy()
-        {
-            EngineHost.Reset();
-            using (GameServer.Start())
-            {
-                var market = OpenPremiumMarket();
-                EngineHost.Click(Tile(market, "goldChest"));
-                EngineHost.Step();
-
-                var dialog = Object.FindObjectOfType<ChestInfoDialog>();
-                Assert.NotNull(dialog);
-                Assert.Contains("\"Gold chest\"", EngineHost.DescribeScreen());
-            }
-        }
-
-        [Fact]
         public void The_global_offer_shows_its_packs_rewards_and_price_and_unpaid_grants_nothing()
         {
             EngineHost.Reset();

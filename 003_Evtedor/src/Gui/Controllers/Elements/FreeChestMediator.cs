@@ -5,7 +5,7 @@ namespace Evtedor.Gui.Controllers.Elements
 {
 	/// <summary>
 	/// The free chest entry of the task list: while the list is open it shows whether the free
-	/// chest can be claimed, and its button claims it.
+	/// chest can be claimed, and its button opens the chest's info, whose claim opens it.
 	/// </summary>
 	public class FreeChestMediator : MonoBehaviour
 	{
@@ -13,12 +13,14 @@ namespace Evtedor.Gui.Controllers.Elements
 		[SerializeField] private GameObject _waitingView;
 
 		private ISharedLogic _logic;
+		private GuiManager _guiManager;
 		private TaskListMediator _taskList;
 		private bool _open;
 
 		public void Init(ISharedLogic logic, GuiManager guiManager, TaskListMediator taskList)
 		{
 			_logic = logic;
+			_guiManager = guiManager;
 			_taskList = taskList;
 			UpdateView();
 		}
@@ -44,9 +46,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			if (IsAvailable())
 			{
-				_logic.Commands.ClaimFreeChest();
-				UpdateView();
-				_taskList.UpdateCount();
+				_guiManager.Show<ChestInfoDialog>(Elravan.Gui.DisplayMode.Normal).InitFree(_logic.Queries.GetFreeChestId(), null);
 			}
 		}
 
@@ -72,8 +72,13 @@ namespace Evtedor.Gui.Controllers.Elements
 		private void UpdateView()
 		{
 			bool available = IsAvailable();
+			bool changed = _availableView.activeSelf != available;
 			_availableView.SetActive(available);
 			_waitingView.SetActive(!available);
+			if (changed)
+			{
+				_taskList.UpdateCount();
+			}
 		}
 	}
 }
