@@ -5,7 +5,7 @@ namespace evtedor.modules {
 	/// Battles against global map cells and battle-report revenges. The current battle lives in
 	/// self.currentBattle ({cellId} or {battleReportId, cellId}); its reward at stake ({resources,
 	/// rating}) in the cell's or report's battleReward. endBattle replays the player's actions on the battle core and
-	/// applies what the result gives.
+	/// applies what the result gives; a battle then asks the server for a tournament (processTournamentBattle).
 	/// </summary>
 	public class BattleModule : global::haxe.lang.HxObject {
 		public BattleModule(global::evtedor.Context context) {
@@ -88,6 +88,7 @@ namespace evtedor.modules {
 			}
 			
 			this.context.commandEvents.events.push(global::evtedor.Event.BattleEnd(result, player, level));
+			this.context.modules.tournament.processTournamentBattle(time);
 			this.lastCellId = cellId;
 			this.lastWin = result.victory;
 			this.removeCurrentBattleReward();
