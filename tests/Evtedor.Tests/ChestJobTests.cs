@@ -90,11 +90,13 @@ namespace Evtedor.Tests
             }
         }
 
-        // The chest's info dialog opened from its tile of the premium market; a buy and its confirmation.
+        // Past the new player's tutorial, the chest's info dialog opened from its tile of the premium
+        // market; a buy and its confirmation.
         private static ISharedLogic BuyInInfoDialog(string tile, string button)
         {
             var screen = StartTests.BootToMainScreen();
             var logic = Field<ISharedLogic>(screen, "_logic");
+            StartTests.EndTutorial();
             EngineHost.Click(screen.transform.Find("_addRealsButton").gameObject);
             var market = Object.FindObjectOfType<ScreenMarket>();
             EngineHost.Click(System.Linq.Enumerable.First(market.GetComponentsInChildren<PremiumElement>(), e => e.name == tile).gameObject);
