@@ -1,5 +1,7 @@
 // Stand-in for the game's server: one player as the server keeps it (session, world state, the
-// batches it took in order, the services queued for it, the lock another player holds on its map).
+// batches it took in order, the services queued for it, the lock another player holds on its map),
+// its state moved on by its commands through the shared logic, as the client runs them.
+using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
@@ -12,6 +14,10 @@ namespace LocalServer
         public string MapId;
         public string ClanId;
         public JsonObject State;
+        /// <summary>The state of another's map the player is on (its last switch), null at home.</summary>
+        public JsonObject Room;
+        /// <summary>The services sent to the client that its commands haven't stored yet.</summary>
+        public JsonArray SentServices = new JsonArray();
 
         /// <summary>Every batch item taken, in the order it came.</summary>
         public readonly List<JsonObject> Commands = new List<JsonObject>();
@@ -44,9 +50,62 @@ namespace LocalServer
             foreach (var service in PendingServices)
             {
                 services.Add(service);
+                SentServices.Add(service.DeepClone());
             }
             PendingServices.Clear();
             return services;
+        }
+
+        /// <summary>
+        /// Runs the commands in order through the shared logic on the player's state, as the
+        /// client ran them (on the map it is on). When the rules refuse one, the state stays as it
+        /// was and the refusal is returned (null when all ran).
+        /// </summary>
+        public string Execute(JsonNode defs, IEnumerable<JsonObject> commands)
+        {
+            // The Context takes the runtime's trace over; the client's own context keeps it.
+            var trace = haxe.Log.trace;
+            var context = new evtedor.Context(Console.WriteLine);
+            haxe.Log.trace = trace;
+            var state = State;
+            if (Room != null)
+            {
+                state = new JsonObject { ["self"] = State["self"].DeepClone(), ["map"] = Room["map"].DeepClone(), ["owner"] = (Room["owner"] ?? Room["self"]).DeepClone() };
+            }
+            context.init(Haxe(state), context.getPatchedDefs(Haxe(defs), new string[0]), (haxe.root.Array)Haxe(SentServices));
+            foreach (var item in commands)
+            {
+                try
+                {
+                    context.execute((int)item["id"], (double)item["time"], (string)item["name"], (haxe.root.Array)Haxe(item["params"]));
+                }
+                catch (Exception e)
+                {
+                    return (string)item["name"] + ": " + e.Message;
+                }
+            }
+            var result = Json(context.storage.data).AsObject();
+            if (Room != null)
+            {
+                State["self"] = result["self"].DeepClone();
+                Room["map"] = result["map"].DeepClone();
+            }
+            else
+            {
+                State = result;
+            }
+            SentServices = Json(context.services.pending).AsArray();
+            return null;
+        }
+
+        private static object Haxe(JsonNode node)
+        {
+            return haxe.Json.parse(node.ToJsonString());
+        }
+
+        private static JsonNode Json(object value)
+        {
+            return JsonNode.Parse(haxe.Json.stringify(value, null, null));
         }
     }
 }

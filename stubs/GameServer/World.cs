@@ -172,7 +172,9 @@ namespace LocalServer
 
         /// <summary>
         /// Takes the items not taken before (a batch sent again after a lost answer repeats them),
-        /// in order. While another player holds a lock on the map, the batch is refused.
+        /// in order, and runs them on the player's state. While another player holds a lock on the
+        /// map, the batch is refused (to be sent again); a batch with a command the rules refuse is
+        /// taken and refused whole.
         /// </summary>
         private JsonNode Batch(Player player, JsonArray batch)
         {
@@ -180,14 +182,23 @@ namespace LocalServer
             {
                 return Error("UnderAttack", ((player.LockedUntil - Now()) / 1000).ToString());
             }
+            var items = new List<JsonObject>();
             foreach (var node in batch)
             {
                 var item = node.AsObject();
                 var key = item["id"] + ":" + item["time"] + ":" + item["name"];
-                if (!player.TakenKeys.Add(key))
+                if (player.TakenKeys.Add(key))
                 {
-                    continue;
+                    items.Add(item);
                 }
+            }
+            var refusal = player.Execute(ReadData("defs.json"), items);
+            if (refusal != null)
+            {
+                return Error("CommandFailed", refusal);
+            }
+            foreach (var item in items)
+            {
                 player.Commands.Add(item);
                 if ((string)item["name"] == "createClan")
                 {
@@ -233,6 +244,7 @@ namespace LocalServer
             {
                 return Error("MapNotFound", mapId);
             }
+            player.Room = owner == player ? null : state.DeepClone().AsObject();
             return new JsonObject { ["state"] = state.DeepClone(), ["services"] = player.TakeServices() };
         }
 

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Threading;
 using Elravan.Server;
 using Elravan.SharedLogic;
+using Evtedor.Server;
 using JsonFx.Json;
 using LocalServer;
 using UnityEngine;
@@ -58,14 +59,14 @@ namespace Evtedor.Tests
                 IProcessingTask answered = null;
                 queue.BatchTaskComplete += task => answered = task;
 
-                queue.AddBatchItem(new BatchItem(1, 1000, "buyMapItem", "[\"headquarters\",3,4]", 17, ""));
+                queue.AddBatchItem(new BatchItem(1, 1000, "buyMapItem", "[\"goldGenerator\",20,20]", 17, ""));
                 queue.SendBatchAuto();
                 RunFramesUntil(() => answered != null);
 
                 var taken = server.World.FindBySession(sessionId).Commands;
                 Assert.Single(taken);
                 Assert.Equal("buyMapItem", (string)taken[0]["name"]);
-                Assert.Equal("headquarters", (string)taken[0]["params"][0]);
+                Assert.Equal("goldGenerator", (string)taken[0]["params"][0]);
                 Assert.Equal(0, new BatchStorage().Count);
             }
         }
@@ -76,7 +77,7 @@ namespace Evtedor.Tests
             var queue = NewQueue("offline");
             IProcessingTask failed = null;
             queue.ProcessingTaskError += task => failed = task;
-            queue.AddBatchItem(new BatchItem(1, 1000, "collectResources", "[5]", 3, ""));
+            queue.AddBatchItem(new BatchItem(1, 1000, "collectResource", "[2]", 3, ""));
             queue.SendBatch();
             RunFramesUntil(() => failed != null);
 
@@ -89,7 +90,7 @@ namespace Evtedor.Tests
                 queue = new ProcessingQueue(sessionId);
                 IProcessingTask answered = null;
                 queue.BatchTaskComplete += task => answered = task;
-                queue.AddBatchItem(new BatchItem(2, 1001, "collectResources", "[6]", 4, ""));
+                queue.AddBatchItem(new BatchItem(2, 1001, "collectResource", "[2]", 4, ""));
                 queue.SendBatch();
                 RunFramesUntil(() => answered != null);
 
@@ -124,6 +125,66 @@ namespace Evtedor.Tests
                 Assert.Equal(ServerError.UnderAttack, failed.Result.Error);
                 Assert.InRange(int.Parse((string)failed.Response["message"]), 1, 180);
                 Assert.Equal(1, new BatchStorage().Count);
+            }
+        }
+
+        /// <summary>
+        /// The server runs a batch's commands on the player's state: a name set there is the name
+        /// the player info gives.
+        /// </summary>
+        [Fact]
+        public void ANameSetInABatchIsTheNameOfThePlayerInfo()
+        {
+            using (var server = GameServer.Start())
+            {
+                var sessionId = SignIn();
+                var queue = NewQueue(sessionId);
+                var answered = false;
+                queue.BatchTaskComplete += _ => answered = true;
+                queue.AddBatchItem(new BatchItem(1, 1000, "setPlayerName", "[\"Ann\",false]", 0, ""));
+                queue.SendBatch();
+                RunFramesUntil(() => answered);
+
+                var userId = server.World.FindBySession(sessionId).UserId;
+                var request = new PlayerInfoRequest<Dictionary<string, object>>(new[] { userId });
+                var done = false;
+                request.Complete += _ => done = true;
+                request.Start();
+                RunFramesUntil(() => done);
+                Assert.Equal("Ann", request.PlayerInfos[userId]["name"]);
+            }
+        }
+
+        /// <summary>
+        /// A batch with a command the rules refuse (a second headquarters) raises the queue's error
+        /// with the rules' reason; the server keeps nothing of it, and takes it as done when the
+        /// device sends it again.
+        /// </summary>
+        [Fact]
+        public void ABatchWithACommandTheRulesRefuseIsRefusedWhole()
+        {
+            using (var server = GameServer.Start())
+            {
+                var sessionId = SignIn();
+                var queue = NewQueue(sessionId);
+                IProcessingTask failed = null;
+                queue.ProcessingTaskError += task => failed = task;
+                queue.AddBatchItem(new BatchItem(1, 1000, "setPlayerName", "[\"Ann\",false]", 0, ""));
+                queue.AddBatchItem(new BatchItem(2, 1000, "buyMapItem", "[\"headquarters\",20,20]", 0, ""));
+                queue.SendBatch();
+                RunFramesUntil(() => failed != null);
+
+                Assert.Equal(ServerError.CommandFailed, failed.Result.Error);
+                Assert.Contains("headquarters", (string)failed.Response["message"]);
+                var player = server.World.FindBySession(sessionId);
+                Assert.Equal("", player.Name);
+                Assert.Empty(player.Commands);
+
+                var answered = false;
+                queue.BatchTaskComplete += _ => answered = true;
+                queue.SendBatch();
+                RunFramesUntil(() => answered);
+                Assert.Equal(0, new BatchStorage().Count);
             }
         }
 

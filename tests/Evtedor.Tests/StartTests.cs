@@ -36,9 +36,10 @@ namespace Evtedor.Tests
         }
 
         // The host's part of the start: the start scene (the boot object), then frames until the main
-        // screen is up.
+        // screen is up. The device keeps no batch of an earlier test's player, which the server refuses.
         internal static ScreenMain BootToMainScreen()
         {
+            PlayerPrefs.DeleteKey("batch");
             EngineHost.LoadScene("Start");
             var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
             Assert.NotNull(screen);

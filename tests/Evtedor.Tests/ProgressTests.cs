@@ -1,0 +1,44 @@
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Views.Common;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>The server keeps what the player did: the next start of the game shows it.</summary>
+    [Collection("Engine")]
+    public class ProgressTests
+    {
+        [Fact]
+        public void AnUpgradeStartedOnTheBaseIsKeptByTheServerAndShownAtTheNextStart()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                EngineHost.Click(GameObject.Find("goldGenerator_2"));
+                var upgrade = StartTests.RunUntil(() => GameObject.Find("Upgrade"));
+                EngineHost.Click(upgrade.transform.Find("_button").gameObject);
+                StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>()).OnUpgradeClicked();
+
+                // A second a frame: the queue's ping takes the command to the server, which runs it.
+                var player = server.World.FindPlayer(PlayerPrefs.GetString("userId"));
+                Assert.NotNull(StartTests.RunUntil(() =>
+                {
+                    EngineHost.Step(1f);
+                    return (string)player.State["map"]["items"]["2"]["state"]["stateId"] == "upgrade" ? player : null;
+                }));
+
+                // The game started again on the same device: the mine upgrades and the oil is spent.
+                EngineHost.Reset();
+                var screen = StartTests.BootToMainScreen();
+                var mine = ((IMapItemView)GameObject.Find("goldGenerator_2").GetComponent<MapItemBase>()).Model;
+                Assert.Equal("upgrade", mine.State.stateId);
+                Assert.Equal(300L, StartTests.ShownValue(screen, "_oil"));
+            }
+        }
+    }
+}
