@@ -59,7 +59,7 @@ namespace Evtedor.Tests
                 IProcessingTask answered = null;
                 queue.BatchTaskComplete += task => answered = task;
 
-                queue.AddBatchItem(new BatchItem(1, 1000, "buyMapItem", "[\"goldGenerator\",20,20]", 17, ""));
+                queue.AddBatchItem(new BatchItem(1, 1000, "buyMapItem", "[\"goldGenerator\",4,16]", 17, ""));
                 queue.SendBatchAuto();
                 RunFramesUntil(() => answered != null);
 
@@ -170,7 +170,7 @@ namespace Evtedor.Tests
                 IProcessingTask failed = null;
                 queue.ProcessingTaskError += task => failed = task;
                 queue.AddBatchItem(new BatchItem(1, 1000, "setPlayerName", "[\"Ann\",false]", 0, ""));
-                queue.AddBatchItem(new BatchItem(2, 1000, "buyMapItem", "[\"headquarters\",20,20]", 0, ""));
+                queue.AddBatchItem(new BatchItem(2, 1000, "buyMapItem", "[\"headquarters\",4,16]", 0, ""));
                 queue.SendBatch();
                 RunFramesUntil(() => failed != null);
 
