@@ -28,7 +28,7 @@ namespace Evtedor.Tests
 
         private static DataCenter DataCenter
         {
-            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+            get { return StartTests.DataCenter; }
         }
 
         // Starts the game on the shipped state, with one more idle building (item 4) on the player's map if named.

@@ -1,6 +1,7 @@
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Models;
 using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
@@ -36,6 +37,52 @@ namespace Evtedor.Tests
                 Assert.Equal("upgrade", model.State.stateId);
                 Assert.NotNull(GameObject.Find("SpeedUp"));
                 Assert.Equal(300L, StartTests.ShownValue(screen, "_oil"));
+            }
+        }
+
+        // The card of that building in the market the screen's button opens, tapped.
+        internal static void TapMarketCard(string button, string defId)
+        {
+            EngineHost.Click(GameObject.Find("ScreenLocal").transform.Find(button).gameObject);
+            var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+            var card = System.Array.Find(market.GetComponentsInChildren<MarketElement>(), c => c.DefId == defId);
+            EngineHost.Click(card.gameObject);
+            EngineHost.Step();
+        }
+
+        private static MapModel MapModel
+        {
+            get { return StartTests.DataCenter.MapModel; }
+        }
+
+        [Fact]
+        public void AMineBoughtInTheMarketIsPlacedWhereAcceptedAndATrainingGroundGoesInItsSlot()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+
+                // The mine stands as a tool at a free place until the player accepts it there.
+                TapMarketCard("EconomyMarketButton", "goldGenerator");
+                Assert.Null(Object.FindObjectOfType<ScreenMarket>());
+                var tool = StartTests.RunUntil(() => GameObject.Find("goldGenerator_tool"));
+                var place = tool.transform.position;
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("Accept")).transform.Find("_button").gameObject);
+                EngineHost.Step();
+
+                var mine = MapModel.GetMapItem(5);
+                Assert.Equal("goldGenerator", mine.DefId);
+                Assert.Equal(new Vector2(place.x, place.z), mine.Coords);
+                Assert.Equal("building", mine.State.stateId);
+                Assert.Equal(400L, StartTests.ShownValue(screen, "_oil"));
+
+                // The training ground goes into the island's free slot for it.
+                TapMarketCard("SupportMarketButton", "trainingGround");
+                var ground = MapModel.GetMapItem(6);
+                Assert.Equal("slot1", ground.SlotId);
+                Assert.Equal("building", ground.State.stateId);
+                Assert.Equal(1300L, StartTests.ShownValue(screen, "_gold"));
             }
         }
 

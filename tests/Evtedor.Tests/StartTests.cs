@@ -27,6 +27,12 @@ namespace Evtedor.Tests
             return found;
         }
 
+        // The started game's data, as the game's classes share it.
+        internal static DataCenter DataCenter
+        {
+            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
         // What a resource bar of the main screen was given: the blank prefab's bar is the base
         // class, which keeps the value and draws nothing.
         internal static long ShownValue(ScreenMain screen, string bar)

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -29,8 +30,8 @@ namespace UnityEngine.Events
                 var method = methods.FirstOrDefault(m => m.GetParameters().Length == (call.HasArgument ? 1 : args.Length))
                              ?? methods.First(m => m.GetParameters().Length == 0);
                 var parameters = method.GetParameters();
-                method.Invoke(call.Target, parameters.Length == 0 ? new object[0]
-                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args);
+                method.Invoke(call.Target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args, null);
             }
         }
 

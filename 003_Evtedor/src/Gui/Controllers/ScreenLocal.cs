@@ -7,7 +7,7 @@ namespace Evtedor.Gui.Controllers
 {
     /// <summary>
     /// The screen over the player's own base: the menu of the squads in training, shown while a
-    /// training ground is selected, the clans button and the market badge.
+    /// training ground is selected, the clans button, the market buttons and the market badge.
     /// </summary>
     public class ScreenLocal : GuiController
     {
@@ -41,6 +41,12 @@ namespace Evtedor.Gui.Controllers
             {
                 _guiManager.Show<ClanDialog>(DisplayMode.Modal, true).Init(0, true, true);
             }
+        }
+
+        /// <summary>The market button opens the market of the type it names (a MarketType name).</summary>
+        public void OpenMarket(string marketType)
+        {
+            _guiManager.Show<ScreenMarket>(DisplayMode.Hide).Init(marketType);
         }
 
         /// <summary>

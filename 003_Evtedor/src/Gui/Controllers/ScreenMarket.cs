@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Common;
 using Evtedor.Models;
+using Evtedor.Tools;
+using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Locale = Elravan.Locale.Locale;
@@ -52,6 +55,7 @@ namespace Evtedor.Gui.Controllers
                 }
                 var element = _itemPrefab.InstantiateInParent<MarketElement>(_itemsContainer, false);
                 element.Init(pair.Key, pair.Value, _dataCenter, _guiManager);
+                element.Clicked = OnElementClicked;
                 _elements.Add(element);
             }
             if (item != null)
@@ -68,6 +72,38 @@ namespace Evtedor.Gui.Controllers
             {
                 element.transform.SetAsFirstSibling();
             }
+        }
+
+        /// <summary>
+        /// A card's tap closes the market and, once the cost and a builder are there (or the player
+        /// pays for them), places the item: in its free slot when it goes in one, else as a tool at
+        /// the free place nearest the screen's centre, bought where the player accepts it.
+        /// </summary>
+        private void OnElementClicked(MarketElement element)
+        {
+            if (element.Locked)
+            {
+                return;
+            }
+            string defId = element.DefId;
+            string slotType = element.Def.slotType;
+            Close();
+            var location = MapItemLocation.Create(GameStateManager.GameState, _logic, _dataCenter);
+            location.ProcessPurchasing(element.Cost, true, _guiManager, (enough, builders) =>
+            {
+                if (slotType != null)
+                {
+                    location.BuyMapItemInSlot(defId, _dataCenter.MapModel.GetAvailableSlot(slotType), enough);
+                    return;
+                }
+                var tool = Instantiate(Resources.Load<GameObject>("Common/MapItemBase")) as GameObject;
+                GameObjectManager.Instance.MoveToParent(GoType.Common, tool.transform);
+                Vector2 position;
+                Vector3? center = CameraManager.Instance.GetGroundCollision(new Vector2(Screen.width / 2f, Screen.height / 2f));
+                _dataCenter.MapModel.TryGetNearestFreeRect(Converter.Vector3ToVector2(center ?? Vector3.zero), _logic.Defs.mapItems[defId].size, out position);
+                tool.transform.position = Converter.Vector2ToVector3(position);
+                tool.AddComponent<MapItemTool>().Init(defId, _dataCenter, (x, y) => location.BuyMapItem(defId, x, y, !enough));
+            });
         }
 
         private void ClearElements()
