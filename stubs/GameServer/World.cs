@@ -10,6 +10,8 @@ namespace LocalServer
 {
     public class World
     {
+        private const int TopSize = 100;
+
         private readonly object _lock = new object();
         private readonly string _dataPath;
         private readonly long _lockMillis;
@@ -83,6 +85,8 @@ namespace LocalServer
                         return Clans.Top(Field(fields, "region"));
                     case "/player/info":
                         return PlayerInfo(Field(fields, "users"));
+                    case "/player/top":
+                        return PlayerTop(Field(fields, "region"), Field(fields, "tournamentId"));
                     case "/replay":
                         return Error("NotFound", "no replay " + Field(fields, "battleId"));
                 }
@@ -129,7 +133,7 @@ namespace LocalServer
             return fields.TryGetValue(name, out value) ? value : null;
         }
 
-        private JsonNode ReadData(string name)
+        public JsonNode ReadData(string name)
         {
             var file = Path.Combine(_dataPath, name);
             return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : new JsonObject();
@@ -210,7 +214,7 @@ namespace LocalServer
         {
             var answer = new JsonObject
             {
-                ["changes"] = new JsonArray(),
+                ["changes"] = Clans.TakeSelfChanges(player),
                 ["clanChanges"] = Clans.TakeChanges(player),
                 ["services"] = player.TakeServices(),
                 ["notifications"] = new JsonArray(),
@@ -306,6 +310,21 @@ namespace LocalServer
                 };
             }
             return answer;
+        }
+
+        /// <summary>
+        /// The players' top: the best rated players (of a region, or of a tournament, when named),
+        /// with their info.
+        /// </summary>
+        private JsonNode PlayerTop(string region, string tournamentId)
+        {
+            var top = _byUser.Values
+                .Where(p => region == null || (string)p.Profile?["region"] == region)
+                .Where(p => tournamentId == null || (string)p.Self?["tournament"]?["current"]?["id"] == tournamentId)
+                .OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0)
+                .Take(TopSize)
+                .Select(p => (JsonNode)p.UserId);
+            return PlayerInfo(new JsonArray(top.ToArray()).ToJsonString());
         }
 
         private Player FindPlayerUnlocked(string userId)
