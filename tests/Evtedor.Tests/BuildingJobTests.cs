@@ -62,6 +62,7 @@ namespace Evtedor.Tests
             using (GameServer.Start())
             {
                 var screen = StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
 
                 // The mine stands as a tool at a free place until the player accepts it there.
                 TapMarketCard("EconomyMarketButton", "goldGenerator");
