@@ -53,21 +53,23 @@ namespace Evtedor.Tests
             {
                 var screen = Object.FindObjectOfType<ScreenMain>();
                 EngineHost.Step();
-                screen.OnTasksButtonClick();
+                EngineHost.Click(screen.transform.Find("_taskList/_openButton").gameObject);
                 var quest = screen.TaskList.GetComponentInChildren<DailyQuestElement>();
                 Assert.NotNull(StartTests.RunUntil(() => quest.State == DailyQuestElement.ElementState.HasReward ? quest : null));
 
-                // The reward comes before its flying "+200", which needs the prefab's colours.
-                Assert.Throws<NullReferenceException>(() => quest.TakeReward());
+                var take = quest.transform.Find("_takeReward").gameObject;
+                EngineHost.Click(take);
 
                 Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
                 Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectDailyQuestReward")));
+                // The reward flies up in gold's colours.
+                Assert.Contains("\"+200\"", EngineHost.DescribeScreen());
 
                 // Taken once; a tap on the finished quest then takes it off the list.
-                quest.TakeReward();
+                EngineHost.Click(take);
                 Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
-                quest.ToggleHandler(true);
+                EngineHost.Click(quest.gameObject);
                 Assert.False(Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
                 EngineHost.Step();
                 Assert.DoesNotContain("\"Build something\"", EngineHost.DescribeScreen());
@@ -134,16 +136,16 @@ namespace Evtedor.Tests
         public void AMessageOfTheInboxGivesItsRewardFromTheTaskList()
         {
             Player player;
-            // A message of the server whose texts are on the CDN, with gold in it.
-            var cdn = "http://127.0.0.1:" + GameServer.ReadSettings()["port"] + "/cdn/inbox.json";
+            // A message of the server whose texts are on the CDN (its address relative to the CDN's),
+            // with gold in it.
             using (Start("{\"inboxMessages\":{\"gift\":{\"id\":\"gift\",\"type\":\"message\",\"title\":\"inbox_gift_title\",\"description\":\"inbox_gift_text\","
-                + "\"time\":0,\"duration\":1e13,\"localeUrl\":\"" + cdn + "\",\"reward\":{\"resources\":{\"gold\":100}}}}}", "{}", out player))
+                + "\"time\":0,\"duration\":1e13,\"localeUrl\":\"inbox.json\",\"reward\":{\"resources\":{\"gold\":100}}}}}", "{}", out player))
             {
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
                 Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
 
-                taskList.OnInbox();
+                EngineHost.Click(inboxButton.gameObject);
                 var window = Object.FindObjectOfType<InboxWindow>();
                 Assert.Contains("_bodyText \"Gold for the new base\"", EngineHost.DescribeScreen());
                 var claim = window.GetComponentInChildren<InboxBodyMessage>().transform.Find("_claimButton").gameObject;

@@ -68,9 +68,7 @@ namespace Evtedor.Models
 						continue;
 					}
 
-					// Locale keys are stored as full URLs after CreateUrl, so this matches only
-					// when localeUrl already contains "://". A relative localeUrl is stored with
-					// the CDN prefix and so does not match here.
+					// Locale keys are stored as the messages name them, relative or full.
 					if (!_loadedLocales.Contains(message.localeUrl))
 					{
 						continue;
@@ -281,9 +279,7 @@ namespace Evtedor.Models
 
 		private void LoadLocale(string url)
 		{
-			url = CreateUrl(url);
-
-			WebRequestBase request = WebRequestFactory.Instance.CreateWebRequest(url);
+			WebRequestBase request = WebRequestFactory.Instance.CreateWebRequest(CreateUrl(url));
 
 			JsonLoader<Dictionary<string, Dictionary<string, string>>> loader = new JsonLoader<Dictionary<string, Dictionary<string, string>>>("inbox locale");
 			loader.Complete += (RequestLoader requestLoader) =>
