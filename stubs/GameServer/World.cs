@@ -10,6 +10,8 @@ namespace LocalServer
 {
     public class World
     {
+        private const int TopSize = 100;
+
         private readonly object _lock = new object();
         private readonly string _dataPath;
         private readonly long _lockMillis;
@@ -83,6 +85,8 @@ namespace LocalServer
                         return Clans.Top(Field(fields, "region"));
                     case "/player/info":
                         return PlayerInfo(Field(fields, "users"));
+                    case "/player/top":
+                        return PlayerTop(Field(fields, "region"), Field(fields, "tournamentId"));
                     case "/replay":
                         return Error("NotFound", "no replay " + Field(fields, "battleId"));
                 }
@@ -129,7 +133,7 @@ namespace LocalServer
             return fields.TryGetValue(name, out value) ? value : null;
         }
 
-        private JsonNode ReadData(string name)
+        public JsonNode ReadData(string name)
         {
             var file = Path.Combine(_dataPath, name);
             return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : new JsonObject();
@@ -172,7 +176,9 @@ namespace LocalServer
 
         /// <summary>
         /// Takes the items not taken before (a batch sent again after a lost answer repeats them),
-        /// in order. While another player holds a lock on the map, the batch is refused.
+        /// in order, and runs them on the player's state. While another player holds a lock on the
+        /// map, the batch is refused (to be sent again); a batch with a command the rules refuse is
+        /// taken and refused whole.
         /// </summary>
         private JsonNode Batch(Player player, JsonArray batch)
         {
@@ -180,14 +186,23 @@ namespace LocalServer
             {
                 return Error("UnderAttack", ((player.LockedUntil - Now()) / 1000).ToString());
             }
+            var items = new List<JsonObject>();
             foreach (var node in batch)
             {
                 var item = node.AsObject();
                 var key = item["id"] + ":" + item["time"] + ":" + item["name"];
-                if (!player.TakenKeys.Add(key))
+                if (player.TakenKeys.Add(key))
                 {
-                    continue;
+                    items.Add(item);
                 }
+            }
+            var refusal = player.Execute(ReadData("defs.json"), items);
+            if (refusal != null)
+            {
+                return Error("CommandFailed", refusal);
+            }
+            foreach (var item in items)
+            {
                 player.Commands.Add(item);
                 if ((string)item["name"] == "createClan")
                 {
@@ -210,7 +225,7 @@ namespace LocalServer
         {
             var answer = new JsonObject
             {
-                ["changes"] = new JsonArray(),
+                ["changes"] = Clans.TakeSelfChanges(player),
                 ["clanChanges"] = Clans.TakeChanges(player),
                 ["services"] = player.TakeServices(),
                 ["notifications"] = new JsonArray(),
@@ -233,6 +248,7 @@ namespace LocalServer
             {
                 return Error("MapNotFound", mapId);
             }
+            player.Room = owner == player ? null : state.DeepClone().AsObject();
             return new JsonObject { ["state"] = state.DeepClone(), ["services"] = player.TakeServices() };
         }
 
@@ -250,7 +266,14 @@ namespace LocalServer
                 return LockMap(player, (string)args[0]);
             }
             var failure = Clans.Run(player, name, args);
-            return failure != null ? Error("CommandFailed", failure) : Answer(player);
+            if (failure == null)
+            {
+                return Answer(player);
+            }
+            // A refused command still brings the clan's changes the player hasn't had.
+            var error = Error("CommandFailed", failure);
+            error["clanChanges"] = Clans.TakeChanges(player);
+            return error;
         }
 
         /// <summary>
@@ -306,6 +329,21 @@ namespace LocalServer
                 };
             }
             return answer;
+        }
+
+        /// <summary>
+        /// The players' top: the best rated players (of a region, or of a tournament, when named),
+        /// with their info.
+        /// </summary>
+        private JsonNode PlayerTop(string region, string tournamentId)
+        {
+            var top = _byUser.Values
+                .Where(p => region == null || (string)p.Profile?["region"] == region)
+                .Where(p => tournamentId == null || (string)p.Self?["tournament"]?["current"]?["id"] == tournamentId)
+                .OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0)
+                .Take(TopSize)
+                .Select(p => (JsonNode)p.UserId);
+            return PlayerInfo(new JsonArray(top.ToArray()).ToJsonString());
         }
 
         private Player FindPlayerUnlocked(string userId)

@@ -27,6 +27,12 @@ namespace Evtedor.Tests
             return found;
         }
 
+        // The started game's data, as the game's classes share it.
+        internal static DataCenter DataCenter
+        {
+            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
         // What a resource bar of the main screen was given: the blank prefab's bar is the base
         // class, which keeps the value and draws nothing.
         internal static long ShownValue(ScreenMain screen, string bar)
@@ -36,13 +42,23 @@ namespace Evtedor.Tests
         }
 
         // The host's part of the start: the start scene (the boot object), then frames until the main
-        // screen is up.
+        // screen is up. The device keeps no batch of an earlier test's player, which the server refuses.
         internal static ScreenMain BootToMainScreen()
         {
+            PlayerPrefs.DeleteKey("batch");
             EngineHost.LoadScene("Start");
             var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
             Assert.NotNull(screen);
             return screen;
+        }
+
+        // A new player's tutorial played to its end, as a player must before the buttons it locks
+        // answer: a name typed in the dialog it opens and the dialog's done button tapped.
+        internal static void EndTutorial()
+        {
+            var dialog = Object.FindObjectOfType<NameDialog>();
+            dialog.transform.Find("Name").GetComponent<UnityEngine.UI.InputField>().text = "Rex";
+            EngineHost.Click(dialog.transform.Find("Done").gameObject);
         }
 
         [Fact]
