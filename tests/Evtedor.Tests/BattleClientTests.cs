@@ -120,6 +120,7 @@ namespace Evtedor.Tests
             using (GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
                 BattleVisualizer battle = null;
                 GameStateManager.SwitchComplete += visualizer => battle = visualizer;
                 GameStateManager.StartCellBattle("c4", "npc_c4");

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using LocalServer;
@@ -22,11 +21,6 @@ namespace Evtedor.Tests
         public void Dispose()
         {
             EngineHost.Reset();
-        }
-
-        private static DataCenter DataCenter
-        {
-            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
         private static JsonObject Item(int id, string defId, int x, int y)
@@ -58,6 +52,7 @@ namespace Evtedor.Tests
             }
             PlayerPrefs.SetString("userId", player.UserId);
             StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
             return server;
         }
 
@@ -89,7 +84,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("hero2")));
                 EngineHost.Step();
 
-                Assert.Equal("hero2", DataCenter.SquadsModel.Squads[4].heroId);
+                Assert.Equal("hero2", StartTests.DataCenter.SquadsModel.Squads[4].heroId);
                 Assert.Null(Object.FindObjectOfType<ScreenHeroSelect>());
             }
         }
@@ -116,7 +111,7 @@ namespace Evtedor.Tests
             {
                 BoostWithHero2();
 
-                var self = DataCenter.Data.self;
+                var self = StartTests.DataCenter.Data.self;
                 Assert.Equal(1, self.heroes["hero1"].level);
                 Assert.False(self.heroes.ContainsKey("hero2"));
                 Assert.Equal(500, self.player.resources["gold"]);
@@ -135,7 +130,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
                 EngineHost.Step();
 
-                var self = DataCenter.Data.self;
+                var self = StartTests.DataCenter.Data.self;
                 Assert.Equal(0, self.heroes["hero1"].level);
                 Assert.True(self.heroes.ContainsKey("hero2"));
                 Assert.Equal(100, self.player.resources["gold"]);
