@@ -1,3 +1,4 @@
+using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
@@ -5,6 +6,7 @@ using Evtedor.Models;
 using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -14,8 +16,15 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class BuildingJobTests
     {
+        // Taps the menu button of that type over the selected item.
+        internal static void TapMenuButton(string type)
+        {
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find(type)).transform.Find("_button").gameObject);
+            EngineHost.Step();
+        }
+
         [Fact]
-        public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialog()
+        public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialogAndSpedUpWithGems()
         {
             EngineHost.Reset();
             using (GameServer.Start())
@@ -26,17 +35,67 @@ namespace Evtedor.Tests
                 // A tap selects the mine; its menu offers the upgrade, which opens the dialog.
                 var mine = GameObject.Find("goldGenerator_2");
                 EngineHost.Click(mine);
-                var upgrade = StartTests.RunUntil(() => GameObject.Find("Upgrade"));
-                EngineHost.Click(upgrade.transform.Find("_button").gameObject);
+                TapMenuButton("Upgrade");
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
-                dialog.OnUpgradeClicked();
+                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
                 EngineHost.Step();
 
                 // The mine upgrades (its menu now offers the speed-up) and its 200 oil are spent.
                 var model = ((IMapItemView)mine.GetComponent<MapItemBase>()).Model;
                 Assert.Equal("upgrade", model.State.stateId);
-                Assert.NotNull(GameObject.Find("SpeedUp"));
                 Assert.Equal(300L, StartTests.ShownValue(screen, "_oil"));
+
+                // Five minutes left, past the free minute: the speed-up ends it at once for 2 gems.
+                TapMenuButton("SpeedUp");
+                Assert.Equal("idle", model.State.stateId);
+                Assert.Equal(1, model.Level);
+                Assert.Equal(18, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
+            }
+        }
+
+        [Fact]
+        public void TheGoldMineDraggedOnTheBaseMovesToTheFreePlaceWhereItIsLetGo()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var mine = GameObject.Find("goldGenerator_2");
+                EngineHost.Click(mine);
+
+                // A drag from the screen's centre ten cells right and up, as the input module sends it.
+                var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                var ground = CameraManager.Instance.GetGroundCollision(from).Value;
+                float cell = 100f / (CameraManager.Instance.GetGroundCollision(from + new Vector2(100f, 0f)).Value.x - ground.x);
+                var pointer = new PointerEventData(EventSystem.current) { position = from };
+                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.pointerDownHandler);
+                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.dragHandler);
+                pointer.position = from + new Vector2(10f, 10f) * cell;
+                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.dragHandler);
+                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.pointerUpHandler);
+
+                Assert.Equal(new Vector2(14f, 14f), StartTests.DataCenter.MapModel.GetMapItem(2).Coords);
+                Assert.Equal(14, StartTests.DataCenter.Data.map.items[2].coords.x);
+            }
+        }
+
+        [Fact]
+        public void TheStoneOnTheBaseIsClearedFromItsMenuForItsGoldAndGivesItsOil()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                EngineHost.Click(GameObject.Find("stone_4"));
+                TapMenuButton("Clear");
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                Assert.False(StartTests.DataCenter.Data.map.items.ContainsKey(4));
+                Assert.Null(GameObject.Find("stone_4"));
+                Assert.Equal(1400L, StartTests.ShownValue(screen, "_gold"));
+                Assert.Equal(550L, StartTests.ShownValue(screen, "_oil"));
             }
         }
 
