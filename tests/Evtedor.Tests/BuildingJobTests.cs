@@ -23,6 +23,16 @@ namespace Evtedor.Tests
             EngineHost.Step();
         }
 
+        // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
+        private static void TapUpgrade(GameObject item)
+        {
+            EngineHost.Click(item);
+            TapMenuButton("Upgrade");
+            var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+            EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+            EngineHost.Step();
+        }
+
         [Fact]
         public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialogAndSpedUpWithGems()
         {
@@ -34,11 +44,7 @@ namespace Evtedor.Tests
 
                 // A tap selects the mine; its menu offers the upgrade, which opens the dialog.
                 var mine = GameObject.Find("goldGenerator_2");
-                EngineHost.Click(mine);
-                TapMenuButton("Upgrade");
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
-                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
-                EngineHost.Step();
+                TapUpgrade(mine);
 
                 // The mine upgrades (its menu now offers the speed-up) and its 200 oil are spent.
                 var model = ((IMapItemView)mine.GetComponent<MapItemBase>()).Model;
@@ -142,6 +148,29 @@ namespace Evtedor.Tests
                 Assert.Equal("slot1", ground.SlotId);
                 Assert.Equal("building", ground.State.stateId);
                 Assert.Equal(1300L, StartTests.ShownValue(screen, "_gold"));
+            }
+        }
+
+        [Fact]
+        public void WithBothBuildersBusyACardsTapAsksForTheSpeedUpAndBuildsNothingWhenClosed()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                TapUpgrade(GameObject.Find("goldGenerator_2"));
+                TapUpgrade(GameObject.Find("goldStorage_3"));
+                Assert.False(StartTests.DataCenter.MapModel.HasFreeBuilders);
+                Assert.Null(Object.FindObjectOfType<SimpleDialog>());
+
+                TapMarketCard("EconomyMarketButton", "goldGenerator");
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(dialog.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+
+                Assert.Null(GameObject.Find("goldGenerator_tool"));
+                Assert.Equal(4, StartTests.DataCenter.Data.map.items.Count);
+                Assert.Equal(20, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
             }
         }
 
