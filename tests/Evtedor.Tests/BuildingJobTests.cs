@@ -159,6 +159,7 @@ namespace Evtedor.Tests
             using (GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
                 TapUpgrade(GameObject.Find("goldGenerator_2"));
                 TapUpgrade(GameObject.Find("goldStorage_3"));
                 Assert.False(StartTests.DataCenter.MapModel.HasFreeBuilders);
