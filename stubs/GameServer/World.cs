@@ -107,11 +107,13 @@ namespace LocalServer
                 switch (path)
                 {
                     case "/world":
+                        // A new start gets again the services sent before that its commands haven't stored.
+                        player.TakeServices();
                         return new JsonObject
                         {
                             ["defs"] = ReadData("defs.json"),
                             ["state"] = player.State.DeepClone(),
-                            ["services"] = player.TakeServices(),
+                            ["services"] = player.SentServices.DeepClone(),
                             ["time"] = Now(),
                         };
                     case "/batch":

@@ -189,6 +189,33 @@ namespace Evtedor.Tests
         }
 
         /// <summary>
+        /// A service sent to the client (the map lock's answer) that its commands haven't stored
+        /// comes again with the world at the next start, as the server's rules still hold it.
+        /// </summary>
+        [Fact]
+        public void AServiceNotStoredYetComesAgainWithTheWorld()
+        {
+            using (GameServer.Start())
+            {
+                var sessionId = SignIn();
+                var lockMap = NewQueue(sessionId).SendServerCommand(
+                    (out int id, out long time) => { id = 1; time = 1000; },
+                    "lockMap", JsonWriter.Serialize(new object[] { "npc_c4", null }));
+                var locked = false;
+                lockMap.Complete += _ => locked = true;
+                RunFramesUntil(() => locked);
+
+                var world = new HttpRequest(UrlType.World, "world", new List<IHttpField> { new HttpVariable("sessionId", sessionId) });
+                var done = false;
+                world.Complete += _ => done = true;
+                world.Start();
+                RunFramesUntil(() => done);
+                var services = (Dictionary<string, object>[])JsonReader.Deserialize<Dictionary<string, object>>(world.ResponseBody)["services"];
+                Assert.Equal("lockMap", services[0]["type"]);
+            }
+        }
+
+        /// <summary>
         /// A clan created by a batch is listed by the clan list request (sent as ClanListRequest
         /// sends its filters; ClanListRequest itself waits for ClanDataBase to build).
         /// </summary>
