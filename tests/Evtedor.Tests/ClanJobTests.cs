@@ -32,16 +32,35 @@ namespace Evtedor.Tests
             EngineHost.Click(screen.transform.Find(path).gameObject);
         }
 
-        // The player makes an open clan from the clans button of the base screen.
-        private static void MakeOpenClan(string name)
+        // The clan form of the clans button of the base screen, filled with the name and saved.
+        private static ClanDialog SaveClanForm(string name, bool open)
         {
             Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
             var dialog = Object.FindObjectOfType<ClanDialog>();
             Tap(dialog, "_tabs/_create");
             dialog.transform.Find("_create/_name").GetComponent<InputField>().text = name;
-            Tap(dialog, "_create/_open");
+            if (open)
+                Tap(dialog, "_create/_open");
             Tap(dialog, "_create/_save");
+            return dialog;
+        }
+
+        private static void MakeOpenClan(string name)
+        {
+            SaveClanForm(name, true);
             Assert.NotNull(StartTests.RunUntil(() => Logic.Clan));
+        }
+
+        // Another player of the server makes a clan of its own.
+        private static JsonNode OtherClan(GameServer server, string name)
+        {
+            var leader = server.World.Handle("/auth", new Dictionary<string, string>());
+            server.World.Handle("/batch", new Dictionary<string, string>
+            {
+                ["sessionId"] = (string)leader["sessionId"],
+                ["batch"] = "[{\"id\":1,\"time\":1,\"name\":\"createClan\",\"params\":[\"" + name + "\",\"\",true,0,0,0,false]}]",
+            });
+            return leader;
         }
 
         // Another player of the server, who runs a clan command of its own.
@@ -84,6 +103,70 @@ namespace Evtedor.Tests
             EngineHost.Click(row.GetComponentInChildren<DropdownList>().gameObject);
             EngineHost.Step();
             EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<DropdownListItem>().First(i => i.Text == role).gameObject);
+        }
+
+        [Fact]
+        public void AClanMadeFromTheClansButtonIsThePlayersClanAndShowsItsLeader()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+
+                MakeOpenClan("Wolves");
+
+                var player = server.World.FindPlayer(Logic.Data.self.userId);
+                Assert.Equal(player.ClanId, Logic.Data.self.clanId);
+                // The clan's cost is paid.
+                Assert.Equal(500, Logic.Data.self.player.resources["gold"]);
+                // The clans button now shows the player's clan, the player its leader.
+                Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
+                Assert.Equal("leader", MemberRow(player.UserId).Data.Role.ToString());
+            }
+        }
+
+        [Fact]
+        public void AClanNameAnotherClanHoldsIsRefusedInTheFormAndNothingIsPaid()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                OtherClan(server, "Wolves");
+
+                var dialog = SaveClanForm("Wolves", false);
+
+                var error = dialog.transform.Find("_create/_error").GetComponent<Text>();
+                Assert.NotNull(StartTests.RunUntil(() => error.text != "" ? error : null));
+                Assert.Equal("clan_create_error_NameTaken", error.text);
+                Assert.Null(Logic.Clan);
+                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
+            }
+        }
+
+        [Fact]
+        public void AClanFoundInTheClansListShowsItsInfoAndMembers()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var leader = OtherClan(server, "Wolves");
+
+                Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
+                var dialog = Object.FindObjectOfType<ClanDialog>();
+                Tap(dialog, "_tabs/_search");
+                var row = StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>());
+                Assert.Equal("Wolves", row.Data.ClanData.name);
+                EngineHost.Click(row.gameObject);
+
+                // The clan's info comes from the server, with its leader among the members.
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>());
+                Assert.NotNull(info);
+                var member = MemberRow((string)leader["userId"]);
+                Assert.Equal("leader", member.Data.Role.ToString());
+                Assert.Null(Logic.Clan);
+            }
         }
 
         [Fact]

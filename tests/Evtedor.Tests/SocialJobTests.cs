@@ -16,8 +16,8 @@ using Object = UnityEngine.Object;
 namespace Evtedor.Tests
 {
     /// <summary>
-    /// The social jobs from the started game: the daily quest of the task list, a clan made from the
-    /// clans button, a message of the inbox.
+    /// The social jobs from the started game: the daily quest of the task list, a message of the
+    /// inbox (the clan jobs are in ClanJobTests).
     /// </summary>
     [Collection("Engine")]
     public class SocialJobTests
@@ -71,62 +71,6 @@ namespace Evtedor.Tests
                 Assert.False(Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
                 EngineHost.Step();
                 Assert.DoesNotContain("\"Build something\"", EngineHost.DescribeScreen());
-            }
-        }
-
-        [Fact]
-        public void AClanMadeFromTheClansButtonIsThePlayersClanAndShowsItsLeader()
-        {
-            Player player;
-            using (var server = Start("{}", "{}", out player))
-            {
-                var local = Object.FindObjectOfType<ScreenLocal>();
-                local.OpenClanButton();
-                var dialog = Object.FindObjectOfType<ClanDialog>();
-                dialog.OnCreateClicked();
-                var form = dialog.GetComponentInChildren<ClanCreateContent>();
-                form.transform.Find("_name").GetComponent<InputField>().text = "Wolves";
-                form.OnSaveClicked();
-
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan));
-                Assert.Equal(player.ClanId, Logic.Data.self.clanId);
-                // The clan's cost is paid.
-                Assert.Equal(500, Logic.Data.self.player.resources["gold"]);
-
-                local.OpenClanButton();
-                var info = Object.FindObjectOfType<ClanInfoDialog>();
-                info.OnMembersClicked();
-                // The members' rows come with the members' info from the server.
-                var screen = StartTests.RunUntil(() => EngineHost.DescribeScreen().Contains("\"leader\"") ? EngineHost.DescribeScreen() : null);
-                Assert.NotNull(screen);
-                Assert.Contains("\"WOLVES\"", screen);
-            }
-        }
-        [Fact]
-        public void AClanNameAnotherClanHoldsIsRefusedInTheFormAndNothingIsPaid()
-        {
-            Player player;
-            using (var server = Start("{}", "{}", out player))
-            {
-                var other = server.World.Handle("/auth", new Dictionary<string, string>());
-                server.World.Handle("/batch", new Dictionary<string, string>
-                {
-                    ["sessionId"] = (string)other["sessionId"],
-                    ["batch"] = "[{\"id\":1,\"time\":1,\"name\":\"createClan\",\"params\":[\"Wolves\",\"\",true,0,0,0,false]}]",
-                });
-
-                Object.FindObjectOfType<ScreenLocal>().OpenClanButton();
-                var dialog = Object.FindObjectOfType<ClanDialog>();
-                dialog.OnCreateClicked();
-                var form = dialog.GetComponentInChildren<ClanCreateContent>();
-                form.transform.Find("_name").GetComponent<InputField>().text = "Wolves";
-                form.OnSaveClicked();
-
-                var error = form.transform.Find("_error").GetComponent<Text>();
-                Assert.NotNull(StartTests.RunUntil(() => error.text != "" ? error : null));
-                Assert.Equal("clan_create_error_NameTaken", error.text);
-                Assert.Null(Logic.Clan);
-                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
             }
         }
 
