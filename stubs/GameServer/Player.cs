@@ -25,6 +25,8 @@ namespace LocalServer
         public readonly List<JsonObject> ServerCommands = new List<JsonObject>();
         public readonly HashSet<string> TakenKeys = new HashSet<string>();
         public readonly List<JsonObject> PendingServices = new List<JsonObject>();
+        /// <summary>The services the player's commands asked of the server ({type, data}), not answered yet.</summary>
+        public readonly List<JsonObject> ServiceRequests = new List<JsonObject>();
 
         public string LockedBy;
         public long LockedUntil;
@@ -77,7 +79,16 @@ namespace LocalServer
             {
                 try
                 {
-                    context.execute((int)item["id"], (double)item["time"], (string)item["name"], (haxe.root.Array)Haxe(item["params"]));
+                    var done = context.execute((int)item["id"], (double)item["time"], (string)item["name"], (haxe.root.Array)Haxe(item["params"]));
+                    var changes = (haxe.root.Array)haxe.root.Reflect.field(done, "changes");
+                    for (var i = 0; i < changes.length; i++)
+                    {
+                        var change = (elravan.core.Change)changes[i];
+                        if (change.index == 3)
+                        {
+                            ServiceRequests.Add(new JsonObject { ["type"] = (string)change.@params[0], ["data"] = Json(change.@params[3]) });
+                        }
+                    }
                 }
                 catch (Exception e)
                 {

@@ -199,8 +199,14 @@ namespace LocalServer
             var refusal = player.Execute(ReadData("defs.json"), items);
             if (refusal != null)
             {
+                player.ServiceRequests.Clear();
                 return Error("CommandFailed", refusal);
             }
+            foreach (var request in player.ServiceRequests)
+            {
+                AnswerService(player, (string)request["type"], request["data"]);
+            }
+            player.ServiceRequests.Clear();
             foreach (var item in items)
             {
                 player.Commands.Add(item);
@@ -298,6 +304,28 @@ namespace LocalServer
             }
             player.PendingServices.Add(Service("lockMap", new JsonObject { ["status"] = status, ["mapId"] = mapId }));
             return Answer(player);
+        }
+
+        /// <summary>
+        /// A tournament asked for starts for the week (its end) and league asked; the players of
+        /// a league and week are one tournament. At its end the player's place among them, best
+        /// rating first, is answered.
+        /// </summary>
+        private void AnswerService(Player player, string type, JsonNode data)
+        {
+            if (type == "tournamentStart")
+            {
+                var id = "league" + data["league"] + "_" + data["endTime"];
+                player.PendingServices.Add(Service(type, new JsonObject { ["id"] = id, ["endTime"] = data["endTime"].DeepClone() }));
+            }
+            else if (type == "tournamentEnd")
+            {
+                var id = (string)data["tournamentId"];
+                var top = _byUser.Values.Where(p => (string)p.Self?["tournament"]?["current"]?["id"] == id)
+                    .OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0)
+                    .ToList();
+                player.PendingServices.Add(Service(type, new JsonObject { ["id"] = id, ["position"] = top.IndexOf(player), ["total"] = top.Count }));
+            }
         }
 
         public JsonObject Service(string type, JsonNode data)

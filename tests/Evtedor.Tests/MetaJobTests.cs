@@ -8,6 +8,7 @@ using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Elravan.Audio;
 using Elravan.Social;
+using Evtedor.Battle;
 using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
@@ -153,6 +154,69 @@ namespace Evtedor.Tests
 
                 EngineHost.Click(toggle);
                 Assert.False(AudioSystem.Instance.IsMuteByTags(1));
+            }
+        }
+
+        [Fact]
+        public void ASeasonOverAtTheStartEndsWithThePlayersPlaceAndItsRewardIsTakenInTheTopDialog()
+        {
+            Player player;
+            // The player's season of league 0 has ended (its end time is past).
+            using (var server = Start(Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}", out player))
+            {
+                // The end is told to the server, whose answer (first of one) shows in the dialog at the start.
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                Assert.NotNull(dialog);
+                var finished = Find(dialog, "Tournament/Finished");
+                Assert.True(finished.activeInHierarchy);
+                Assert.Equal(0, Logic.Data.self.tournament.current.result.position);
+                Assert.Equal("50", Find(finished.GetComponent<Component>(), "_realAmountText").GetComponent<Text>().text);
+
+                // Sharing the result asks for Facebook, which refuses: nothing is shared.
+                EngineHost.Click(Find(finished.transform, "Share"));
+                Assert.False(SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook));
+
+                // The reward: the real, and the next league for a place in the top tenth.
+                EngineHost.Click(Find(finished.transform, "Receive"));
+                Assert.Equal(70, Logic.Data.self.player.resources["real"]);
+                Assert.Equal(1, Logic.Data.self.tournament.league);
+                Assert.Null(Logic.Data.self.tournament.current);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "receiveTournamentReward")));
+                Assert.Equal(70, (int)player.Profile["resources"]["real"]);
+            }
+        }
+
+        [Fact]
+        public void ABattleOfAPlayerOfTheTournamentsLevelStartsTheWeeksSeasonOfItsLeague()
+        {
+            Player player;
+            using (var server = Start(Level1, out player))
+            {
+                // Before a season the ratings show at the start; the player closes them.
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                EngineHost.Click(Find(dialog, "Close"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>() == null ? "closed" : null));
+
+                // A battle on the global map, as the battle job plays it.
+                var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+                enemy.MapId = "enemyMap";
+                BattleVisualizer battle = null;
+                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
+                GameStateManager.StartCellBattle("c2", "enemyMap");
+                Assert.NotNull(StartTests.RunUntil(() => battle));
+                EngineHost.Click(GameObject.Find("Squad1"));
+                BattleClientTests.TapGround(new Vector2(2, 12));
+                Time.timeScale = 100;
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>()));
+                Time.timeScale = 1;
+
+                // The server answers the battle's request: the season of league 0 ending with the week.
+                var season = StartTests.RunUntil(() => Logic.Data.self.tournament.current);
+                Assert.NotNull(season);
+                Assert.Equal(evtedor.modules.TournamentModule.getWeekStart(Logic.TimeProvider.GetTime()) + 604800000, season.endTime);
+                Assert.Equal("league0_" + season.endTime, season.id);
+                // The server keeps it: the player is in the tournament's top.
+                Assert.NotNull(StartTests.RunUntil(() => (string)player.Self["tournament"]["current"]?["id"] == season.id ? player : null));
             }
         }
     }
