@@ -57,5 +57,32 @@ namespace Evtedor.Tests
                 Assert.Contains(player.Commands, c => (string)c["name"] == "skipTutorStage");
             }
         }
+
+        [Fact]
+        public void The_task_lists_advice_shows_what_to_do_next_and_its_goto_opens_the_market_there()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                EngineHost.Step();
+                EngineHost.Click(screen.transform.Find("_taskList/_openButton").gameObject);
+                // The list slides open in 0.3 s.
+                var opened = Time.time + 0.3f;
+                StartTests.RunUntil(() => Time.time > opened ? screen : null);
+
+                // The first map item the player can build: the gold mine.
+                var advice = screen.transform.Find("_taskList/_advice");
+                Assert.Equal("Build a Gold mine", advice.Find("_adviceText").GetComponent<Text>().text);
+                EngineHost.Click(advice.gameObject);
+                Assert.Contains("\"A Gold mine makes your base stronger. Find it in the market.\"", EngineHost.DescribeScreen());
+
+                EngineHost.Click(advice.Find("_adviceTooltip/_gotoButton").gameObject);
+                var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+                Assert.NotNull(market);
+                Assert.Contains("goldGenerator", EngineHost.DescribeScreen());
+            }
+        }
     }
 }

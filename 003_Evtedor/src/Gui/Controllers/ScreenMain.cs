@@ -807,7 +807,8 @@ namespace Evtedor.Gui.Controllers {
                     OnInfoPanelOpen.Invoke();
                 }
 			}
-            if(QualitySettings.GetQualityLevel() != 0) {
+            // A hidden screen (a screen pushed over it closes the panel) can't run the slide.
+            if(QualitySettings.GetQualityLevel() != 0 && gameObject.activeInHierarchy) {
                 _tasksCoroutine = AnimatePanel(_tasksContainer, destinationPosX, 0.3f, () => {
                     _tasksCoroutine = null;
                 });
