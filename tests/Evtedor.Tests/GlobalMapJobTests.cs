@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using LocalServer;
@@ -26,6 +29,23 @@ namespace Evtedor.Tests
         private static DataCenter DataCenter
         {
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        // Starts the game on the shipped state, the zone c4 the player's own (taken from the NPC) and the
+        // last spawn check long ago, when named.
+        private static GameServer Start(bool ownZone)
+        {
+            EngineHost.Reset();
+            var server = GameServer.Start();
+            if (ownZone)
+            {
+                var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
+                var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
+                globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
+                globalMap["lastSpawnTime"] = 1;
+                PlayerPrefs.SetString("userId", userId);
+            }
+            return server;
         }
 
         // From the boot, the base screen's back button: the global map's screen.
@@ -89,6 +109,39 @@ namespace Evtedor.Tests
 
                 Assert.NotNull(StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")));
                 Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+            }
+        }
+
+        [Fact]
+        public void AnNpcIsSpawnedOnThePlayersZoneOnceTheSpawnTimeHasCome()
+        {
+            using (Start(true))
+            {
+                OpenGlobalMap();
+
+                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
+                Assert.Equal("npc_c4", cell.NpcMapId);
+                Assert.Null(cell.PlayerId);
+                // The zone, the player's own before, shows the NPC's base.
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c4")?.GetComponent<NpcView>()));
+            }
+        }
+
+        [Fact]
+        public void AnExploredKeyCellIsHeldByItsOccupiers()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                OpenGlobalMap();
+
+                // c5, left of the home.
+                TapCell(0, 1);
+                EngineHost.Click(Shown("OpenButton"));
+
+                var key = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
+                Assert.Equal(KeyMapItem.OccupiedStateId, key.State.id);
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
             }
         }
     }

@@ -51,8 +51,9 @@ namespace Evtedor.GlobalMap
 
         public override void Init(GlobalMapItem model, DataCenter dataCenter, GuiManager guiManager, ITickScheduler tickScheduler)
         {
+            // Set before the base Init, whose map object can load at once and build the menu from it.
+            _keyItemModel = (KeyMapItem)model;
             base.Init(model, dataCenter, guiManager, tickScheduler);
-            _keyItemModel = (KeyMapItem)_model;
             _keyItemModel.StateChanged += OnStateChanged;
             _gameCamera = CameraManager.Instance.GetCamera(CameraType.GlobalMap);
             // Apply the current state at once, so a view created during a repair shows the bar and

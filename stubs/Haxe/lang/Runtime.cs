@@ -15,6 +15,9 @@ namespace haxe.lang
 
 		private static readonly Dictionary<int, string> _names = new Dictionary<int, string>();
 		private static readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
+		// Field names of the program's anonymous objects that its C# output keeps as a hash only, with
+		// no member or literal of that name (Haxe's generated field lookup table lists them).
+		private static readonly string[] _hashOnlyNames = { "newRequest", "targetLevel" };
 
 		/// <summary>The field hash the generated code passes beside each name.</summary>
 		internal static int hash(string s)
@@ -54,6 +57,10 @@ namespace haxe.lang
 						ScanLiterals(assembly);
 						ScanMembers(assembly);
 					}
+				}
+				foreach (string hashOnly in _hashOnlyNames)
+				{
+					AddName(hashOnly);
 				}
 				return _names.TryGetValue(h, out name) ? name : null;
 			}
