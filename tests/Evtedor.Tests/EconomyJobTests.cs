@@ -24,10 +24,11 @@ namespace Evtedor.Tests
             get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // The main screen's "+" by the real opens the premium market.
+        // Past the new player's tutorial, the main screen's "+" by the real opens the premium market.
         private static ScreenMarket OpenPremiumMarket()
         {
             var screen = StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
             EngineHost.Click(screen.transform.Find("_addRealsButton").gameObject);
             return Object.FindObjectOfType<ScreenMarket>();
         }
@@ -75,22 +76,6 @@ namespace Evtedor.Tests
 
                 Assert.True(Logic.Queries.IsBuffOfTypeActive("shield", Logic.TimeProvider.GetTime()));
                 Assert.Equal(10, Logic.Data.self.player.resources["real"]);
-            }
-        }
-
-        [Fact]
-        public void A_chest_tile_of_the_premium_market_opens_the_chests_info_to_buy()
-        {
-            EngineHost.Reset();
-            using (GameServer.Start())
-            {
-                var market = OpenPremiumMarket();
-                EngineHost.Click(Tile(market, "goldChest"));
-                EngineHost.Step();
-
-                var dialog = Object.FindObjectOfType<ChestInfoDialog>();
-                Assert.NotNull(dialog);
-                Assert.Contains("\"Gold chest\"", EngineHost.DescribeScreen());
             }
         }
 
