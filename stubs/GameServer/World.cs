@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the players, the clans and the answers to each request path.
-// The defs and a new player's state come from data/defs.json and data/state.json.
+// The defs and a new player's state come from data/defs.json and data/state.json, a new player's
+// inbox messages from data/inbox.json.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -155,6 +156,13 @@ namespace LocalServer
                     if (player.Profile != null && player.Profile["region"] == null)
                     {
                         player.Profile["region"] = _region;
+                    }
+                    // The messages a new player is sent (data/inbox.json) are in its inbox from now on.
+                    foreach (var message in ReadData("inbox.json") as JsonArray ?? new JsonArray())
+                    {
+                        var sent = message.DeepClone();
+                        sent["time"] = Now();
+                        self["inboxMessages"][(string)sent["id"]] = sent;
                     }
                 }
                 var map = player.State["map"] as JsonObject;

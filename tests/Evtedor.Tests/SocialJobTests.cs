@@ -133,13 +133,11 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AMessageOfTheInboxGivesItsRewardFromTheTaskList()
+        public void TheNewPlayersMessageOfTheInboxGivesItsRewardFromTheTaskList()
         {
             Player player;
-            // A message of the server whose texts are on the CDN (its address relative to the CDN's),
-            // with gold in it.
-            using (Start("{\"inboxMessages\":{\"gift\":{\"id\":\"gift\",\"type\":\"message\",\"title\":\"inbox_gift_title\",\"description\":\"inbox_gift_text\","
-                + "\"time\":0,\"duration\":1e13,\"localeUrl\":\"inbox.json\",\"reward\":{\"resources\":{\"gold\":100}}}}}", "{}", out player))
+            // The server sends a new player its welcome message, whose texts are on the CDN.
+            using (Start("{}", "{}", out player))
             {
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
