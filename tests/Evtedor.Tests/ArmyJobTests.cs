@@ -6,6 +6,7 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements.Upgrade;
 using LocalServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -71,24 +72,44 @@ namespace Evtedor.Tests
             }
         }
 
+        // From the boot: the laboratory bought in the Support market and accepted where its tool
+        // stands, its minute of building sped up for free, and its menu's Research tapped.
+        private static ResearchDialog OpenResearchInANewLaboratory()
+        {
+            StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
+            BuildingJobTests.TapMarketCard("SupportMarketButton", "academy");
+            BuildingJobTests.TapMenuButton("Accept");
+            BuildingJobTests.TapMenuButton("SpeedUp");
+            BuildingJobTests.TapMenuButton("Research");
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ResearchDialog>());
+        }
+
+        // Taps the research card's upgrade, then the upgrade dialog's button.
+        private static void TapResearchUpgrade(ResearchElement card)
+        {
+            EngineHost.Click(card.transform.Find("UpgradeButton").gameObject);
+            var upgrade = StartTests.RunUntil(() => Object.FindObjectOfType<ResearchItemUpgradeDialog>());
+            EngineHost.Click(upgrade.transform.Find("_upgradeButton").gameObject);
+            EngineHost.Step();
+        }
+
         [Fact]
         public void ATankUpgradeChosenInTheResearchDialogRunsInTheLaboratory()
         {
-            using (var server = Start("academy"))
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
             {
-                var gui = Object.FindObjectOfType<GuiManager>();
-                var research = gui.Show<ResearchDialog>();
-                research.Init();
-                research.OnUnitsSelected();
-                research.GetComponentInChildren<ResearchElement>().OnUpgradeClicked();
-                gui.TryGet<ResearchItemUpgradeDialog>().OnUpgradeClicked(false);
+                var research = OpenResearchInANewLaboratory();
+                TapResearchUpgrade(research.GetComponentInChildren<ResearchElement>());
 
                 Assert.Equal("tank", DataCenter.ResearchModel.GetUpgradingUnit());
                 Assert.Equal("researching", DataCenter.MapModel.AcademyModel.State.stateId);
-                Assert.Equal(1000, DataCenter.PlayerModel.Resources.GetResource("gold"));
+                // 600 gold for the laboratory, 500 for the research.
+                Assert.Equal(400, DataCenter.PlayerModel.Resources.GetResource("gold"));
                 // Back to the research dialog.
-                Assert.Null(gui.TryGet<ResearchItemUpgradeDialog>());
-                Assert.NotNull(gui.TryGet<ResearchDialog>());
+                Assert.Null(Object.FindObjectOfType<ResearchItemUpgradeDialog>());
+                Assert.NotNull(Object.FindObjectOfType<ResearchDialog>());
                 // A second a frame: the queue's ping, 30 s after the last send, takes the stored commands.
                 var player = server.World.FindPlayer(DataCenter.Data.self.userId);
                 Assert.NotNull(StartTests.RunUntil(() =>
@@ -96,6 +117,26 @@ namespace Evtedor.Tests
                     EngineHost.Step(1f);
                     return player.Commands.Find(command => (string)command["name"] == "startUnitUpgrade");
                 }));
+            }
+        }
+
+        [Fact]
+        public void TheDeployActionsSecondLevelIsResearchedFromTheActionsTab()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var research = OpenResearchInANewLaboratory();
+                EngineHost.Click(research.transform.Find("Tabs/Actions").gameObject);
+                EngineHost.Step();
+
+                // Only the deploy has a next level, priced 300 gold.
+                var cards = research.GetComponentsInChildren<ResearchElement>();
+                Assert.Equal(3, cards.Length);
+                TapResearchUpgrade(System.Array.Find(cards, card => card.transform.Find("_price").GetComponent<Text>().text == "300"));
+
+                Assert.Equal("researching", DataCenter.MapModel.AcademyModel.State.stateId);
+                Assert.Equal(600, DataCenter.PlayerModel.Resources.GetResource("gold"));
             }
         }
 

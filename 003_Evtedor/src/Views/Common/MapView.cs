@@ -19,6 +19,7 @@ namespace Evtedor.Views.Common
     {
         private static readonly Dictionary<Type, Type> ViewTypes = new Dictionary<Type, Type>
         {
+            {typeof(AcademyModel), typeof(AcademyView)},
             {typeof(BuildersBaseModel), typeof(BuildersBaseView)},
             {typeof(CommandPostModel), typeof(CommandPostView)},
             {typeof(HeroPlaceModel), typeof(HeroPlaceView)},
