@@ -170,7 +170,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheLeaderMakesAMemberAnOfficerFromTheMembersList()
+        public void TheLeaderMakesAMemberAnOfficerAndRemovesItFromTheMembersList()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -187,6 +187,14 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[otherId].role == "officer" ? Logic.Clan : null));
                 Assert.Equal("officer", (string)server.World.Clans.Get(Logic.Clan.id)["members"][otherId]["role"]);
                 Assert.Null(Object.FindObjectOfType<SimpleDialog>());
+
+                // Then removes the member from the row's buttons.
+                var row = MemberRow(otherId);
+                EngineHost.Click(row.transform.Find("_tooltip").gameObject);
+                EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<Text>().First(t => t.text == "clan_button_remove_member").gameObject);
+
+                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members.ContainsKey(otherId) ? null : Logic.Clan));
+                Assert.Null(server.World.FindPlayer(otherId).ClanId);
             }
         }
 
