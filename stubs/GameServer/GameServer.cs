@@ -119,7 +119,9 @@ namespace LocalServer
                 status = 500;
                 answer = World.Error("ServerError", e.Message);
             }
-            var bytes = Encoding.UTF8.GetBytes(answer.ToJsonString());
+            // A replay goes as its own text, as the client reads it.
+            var text = answer is JsonValue value && value.TryGetValue(out string raw) ? raw : answer.ToJsonString();
+            var bytes = Encoding.UTF8.GetBytes(text);
             try
             {
                 context.Response.StatusCode = status;

@@ -65,16 +65,7 @@ namespace LocalServer
         /// </summary>
         public string Execute(JsonNode defs, IEnumerable<JsonObject> commands)
         {
-            // The Context takes the runtime's trace over; the client's own context keeps it.
-            var trace = haxe.Log.trace;
-            var context = new evtedor.Context(Console.WriteLine);
-            haxe.Log.trace = trace;
-            var state = State;
-            if (Room != null)
-            {
-                state = new JsonObject { ["self"] = State["self"].DeepClone(), ["map"] = Room["map"].DeepClone(), ["owner"] = (Room["owner"] ?? Room["self"]).DeepClone() };
-            }
-            context.init(Haxe(state), context.getPatchedDefs(Haxe(defs), new string[0]), (haxe.root.Array)Haxe(SentServices));
+            var context = Context(defs);
             foreach (var item in commands)
             {
                 try
@@ -107,6 +98,36 @@ namespace LocalServer
             }
             SentServices = Json(context.services.pending).AsArray();
             return null;
+        }
+
+        // The shared logic on the player's state, on the map it is on.
+        private evtedor.Context Context(JsonNode defs)
+        {
+            // The Context takes the runtime's trace over; the client's own context keeps it.
+            var trace = haxe.Log.trace;
+            var context = new evtedor.Context(Console.WriteLine);
+            haxe.Log.trace = trace;
+            var state = State;
+            if (Room != null)
+            {
+                state = new JsonObject { ["self"] = State["self"].DeepClone(), ["map"] = Room["map"].DeepClone(), ["owner"] = (Room["owner"] ?? Room["self"]).DeepClone() };
+            }
+            context.init(Haxe(state), context.getPatchedDefs(Haxe(defs), new string[0]), (haxe.root.Array)Haxe(SentServices));
+            return context;
+        }
+
+        /// <summary>
+        /// The battle a battleEnd item ends ([actions, duration]), played again on the map the
+        /// player is on: its replay, as the client reads one, and whether the attack won.
+        /// </summary>
+        public string Replay(JsonNode defs, JsonObject battleEnd, out bool victory)
+        {
+            var context = Context(defs);
+            var args = (haxe.root.Array)Haxe(battleEnd["params"]);
+            var actions = (haxe.root.Array)args.__get(0);
+            var duration = haxe.lang.Runtime.toInt(args.__get(1));
+            victory = context.modules.battle.runBattle(actions, duration).victory;
+            return evtedor.BattleConverter.convertBattleReplay(context, actions, duration);
         }
 
         private static object Haxe(JsonNode node)

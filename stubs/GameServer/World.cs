@@ -19,6 +19,8 @@ namespace LocalServer
         private readonly string _region;
         private readonly Dictionary<string, Player> _bySession = new Dictionary<string, Player>();
         private readonly Dictionary<string, Player> _byUser = new Dictionary<string, Player>();
+        /// <summary>The replays of the players' battles, by battle id.</summary>
+        private readonly Dictionary<string, string> _replays = new Dictionary<string, string>();
         private int _nextId = 1000;
 
         public readonly Clans Clans;
@@ -65,9 +67,16 @@ namespace LocalServer
             }
         }
 
+        /// <summary>
+        /// The player holding the map; a player the served state's open cells name (playerId,
+        /// playerMapId) is one of the server's players from the first time its map is asked for.
+        /// </summary>
         private Player FindByMap(string mapId)
         {
-            return _byUser.Values.FirstOrDefault(p => p.MapId == mapId);
+            var player = _byUser.Values.FirstOrDefault(p => p.MapId == mapId);
+            var cells = ReadData("state.json")["self"]?["globalMap"]?["openCells"] as JsonObject;
+            var cell = player != null || cells == null ? null : cells.Select(c => c.Value).FirstOrDefault(c => (string)c["playerMapId"] == mapId && c["playerId"] != null);
+            return cell != null ? NewPlayer((string)cell["playerId"], mapId) : player;
         }
 
         public JsonNode Handle(string path, Dictionary<string, string> fields)
@@ -89,7 +98,9 @@ namespace LocalServer
                     case "/player/top":
                         return PlayerTop(Field(fields, "region"), Field(fields, "tournamentId"));
                     case "/replay":
-                        return Error("NotFound", "no replay " + Field(fields, "battleId"));
+                        string replay;
+                        var battleId = Field(fields, "battleId") ?? "";
+                        return _replays.TryGetValue(battleId, out replay) ? JsonValue.Create(replay) : Error("NotFound", "no replay " + battleId);
                 }
                 // The client's CDN (cdnUrl of its config) is here: the JSON files of data/cdn.
                 if (path.StartsWith("/cdn/"))
@@ -108,8 +119,8 @@ namespace LocalServer
                 switch (path)
                 {
                     case "/world":
-                        // A new start gets again the services sent before that its commands haven't stored.
-                        player.TakeServices();
+                        // A new start gets again the services sent before that its commands haven't stored;
+                        // the ones not sent yet (a battle's result) come with its first answer, which uses them.
                         return new JsonObject
                         {
                             ["defs"] = ReadData("defs.json"),
@@ -147,33 +158,8 @@ namespace LocalServer
             Player player;
             if (userId == null || !_byUser.TryGetValue(userId, out player))
             {
-                player = new Player { UserId = NewId() };
-                player.MapId = "map" + player.UserId;
-                player.State = ReadData("state.json") as JsonObject ?? new JsonObject();
-                var self = player.Self;
-                if (self != null)
-                {
-                    self["userId"] = player.UserId;
-                    self["primaryMap"] = player.MapId;
-                    if (player.Profile != null && player.Profile["region"] == null)
-                    {
-                        player.Profile["region"] = _region;
-                    }
-                    // The messages a new player is sent (data/inbox.json) are in its inbox from now on.
-                    foreach (var message in ReadData("inbox.json") as JsonArray ?? new JsonArray())
-                    {
-                        var sent = message.DeepClone();
-                        sent["time"] = Now();
-                        self["inboxMessages"][(string)sent["id"]] = sent;
-                    }
-                }
-                var map = player.State["map"] as JsonObject;
-                if (map != null)
-                {
-                    map["id"] = player.MapId;
-                    map["owner"] = player.UserId;
-                }
-                _byUser[player.UserId] = player;
+                var id = NewId();
+                player = NewPlayer(id, "map" + id);
             }
             if (player.SessionId != null)
             {
@@ -182,6 +168,37 @@ namespace LocalServer
             player.SessionId = Guid.NewGuid().ToString("N");
             _bySession[player.SessionId] = player;
             return new JsonObject { ["sessionId"] = player.SessionId, ["userId"] = player.UserId, ["time"] = Now() };
+        }
+
+        private Player NewPlayer(string userId, string mapId)
+        {
+            var player = new Player { UserId = userId, MapId = mapId };
+            player.State = ReadData("state.json") as JsonObject ?? new JsonObject();
+            var self = player.Self;
+            if (self != null)
+            {
+                self["userId"] = player.UserId;
+                self["primaryMap"] = player.MapId;
+                if (player.Profile != null && player.Profile["region"] == null)
+                {
+                    player.Profile["region"] = _region;
+                }
+                // The messages a new player is sent (data/inbox.json) are in its inbox from now on.
+                foreach (var message in ReadData("inbox.json") as JsonArray ?? new JsonArray())
+                {
+                    var sent = message.DeepClone();
+                    sent["time"] = Now();
+                    self["inboxMessages"][(string)sent["id"]] = sent;
+                }
+            }
+            var map = player.State["map"] as JsonObject;
+            if (map != null)
+            {
+                map["id"] = player.MapId;
+                map["owner"] = player.UserId;
+            }
+            _byUser[player.UserId] = player;
+            return player;
         }
 
         /// <summary>
@@ -206,7 +223,19 @@ namespace LocalServer
                     items.Add(item);
                 }
             }
-            var refusal = player.Execute(ReadData("defs.json"), items);
+            // A battle on another player's map is played again (before the batch moves the
+            // attacker's state on) for its replay and outcome.
+            var defs = ReadData("defs.json");
+            var attacked = _byUser.Values.FirstOrDefault(p => p.LockedBy == player.UserId);
+            var battles = new Dictionary<JsonObject, string>();
+            var victories = new Dictionary<JsonObject, bool>();
+            foreach (var item in items.Where(i => attacked != null && (string)i["name"] == "battleEnd"))
+            {
+                bool victory;
+                battles[item] = player.Replay(defs, item, out victory);
+                victories[item] = victory;
+            }
+            var refusal = player.Execute(defs, items);
             if (refusal != null)
             {
                 player.ServiceRequests.Clear();
@@ -227,14 +256,37 @@ namespace LocalServer
                 }
                 else if ((string)item["name"] == "battleEnd")
                 {
-                    // The attack is over: the map it locked is free again.
+                    // The attack is over: the map it locked is free again, and its owner is told.
                     foreach (var defender in _byUser.Values.Where(p => p.LockedBy == player.UserId))
                     {
                         defender.LockedBy = null;
+                        if (battles.ContainsKey(item))
+                        {
+                            Attacked(defender, player, battles[item], victories[item]);
+                        }
                     }
                 }
             }
             return Answer(player);
+        }
+
+        /// <summary>
+        /// The defender's battleResult: the report of the attack (whose replay the server keeps
+        /// by the battle's id), which it can take revenge for.
+        /// </summary>
+        private void Attacked(Player defender, Player attacker, string replay, bool victory)
+        {
+            var battleId = NewId();
+            _replays[battleId] = replay;
+            var report = new JsonObject
+            {
+                ["type"] = "player", ["time"] = Now(), ["success"] = victory, ["canRevenge"] = true,
+                ["battleId"] = battleId, ["aggressorId"] = attacker.UserId, ["aggressorName"] = attacker.Name,
+                ["aggressorMapId"] = attacker.MapId, ["aggressorLevel"] = 0,
+                ["aggressorRating"] = attacker.Profile?["rating"]?.DeepClone() ?? 0,
+                ["targetMapId"] = defender.MapId, ["lostResources"] = new JsonObject(), ["squads"] = new JsonArray(),
+            };
+            defender.PendingServices.Add(Service("battleResult", new JsonObject { ["battleReport"] = report }));
         }
 
         public JsonObject Answer(Player player)

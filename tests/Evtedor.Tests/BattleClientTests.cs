@@ -72,44 +72,72 @@ namespace Evtedor.Tests
             ExecuteEvents.Execute(Object.FindObjectOfType<LevelEventHandler>().gameObject, data, ExecuteEvents.pointerClickHandler);
         }
 
+        // From the boot, the new player attacks the enemy of its open cell c2 (the server's player
+        // "enemy", its map "enemyMap"): squad 1's button and the ground in the location's deploy
+        // zone are tapped, and the battle runs to its end dialog.
+        private static BattleEndDialog AttackTheEnemy()
+        {
+            StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
+            BattleVisualizer battle = null;
+            GameStateManager.SwitchComplete += visualizer => battle = visualizer;
+            GameStateManager.StartCellBattle("c2", "enemyMap");
+            Assert.NotNull(StartTests.RunUntil(() => battle));
+
+            BattleActionClickResult tap = BattleActionClickResult.Unknown;
+            battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
+            EngineHost.Click(GameObject.Find("Squad1"));
+            TapGround(new Vector2(2, 12));
+            Assert.Equal(BattleActionClickResult.Success, tap);
+
+            // The battle's clock follows real time at the game's time scale.
+            Time.timeScale = 100;
+            return StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+        }
+
         [Fact]
         public void ABattleStartedOnTheGlobalMapIsPlayedFromTheDeployToItsEndAndBack()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
-                // The enemy on the player's open cell c2 (its playerMapId "enemyMap"): another player of the server.
-                var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-                enemy.MapId = "enemyMap";
-
-                BattleVisualizer battle = null;
-                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-                GameStateManager.StartCellBattle("c2", "enemyMap");
-                Assert.NotNull(StartTests.RunUntil(() => battle));
-                var attacker = server.World.FindPlayer(enemy.LockedBy);
-
-                // The player taps squad 1's button and the ground in the location's deploy zone.
-                BattleActionClickResult tap = BattleActionClickResult.Unknown;
-                battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
-                EngineHost.Click(GameObject.Find("Squad1"));
-                TapGround(new Vector2(2, 12));
-                Assert.Equal(BattleActionClickResult.Success, tap);
-
-                // The battle's clock follows real time at the game's time scale.
-                Time.timeScale = 100;
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+                var dialog = AttackTheEnemy();
 
                 Assert.NotNull(dialog);
                 Assert.True(State.instance.result.victory);
-                // The battle's end reached the server, which freed the enemy's map.
-                Assert.Contains(attacker.Commands, c => (string)c["name"] == "battleEnd");
+                // The battle's end reached the server, which freed the enemy's map and told the enemy.
+                var enemy = server.World.FindPlayer("enemy");
                 Assert.Null(enemy.LockedBy);
+                Assert.Contains(enemy.PendingServices, service => (string)service["type"] == "battleResult");
 
                 // Closing the dialog goes back to the global map.
                 dialog.OnCloseButtonClick();
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+            }
+        }
+
+        [Fact]
+        public void TheAttackedPlayerFindsTheReportOfTheAttackAndItsReplay()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                AttackTheEnemy().OnCloseButtonClick();
+                var attackerId = StartTests.DataCenter.Data.self.userId;
+
+                // The enemy starts the game on its device.
+                EngineHost.Reset();
+                PlayerPrefs.SetString("userId", "enemy");
+                StartTests.BootToMainScreen();
+
+                // The first answer to its batches brings the battle's result.
+                var reports = StartTests.DataCenter.Data.self.battleReports;
+                Assert.NotNull(StartTests.RunUntil(() => reports.Count > 0 ? reports : null));
+                var report = Assert.Single(reports.Values);
+                Assert.Equal("player", report.type);
+                Assert.Equal(attackerId, report.aggressorId);
+                Assert.True(report.success);
+                Assert.True(report.canRevenge);
             }
         }
 
