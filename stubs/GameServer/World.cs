@@ -328,6 +328,45 @@ namespace LocalServer
                     .ToList();
                 player.PendingServices.Add(Service(type, new JsonObject { ["id"] = id, ["position"] = top.IndexOf(player), ["total"] = top.Count }));
             }
+            else if (type == "matchmaking")
+            {
+                player.PendingServices.Add(Service(type, Match(player, data)));
+            }
+        }
+
+        /// <summary>
+        /// The opponent of a global map cell (sectorId): another player not excluded (by user id, for a
+        /// mine by map id) whose experience lies in the range asked, the nearest in rating first; when
+        /// there is none, an NPC base of the data not on the cell already. The cell's record takes the
+        /// answer, its time the change's.
+        /// </summary>
+        private JsonObject Match(Player player, JsonNode request)
+        {
+            var mine = (string)request["type"] == "mine";
+            var excludes = request["excludes"].AsArray().Select(e => (string)e).ToList();
+            var rating = (int?)request["rating"] ?? 0;
+            var opponent = _byUser.Values
+                .Where(p => p != player && p.Profile != null && !excludes.Contains(mine ? p.MapId : p.UserId))
+                .Where(p => request["minExp"] == null || (int?)p.Profile["exp"] >= (int)request["minExp"])
+                .Where(p => request["maxExp"] == null || (int?)p.Profile["exp"] <= (int)request["maxExp"])
+                .OrderBy(p => Math.Abs(((int?)p.Profile["rating"] ?? 0) - rating))
+                .FirstOrDefault();
+            var answer = new JsonObject { ["cellId"] = (string)request["sectorId"], ["time"] = Now() };
+            if (opponent != null)
+            {
+                var exp = (int?)opponent.Profile["exp"] ?? 0;
+                answer["playerId"] = opponent.UserId;
+                answer["playerMapId"] = opponent.MapId;
+                answer["level"] = ReadData("defs.json")["playerLevelsTable"].AsArray().Count(l => exp >= (int)l["exp"]);
+                answer["rating"] = (int?)opponent.Profile["rating"] ?? 0;
+                return answer;
+            }
+            var current = (string)player.Self["globalMap"]["openCells"][(string)request["sectorId"]]?["npcMapId"];
+            var npc = ReadData("defs.json")["npcBases"].AsObject().FirstOrDefault(b => b.Key != current);
+            answer["npcMapId"] = npc.Key;
+            answer["level"] = npc.Value["level"].DeepClone();
+            answer["name"] = npc.Value["name"].DeepClone();
+            return answer;
         }
 
         public JsonObject Service(string type, JsonNode data)

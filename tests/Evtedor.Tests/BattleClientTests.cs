@@ -107,9 +107,10 @@ namespace Evtedor.Tests
                 Assert.Contains(attacker.Commands, c => (string)c["name"] == "battleEnd");
                 Assert.Null(enemy.LockedBy);
 
-                // Closing the dialog goes back to the global map.
+                // Closing the dialog goes back to the global map, with the cell's item on it.
                 dialog.OnCloseButtonClick();
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")));
             }
         }
 

@@ -146,5 +146,25 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
             }
         }
+
+        [Fact]
+        public void TheEnemyOfAnOpenCellIsChangedFromItsPopupForAnotherPlayerOfTheServer()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // Another player the server holds, besides the cell's enemy.
+                var other = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+                OpenGlobalMap();
+
+                EngineHost.Click(GameObject.Find("c2"));
+                EngineHost.Click(Shown("ChangeEnemyButton"));
+
+                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c2" && c.PlayerId == other.UserId));
+                Assert.NotNull(cell);
+                Assert.Equal(other.MapId, cell.PlayerMapId);
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")?.GetComponent<EnemyPlayerView>()));
+            }
+        }
     }
 }
