@@ -31,20 +31,20 @@ namespace Evtedor.Tests
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // Starts the game on the shipped state, the zone c4 the player's own (taken from the NPC) and the
-        // last spawn check long ago, when named.
-        private static GameServer Start(bool ownZone)
+        // Starts the game on the shipped state as a new player of the server; with the zone c4 the
+        // player's own (taken from the NPC) and the last spawn check long ago, when named.
+        private static GameServer Start(bool ownZone = false)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
+            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
             if (ownZone)
             {
-                var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
                 var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
                 globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
                 globalMap["lastSpawnTime"] = 1;
-                PlayerPrefs.SetString("userId", userId);
             }
+            PlayerPrefs.SetString("userId", userId);
             return server;
         }
 
@@ -74,8 +74,7 @@ namespace Evtedor.Tests
         [Fact]
         public void TheBaseScreensBackButtonOpensTheGlobalMapAndTheHomeCellLeadsBack()
         {
-            EngineHost.Reset();
-            using (GameServer.Start())
+            using (Start())
             {
                 Assert.NotNull(OpenGlobalMap());
 
@@ -96,8 +95,7 @@ namespace Evtedor.Tests
         [Fact]
         public void ATappedCellNextToAnOpenOneOpensFromItsPopupAndAnOpenCellShowsNone()
         {
-            EngineHost.Reset();
-            using (var server = GameServer.Start())
+            using (var server = Start())
             {
                 OpenGlobalMap();
 
@@ -132,8 +130,7 @@ namespace Evtedor.Tests
         [Fact]
         public void AnExploredKeyCellIsHeldByItsOccupiers()
         {
-            EngineHost.Reset();
-            using (GameServer.Start())
+            using (Start())
             {
                 OpenGlobalMap();
 
@@ -150,8 +147,7 @@ namespace Evtedor.Tests
         [Fact]
         public void TheEnemyOfAnOpenCellIsChangedFromItsPopupForAnotherPlayerOfTheServer()
         {
-            EngineHost.Reset();
-            using (var server = GameServer.Start())
+            using (var server = Start())
             {
                 // Another player the server holds, besides the cell's enemy.
                 var other = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
