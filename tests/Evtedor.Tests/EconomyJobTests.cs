@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
@@ -98,6 +99,35 @@ namespace Evtedor.Tests
                 Assert.Equal("payment_not_paid", Alert());
                 Assert.Equal(20, Logic.Data.self.player.resources["real"]);
                 Assert.False(Logic.Data.self.chests.ContainsKey("goldChest"));
+            }
+        }
+
+        [Fact]
+        public void A_finished_buildings_achievement_shows_its_reward_ready_and_its_gems_are_claimed_once()
+        {
+            Player player;
+            // The player's training ground is under construction and its time is up.
+            using (SocialJobTests.Start("{}", "{\"4\":{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},"
+                + "\"state\":{\"stateId\":\"building\",\"startTime\":0,\"endTime\":1}}}", out player))
+            {
+                Assert.NotNull(StartTests.RunUntil(() => Logic.Data.self.achievements.ContainsKey("builder") ? Logic.Data.self.achievements["builder"] : null));
+                Assert.Equal(1, Logic.Data.self.achievements["builder"].count);
+
+                // No screen of the first commit opens the dialog; it opens as GuiMap names it.
+                Object.FindObjectOfType<GuiManager>().Show<AchievementsDialog>(Elravan.Gui.DisplayMode.Normal).Init();
+                var item = Object.FindObjectOfType<AchievementItem>();
+                Assert.Contains("\"achievements_dialog_item_reward_ready\"", EngineHost.DescribeScreen());
+                var take = item.transform.Find("_takeRewardButton").GetComponent<Button>();
+                EngineHost.Click(take.gameObject);
+
+                Assert.Equal(25, Logic.Data.self.player.resources["real"]);
+                Assert.Equal(0, Logic.Data.self.achievements["builder"].lastTakenRewardLevel);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectAchievementReward")));
+
+                // The next level (three buildings) isn't reached: its reward can't be taken.
+                Assert.False(take.interactable);
+                EngineHost.Click(take.gameObject);
+                Assert.Equal(25, Logic.Data.self.player.resources["real"]);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace Evtedor.Tests
 
         // The server holds the player with what the job needs added to its served "self" and map
         // items; the game starts as that player.
-        private static GameServer Start(string self, string items, out Player player)
+        internal static GameServer Start(string self, string items, out Player player)
         {
             EngineHost.Reset();
             var server = GameServer.Start();

@@ -31,14 +31,22 @@ namespace UnityEngine.Events
                              ?? methods.First(m => m.GetParameters().Length == 0);
                 var parameters = method.GetParameters();
                 method.Invoke(call.Target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
-                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args, null);
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType, call.Target)} : args, null);
             }
         }
 
-        private static object Convert(object value, Type type)
+        // An argument "@A/B" for a component or GameObject parameter names the object at A/B under the
+        // call's target, as the inspector's object argument does.
+        private static object Convert(object value, Type type, Object target)
         {
             if (value == null || type.IsInstanceOfType(value))
                 return value;
+            var path = value as string;
+            if (path != null && path.StartsWith("@") && (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject)))
+            {
+                var found = ((Component)target).transform.Find(path.Substring(1));
+                return type == typeof(GameObject) ? (object)found.gameObject : found.GetComponent(type);
+            }
             return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
         }
 
