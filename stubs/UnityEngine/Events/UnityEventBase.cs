@@ -35,17 +35,15 @@ namespace UnityEngine.Events
             }
         }
 
-        // An argument "@A/B" for a component or GameObject parameter names the object at A/B under the
-        // call's target, as the inspector's object argument does.
         private static object Convert(object value, Type type, Object target)
         {
             if (value == null || type.IsInstanceOfType(value))
                 return value;
-            var path = value as string;
-            if (path != null && path.StartsWith("@") && (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject)))
+            // An object argument "@A/B" is the object at A/B under the listener's target (a view's root).
+            if (value is string path && path.StartsWith("@") && target is Component owner)
             {
-                var found = ((Component)target).transform.Find(path.Substring(1));
-                return type == typeof(GameObject) ? (object)found.gameObject : found.GetComponent(type);
+                var found = owner.transform.Find(path.Substring(1).Trim('/'));
+                return type == typeof(GameObject) ? (object) found.gameObject : found.GetComponent(type);
             }
             return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
         }
