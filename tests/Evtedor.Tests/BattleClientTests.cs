@@ -110,9 +110,10 @@ namespace Evtedor.Tests
                 Assert.Null(enemy.LockedBy);
                 Assert.Contains(enemy.PendingServices, service => (string)service["type"] == "battleResult");
 
-                // Closing the dialog goes back to the global map.
+                // Closing the dialog goes back to the global map, with the cell's item on it.
                 dialog.OnCloseButtonClick();
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")));
             }
         }
 
