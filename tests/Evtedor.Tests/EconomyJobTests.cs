@@ -130,5 +130,25 @@ namespace Evtedor.Tests
                 Assert.Equal(25, Logic.Data.self.player.resources["real"]);
             }
         }
+
+        [Fact]
+        public void The_video_offer_window_tells_that_no_ad_is_available_and_nothing_is_granted()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+
+                // No screen of the first commit opens the window; it opens as GuiMap names it.
+                var window = Object.FindObjectOfType<GuiManager>().Show<VideoOfferWindow>(Elravan.Gui.DisplayMode.Modal, true);
+                EngineHost.Step();
+
+                // The boat's video comes from MediaBrix, whose stand-in has no ad.
+                Assert.True(window.transform.Find("_notAvailableBlock").gameObject.activeSelf);
+                Assert.False(window.transform.Find("_watchBlock").gameObject.activeSelf);
+                Assert.Null(Logic.Data.self.videoOfferRewards);
+                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
+            }
+        }
     }
 }
