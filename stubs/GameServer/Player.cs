@@ -70,7 +70,13 @@ namespace LocalServer
             var state = State;
             if (Room != null)
             {
-                state = new JsonObject { ["self"] = State["self"].DeepClone(), ["map"] = Room["map"].DeepClone(), ["owner"] = (Room["owner"] ?? Room["self"]).DeepClone() };
+                // As switchToOther leaves the client's: the map on view, and its owner's state if any (not an NPC's).
+                state = new JsonObject { ["self"] = State["self"].DeepClone(), ["map"] = Room["map"].DeepClone() };
+                var owner = Room["owner"] ?? Room["self"];
+                if (owner != null)
+                {
+                    state["owner"] = owner.DeepClone();
+                }
             }
             context.init(Haxe(state), context.getPatchedDefs(Haxe(defs), new string[0]), (haxe.root.Array)Haxe(SentServices));
             foreach (var item in commands)

@@ -189,6 +189,32 @@ namespace Evtedor.Tests
         }
 
         /// <summary>
+        /// On an NPC's base (its last switch), the player's commands run there and keep its own
+        /// state; its own map stays its world's.
+        /// </summary>
+        [Fact]
+        public void ABatchSentOnAnNpcBaseRunsThereAndKeepsThePlayersOwnMap()
+        {
+            using (var server = GameServer.Start())
+            {
+                var sessionId = SignIn();
+                var queue = NewQueue(sessionId);
+                var switched = false;
+                queue.SendSwitch("npc_c4", true).Complete += _ => switched = true;
+                RunFramesUntil(() => switched);
+                var answered = false;
+                queue.BatchTaskComplete += _ => answered = true;
+                queue.AddBatchItem(new BatchItem(1, 1000, "setPlayerName", "[\"Ann\",false]", 0, ""));
+                queue.SendBatch();
+                RunFramesUntil(() => answered);
+
+                var player = server.World.FindBySession(sessionId);
+                Assert.Equal("Ann", player.Name);
+                Assert.Equal(player.MapId, (string)player.State["map"]["id"]);
+            }
+        }
+
+        /// <summary>
         /// A service sent to the client (the map lock's answer) that its commands haven't stored
         /// comes again with the world at the next start, as the server's rules still hold it.
         /// </summary>
