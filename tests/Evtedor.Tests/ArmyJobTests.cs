@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
-using System.Text.Json.Nodes;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements.Upgrade;
@@ -13,9 +11,9 @@ using Object = UnityEngine.Object;
 namespace Evtedor.Tests
 {
     /// <summary>
-    /// The army from the started game: the training ground's unit selection, a unit researched in
-    /// the laboratory, an owned hero's info. The building each job needs stands in the
-    /// state served to this player only, so the shipped state stays as other tests read it.
+    /// The army from the started game: tanks trained on a training ground and the squad
+    /// strengthened, a unit and an action researched in the laboratory, each building bought in
+    /// the market first; an owned hero's info.
     /// </summary>
     [Collection("Engine")]
     public class ArmyJobTests : System.IDisposable
@@ -32,43 +30,50 @@ namespace Evtedor.Tests
             get { return StartTests.DataCenter; }
         }
 
-        // Starts the game on the shipped state, with one more idle building (item 4) on the player's map if named.
-        private static GameServer Start(string defId, string slotId = null)
+        // From the boot: the training ground bought in the Support market (it goes in its slot),
+        // its ten seconds of building sped up for free, and its menu's BuyUnits tapped.
+        private static TrainingDialog OpenTrainingOnANewGround()
         {
-            EngineHost.Reset();
-            var server = GameServer.Start();
-            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
-            if (defId != null)
-            {
-                var map = server.World.FindPlayer(userId).State["map"];
-                map["items"]["4"] = new JsonObject
-                {
-                    ["itemId"] = 4, ["defId"] = defId, ["level"] = 0, ["slotId"] = slotId,
-                    ["coords"] = new JsonObject { ["x"] = 16, ["y"] = 16 },
-                    ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
-                };
-                map["lastItemId"] = 4;
-            }
-            PlayerPrefs.SetString("userId", userId);
             StartTests.BootToMainScreen();
-            return server;
+            StartTests.EndTutorial();
+            BuildingJobTests.TapMarketCard("SupportMarketButton", "trainingGround");
+            BuildingJobTests.TapMenuButton("SpeedUp");
+            BuildingJobTests.TapMenuButton("BuyUnits");
+            return StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
         }
 
         [Fact]
-        public void TheUnitSelectionOffersTheTanksThatFillTheGroundsSquad()
+        public void TanksRecruitedOnANewTrainingGroundTrainToTheEndOfTheSpedUpTraining()
         {
-            using (Start("trainingGround", "slot1"))
+            EngineHost.Reset();
+            using (GameServer.Start())
             {
-                var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
-                // As the training dialog's squad change opens it.
-                Object.FindObjectOfType<GuiManager>().Show<UnitSelectDialog>().InitRecruit(ground);
+                var training = OpenTrainingOnANewGround();
+                EngineHost.Click(training.transform.Find("SquadChangeButton").gameObject);
+                var select = StartTests.RunUntil(() => Object.FindObjectOfType<UnitSelectDialog>());
 
-                // Ten tanks fit the empty ground, at 50 gold and 10 s each. (Training them stops in the
-                // ground's view: the blank unit placement prefab has no placement maps.)
+                // Ten tanks fit the empty ground, at 50 gold and 10 s each.
                 var screen = EngineHost.DescribeScreen();
                 Assert.Contains("_unitSpace \"10\"", screen);
                 Assert.Contains("_price \"500\"", screen);
                 Assert.Contains("_trainTime \"01:40\"", screen);
+                EngineHost.Click(select.GetComponentInChildren<UnitSelectItem>().gameObject);
+                EngineHost.Step();
+
+                var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
+                Assert.Equal("training", ground.State.stateId);
+                Assert.Equal(800, DataCenter.PlayerModel.Resources.GetResource("gold"));
+
+                // Back in the training dialog: its speed-up ends the training for a gem.
+                training = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
+                EngineHost.Click(training.transform.Find("SpeedUpTrainingButton").gameObject);
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                Assert.Equal("idle", ground.State.stateId);
+                Assert.Equal(10, ground.CalculateUnitCount());
+                Assert.Equal(19, DataCenter.PlayerModel.Resources.GetResource("real"));
             }
         }
 
@@ -143,8 +148,10 @@ namespace Evtedor.Tests
         [Fact]
         public void TheHeroInfoShowsTheOwnedHerosLevelAndStats()
         {
-            using (Start(null))
+            EngineHost.Reset();
+            using (GameServer.Start())
             {
+                StartTests.BootToMainScreen();
                 // As the training dialog's hero card opens it.
                 Object.FindObjectOfType<GuiManager>().Show<InfoHeroDialog>().Init("hero1", DataCenter.Data.self.heroes.Values);
 
