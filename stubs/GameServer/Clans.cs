@@ -291,6 +291,9 @@ namespace LocalServer
                 case "startClanMatchmaking":
                     if (clan["war"] != null || clan["findingEnemy"] != null)
                         return "AlreadyInWar";
+                    // A clan goes to war on its carrier.
+                    if (clan["map"] == null)
+                        return "NoCarrier";
                     if (members.Count < (int)defs["clan"]["war"]["minMembersCount"])
                         return "NotEnoughMembers";
                     Change(clan, new[] { "findingEnemy" }, World.Now());

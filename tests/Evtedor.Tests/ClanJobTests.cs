@@ -7,6 +7,7 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
+using Evtedor.Views;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,7 +18,7 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The clan jobs from the started game, by taps: the player's open clan, made from the clans
-    /// button, and the roles of its members.
+    /// button, a clan found in the clans list, the roles of its members, the clan war's map.
     /// </summary>
     [Collection("Engine")]
     public class ClanJobTests
@@ -74,16 +75,22 @@ namespace Evtedor.Tests
             });
         }
 
-        // Another player of the server joins the player's clan; the clan's changes come with the
-        // player's next answer from the server, here that of saving the clan's settings unchanged.
-        private static string JoinOther(GameServer server, out JsonNode other)
+        // What other members did to the clan comes with the player's next answer from the server,
+        // here that of saving the clan's settings unchanged.
+        private static void SaveClanSettings()
         {
-            other = server.World.Handle("/auth", new Dictionary<string, string>());
-            Run(server, other, "joinClan", "[\"" + Logic.Clan.id + "\",\"\"]");
             Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
             var info = Object.FindObjectOfType<ClanInfoDialog>();
             Tap(info, "_tabs/_settings");
             Tap(info, "_settings/_edit(Clone)/_save");
+        }
+
+        // Another player of the server joins the player's clan.
+        private static string JoinOther(GameServer server, out JsonNode other)
+        {
+            other = server.World.Handle("/auth", new Dictionary<string, string>());
+            Run(server, other, "joinClan", "[\"" + Logic.Clan.id + "\",\"\"]");
+            SaveClanSettings();
             var otherId = (string)other["userId"];
             Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members.ContainsKey(otherId) ? Logic.Clan : null));
             return otherId;
@@ -217,6 +224,45 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()));
                 Assert.False(Logic.Clan.members.ContainsKey(otherId));
                 Assert.Null(server.World.Clans.Get(Logic.Clan.id)["members"][otherId]);
+            }
+        }
+
+        [Fact]
+        public void TwoClansMatchedForWarShowTheWarButtonAndItsMapWithBothFleets()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                MakeOpenClan("Wolves");
+                JsonNode officer;
+                var officerId = JoinOther(server, out officer);
+                ChooseRole(MemberRow(officerId), "officer");
+                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[officerId].role == "officer" ? Logic.Clan : null));
+                // Each clan's carrier is paid with its members' gold; both clans look for an enemy.
+                var enemy = OtherClan(server, "Bears");
+                foreach (var member in new[] { enemy, officer })
+                {
+                    Run(server, member, "donateResources", "[{\"gold\":500},false,false]");
+                    Run(server, member, "createCarrier", "[]");
+                    Run(server, member, "startClanMatchmaking", "[]");
+                }
+                SaveClanSettings();
+
+                var screen = Object.FindObjectOfType<ScreenMain>();
+                Assert.NotNull(StartTests.RunUntil(() => screen.transform.Find("_clanWar").gameObject.activeInHierarchy ? screen : null));
+                Assert.Equal(server.World.Clans.Get(Logic.Clan.id)["war"]["enemyClanId"].ToString(), Logic.Clan.war.enemyClanId);
+                Tap(screen, "_clanWar");
+
+                // The war's map: each clan's carrier and a ship for each of its members.
+                var map = StartTests.RunUntil(() =>
+                {
+                    var shown = GameObject.Find("ClanGlobalMap");
+                    return shown != null && shown.GetComponentsInChildren<ClanLightShip>().Length == 3 ? shown : null;
+                });
+                Assert.NotNull(map);
+                Assert.Equal(2, map.GetComponentsInChildren<ClanHeavyShip>().Length);
+                Assert.NotNull(Object.FindObjectOfType<ScreenWar>());
             }
         }
     }
