@@ -39,14 +39,14 @@ namespace Evtedor.Tests
             player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
             player.State["self"].AsObject().Remove("tutorialStage");
             foreach (var field in JsonNode.Parse(self).AsObject())
-                player.State["self"][field.Key] = field.Value.DeepClone();
+                player.State["self"][field.Key] = field.Value?.DeepClone();
             PlayerPrefs.SetString("userId", player.UserId);
             StartTests.BootToMainScreen();
             return server;
         }
 
-        // A player of the tournament's level (its first level past the start).
-        private const string Level1 = "{\"player\":{\"name\":\"Me\",\"exp\":1000000,\"rating\":50,\"region\":\"RU\",\"resources\":{\"gold\":1500,\"real\":20}}}";
+        // A player past the tutorial, of the tournament's level (its first level past the start).
+        private const string Level1 = "{\"tutorialStage\":null,\"player\":{\"name\":\"Me\",\"exp\":1000000,\"rating\":50,\"region\":\"RU\",\"resources\":{\"gold\":1500,\"real\":20}}}";
 
         private static GameObject Find(Component root, string path)
         {
@@ -218,6 +218,36 @@ namespace Evtedor.Tests
                 Assert.Equal("league0_" + season.endTime, season.id);
                 // The server keeps it: the player is in the tournament's top.
                 Assert.NotNull(StartTests.RunUntil(() => (string)player.Self["tournament"]["current"]?["id"] == season.id ? player : null));
+            }
+        }
+
+        [Fact]
+        public void ANameTypedWithSignsIsCleanedShownAndTheServersAndOnlySpacesIsRefused()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var player = server.World.FindPlayer(Logic.Data.self.userId);
+                // The tutorial asks the new player's name.
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<NameDialog>());
+                var field = Find(dialog, "Name").GetComponent<InputField>();
+                var done = Find(dialog, "Done");
+
+                // Only spaces: refused, the dialog stays.
+                field.text = "   ";
+                EngineHost.Click(done);
+                Assert.NotNull(Object.FindObjectOfType<NameDialog>());
+                Assert.Equal("", Logic.Data.self.player.name);
+
+                field.text = " Rex-99! ";
+                Assert.Equal(" Rex99 ", field.text);
+                EngineHost.Click(done);
+                Assert.Equal("Rex99", Logic.Data.self.player.name);
+                Assert.Equal("Rex99", Find(Object.FindObjectOfType<ScreenMain>(), "_nameText").GetComponent<Text>().text);
+                // Other players see it in the player info.
+                Assert.NotNull(StartTests.RunUntil(() => server.World.Handle("/player/info", new Dictionary<string, string> { ["users"] = "[\"" + player.UserId + "\"]" })
+                    [player.UserId]["name"].ToString() == "Rex99" ? player : null));
             }
         }
     }
