@@ -22,7 +22,8 @@ namespace Evtedor.Tests
                 EngineHost.Click(GameObject.Find("goldGenerator_2"));
                 var upgrade = StartTests.RunUntil(() => GameObject.Find("Upgrade"));
                 EngineHost.Click(upgrade.transform.Find("_button").gameObject);
-                StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>()).OnUpgradeClicked();
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
 
                 // A second a frame: the queue's ping takes the command to the server, which runs it.
                 var player = server.World.FindPlayer(PlayerPrefs.GetString("userId"));
