@@ -77,6 +77,32 @@ namespace Evtedor.Tests
             }
         }
 
+        [Fact]
+        public void TheEmptySquadOfANewGroundIsStrengthenedFromTheBasesUnitsMenu()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                BuildingJobTests.TapMarketCard("SupportMarketButton", "trainingGround");
+                BuildingJobTests.TapMenuButton("SpeedUp");
+
+                // The selected ground's squad has room: the units menu offers to strengthen it.
+                var strengthen = GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject;
+                Assert.True(strengthen.activeInHierarchy);
+                EngineHost.Click(strengthen);
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<StrengthenSquadsDialog>());
+                EngineHost.Click(dialog.transform.Find("HireButton").gameObject);
+                EngineHost.Step();
+
+                var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
+                Assert.Equal("training", ground.State.stateId);
+                Assert.Equal(10, DataCenter.Data.self.squads[ground.ItemId].units.trainingCount);
+                Assert.Equal(800, DataCenter.PlayerModel.Resources.GetResource("gold"));
+            }
+        }
+
         // From the boot: the laboratory bought in the Support market and accepted where its tool
         // stands, its minute of building sped up for free, and its menu's Research tapped.
         private static ResearchDialog OpenResearchInANewLaboratory()

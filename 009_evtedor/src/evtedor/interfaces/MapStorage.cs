@@ -337,6 +337,13 @@ namespace evtedor.interfaces
 			}
 			
 			this.addItem(itemId, item);
+			// A training ground comes with its squad, empty, of the defs' first unit: the client
+			// reads a squad of a unit for every ground.
+			if (string.Equals(type, "trainingGround")) {
+				object unitId = global::haxe.root.Reflect.fields(this.context.defs._get(new global::haxe.root.Array(new object[]{"units"}))).__get(0);
+				this.context.modules.units.setUnits(global::haxe.root.Std.@string(itemId), unitId, 0, 0);
+			}
+			
 			if (( duration <= 0 )) {
 				this.completeBuilding(item, itemDef);
 			}
@@ -429,12 +436,6 @@ namespace evtedor.interfaces
 			string defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true));
 			this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(itemDef, "buildExp", 1403820559, true)) ), global::evtedor.ResourceChangeReason.MapItemBuildComplete(defId));
 			this.context.commandEvents.events.push(global::evtedor.Event.BuildMapItem(defId));
-			// A built training ground has its squad, empty, of the defs' first unit: the client
-			// reads a squad of a unit for every ground.
-			if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(itemDef, "type", 1292432058, true)), "trainingGround")) {
-				object unitId = global::haxe.root.Reflect.fields(this.context.defs._get(new global::haxe.root.Array(new object[]{"units"}))).__get(0);
-				this.context.modules.units.setUnits(global::haxe.root.Std.@string(global::haxe.lang.Runtime.getField(item, "itemId", 151629774, true)), unitId, 0, 0);
-			}
 		}
 		
 		

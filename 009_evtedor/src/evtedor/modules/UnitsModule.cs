@@ -55,6 +55,12 @@ namespace evtedor.modules {
 			for (int i = 0; i < ids.length; i++) {
 				object units = field(field(squads, global::haxe.lang.Runtime.toString(ids.__get(i))), "units");
 				int groundId = global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(ids.__get(i))));
+				// The squads of the map's training grounds, as the client's strengthen dialog counts them.
+				object ground = this.context.storage._get(path("map", "items", global::haxe.lang.Runtime.toString(ids.__get(i))));
+				if (ground == null || global::haxe.lang.Runtime.toString(this.context.defs._get(path("mapItems", global::haxe.lang.Runtime.toString(field(ground, "defId")), "type"))) != "trainingGround") {
+					continue;
+				}
+				
 				if (field(units, "defId") != null && this.recruitableCount(groundId, global::haxe.lang.Runtime.toString(field(units, "defId"))) > 0) {
 					this.recruitUnits(groundId, global::haxe.lang.Runtime.toString(field(units, "defId")), spendReal, instant, time);
 				}
