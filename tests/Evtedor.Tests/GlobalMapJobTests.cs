@@ -32,8 +32,8 @@ namespace Evtedor.Tests
         }
 
         // Starts the game on the shipped state as a new player of the server; with the zone c4 the
-        // player's own (taken from the NPC) and the last spawn check long ago, when named.
-        private static GameServer Start(bool ownZone = false)
+        // player's own (taken from the NPC), and the last spawn check long ago, when named.
+        private static GameServer Start(bool ownZone = false, bool spawnDue = false)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
@@ -42,7 +42,10 @@ namespace Evtedor.Tests
             {
                 var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
                 globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
-                globalMap["lastSpawnTime"] = 1;
+            }
+            if (spawnDue)
+            {
+                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
             }
             PlayerPrefs.SetString("userId", userId);
             return server;
@@ -115,7 +118,7 @@ namespace Evtedor.Tests
         [Fact]
         public void AnNpcIsSpawnedOnThePlayersZoneOnceTheSpawnTimeHasCome()
         {
-            using (Start(true))
+            using (Start(true, true))
             {
                 OpenGlobalMap();
 
@@ -160,6 +163,21 @@ namespace Evtedor.Tests
                 Assert.NotNull(cell);
                 Assert.Equal(other.MapId, cell.PlayerMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")?.GetComponent<EnemyPlayerView>()));
+            }
+        }
+
+        [Fact]
+        public void TheGoldBarsTooltipCountsTheTributeOfThePlayersZones()
+        {
+            using (Start(true))
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_gold")));
+
+                // One zone of the player's own: the first row of the gold tributes table.
+                Assert.Contains("_rateOtherSubfield \"100\"", EngineHost.DescribeScreen());
             }
         }
     }
