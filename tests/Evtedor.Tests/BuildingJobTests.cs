@@ -177,25 +177,29 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheMarketOpenedAtTheGoldMineListsTheBuildingsForSaleWithTheMineFirst()
+        public void TheEconomyMarketListsTheBuildingsForSaleAndLocksTheOneAtItsLimit()
         {
             EngineHost.Reset();
             using (GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var mineDef = ((IMapItemView)GameObject.Find("goldGenerator_2").GetComponent<MapItemBase>()).Model.MapItemDef;
+                StartTests.EndTutorial();
+                EngineHost.Click(GameObject.Find("ScreenLocal").transform.Find("EconomyMarketButton").gameObject);
+                var cards = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>()).GetComponentsInChildren<MarketElement>();
 
-                // As the advice's goto opens it: the market of the def's type, at that item.
-                var market = Object.FindObjectOfType<GuiManager>().TryGetOrCreate<ScreenMarket>(Elravan.Gui.DisplayMode.Hide);
-                market.Init(mineDef.marketType);
-                market.ShowItem("goldGenerator", false, true);
-
-                var cards = market.GetComponentsInChildren<MarketElement>();
-                Assert.Equal("goldGenerator", cards[0].DefId);
-                Assert.False(cards[0].Locked);
-                Assert.Equal(100, cards[0].Cost.GetResource("oil"));
-                // The headquarters isn't for sale.
+                var mine = System.Array.Find(cards, card => card.DefId == "goldGenerator");
+                Assert.False(mine.Locked);
+                Assert.Equal(100, mine.Cost.GetResource("oil"));
+                // The one storage the headquarters allows stands already; the headquarters isn't for sale.
+                var storage = System.Array.Find(cards, card => card.DefId == "goldStorage");
+                Assert.True(storage.Locked);
                 Assert.DoesNotContain(cards, card => card.DefId == "headquarters");
+
+                // A tap on the locked card buys nothing and leaves the market open.
+                EngineHost.Click(storage.gameObject);
+                EngineHost.Step();
+                Assert.NotNull(Object.FindObjectOfType<ScreenMarket>());
+                Assert.Null(GameObject.Find("goldStorage_tool"));
             }
         }
     }
