@@ -400,7 +400,7 @@ namespace LocalServer
                     ["exp"] = profile["exp"]?.DeepClone() ?? 0,
                     ["rating"] = profile["rating"]?.DeepClone() ?? 0,
                     ["flagId"] = profile["flagId"]?.DeepClone(),
-                    ["league"] = profile["league"]?.DeepClone() ?? 0,
+                    ["league"] = player.Self?["tournament"]?["league"]?.DeepClone() ?? 0,
                     ["clanDonateExp"] = profile["clanDonateExp"]?.DeepClone() ?? 0,
                     ["links"] = profile["links"]?.DeepClone() ?? new JsonObject(),
                 };
