@@ -163,6 +163,11 @@ namespace Evtedor.Tests
                 Assert.NotNull(cell);
                 Assert.Equal(other.MapId, cell.PlayerMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")?.GetComponent<EnemyPlayerView>()));
+
+                // The next change waits for the period from this one: the cell's popup doesn't offer it.
+                EngineHost.Click(GameObject.Find("c2"));
+                Assert.NotNull(Shown("AttackButton"));
+                Assert.Null(GameObject.Find("ChangeEnemyButton"));
             }
         }
 
