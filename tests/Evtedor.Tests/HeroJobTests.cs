@@ -33,9 +33,9 @@ namespace Evtedor.Tests
             };
         }
 
-        // Starts the game with the ground's squad led by the hero named (or none); self changes
-        // the player's own served state first.
-        private static GameServer Start(string squadHero, System.Action<JsonNode> self = null)
+        // Starts the game with the ground's squad led by the hero named (or none); change changes
+        // the player's served state first.
+        private static GameServer Start(string squadHero, System.Action<JsonNode> change = null)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
@@ -46,9 +46,9 @@ namespace Evtedor.Tests
             map["items"]["5"] = Item(5, "mercenaryCenter", 4, 16);
             map["lastItemId"] = 5;
             player.State["self"]["squads"]["4"] = new JsonObject { ["heroId"] = squadHero, ["units"] = new JsonObject { ["defId"] = "tank", ["count"] = 5 } };
-            if (self != null)
+            if (change != null)
             {
-                self(player.State["self"]);
+                change(player.State);
             }
             PlayerPrefs.SetString("userId", player.UserId);
             StartTests.BootToMainScreen();
@@ -119,10 +119,49 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void AFallenHeroIsRevivedForRealFromItsMenu()
+        {
+            // hero1 fell in a battle: it stays dead for an hour yet.
+            using (Start("hero1", state => state["self"]["heroes"]["hero1"]["deathEndTime"] = World.Now() + 3600000))
+            {
+                Assert.True(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
+                TapHeroMenu("SpeedUp");
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                var self = StartTests.DataCenter.Data.self;
+                Assert.Null(self.heroes["hero1"].deathEndTime);
+                Assert.False(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
+                Assert.True(self.player.resources["real"] < 20);
+            }
+        }
+
+        [Fact]
+        public void AHeroTombTappedOnTheBaseIsCollectedForItsReal()
+        {
+            // An attack on the base left a common hero's tomb (item 6).
+            using (Start(null, state => state["map"]["items"]["6"] = new JsonObject
+            {
+                ["itemId"] = 6, ["defId"] = "heroTomb", ["level"] = 0, ["rarity"] = "common",
+                ["coords"] = new JsonObject { ["x"] = 20, ["y"] = 4 },
+                ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
+            }))
+            {
+                EngineHost.Click(GameObject.Find("heroTomb_6"));
+                EngineHost.Step();
+
+                Assert.Null(GameObject.Find("heroTomb_6"));
+                Assert.False(StartTests.DataCenter.Data.map.items.ContainsKey(6));
+                Assert.Equal(25, StartTests.DataCenter.Data.self.player.resources["real"]);
+            }
+        }
+
+        [Fact]
         public void ABoostThePlayerCantPayIsNotDoneAndThePremiumMarketOpens()
         {
             // A player with 100 gold and no real.
-            using (Start("hero1", self => self["player"]["resources"] = new JsonObject { ["gold"] = 100, ["oil"] = 500, ["real"] = 0 }))
+            using (Start("hero1", state => state["self"]["player"]["resources"] = new JsonObject { ["gold"] = 100, ["oil"] = 500, ["real"] = 0 }))
             {
                 BoostWithHero2();
                 // The gold short would cost real the player hasn't.
