@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -32,7 +33,7 @@ namespace Evtedor.Tests
 
         // The server holds the player with what the job needs added to its served "self", past the
         // new player's tutorial; the game starts as that player.
-        private static GameServer Start(string self, out Player player)
+        private static GameServer Start(string self, out Player player, Action<World> before = null)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
@@ -40,13 +41,15 @@ namespace Evtedor.Tests
             player.State["self"].AsObject().Remove("tutorialStage");
             foreach (var field in JsonNode.Parse(self).AsObject())
                 player.State["self"][field.Key] = field.Value?.DeepClone();
+            if (before != null)
+                before(server.World);
             PlayerPrefs.SetString("userId", player.UserId);
             StartTests.BootToMainScreen();
             return server;
         }
 
-        // A player past the tutorial, of the tournament's level (its first level past the start).
-        private const string Level1 = "{\"tutorialStage\":null,\"player\":{\"name\":\"Me\",\"exp\":1000000,\"rating\":50,\"region\":\"RU\",\"resources\":{\"gold\":1500,\"real\":20}}}";
+        // A player of the tournament's level (its first level past the start).
+        private const string Level1 = "{\"player\":{\"name\":\"Me\",\"exp\":1000000,\"rating\":50,\"region\":\"RU\",\"resources\":{\"gold\":1500,\"real\":20}}}";
 
         private static GameObject Find(Component root, string path)
         {
@@ -248,6 +251,32 @@ namespace Evtedor.Tests
                 // Other players see it in the player info.
                 Assert.NotNull(StartTests.RunUntil(() => server.World.Handle("/player/info", new Dictionary<string, string> { ["users"] = "[\"" + player.UserId + "\"]" })
                     [player.UserId]["name"].ToString() == "Rex99" ? player : null));
+            }
+        }
+
+        [Fact]
+        public void ASeasonEndedBehindTheTopTenthPaysTheLastTiersChestAndKeepsTheLeague()
+        {
+            Player player;
+            var season = ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}";
+            // Another player of the same season has the better rating: the player is second of two.
+            using (Start(Level1.Substring(0, Level1.Length - 1) + season, out player, world =>
+            {
+                var other = world.FindPlayer((string)world.Handle("/auth", new Dictionary<string, string>())["userId"]);
+                other.Profile["rating"] = 90;
+                other.Self["tournament"] = JsonNode.Parse(season.Substring(14, season.Length - 15));
+            }))
+            {
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                Assert.NotNull(dialog);
+                Assert.Equal(1, Logic.Data.self.tournament.current.result.position);
+                Assert.Equal(2, Logic.Data.self.tournament.current.result.total);
+
+                // Behind the tenth: no real (the first tier's), the chest of the last tier, no promotion.
+                EngineHost.Click(Find(dialog, "Tournament/Finished/Receive"));
+                Assert.Equal(20, Logic.Data.self.player.resources["real"]);
+                Assert.Equal(0, Logic.Data.self.tournament.league);
+                Assert.Null(Logic.Data.self.tournament.current);
             }
         }
     }
