@@ -503,7 +503,7 @@ namespace UnityEngine
                 foreach (var call in unityEvent.PersistentCalls)
                     fresh.PersistentCalls.Add(new UnityEventBase.PersistentCall
                     {
-                        Target = (Object) RemapValue(call.Target, map, depth), Method = call.Method,
+                        Holder = (GameObject) RemapValue(call.Holder, map, depth), Component = call.Component, Method = call.Method,
                         HasArgument = call.HasArgument, Argument = call.Argument
                     });
                 return fresh;

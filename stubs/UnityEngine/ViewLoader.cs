@@ -86,7 +86,8 @@ namespace UnityEngine
                     foreach (JObject call in (JArray) value)
                         unityEvent.PersistentCalls.Add(new UnityEventBase.PersistentCall
                         {
-                            Target = Resolve((string) call["target"], FindType((string) call["component"]), root),
+                            Holder = (GameObject) Resolve((string) call["target"], typeof(GameObject), root),
+                            Component = FindType((string) call["component"]),
                             Method = (string) call["method"],
                             HasArgument = call["arg"] != null,
                             Argument = call["arg"] == null ? null : ((JValue) call["arg"]).Value

@@ -24,14 +24,15 @@ namespace UnityEngine.Events
         {
             foreach (var call in PersistentCalls.ToArray())
             {
-                if (call.Target == null)
+                var target = call.Target;
+                if (target == null)
                     continue;
-                var methods = call.Target.GetType().GetMethods().Where(m => m.Name == call.Method).ToArray();
+                var methods = target.GetType().GetMethods().Where(m => m.Name == call.Method).ToArray();
                 var method = methods.FirstOrDefault(m => m.GetParameters().Length == (call.HasArgument ? 1 : args.Length))
                              ?? methods.First(m => m.GetParameters().Length == 0);
                 var parameters = method.GetParameters();
-                method.Invoke(call.Target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
-                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType, call.Target)} : args, null);
+                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType, target)} : args, null);
             }
         }
 
@@ -48,9 +49,18 @@ namespace UnityEngine.Events
             return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
         }
 
+        // The target is the holder's component of its type when the event runs, as the holder's
+        // behaviour may come after the view is made (a screen's own class added to its prefab).
         internal sealed class PersistentCall
         {
-            public Object Target;
+            public GameObject Holder;
+            public Type Component;
+
+            public Object Target
+            {
+                get { return Holder == null ? null : Holder.GetComponent(Component); }
+            }
+
             public string Method;
             public bool HasArgument;
             public object Argument;
