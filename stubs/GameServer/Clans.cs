@@ -265,6 +265,9 @@ namespace LocalServer
                     map["id"] = "clanMap" + clan["id"];
                     Change(clan, new[] { "carrierLocation" }, 0);
                     Change(clan, new[] { "map" }, map);
+                    // The clan's bank holds what the carrier's headquarters (its first item) holds.
+                    var headquarters = map["items"]["1"];
+                    Change(clan, new[] { "resourceLimits" }, defs["mapItems"][(string)headquarters["defId"]]["levels"][(int)headquarters["level"]]["capacity"].DeepClone());
                     return null;
                 }
                 case "researchPerkPackNextGrade":

@@ -228,7 +228,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TwoClansMatchedForWarShowTheWarButtonAndItsMapWithBothFleets()
+        public void TwoClansMatchedForWarShowTheWarButtonItsMapWithBothFleetsAndTheWarOnTheCarrier()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -262,8 +262,15 @@ namespace Evtedor.Tests
                 });
                 Assert.NotNull(map);
                 Assert.Equal(2, map.GetComponentsInChildren<ClanHeavyShip>().Length);
-                Assert.NotNull(Object.FindObjectOfType<ScreenWar>());
+
+                // From the war's map back to the clan's carrier, whose screen has the war's panel.
+                Tap(Object.FindObjectOfType<ScreenWar>(), "_backButton");
+                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+                Assert.NotNull(carrier);
+                Assert.Equal("Wolves", carrier.transform.Find("_clanNameLabel").GetComponent<Text>().text);
+                Assert.NotNull(carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)"));
             }
         }
+
     }
 }
