@@ -11,8 +11,8 @@ namespace Evtedor.Tests
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
     /// hero selection, the hero info, a boost (and one the player can't pay), a fallen hero's
-    /// revival. The player's base has a training ground (item 4, its squad) and a mercenary
-    /// center (item 5), in the state served to this player only.
+    /// revival, and a hero tomb on the base. The player's base has a training ground (item 4,
+    /// its squad) and a mercenary center (item 5), in the state served to this player only.
     /// </summary>
     [Collection("Engine")]
     public class HeroJobTests : System.IDisposable
