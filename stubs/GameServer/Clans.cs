@@ -42,20 +42,28 @@ namespace LocalServer
 
         private void ChangeSelf(Player player, string[] path, int value)
         {
+            // An object the state doesn't have yet goes to the client whole.
+            var changed = path.Length;
             JsonObject parent = player.State;
             for (var i = 0; i < path.Length - 1; i++)
             {
                 if (parent[path[i]] == null)
+                {
                     parent[path[i]] = new JsonObject();
+                    changed = System.Math.Min(changed, i + 1);
+                }
                 parent = (JsonObject)parent[path[i]];
             }
             parent[path[path.Length - 1]] = value;
+            JsonNode changedValue = player.State;
+            for (var i = 0; i < changed; i++)
+                changedValue = changedValue[path[i]];
             JsonArray changes;
             if (!_selfChanges.TryGetValue(player.UserId, out changes))
             {
                 _selfChanges[player.UserId] = changes = new JsonArray();
             }
-            changes.Add(new JsonObject { ["path"] = new JsonArray(path.Select(p => (JsonNode)p).ToArray()), ["value"] = value });
+            changes.Add(new JsonObject { ["path"] = new JsonArray(path.Take(changed).Select(p => (JsonNode)p).ToArray()), ["value"] = changedValue.DeepClone() });
         }
 
         public JsonArray TakeChanges(Player player)

@@ -18,7 +18,8 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The clan jobs from the started game, by taps: the player's open clan, made from the clans
-    /// button, a clan found in the clans list, the roles of its members, the clan war's map.
+    /// button, a clan found in the clans list, the roles of its members, the clan war's map, the
+    /// carrier's bank.
     /// </summary>
     [Collection("Engine")]
     public class ClanJobTests
@@ -227,6 +228,47 @@ namespace Evtedor.Tests
             }
         }
 
+        // The player's open clan, with another player made its officer, and an enemy clan: each
+        // clan's carrier is paid with its members' gold and both look for an enemy. The war button
+        // then shows.
+        private static ScreenMain ClansAtWar(GameServer server)
+        {
+            MakeOpenClan("Wolves");
+            JsonNode officer;
+            var officerId = JoinOther(server, out officer);
+            ChooseRole(MemberRow(officerId), "officer");
+            Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[officerId].role == "officer" ? Logic.Clan : null));
+            var enemy = OtherClan(server, "Bears");
+            foreach (var member in new[] { enemy, officer })
+            {
+                Run(server, member, "donateResources", "[{\"gold\":500},false,false]");
+                Run(server, member, "createCarrier", "[]");
+                Run(server, member, "startClanMatchmaking", "[]");
+            }
+            SaveClanSettings();
+            var screen = Object.FindObjectOfType<ScreenMain>();
+            Assert.NotNull(StartTests.RunUntil(() => screen.transform.Find("_clanWar").gameObject.activeInHierarchy ? screen : null));
+            return screen;
+        }
+
+        // The war's map from the war button, once both fleets are on it.
+        private static GameObject WarMap(ScreenMain screen)
+        {
+            Tap(screen, "_clanWar");
+            return StartTests.RunUntil(() =>
+            {
+                var shown = GameObject.Find("ClanGlobalMap");
+                return shown != null && shown.GetComponentsInChildren<ClanLightShip>().Length == 3 ? shown : null;
+            });
+        }
+
+        // From the war's map back to the clan's carrier.
+        private static ScreenCarrierMain Carrier()
+        {
+            Tap(Object.FindObjectOfType<ScreenWar>(), "_backButton");
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+        }
+
         [Fact]
         public void TwoClansMatchedForWarShowTheWarButtonItsMapWithBothFleetsAndTheWarOnTheCarrier()
         {
@@ -234,41 +276,43 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                MakeOpenClan("Wolves");
-                JsonNode officer;
-                var officerId = JoinOther(server, out officer);
-                ChooseRole(MemberRow(officerId), "officer");
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[officerId].role == "officer" ? Logic.Clan : null));
-                // Each clan's carrier is paid with its members' gold; both clans look for an enemy.
-                var enemy = OtherClan(server, "Bears");
-                foreach (var member in new[] { enemy, officer })
-                {
-                    Run(server, member, "donateResources", "[{\"gold\":500},false,false]");
-                    Run(server, member, "createCarrier", "[]");
-                    Run(server, member, "startClanMatchmaking", "[]");
-                }
-                SaveClanSettings();
-
-                var screen = Object.FindObjectOfType<ScreenMain>();
-                Assert.NotNull(StartTests.RunUntil(() => screen.transform.Find("_clanWar").gameObject.activeInHierarchy ? screen : null));
+                var screen = ClansAtWar(server);
                 Assert.Equal(server.World.Clans.Get(Logic.Clan.id)["war"]["enemyClanId"].ToString(), Logic.Clan.war.enemyClanId);
-                Tap(screen, "_clanWar");
 
                 // The war's map: each clan's carrier and a ship for each of its members.
-                var map = StartTests.RunUntil(() =>
-                {
-                    var shown = GameObject.Find("ClanGlobalMap");
-                    return shown != null && shown.GetComponentsInChildren<ClanLightShip>().Length == 3 ? shown : null;
-                });
+                var map = WarMap(screen);
                 Assert.NotNull(map);
                 Assert.Equal(2, map.GetComponentsInChildren<ClanHeavyShip>().Length);
 
-                // From the war's map back to the clan's carrier, whose screen has the war's panel.
-                Tap(Object.FindObjectOfType<ScreenWar>(), "_backButton");
-                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
-                Assert.NotNull(carrier);
+                // Back on the clan's carrier, its screen has the war's panel.
+                var carrier = Carrier();
                 Assert.Equal("Wolves", carrier.transform.Find("_clanNameLabel").GetComponent<Text>().text);
-                Assert.NotNull(carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)"));
+                Assert.NotNull(StartTests.RunUntil(() => carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)")));
+            }
+        }
+
+        [Fact]
+        public void AMemberGivesGoldToTheClanBankFromTheCarrier()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                Assert.NotNull(WarMap(ClansAtWar(server)));
+                var carrier = Carrier();
+
+                Tap(carrier, "_addToBankButton");
+                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
+                var gold = tab.GetComponentsInChildren<ResourceDonateElement>()[0];
+                gold.transform.Find("_inputValue").GetComponent<InputField>().text = "300";
+                Tap(tab, "_donateButton");
+                Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
+
+                // The player's gold goes to the bank, within the player's donate limit.
+                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.resources.ContainsKey("gold") && Logic.Clan.resources["gold"] == 300 ? Logic.Clan : null));
+                Assert.Equal(200, Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(300, Logic.Data.self.clanDonateResources["gold"]);
+                Assert.Equal(300, (int)server.World.Clans.Get(Logic.Clan.id)["resources"]["gold"]);
             }
         }
 

@@ -64,7 +64,10 @@ namespace Evtedor.Initialization
             LocationChangeEvent.SetFpsMeter(fpsMeter);
             // The one language the game ships.
             Locale.Init("en");
-            GuiManager = new GameObject("GuiManager").AddComponent<GuiManager>();
+            // The screens' root is a canvas, as the GUI's root is in the scene.
+            var guiRoot = new GameObject("GuiManager");
+            guiRoot.AddComponent<Canvas>();
+            GuiManager = guiRoot.AddComponent<GuiManager>();
             // The canvas over all screens, where the error dialog is moved to, and the one of the
             // map items' menus.
             if (TopCanvas.Instance == null)
