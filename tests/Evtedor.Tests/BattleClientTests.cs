@@ -139,6 +139,12 @@ namespace Evtedor.Tests
                 Assert.Equal(attackerId, report.aggressorId);
                 Assert.True(report.success);
                 Assert.True(report.canRevenge);
+
+                // The server keeps the battle's replay by its id, as the report's replay button loads it.
+                var replay = (string)server.World.Handle("/replay", new Dictionary<string, string> { ["battleId"] = report.battleId });
+                IReplayDataProvider data;
+                Assert.Equal(HaxeSerializedLocalReplay.DeserializeResult.Ok, HaxeSerializedLocalReplay.Deserialize(replay, out data));
+                Assert.Equal("deploy", Assert.Single(data.ReplayActions).name);
             }
         }
 

@@ -32,6 +32,8 @@ namespace evtedor.battle {
 			this.initObjects();
 		}
 
+		// One battle a thread: the server stand-in, in the same process, plays battles again on its own.
+		[global::System.ThreadStatic]
 		public static State instance;
 
 		/// <summary>
