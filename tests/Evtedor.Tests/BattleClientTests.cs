@@ -73,15 +73,15 @@ namespace Evtedor.Tests
         }
 
         // From the boot, the new player attacks the enemy of its open cell c2 (the server's player
-        // "enemy", its map "enemyMap"): squad 1's button and the ground in the location's deploy
-        // zone are tapped, and the battle runs to its end dialog.
+        // "enemy", its map "enemyMap") from the cell's popup: squad 1's button and the ground in the
+        // location's deploy zone are tapped, and the battle runs to its end dialog.
         private static BattleEndDialog AttackTheEnemy()
         {
-            StartTests.BootToMainScreen();
-            StartTests.EndTutorial();
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-            GameStateManager.StartCellBattle("c2", "enemyMap");
+            GlobalMapJobTests.OpenGlobalMap();
+            EngineHost.Click(GameObject.Find("c2"));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("AttackButton")));
             Assert.NotNull(StartTests.RunUntil(() => battle));
 
             BattleActionClickResult tap = BattleActionClickResult.Unknown;
@@ -111,7 +111,7 @@ namespace Evtedor.Tests
                 Assert.Contains(enemy.PendingServices, service => (string)service["type"] == "battleResult");
 
                 // Closing the dialog goes back to the global map, with the cell's item on it.
-                dialog.OnCloseButtonClick();
+                EngineHost.Click(GameObject.Find("CloseButton"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")));
             }
@@ -123,7 +123,8 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                AttackTheEnemy().OnCloseButtonClick();
+                AttackTheEnemy();
+                EngineHost.Click(GameObject.Find("CloseButton"));
                 var attackerId = StartTests.DataCenter.Data.self.userId;
 
                 // The enemy starts the game on its device.
@@ -154,11 +155,12 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
+                // The NPC's base is attacked from the cell's popup.
                 BattleVisualizer battle = null;
                 GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-                GameStateManager.StartCellBattle("c4", "npc_c4");
+                GlobalMapJobTests.OpenGlobalMap();
+                EngineHost.Click(GameObject.Find("c4"));
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("AttackButton")));
                 Assert.NotNull(StartTests.RunUntil(() => battle));
 
                 EngineHost.Click(GameObject.Find("Squad1"));
@@ -168,7 +170,7 @@ namespace Evtedor.Tests
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
                 Assert.NotNull(dialog);
                 Assert.False(State.instance.result.victory);
-                dialog.OnCloseButtonClick();
+                EngineHost.Click(GameObject.Find("CloseButton"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
             }
         }

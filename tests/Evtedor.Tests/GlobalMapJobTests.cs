@@ -53,7 +53,7 @@ namespace Evtedor.Tests
 
         // From the boot, past the new player's tutorial, the base screen's back button: the global
         // map's screen.
-        private static ScreenGlobal OpenGlobalMap()
+        internal static ScreenGlobal OpenGlobalMap()
         {
             StartTests.BootToMainScreen();
             StartTests.EndTutorial();
