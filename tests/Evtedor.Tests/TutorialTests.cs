@@ -59,6 +59,29 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void A_player_past_the_tutorial_comes_back_to_the_base_without_it()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
+                var player = server.World.FindPlayer(logic.Data.self.userId);
+                StartTests.EndTutorial();
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "setPlayerName")));
+
+                // The game played again by the same player.
+                EngineHost.Reset();
+                logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
+
+                Assert.Equal(player.UserId, logic.Data.self.userId);
+                Assert.Null(logic.Data.self.tutorialStage);
+                Assert.False(Field<DataCenter>(Object.FindObjectOfType<ScreenMain>(), "_dataCenter").Tutorial.IsTutorActive);
+                Assert.Null(Object.FindObjectOfType<NameDialog>());
+                Assert.Equal("Rex", logic.Data.self.player.name);
+            }
+        }
+
+        [Fact]
         public void The_task_lists_advice_shows_what_to_do_next_and_its_goto_opens_the_market_there()
         {
             EngineHost.Reset();
