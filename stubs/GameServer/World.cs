@@ -115,6 +115,8 @@ namespace LocalServer
                             ["state"] = player.State.DeepClone(),
                             ["services"] = player.SentServices.DeepClone(),
                             ["time"] = Now(),
+                            // At the tutorial's first stage, the battle's, the game starts with the tutorial battle.
+                            ["tutorialBattle"] = (string)player.Self?["tutorialStage"] == "stage0",
                         };
                     case "/batch":
                         return Batch(player, JsonNode.Parse(Field(fields, "batch") ?? "[]").AsArray());
@@ -167,10 +169,8 @@ namespace LocalServer
                 }
                 _byUser[player.UserId] = player;
             }
-            if (player.SessionId != null)
-            {
-                _bySession.Remove(player.SessionId);
-            }
+            // An earlier session stays valid: the game signs in again in the background while the
+            // tutorial battle plays, and goes on with the session it started with.
             player.SessionId = Guid.NewGuid().ToString("N");
             _bySession[player.SessionId] = player;
             return new JsonObject { ["sessionId"] = player.SessionId, ["userId"] = player.UserId, ["time"] = Now() };

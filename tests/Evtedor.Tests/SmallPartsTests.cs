@@ -27,6 +27,7 @@ namespace Evtedor.Tests
             reread.Store(new BatchItem(3, 102, "later", "{}", 9, "d3"));
             reread.ClearConsumed();
             var left = new BatchStorage().Consume();
+            PlayerPrefs.DeleteAll();
             Assert.Single(left);
             Assert.Equal(3, left[0].CommandId);
         }

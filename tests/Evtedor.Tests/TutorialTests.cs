@@ -22,17 +22,30 @@ namespace Evtedor.Tests
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
+        // A new player's device: no player or commands kept from an earlier game.
+        private static void NewDevice()
+        {
+            PlayerPrefs.DeleteAll();
+        }
+
         [Fact]
         public void A_new_player_goes_through_the_tutorial_from_its_first_stage_to_its_end_by_taps()
         {
             EngineHost.Reset();
+            NewDevice();
             using (var server = GameServer.Start())
             {
-                var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
-                var player = server.World.FindPlayer(logic.Data.self.userId);
+                // The world has a new player start with the tutorial battle, the first stage's
+                // message over it.
+                EngineHost.LoadScene("Start");
+                Assert.NotNull(StartTests.RunUntil(() => EngineHost.DescribeScreen().Contains("\"Commander, the enemy is here! Watch our army drive them back.\"")
+                    ? Object.FindObjectOfType<ScreenBattle>() : null));
 
-                // The first stage is the battle's; the game skips it and the next opens the name
+                // After it the base: the battle's stage is skipped and the next opens the name
                 // dialog, the only button let through, with the tutorial's message.
+                var logic = Field<ISharedLogic>(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()), "_logic");
+                var player = server.World.FindPlayer(logic.Data.self.userId);
+                Assert.NotNull(GameObject.Find("headquarters_1"));
                 Assert.Equal("stage1", logic.Data.self.tutorialStage);
                 var dialog = Object.FindObjectOfType<NameDialog>();
                 Assert.NotNull(dialog);
@@ -62,6 +75,7 @@ namespace Evtedor.Tests
         public void A_player_past_the_tutorial_comes_back_to_the_base_without_it()
         {
             EngineHost.Reset();
+            NewDevice();
             using (var server = GameServer.Start())
             {
                 var logic = Field<ISharedLogic>(StartTests.BootToMainScreen(), "_logic");
@@ -85,6 +99,7 @@ namespace Evtedor.Tests
         public void The_task_lists_advice_shows_what_to_do_next_and_its_goto_opens_the_market_there()
         {
             EngineHost.Reset();
+            NewDevice();
             using (GameServer.Start())
             {
                 var screen = StartTests.BootToMainScreen();

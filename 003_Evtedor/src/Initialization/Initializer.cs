@@ -29,6 +29,7 @@ namespace Evtedor.Initialization
         private AuthTask _authTask;
         private InitSharedLogicTask _logicTask;
         private InitDataCenterTask _dataCenterTask;
+        private GetWorldTask _worldTask;
         private ScreenLoading _screenLoading;
         private PlayerInfoManager _playerInfoManager;
 
@@ -80,10 +81,10 @@ namespace Evtedor.Initialization
 
             var authManager = new AuthManager();
             _authTask = new AuthTask(authManager);
-            var worldTask = new GetWorldTask(authManager);
+            var worldTask = _worldTask = new GetWorldTask(authManager);
             _logicTask = new InitSharedLogicTask(worldTask, authManager);
             _logicTask.Complete += OnLogicInited;
-            _dataCenterTask = new InitDataCenterTask(_logicTask, GuiManager, globalMap);
+            _dataCenterTask = new InitDataCenterTask(_logicTask, GuiManager, globalMap, worldTask);
 
             _queue = new LoadingQueue(1, false, TaskQueueMode.Sequential);
             _queue.Add(_authTask);
@@ -123,6 +124,15 @@ namespace Evtedor.Initialization
         /// </summary>
         private void OnQueueComplete(ILoadingTask task)
         {
+            if (_worldTask.TutorialBattle)
+            {
+                // The tutorial battle played on the base's map before the player's state was set:
+                // the map starts again, and the state is set for it to follow.
+                DataCenter.MapModel.Init(null);
+                DataCenter.MapView.Init(false);
+                DataCenter.LocationView.Init(DataCenter, GuiManager);
+                _logicTask.InitState();
+            }
             var payments = new PaymentManager();
             payments.Init(SharedLogic.Defs);
             DataCenter.PlayerModel.SetPaymentManager(payments);

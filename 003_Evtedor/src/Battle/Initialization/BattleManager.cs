@@ -283,7 +283,8 @@ namespace Evtedor.Battle.Initialization
             _queue.Add(_loadLocationTask);
 			// Global ticks freeze once the location is loaded. EndBattle or OnBatchComplete
 			// resumes them.
-			_loadLocationTask.Complete += _ => _logic.GlobalTicks.Pause(true);
+			// The tutorial battle has no logic (FillSquadsData skips it too).
+			_loadLocationTask.Complete += _ => { if (_logic != null) _logic.GlobalTicks.Pause(true); };
 
             _initBattleTask = new InitBattleTask(dataProvider, loadMapItemPrefabsTask, loadEffectPrefabsTask);
             _queue.Add(_initBattleTask);
@@ -551,7 +552,8 @@ namespace Evtedor.Battle.Initialization
 
         private void EndBattle()
         {
-            _logic.GlobalTicks.Pause(false);
+            if (_logic != null)
+                _logic.GlobalTicks.Pause(false);
 
             if(End != null)
                 End();

@@ -450,7 +450,8 @@ namespace Evtedor.Tutorial.Helpers
             if (State.instance != null)
             {
                 var visualizer = State.instance.eventHandler as BattleVisualizer;
-                if (visualizer != null)
+                // A finished battle's visualizer has let its tool go.
+                if (visualizer != null && visualizer.BattleTool != null)
                 {
                     visualizer.BattleTool.ActionExecuted -= OnActionExecuted;
                 }
@@ -475,7 +476,7 @@ namespace Evtedor.Tutorial.Helpers
             if (State.instance != null)
             {
                 var visualizer = State.instance.eventHandler as BattleVisualizer;
-                if (visualizer != null)
+                if (visualizer != null && visualizer.BattleTool != null)
                 {
                     visualizer.BattleTool.ActionExecuted -= BattleToolOnActionExecuted;
                     _awaitingBattleAction = null;
