@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using LocalServer;
@@ -28,6 +31,26 @@ namespace Evtedor.Tests
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
+        // Starts the game on the shipped state as a new player of the server; with the zone c4 the
+        // player's own (taken from the NPC), and the last spawn check long ago, when named.
+        private static GameServer Start(bool ownZone = false, bool spawnDue = false)
+        {
+            EngineHost.Reset();
+            var server = GameServer.Start();
+            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
+            if (ownZone)
+            {
+                var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
+                globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
+            }
+            if (spawnDue)
+            {
+                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
+            }
+            PlayerPrefs.SetString("userId", userId);
+            return server;
+        }
+
         // From the boot, past the new player's tutorial, the base screen's back button: the global
         // map's screen.
         private static ScreenGlobal OpenGlobalMap()
@@ -54,8 +77,7 @@ namespace Evtedor.Tests
         [Fact]
         public void TheBaseScreensBackButtonOpensTheGlobalMapAndTheHomeCellLeadsBack()
         {
-            EngineHost.Reset();
-            using (GameServer.Start())
+            using (Start())
             {
                 Assert.NotNull(OpenGlobalMap());
 
@@ -76,8 +98,7 @@ namespace Evtedor.Tests
         [Fact]
         public void ATappedCellNextToAnOpenOneOpensFromItsPopupAndAnOpenCellShowsNone()
         {
-            EngineHost.Reset();
-            using (var server = GameServer.Start())
+            using (var server = Start())
             {
                 OpenGlobalMap();
 
@@ -91,6 +112,72 @@ namespace Evtedor.Tests
 
                 Assert.NotNull(StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")));
                 Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+            }
+        }
+
+        [Fact]
+        public void AnNpcIsSpawnedOnThePlayersZoneOnceTheSpawnTimeHasCome()
+        {
+            using (Start(true, true))
+            {
+                OpenGlobalMap();
+
+                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
+                Assert.Equal("npc_c4", cell.NpcMapId);
+                Assert.Null(cell.PlayerId);
+                // The zone, the player's own before, shows the NPC's base.
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c4")?.GetComponent<NpcView>()));
+            }
+        }
+
+        [Fact]
+        public void AnExploredKeyCellIsHeldByItsOccupiers()
+        {
+            using (Start())
+            {
+                OpenGlobalMap();
+
+                // c5, left of the home.
+                TapCell(0, 1);
+                EngineHost.Click(Shown("OpenButton"));
+
+                var key = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
+                Assert.Equal(KeyMapItem.OccupiedStateId, key.State.id);
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
+            }
+        }
+
+        [Fact]
+        public void TheEnemyOfAnOpenCellIsChangedFromItsPopupForAnotherPlayerOfTheServer()
+        {
+            using (var server = Start())
+            {
+                // Another player the server holds, besides the cell's enemy.
+                var other = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
+                OpenGlobalMap();
+
+                EngineHost.Click(GameObject.Find("c2"));
+                EngineHost.Click(Shown("ChangeEnemyButton"));
+
+                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c2" && c.PlayerId == other.UserId));
+                Assert.NotNull(cell);
+                Assert.Equal(other.MapId, cell.PlayerMapId);
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")?.GetComponent<EnemyPlayerView>()));
+            }
+        }
+
+        [Fact]
+        public void TheGoldBarsTooltipCountsTheTributeOfThePlayersZones()
+        {
+            using (Start(true))
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_gold")));
+
+                // One zone of the player's own: the first row of the gold tributes table.
+                Assert.Contains("_rateOtherSubfield \"100\"", EngineHost.DescribeScreen());
             }
         }
     }

@@ -337,6 +337,13 @@ namespace evtedor.interfaces
 			}
 			
 			this.addItem(itemId, item);
+			// A training ground comes with its squad, empty, of the defs' first unit: the client
+			// reads a squad of a unit for every ground.
+			if (string.Equals(type, "trainingGround")) {
+				object unitId = global::haxe.root.Reflect.fields(this.context.defs._get(new global::haxe.root.Array(new object[]{"units"}))).__get(0);
+				this.context.modules.units.setUnits(global::haxe.root.Std.@string(itemId), unitId, 0, 0);
+			}
+			
 			if (( duration <= 0 )) {
 				this.completeBuilding(item, itemDef);
 			}
