@@ -4,6 +4,7 @@ using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.BattleReports;
 using haxe.ds;
 using LocalServer;
 using Evtedor.Views.Behaviours;
@@ -141,11 +142,14 @@ namespace Evtedor.Tests
                 Assert.True(report.success);
                 Assert.True(report.canRevenge);
 
-                // The server keeps the battle's replay by its id, as the report's replay button loads it.
-                var replay = (string)server.World.Handle("/replay", new Dictionary<string, string> { ["battleId"] = report.battleId });
-                IReplayDataProvider data;
-                Assert.Equal(HaxeSerializedLocalReplay.DeserializeResult.Ok, HaxeSerializedLocalReplay.Deserialize(replay, out data));
-                Assert.Equal("deploy", Assert.Single(data.ReplayActions).name);
+                // The reports list, opened from the main screen, shows the attack; its card's replay
+                // button loads the replay the server kept and plays the battle again.
+                EngineHost.Click(GameObject.Find("BattleReportsButton"));
+                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ReplayButton")));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenReplay>()));
+                Time.timeScale = 100;
+                Assert.True(StartTests.RunUntil(() => State.instance.result).victory);
             }
         }
 

@@ -65,9 +65,10 @@ namespace Evtedor.Initialization
             LocationChangeEvent.SetFpsMeter(fpsMeter);
             // The one language the game ships.
             Locale.Init("en");
-            // The screens' root is a canvas, as the GUI's root is in the scene.
+            // The screens' root is the static canvas, as the GUI's root is in the scene.
             var guiRoot = new GameObject("GuiManager");
             guiRoot.AddComponent<Canvas>();
+            guiRoot.AddComponent<StaticCanvas>();
             GuiManager = guiRoot.AddComponent<GuiManager>();
             // The canvas over all screens, where the error dialog is moved to, and the one of the
             // map items' menus.

@@ -735,8 +735,8 @@ namespace Evtedor.Gui.Controllers {
                     _battleReportsPanel = null;
                 };
             }
-            // At quality level 0 the panel jumps straight to its place with no animation.
-            if(QualitySettings.GetQualityLevel() != 0) {
+            // At quality level 0, or on a hidden screen, the panel jumps straight to its place with no animation.
+            if(QualitySettings.GetQualityLevel() != 0 && gameObject.activeInHierarchy) {
                 _battleReportsCoroutine = AnimatePanel(_battleReportsContainer, destinationPosX, 0.3f, onFinishAnimationAction);
                 StartCoroutine(_battleReportsCoroutine);
             } else {
