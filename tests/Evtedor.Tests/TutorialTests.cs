@@ -53,6 +53,15 @@ namespace Evtedor.Tests
                 var done = dialog.transform.Find("Done").gameObject;
                 Assert.NotNull(done.GetComponent<Image>().material);
 
+                // The other buttons are locked: a second after its tap, the base's back button hasn't
+                // opened the global map.
+                EngineHost.Click(Object.FindObjectOfType<ScreenLocal>().transform.Find("BackButton").gameObject);
+                for (var i = 0; i < 30; i++)
+                {
+                    EngineHost.Step();
+                }
+                Assert.Null(Object.FindObjectOfType<ScreenGlobal>());
+
                 // No name typed: the tap does nothing.
                 EngineHost.Click(done);
                 Assert.Equal("stage1", logic.Data.self.tutorialStage);
