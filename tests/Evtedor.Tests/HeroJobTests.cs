@@ -10,7 +10,7 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
-    /// hero selection, the hero info, a boost (and one the player can't pay), a fallen hero's
+    /// hero selection, the hero info, its place on the base, a boost (and one the player can't pay), a fallen hero's
     /// revival, and a hero tomb on the base. The player's base has a training ground (item 4,
     /// its squad) and a mercenary center (item 5), in the state served to this player only.
     /// </summary>
@@ -101,6 +101,24 @@ namespace Evtedor.Tests
                 Assert.Contains("_title \"HERO\"", screen);
                 Assert.Contains("_value \"1/3\"", screen);
                 Assert.Contains("_value \"500\"", screen);
+            }
+        }
+
+        [Fact]
+        public void AHeroPlacedOnTheBaseFromItsInfoStandsWhereTheToolIsAccepted()
+        {
+            using (Start("hero1"))
+            {
+                TapHeroMenu("Info");
+                EngineHost.Click(Object.FindObjectOfType<InfoHeroDialog>().transform.Find("_placeButton").gameObject);
+                // The hero leads the squad: the dialog's change-place button moves it.
+                var busy = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(busy.transform.Find("_noButton").gameObject);
+                BuildingJobTests.TapMenuButton("Accept");
+
+                // The hero left the squad for its place on the base.
+                Assert.Equal(1, StartTests.DataCenter.MapModel.GetMapItemsCount("heroPlace"));
+                Assert.Null(StartTests.DataCenter.SquadsModel.Squads[4].heroId);
             }
         }
 

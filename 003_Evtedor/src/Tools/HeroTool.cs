@@ -84,8 +84,8 @@ namespace Evtedor.Tools
             Init(_logic.Defs.mapItems["heroPlace"]);
             _heroId = heroId;
             _guiManager = guiManager;
-            CreateObject(_def.levels[0].states["idle"].prefabId);
             EventProvider.Selected = this;
+            CreateObject(_def.levels[0].states["idle"].prefabId);
 
             // Throws if heroId is not in the defs. A null rangeBuildingBoost turns off the range
             // ring and the boosted-building preview.

@@ -40,7 +40,6 @@ namespace Evtedor.Tools
             name = defId + "_tool";
             _curPos = new Vector2(transform.position.x, transform.position.z);
             EventProvider.Selected = this;
-            gameObject.AddComponent<LocationMapItemSettings>();
             CreateObject(_def.levels[0].states["idle"].prefabId);
         }
 
