@@ -87,10 +87,16 @@ namespace UnityEngine
             QuitRequested = false;
         }
 
-        /// <summary>A tap on the object, as the input module sends it: pointer down, up and click, each to
-        /// the nearest object up the hierarchy that handles it.</summary>
+        /// <summary>A tap on the object, as the scene's input module sends it (or, with none: pointer down,
+        /// up and click, each to the nearest object up the hierarchy that handles it).</summary>
         public static void Click(GameObject target)
         {
+            var module = EventSystem.current == null ? null : EventSystem.current.currentInputModule;
+            if (module != null)
+            {
+                module.ProcessTap(target);
+                return;
+            }
             var data = new PointerEventData(EventSystem.current);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
