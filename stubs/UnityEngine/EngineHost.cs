@@ -24,6 +24,7 @@ namespace UnityEngine
         private static readonly List<Object> _destroyQueue = new List<Object>();
         private static readonly List<KeyValuePair<float, Object>> _delayedDestroys = new List<KeyValuePair<float, Object>>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        private static readonly List<KeyValuePair<GameObject, Type>> _adding = new List<KeyValuePair<GameObject, Type>>();
 
         /// <summary>Builds the start scene; Application.LoadLevel runs it again after clearing the scene.</summary>
         public static Action StartScene { get; set; }
@@ -194,10 +195,16 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + type.Name);
                 return null;
             }
+            // The required components come first; one that is on its way already (requirements that
+            // name each other) isn't added again.
+            var adding = new KeyValuePair<GameObject, Type>(go, type);
+            _adding.Add(adding);
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var required in new[] {require.m_Type0, require.m_Type1, require.m_Type2})
-                    if (required != null && !required.IsAssignableFrom(type) && !go._components.Any(c => required.IsInstanceOfType(c)))
+                    if (required != null && !go._components.Any(c => required.IsInstanceOfType(c)) &&
+                        !_adding.Any(a => a.Key == (object) go && required.IsAssignableFrom(a.Value)))
                         AddComponent(go, required, depth, fill);
+            _adding.Remove(adding);
             var component = (Component) Activator.CreateInstance(type, true);
             component._gameObject = go;
             go._components.Add(component);
