@@ -5,6 +5,7 @@ using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.BattleReports;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using haxe.ds;
 using LocalServer;
 using Evtedor.Views.Behaviours;
@@ -73,16 +74,20 @@ namespace Evtedor.Tests
             ExecuteEvents.Execute(Object.FindObjectOfType<LevelEventHandler>().gameObject, data, ExecuteEvents.pointerClickHandler);
         }
 
-        // From the boot, the new player attacks the enemy of its open cell c2 (the server's player
-        // "enemy", its map "enemyMap") from the cell's popup: squad 1's button and the ground in the
-        // location's deploy zone are tapped, and the battle runs to its end dialog.
+        // From the boot, the new player previews the base of the enemy of its open cell c2 (the
+        // server's player "enemy", its map "enemyMap") from the cell's popup and attacks it from the
+        // preview: squad 1's button and the ground in the location's deploy zone are tapped, and the
+        // battle runs to its end dialog.
         private static BattleEndDialog AttackTheEnemy()
         {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
             GlobalMapJobTests.OpenGlobalMap();
             EngineHost.Click(GameObject.Find("c2"));
-            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("AttackButton")));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("PreviewButton")));
+            var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>());
+            Assert.Equal("enemyMap", StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
+            Attack(preview);
             Assert.NotNull(StartTests.RunUntil(() => battle));
 
             BattleActionClickResult tap = BattleActionClickResult.Unknown;
@@ -94,6 +99,12 @@ namespace Evtedor.Tests
             // The battle's clock follows real time at the game's time scale.
             Time.timeScale = 100;
             return StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+        }
+
+        // The preview screen's attack button starts the battle.
+        private static void Attack(Component preview)
+        {
+            EngineHost.Click(StartTests.RunUntil(() => preview.transform.Find("AttackButton")).gameObject);
         }
 
         [Fact]
@@ -150,6 +161,19 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenReplay>()));
                 Time.timeScale = 100;
                 Assert.True(StartTests.RunUntil(() => State.instance.result).victory);
+
+                // Back on the report, its revenge button previews the attacker's base, and the
+                // preview's attack takes revenge.
+                EngineHost.Click(GameObject.Find("CloseButton"));
+                StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? GameObject.Find("BattleReportsButton") : null);
+                EngineHost.Click(GameObject.Find("BattleReportsButton"));
+                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("RevengeButton")));
+                var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenRevengePreview>());
+                Assert.Equal(report.aggressorMapId, StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
+                Attack(preview);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenBattle>()));
+                Assert.Equal("enemy", server.World.FindPlayer(attackerId).LockedBy);
             }
         }
 

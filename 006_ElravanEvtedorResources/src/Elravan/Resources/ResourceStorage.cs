@@ -79,6 +79,11 @@ namespace Elravan.Resources
 
         public IResource<T> Get<T>(string name) where T : UnityEngine.Object
         {
+            // No name, no resource: callers (a squad without a hero) check for null.
+            if (name == null)
+            {
+                return null;
+            }
             Bundle bundle = _bundles.GetByResource(name);
             var resource = new Resource<T>(name, bundle, OnResourceLoaded);
             _requested++;

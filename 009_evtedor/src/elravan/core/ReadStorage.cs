@@ -46,7 +46,8 @@ namespace elravan.core
 			object cur = this.data;
 			int i = 0;
 			while (( ( i < path.length ) && ( cur != null ) )) {
-				cur = global::haxe.root.Reflect.field(cur, global::haxe.lang.Runtime.toString(path[i]));
+				// A null key (a revenge's report has no cell) reads nothing.
+				cur = ( path[i] == null ) ? null : global::haxe.root.Reflect.field(cur, global::haxe.lang.Runtime.toString(path[i]));
 				i++;
 			}
 			

@@ -179,7 +179,8 @@ namespace evtedor.modules {
 		
 		public virtual bool isPlayerBase(string cellId) {
 			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
-			return field(cell, "playerMapId") != null || field(cell, "playerId") != null;
+			// No cell: a revenge, on the aggressor's (a player's) base.
+			return cellId == null || field(cell, "playerMapId") != null || field(cell, "playerId") != null;
 		}
 		
 		
