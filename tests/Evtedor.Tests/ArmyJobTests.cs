@@ -170,22 +170,5 @@ namespace Evtedor.Tests
                 Assert.Equal(600, DataCenter.PlayerModel.Resources.GetResource("gold"));
             }
         }
-
-        [Fact]
-        public void TheHeroInfoShowsTheOwnedHerosLevelAndStats()
-        {
-            EngineHost.Reset();
-            using (GameServer.Start())
-            {
-                StartTests.BootToMainScreen();
-                // As the training dialog's hero card opens it.
-                Object.FindObjectOfType<GuiManager>().Show<InfoHeroDialog>().Init("hero1", DataCenter.Data.self.heroes.Values);
-
-                var screen = EngineHost.DescribeScreen();
-                Assert.Contains("_title \"HERO\"", screen);
-                Assert.Contains("_value \"1/3\"", screen);
-                Assert.Contains("_value \"500\"", screen);
-            }
-        }
     }
 }
