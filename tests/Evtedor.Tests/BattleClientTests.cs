@@ -80,9 +80,14 @@ namespace Evtedor.Tests
         // battle runs to its end dialog.
         private static BattleEndDialog AttackTheEnemy()
         {
+            GlobalMapJobTests.OpenGlobalMap();
+            return AttackTheEnemyFromTheMap();
+        }
+
+        internal static BattleEndDialog AttackTheEnemyFromTheMap()
+        {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-            GlobalMapJobTests.OpenGlobalMap();
             EngineHost.Click(GameObject.Find("c2"));
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("PreviewButton")));
             var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>());

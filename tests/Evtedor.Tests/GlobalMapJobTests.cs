@@ -57,6 +57,11 @@ namespace Evtedor.Tests
         {
             StartTests.BootToMainScreen();
             StartTests.EndTutorial();
+            return TapBackToTheGlobalMap();
+        }
+
+        internal static ScreenGlobal TapBackToTheGlobalMap()
+        {
             var local = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
             EngineHost.Click(local.transform.Find("BackButton").gameObject);
             return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());

@@ -202,16 +202,8 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>() == null ? "closed" : null));
 
                 // A battle on the global map, as the battle job plays it.
-                var enemy = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-                enemy.MapId = "enemyMap";
-                BattleVisualizer battle = null;
-                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-                GameStateManager.StartCellBattle("c2", "enemyMap");
-                Assert.NotNull(StartTests.RunUntil(() => battle));
-                EngineHost.Click(GameObject.Find("Squad1"));
-                BattleClientTests.TapGround(new Vector2(2, 12));
-                Time.timeScale = 100;
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>()));
+                GlobalMapJobTests.TapBackToTheGlobalMap();
+                Assert.NotNull(BattleClientTests.AttackTheEnemyFromTheMap());
                 Time.timeScale = 1;
 
                 // The server answers the battle's request: the season of league 0 ending with the week.
