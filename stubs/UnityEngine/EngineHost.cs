@@ -517,7 +517,7 @@ namespace UnityEngine
                     fresh.PersistentCalls.Add(new UnityEventBase.PersistentCall
                     {
                         Holder = (GameObject) RemapValue(call.Holder, map, depth), Component = call.Component, Method = call.Method,
-                        HasArgument = call.HasArgument, Argument = call.Argument
+                        HasArgument = call.HasArgument, Argument = RemapValue(call.Argument, map, depth)
                     });
                 return fresh;
             }

@@ -90,7 +90,7 @@ namespace UnityEngine
                             Component = FindType((string) call["component"]),
                             Method = (string) call["method"],
                             HasArgument = call["arg"] != null,
-                            Argument = call["arg"] == null ? null : ((JValue) call["arg"]).Value
+                            Argument = call["arg"] == null ? null : Argument((JValue) call["arg"], root)
                         });
                     return;
                 }
@@ -102,6 +102,13 @@ namespace UnityEngine
                 return;
             }
             throw new ArgumentException("A view sets an unknown member " + name + " of " + target.GetType().Name);
+        }
+
+        // A listener's argument: a plain value, or the object an "@A/B" names (its component of the
+        // method's parameter type is taken when the event runs).
+        private static object Argument(JValue value, GameObject root)
+        {
+            return value.Value is string text && text.StartsWith("@") ? Resolve(text, typeof(GameObject), root) : value.Value;
         }
 
         private static object Convert(JToken value, Type type, GameObject root)

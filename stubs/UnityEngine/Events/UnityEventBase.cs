@@ -32,20 +32,17 @@ namespace UnityEngine.Events
                              ?? methods.First(m => m.GetParameters().Length == 0);
                 var parameters = method.GetParameters();
                 method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? new object[0]
-                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType, target)} : args, null);
+                    : call.HasArgument ? new[] {Convert(call.Argument, parameters[0].ParameterType)} : args, null);
             }
         }
 
-        private static object Convert(object value, Type type, Object target)
+        private static object Convert(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value))
                 return value;
-            // An object argument "@A/B" is the object at A/B under the listener's target (a view's root).
-            if (value is string path && path.StartsWith("@") && target is Component owner)
-            {
-                var found = owner.transform.Find(path.Substring(1).Trim('/'));
-                return type == typeof(GameObject) ? (object) found.gameObject : found.GetComponent(type);
-            }
+            // An object argument gives its component of the parameter's type.
+            if (value is GameObject argument)
+                return argument.GetComponent(type);
             return type.IsEnum ? Enum.Parse(type, value.ToString()) : System.Convert.ChangeType(value, type);
         }
 
