@@ -24,7 +24,7 @@ namespace Evtedor.Tests
         }
 
         // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
-        private static void TapUpgrade(GameObject item)
+        internal static void TapUpgrade(GameObject item)
         {
             EngineHost.Click(item);
             TapMenuButton("Upgrade");

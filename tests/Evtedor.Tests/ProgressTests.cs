@@ -19,11 +19,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                EngineHost.Click(GameObject.Find("goldGenerator_2"));
-                var upgrade = StartTests.RunUntil(() => GameObject.Find("Upgrade"));
-                EngineHost.Click(upgrade.transform.Find("_button").gameObject);
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
-                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+                BuildingJobTests.TapUpgrade(GameObject.Find("goldGenerator_2"));
 
                 // A second a frame: the queue's ping takes the command to the server, which runs it.
                 var player = server.World.FindPlayer(PlayerPrefs.GetString("userId"));
