@@ -31,13 +31,7 @@ namespace LocalServer
         /// <summary>The changes to the player's state that its clan commands made, as {path, value}.</summary>
         public JsonArray TakeSelfChanges(Player player)
         {
-            JsonArray changes;
-            if (!_selfChanges.TryGetValue(player.UserId, out changes))
-            {
-                return new JsonArray();
-            }
-            _selfChanges.Remove(player.UserId);
-            return changes;
+            return Take(_selfChanges, player);
         }
 
         private void ChangeSelf(Player player, string[] path, int value)
@@ -58,22 +52,32 @@ namespace LocalServer
             JsonNode changedValue = player.State;
             for (var i = 0; i < changed; i++)
                 changedValue = changedValue[path[i]];
-            JsonArray changes;
-            if (!_selfChanges.TryGetValue(player.UserId, out changes))
-            {
-                _selfChanges[player.UserId] = changes = new JsonArray();
-            }
-            changes.Add(new JsonObject { ["path"] = new JsonArray(path.Take(changed).Select(p => (JsonNode)p).ToArray()), ["value"] = changedValue.DeepClone() });
+            Pending(_selfChanges, player.UserId).Add(new JsonObject { ["path"] = new JsonArray(path.Take(changed).Select(p => (JsonNode)p).ToArray()), ["value"] = changedValue.DeepClone() });
         }
 
         public JsonArray TakeChanges(Player player)
         {
+            return Take(_changes, player);
+        }
+
+        private static JsonArray Pending(Dictionary<string, JsonArray> pending, string userId)
+        {
             JsonArray changes;
-            if (!_changes.TryGetValue(player.UserId, out changes))
+            if (!pending.TryGetValue(userId, out changes))
+            {
+                pending[userId] = changes = new JsonArray();
+            }
+            return changes;
+        }
+
+        private static JsonArray Take(Dictionary<string, JsonArray> pending, Player player)
+        {
+            JsonArray changes;
+            if (!pending.TryGetValue(player.UserId, out changes))
             {
                 return new JsonArray();
             }
-            _changes.Remove(player.UserId);
+            pending.Remove(player.UserId);
             return changes;
         }
 
@@ -463,12 +467,7 @@ namespace LocalServer
             };
             foreach (var memberId in ((JsonObject)clan["members"]).Select(m => m.Key))
             {
-                JsonArray changes;
-                if (!_changes.TryGetValue(memberId, out changes))
-                {
-                    _changes[memberId] = changes = new JsonArray();
-                }
-                changes.Add(change.DeepClone());
+                Pending(_changes, memberId).Add(change.DeepClone());
             }
         }
     }
