@@ -28,13 +28,13 @@ namespace LocalServer
             return clanId == null ? null : _clans.FirstOrDefault(c => (string)c["id"] == clanId);
         }
 
-        /// <summary>The changes to the player's state that its clan commands made, as {path, value}.</summary>
+        /// <summary>The changes to the player's state that the server made (its clan commands, a cell it took), as {path, value}.</summary>
         public JsonArray TakeSelfChanges(Player player)
         {
             return Take(_selfChanges, player);
         }
 
-        private void ChangeSelf(Player player, string[] path, int value)
+        public void ChangeSelf(Player player, string[] path, JsonNode value)
         {
             // An object the state doesn't have yet goes to the client whole.
             var changed = path.Length;

@@ -21,6 +21,8 @@ namespace LocalServer
         private readonly Dictionary<string, Player> _byUser = new Dictionary<string, Player>();
         /// <summary>The replays of the players' battles, by battle id.</summary>
         private readonly Dictionary<string, string> _replays = new Dictionary<string, string>();
+        /// <summary>The mines' maps by map id ({owner, map}), held by the player map.owner names, if any.</summary>
+        private readonly Dictionary<string, JsonObject> _mines = new Dictionary<string, JsonObject>();
         private int _nextId = 1000;
 
         public readonly Clans Clans;
@@ -235,6 +237,7 @@ namespace LocalServer
                 battles[item] = player.Replay(defs, item, out victory);
                 victories[item] = victory;
             }
+            var battleCellId = (string)player.Self?["currentBattle"]?["cellId"];
             var refusal = player.Execute(defs, items);
             if (refusal != null)
             {
@@ -256,6 +259,17 @@ namespace LocalServer
                 }
                 else if ((string)item["name"] == "battleEnd")
                 {
+                    // A cell the battle made the player's is held from the battle's end.
+                    var cell = battleCellId == null ? null : player.Self["globalMap"]["openCells"][battleCellId];
+                    if (cell != null && (string)cell["playerId"] == player.UserId && cell["takeoverTime"] == null)
+                    {
+                        Clans.ChangeSelf(player, new[] { "self", "globalMap", "openCells", battleCellId, "takeoverTime" }, (double)item["time"]);
+                        JsonObject mine;
+                        if (_mines.TryGetValue((string)cell["playerMapId"] ?? "", out mine))
+                        {
+                            mine["map"]["owner"] = player.UserId;
+                        }
+                    }
                     // The attack is over: the map it locked is free again, and its owner is told.
                     foreach (var defender in _byUser.Values.Where(p => p.LockedBy == player.UserId))
                     {
@@ -310,13 +324,16 @@ namespace LocalServer
         {
             // The client asks for "-1" on its way home: its own map.
             var owner = mapId == player.MapId || mapId == "-1" ? player : FindByMap(mapId);
-            // A map no player holds is an NPC base of the server's data.
-            var state = owner != null ? owner.State : ReadData("npc.json")[mapId];
+            JsonObject mine;
+            _mines.TryGetValue(mapId, out mine);
+            // A map no player holds is a mine's or an NPC base of the server's data.
+            var state = owner != null ? owner.State : mine ?? ReadData("npc.json")[mapId];
             if (state == null)
             {
                 return Error("MapNotFound", mapId);
             }
-            player.Room = owner == player ? null : state.DeepClone().AsObject();
+            // The player's own mine is changed by its commands; another's map only on view.
+            player.Room = owner == player ? null : mine != null && (string)mine["map"]["owner"] == player.UserId ? mine : state.DeepClone().AsObject();
             return new JsonObject { ["state"] = state.DeepClone(), ["services"] = player.TakeServices() };
         }
 
@@ -395,23 +412,41 @@ namespace LocalServer
         }
 
         /// <summary>
-        /// The opponent of a global map cell (sectorId): another player not excluded (by user id, for a
-        /// mine by map id) whose experience lies in the range asked, the nearest in rating first; when
-        /// there is none, an NPC base of the data not on the cell already. The cell's record takes the
-        /// answer, its time the change's.
+        /// The opponent of a global map cell (sectorId): for a mine, a mine's map another player holds
+        /// (not excluded by map id), else a new one of the preset asked (data/mines.json by level);
+        /// else another player not excluded (by user id) whose experience lies in the range asked,
+        /// the nearest in rating first; when there is none, an NPC base of the data not on the cell
+        /// already. The cell's record takes the answer, its time the change's.
         /// </summary>
         private JsonObject Match(Player player, JsonNode request)
         {
-            var mine = (string)request["type"] == "mine";
+            var answer = new JsonObject { ["cellId"] = (string)request["sectorId"], ["time"] = Now() };
+            if ((string)request["type"] == "mine")
+            {
+                var excluded = request["excludes"].AsArray().Select(e => (string)e).ToList();
+                var held = _mines.Values.Select(m => m["map"]).FirstOrDefault(m => m["owner"] != null && (string)m["owner"] != player.UserId && !excluded.Contains((string)m["id"]));
+                if (held == null)
+                {
+                    var mine = ReadData("mines.json")[(int)request["minePreset"]].DeepClone().AsObject();
+                    held = mine["map"];
+                    held["id"] = "mine" + NewId();
+                    _mines[(string)held["id"]] = mine;
+                }
+                answer["playerMapId"] = (string)held["id"];
+                if (held["owner"] != null)
+                {
+                    answer["playerId"] = (string)held["owner"];
+                }
+                return answer;
+            }
             var excludes = request["excludes"].AsArray().Select(e => (string)e).ToList();
             var rating = (int?)request["rating"] ?? 0;
             var opponent = _byUser.Values
-                .Where(p => p != player && p.Profile != null && !excludes.Contains(mine ? p.MapId : p.UserId))
+                .Where(p => p != player && p.Profile != null && !excludes.Contains(p.UserId))
                 .Where(p => request["minExp"] == null || (int?)p.Profile["exp"] >= (int)request["minExp"])
                 .Where(p => request["maxExp"] == null || (int?)p.Profile["exp"] <= (int)request["maxExp"])
                 .OrderBy(p => Math.Abs(((int?)p.Profile["rating"] ?? 0) - rating))
                 .FirstOrDefault();
-            var answer = new JsonObject { ["cellId"] = (string)request["sectorId"], ["time"] = Now() };
             if (opponent != null)
             {
                 var exp = (int?)opponent.Profile["exp"] ?? 0;

@@ -84,14 +84,14 @@ namespace Evtedor.Tests
             return AttackTheEnemyFromTheMap();
         }
 
-        internal static BattleEndDialog AttackTheEnemyFromTheMap()
+        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap")
         {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
-            EngineHost.Click(GameObject.Find("c2"));
+            EngineHost.Click(GameObject.Find(cellId));
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("PreviewButton")));
             var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>());
-            Assert.Equal("enemyMap", StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
+            Assert.Equal(mapId, StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
             Attack(preview);
             Assert.NotNull(StartTests.RunUntil(() => battle));
 

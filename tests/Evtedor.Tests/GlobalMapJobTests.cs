@@ -177,6 +177,31 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void AMineWonInBattleIsThePlayersFromTheBattlesEndAndTheGameGoesToIt()
+        {
+            using (var server = Start())
+            {
+                OpenGlobalMap();
+                TapCell(1, 2);
+                EngineHost.Click(Shown("OpenButton"));
+                // The server's matchmaking gives the opened mine its map, nobody's yet.
+                var mapId = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")?.PlayerMapId);
+
+                BattleClientTests.AttackTheEnemyFromTheMap("c3", mapId);
+                Assert.True(evtedor.battle.State.instance.result.victory);
+                EngineHost.Click(GameObject.Find("CloseButton"));
+
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMine>()));
+                Assert.True(GameStateManager.GameState.IsOurMine);
+                var mine = DataCenter.GlobalMapModel.GetOpenCell("c3");
+                Assert.Equal(DataCenter.PlayerModel.PlayerId, mine.PlayerId);
+                // The server holds it from the battle's end, and the client has that time.
+                var held = server.World.FindPlayer(mine.PlayerId).State["self"]["globalMap"]["openCells"]["c3"];
+                Assert.Equal((long)held["takeoverTime"], StartTests.RunUntil(() => mine.LastTributeTime != 0 ? (object)mine.LastTributeTime : null));
+            }
+        }
+
+        [Fact]
         public void TheGoldBarsTooltipCountsTheTributeOfThePlayersZones()
         {
             using (Start(true))

@@ -67,6 +67,11 @@ namespace evtedor.modules {
 			int level = toInt(field(cell, "level"));
 			object endResult = obj();
 			if (result.victory) {
+				// A mine won is the player's, in place of the reward at stake.
+				if (this.victoryType(cellId, battle) == global::evtedor.BattleVictoryType.Mine) {
+					this.context.modules.globalMap.captureMine(time, cellId, toInt(field(cell, "mineLevel")));
+				}
+				
 				object atStake = this.currentReward(battle);
 				object resources = field(atStake, "resources");
 				int rating = toInt(field(atStake, "rating"));
@@ -98,7 +103,7 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Replays the actions ({time, name, posX, posY, arg}, as the client records them) on the
+		/// Replays the actions ({time, name, x, y, arg}, as the client records them) on the
 		/// battle core built from the current map and squads, up to the battle's duration.
 		/// </summary>
 		public virtual global::evtedor.battle.ProcessResult runBattle(global::haxe.root.Array actions, int duration) {
@@ -112,7 +117,7 @@ namespace evtedor.modules {
 			for (int t = 0; state.result == null && t <= duration; t += global::evtedor.battle.State.STEP) {
 				while (next < actions.length && toInt(field(actions.__get(next), "time")) <= t) {
 					object action = actions.__get(next++);
-					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "posX")), toDouble(field(action, "posY")), toInt(field(action, "arg")));
+					state.doAction(global::haxe.lang.Runtime.toString(field(action, "name")), toDouble(field(action, "x")), toDouble(field(action, "y")), toInt(field(action, "arg")));
 				}
 				
 				state.update(t);
