@@ -198,6 +198,13 @@ namespace Evtedor.Tests
                 // The server holds it from the battle's end, and the client has that time.
                 var held = server.World.FindPlayer(mine.PlayerId).State["self"]["globalMap"]["openCells"]["c3"];
                 Assert.Equal((long)held["takeoverTime"], StartTests.RunUntil(() => mine.LastTributeTime != 0 ? (object)mine.LastTributeTime : null));
+
+                // Back on the map, the mine's popup offers to go to it, as the player's own.
+                EngineHost.Click(Object.FindObjectOfType<ScreenMine>().transform.Find("BackButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+                EngineHost.Click(Shown("c3"));
+                Assert.NotNull(Shown("GoHomeButton"));
+                Assert.Null(GameObject.Find("AttackButton"));
             }
         }
 
