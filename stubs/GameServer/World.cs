@@ -421,10 +421,10 @@ namespace LocalServer
         private JsonObject Match(Player player, JsonNode request)
         {
             var answer = new JsonObject { ["cellId"] = (string)request["sectorId"], ["time"] = Now() };
+            var excludes = request["excludes"].AsArray().Select(e => (string)e).ToList();
             if ((string)request["type"] == "mine")
             {
-                var excluded = request["excludes"].AsArray().Select(e => (string)e).ToList();
-                var held = _mines.Values.Select(m => m["map"]).FirstOrDefault(m => m["owner"] != null && (string)m["owner"] != player.UserId && !excluded.Contains((string)m["id"]));
+                var held = _mines.Values.Select(m => m["map"]).FirstOrDefault(m => m["owner"] != null && (string)m["owner"] != player.UserId && !excludes.Contains((string)m["id"]));
                 if (held == null)
                 {
                     var mine = ReadData("mines.json")[(int)request["minePreset"]].DeepClone().AsObject();
@@ -439,7 +439,6 @@ namespace LocalServer
                 }
                 return answer;
             }
-            var excludes = request["excludes"].AsArray().Select(e => (string)e).ToList();
             var rating = (int?)request["rating"] ?? 0;
             var opponent = _byUser.Values
                 .Where(p => p != player && p.Profile != null && !excludes.Contains(p.UserId))

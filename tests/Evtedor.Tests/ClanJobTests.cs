@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.SharedLogic;
 using Evtedor.Views;
 using LocalServer;
 using UnityEngine;
@@ -24,11 +22,6 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class ClanJobTests
     {
-        private static ISharedLogic Logic
-        {
-            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
         private static void Tap(Component screen, string path)
         {
             EngineHost.Click(screen.transform.Find(path).gameObject);
@@ -50,7 +43,7 @@ namespace Evtedor.Tests
         private static void MakeOpenClan(string name)
         {
             SaveClanForm(name, true);
-            Assert.NotNull(StartTests.RunUntil(() => Logic.Clan));
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan));
         }
 
         // Another player of the server makes a clan of its own.
@@ -90,10 +83,10 @@ namespace Evtedor.Tests
         private static string JoinOther(GameServer server, out JsonNode other)
         {
             other = server.World.Handle("/auth", new Dictionary<string, string>());
-            Run(server, other, "joinClan", "[\"" + Logic.Clan.id + "\",\"\"]");
+            Run(server, other, "joinClan", "[\"" + StartTests.Logic.Clan.id + "\",\"\"]");
             SaveClanSettings();
             var otherId = (string)other["userId"];
-            Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members.ContainsKey(otherId) ? Logic.Clan : null));
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.members.ContainsKey(otherId) ? StartTests.Logic.Clan : null));
             return otherId;
         }
 
@@ -123,10 +116,10 @@ namespace Evtedor.Tests
 
                 MakeOpenClan("Wolves");
 
-                var player = server.World.FindPlayer(Logic.Data.self.userId);
-                Assert.Equal(player.ClanId, Logic.Data.self.clanId);
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.Equal(player.ClanId, StartTests.Logic.Data.self.clanId);
                 // The clan's cost is paid.
-                Assert.Equal(500, Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(500, StartTests.Logic.Data.self.player.resources["gold"]);
                 // The clans button now shows the player's clan, the player its leader.
                 Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
                 Assert.Equal("leader", MemberRow(player.UserId).Data.Role.ToString());
@@ -147,8 +140,8 @@ namespace Evtedor.Tests
                 var error = dialog.transform.Find("_create/_error").GetComponent<Text>();
                 Assert.NotNull(StartTests.RunUntil(() => error.text != "" ? error : null));
                 Assert.Equal("clan_create_error_NameTaken", error.text);
-                Assert.Null(Logic.Clan);
-                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
+                Assert.Null(StartTests.Logic.Clan);
+                Assert.Equal(1500, StartTests.Logic.Data.self.player.resources["gold"]);
             }
         }
 
@@ -173,7 +166,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(info);
                 var member = MemberRow((string)leader["userId"]);
                 Assert.Equal("leader", member.Data.Role.ToString());
-                Assert.Null(Logic.Clan);
+                Assert.Null(StartTests.Logic.Clan);
             }
         }
 
@@ -188,12 +181,12 @@ namespace Evtedor.Tests
                 JsonNode other;
                 var otherId = JoinOther(server, out other);
                 // A new member is a soldier.
-                Assert.Equal("soldier", Logic.Clan.members[otherId].role);
+                Assert.Equal("soldier", StartTests.Logic.Clan.members[otherId].role);
 
                 ChooseRole(MemberRow(otherId), "officer");
 
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[otherId].role == "officer" ? Logic.Clan : null));
-                Assert.Equal("officer", (string)server.World.Clans.Get(Logic.Clan.id)["members"][otherId]["role"]);
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.members[otherId].role == "officer" ? StartTests.Logic.Clan : null));
+                Assert.Equal("officer", (string)server.World.Clans.Get(StartTests.Logic.Clan.id)["members"][otherId]["role"]);
                 Assert.Null(Object.FindObjectOfType<SimpleDialog>());
 
                 // Then removes the member from the row's buttons.
@@ -201,7 +194,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(row.transform.Find("_tooltip").gameObject);
                 EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<Text>().First(t => t.text == "clan_button_remove_member").gameObject);
 
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members.ContainsKey(otherId) ? null : Logic.Clan));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.members.ContainsKey(otherId) ? null : StartTests.Logic.Clan));
                 Assert.Null(server.World.FindPlayer(otherId).ClanId);
             }
         }
@@ -223,8 +216,8 @@ namespace Evtedor.Tests
                 ChooseRole(row, "officer");
 
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()));
-                Assert.False(Logic.Clan.members.ContainsKey(otherId));
-                Assert.Null(server.World.Clans.Get(Logic.Clan.id)["members"][otherId]);
+                Assert.False(StartTests.Logic.Clan.members.ContainsKey(otherId));
+                Assert.Null(server.World.Clans.Get(StartTests.Logic.Clan.id)["members"][otherId]);
             }
         }
 
@@ -237,7 +230,7 @@ namespace Evtedor.Tests
             JsonNode officer;
             var officerId = JoinOther(server, out officer);
             ChooseRole(MemberRow(officerId), "officer");
-            Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.members[officerId].role == "officer" ? Logic.Clan : null));
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.members[officerId].role == "officer" ? StartTests.Logic.Clan : null));
             var enemy = OtherClan(server, "Bears");
             foreach (var member in new[] { enemy, officer })
             {
@@ -277,7 +270,7 @@ namespace Evtedor.Tests
             {
                 StartTests.BootToMainScreen();
                 var screen = ClansAtWar(server);
-                Assert.Equal(server.World.Clans.Get(Logic.Clan.id)["war"]["enemyClanId"].ToString(), Logic.Clan.war.enemyClanId);
+                Assert.Equal(server.World.Clans.Get(StartTests.Logic.Clan.id)["war"]["enemyClanId"].ToString(), StartTests.Logic.Clan.war.enemyClanId);
 
                 // The war's map: each clan's carrier and a ship for each of its members.
                 var map = WarMap(screen);
@@ -309,10 +302,10 @@ namespace Evtedor.Tests
                 Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
 
                 // The player's gold goes to the bank, within the player's donate limit.
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Clan.resources.ContainsKey("gold") && Logic.Clan.resources["gold"] == 300 ? Logic.Clan : null));
-                Assert.Equal(200, Logic.Data.self.player.resources["gold"]);
-                Assert.Equal(300, Logic.Data.self.clanDonateResources["gold"]);
-                Assert.Equal(300, (int)server.World.Clans.Get(Logic.Clan.id)["resources"]["gold"]);
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.resources.ContainsKey("gold") && StartTests.Logic.Clan.resources["gold"] == 300 ? StartTests.Logic.Clan : null));
+                Assert.Equal(200, StartTests.Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(300, StartTests.Logic.Data.self.clanDonateResources["gold"]);
+                Assert.Equal(300, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
             }
         }
 

@@ -1,9 +1,7 @@
 using System.Linq;
-using System.Reflection;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,11 +18,6 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class EconomyJobTests
     {
-        private static ISharedLogic Logic
-        {
-            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
         // Past the new player's tutorial, the main screen's "+" by the real opens the premium market.
         private static ScreenMarket OpenPremiumMarket()
         {
@@ -59,8 +52,8 @@ namespace Evtedor.Tests
                 EngineHost.Step();
 
                 Assert.Equal("payment_not_paid", Alert());
-                Assert.Equal(20, Logic.Data.self.player.resources["real"]);
-                Assert.Null(Logic.Data.self.maxIapPurchased);
+                Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Null(StartTests.Logic.Data.self.maxIapPurchased);
             }
         }
 
@@ -75,8 +68,8 @@ namespace Evtedor.Tests
                 var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
                 EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
 
-                Assert.True(Logic.Queries.IsBuffOfTypeActive("shield", Logic.TimeProvider.GetTime()));
-                Assert.Equal(10, Logic.Data.self.player.resources["real"]);
+                Assert.True(StartTests.Logic.Queries.IsBuffOfTypeActive("shield", StartTests.Logic.TimeProvider.GetTime()));
+                Assert.Equal(10, StartTests.Logic.Data.self.player.resources["real"]);
             }
         }
 
@@ -97,8 +90,8 @@ namespace Evtedor.Tests
                 EngineHost.Step();
 
                 Assert.Equal("payment_not_paid", Alert());
-                Assert.Equal(20, Logic.Data.self.player.resources["real"]);
-                Assert.False(Logic.Data.self.chests.ContainsKey("goldChest"));
+                Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.False(StartTests.Logic.Data.self.chests.ContainsKey("goldChest"));
             }
         }
 
@@ -110,8 +103,8 @@ namespace Evtedor.Tests
             using (SocialJobTests.Start("{}", "{\"4\":{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},"
                 + "\"state\":{\"stateId\":\"building\",\"startTime\":0,\"endTime\":1}}}", out player))
             {
-                Assert.NotNull(StartTests.RunUntil(() => Logic.Data.self.achievements.ContainsKey("builder") ? Logic.Data.self.achievements["builder"] : null));
-                Assert.Equal(1, Logic.Data.self.achievements["builder"].count);
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.achievements.ContainsKey("builder") ? StartTests.Logic.Data.self.achievements["builder"] : null));
+                Assert.Equal(1, StartTests.Logic.Data.self.achievements["builder"].count);
 
                 // No screen of the first commit opens the dialog; it opens as GuiMap names it.
                 Object.FindObjectOfType<GuiManager>().Show<AchievementsDialog>(Elravan.Gui.DisplayMode.Normal).Init();
@@ -120,14 +113,14 @@ namespace Evtedor.Tests
                 var take = item.transform.Find("_takeRewardButton").GetComponent<Button>();
                 EngineHost.Click(take.gameObject);
 
-                Assert.Equal(25, Logic.Data.self.player.resources["real"]);
-                Assert.Equal(0, Logic.Data.self.achievements["builder"].lastTakenRewardLevel);
+                Assert.Equal(25, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Equal(0, StartTests.Logic.Data.self.achievements["builder"].lastTakenRewardLevel);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectAchievementReward")));
 
                 // The next level (three buildings) isn't reached: its reward can't be taken.
                 Assert.False(take.interactable);
                 EngineHost.Click(take.gameObject);
-                Assert.Equal(25, Logic.Data.self.player.resources["real"]);
+                Assert.Equal(25, StartTests.Logic.Data.self.player.resources["real"]);
             }
         }
 
@@ -146,8 +139,8 @@ namespace Evtedor.Tests
                 // The boat's video comes from MediaBrix, whose stand-in has no ad.
                 Assert.True(window.transform.Find("_notAvailableBlock").gameObject.activeSelf);
                 Assert.False(window.transform.Find("_watchBlock").gameObject.activeSelf);
-                Assert.Null(Logic.Data.self.videoOfferRewards);
-                Assert.Equal(1500, Logic.Data.self.player.resources["gold"]);
+                Assert.Null(StartTests.Logic.Data.self.videoOfferRewards);
+                Assert.Equal(1500, StartTests.Logic.Data.self.player.resources["gold"]);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
@@ -24,11 +23,6 @@ namespace Evtedor.Tests
         public void Dispose()
         {
             EngineHost.Reset();
-        }
-
-        private static DataCenter DataCenter
-        {
-            get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
         // Starts the game on the shipped state as a new player of the server; with the zone c4 the
@@ -115,8 +109,8 @@ namespace Evtedor.Tests
                 TapCell(1, 2);
                 EngineHost.Click(Shown("OpenButton"));
 
-                Assert.NotNull(StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")));
-                Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c3")));
+                Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
             }
         }
 
@@ -127,7 +121,7 @@ namespace Evtedor.Tests
             {
                 OpenGlobalMap();
 
-                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
+                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
                 Assert.Equal("npc_c4", cell.NpcMapId);
                 Assert.Null(cell.PlayerId);
                 // The zone, the player's own before, shows the NPC's base.
@@ -146,7 +140,7 @@ namespace Evtedor.Tests
                 TapCell(0, 1);
                 EngineHost.Click(Shown("OpenButton"));
 
-                var key = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
+                var key = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
                 Assert.Equal(KeyMapItem.OccupiedStateId, key.State.id);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
             }
@@ -164,7 +158,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(GameObject.Find("c2"));
                 EngineHost.Click(Shown("ChangeEnemyButton"));
 
-                var cell = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c2" && c.PlayerId == other.UserId));
+                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c2" && c.PlayerId == other.UserId));
                 Assert.NotNull(cell);
                 Assert.Equal(other.MapId, cell.PlayerMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")?.GetComponent<EnemyPlayerView>()));
@@ -185,7 +179,7 @@ namespace Evtedor.Tests
                 TapCell(1, 2);
                 EngineHost.Click(Shown("OpenButton"));
                 // The server's matchmaking gives the opened mine its map, nobody's yet.
-                var mapId = StartTests.RunUntil(() => DataCenter.GlobalMapModel.GetOpenCell("c3")?.PlayerMapId);
+                var mapId = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c3")?.PlayerMapId);
 
                 BattleClientTests.AttackTheEnemyFromTheMap("c3", mapId);
                 Assert.True(evtedor.battle.State.instance.result.victory);
@@ -193,8 +187,8 @@ namespace Evtedor.Tests
 
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMine>()));
                 Assert.True(GameStateManager.GameState.IsOurMine);
-                var mine = DataCenter.GlobalMapModel.GetOpenCell("c3");
-                Assert.Equal(DataCenter.PlayerModel.PlayerId, mine.PlayerId);
+                var mine = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c3");
+                Assert.Equal(StartTests.DataCenter.PlayerModel.PlayerId, mine.PlayerId);
                 // The server holds it from the battle's end, and the client has that time.
                 var held = server.World.FindPlayer(mine.PlayerId).State["self"]["globalMap"]["openCells"]["c3"];
                 Assert.Equal((long)held["takeoverTime"], StartTests.RunUntil(() => mine.LastTributeTime != 0 ? (object)mine.LastTributeTime : null));

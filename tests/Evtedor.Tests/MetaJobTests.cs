@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Assets.Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers;
@@ -10,7 +9,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Elravan.Audio;
 using Elravan.Social;
 using Evtedor.Battle;
-using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,11 +24,6 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class MetaJobTests
     {
-        private static ISharedLogic Logic
-        {
-            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
         // The server holds the player with what the job needs added to its served "self", past the
         // new player's tutorial; the game starts as that player.
         private static GameServer Start(string self, out Player player, Action<World> before = null)
@@ -173,7 +166,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(dialog);
                 var finished = Find(dialog, "Tournament/Finished");
                 Assert.True(finished.activeInHierarchy);
-                Assert.Equal(0, Logic.Data.self.tournament.current.result.position);
+                Assert.Equal(0, StartTests.Logic.Data.self.tournament.current.result.position);
                 Assert.Equal("50", Find(finished.GetComponent<Component>(), "_realAmountText").GetComponent<Text>().text);
 
                 // Sharing the result asks for Facebook, which refuses: nothing is shared.
@@ -182,9 +175,9 @@ namespace Evtedor.Tests
 
                 // The reward: the real, and the next league for a place in the top tenth.
                 EngineHost.Click(Find(finished.transform, "Receive"));
-                Assert.Equal(70, Logic.Data.self.player.resources["real"]);
-                Assert.Equal(1, Logic.Data.self.tournament.league);
-                Assert.Null(Logic.Data.self.tournament.current);
+                Assert.Equal(70, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Equal(1, StartTests.Logic.Data.self.tournament.league);
+                Assert.Null(StartTests.Logic.Data.self.tournament.current);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "receiveTournamentReward")));
                 Assert.Equal(70, (int)player.Profile["resources"]["real"]);
             }
@@ -207,9 +200,9 @@ namespace Evtedor.Tests
                 Time.timeScale = 1;
 
                 // The server answers the battle's request: the season of league 0 ending with the week.
-                var season = StartTests.RunUntil(() => Logic.Data.self.tournament.current);
+                var season = StartTests.RunUntil(() => StartTests.Logic.Data.self.tournament.current);
                 Assert.NotNull(season);
-                Assert.Equal(evtedor.modules.TournamentModule.getWeekStart(Logic.TimeProvider.GetTime()) + 604800000, season.endTime);
+                Assert.Equal(evtedor.modules.TournamentModule.getWeekStart(StartTests.Logic.TimeProvider.GetTime()) + 604800000, season.endTime);
                 Assert.Equal("league0_" + season.endTime, season.id);
                 // The server keeps it: the player is in the tournament's top.
                 Assert.NotNull(StartTests.RunUntil(() => (string)player.Self["tournament"]["current"]?["id"] == season.id ? player : null));
@@ -223,7 +216,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var player = server.World.FindPlayer(Logic.Data.self.userId);
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
                 // The tutorial asks the new player's name.
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<NameDialog>());
                 var field = Find(dialog, "Name").GetComponent<InputField>();
@@ -233,12 +226,12 @@ namespace Evtedor.Tests
                 field.text = "   ";
                 EngineHost.Click(done);
                 Assert.NotNull(Object.FindObjectOfType<NameDialog>());
-                Assert.Equal("", Logic.Data.self.player.name);
+                Assert.Equal("", StartTests.Logic.Data.self.player.name);
 
                 field.text = " Rex-99! ";
                 Assert.Equal(" Rex99 ", field.text);
                 EngineHost.Click(done);
-                Assert.Equal("Rex99", Logic.Data.self.player.name);
+                Assert.Equal("Rex99", StartTests.Logic.Data.self.player.name);
                 Assert.Equal("Rex99", Find(Object.FindObjectOfType<ScreenMain>(), "_nameText").GetComponent<Text>().text);
                 // Other players see it in the player info.
                 Assert.NotNull(StartTests.RunUntil(() => server.World.Handle("/player/info", new Dictionary<string, string> { ["users"] = "[\"" + player.UserId + "\"]" })
@@ -261,14 +254,14 @@ namespace Evtedor.Tests
             {
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
                 Assert.NotNull(dialog);
-                Assert.Equal(1, Logic.Data.self.tournament.current.result.position);
-                Assert.Equal(2, Logic.Data.self.tournament.current.result.total);
+                Assert.Equal(1, StartTests.Logic.Data.self.tournament.current.result.position);
+                Assert.Equal(2, StartTests.Logic.Data.self.tournament.current.result.total);
 
                 // Behind the tenth: no real (the first tier's), the chest of the last tier, no promotion.
                 EngineHost.Click(Find(dialog, "Tournament/Finished/Receive"));
-                Assert.Equal(20, Logic.Data.self.player.resources["real"]);
-                Assert.Equal(0, Logic.Data.self.tournament.league);
-                Assert.Null(Logic.Data.self.tournament.current);
+                Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Equal(0, StartTests.Logic.Data.self.tournament.league);
+                Assert.Null(StartTests.Logic.Data.self.tournament.current);
             }
         }
     }

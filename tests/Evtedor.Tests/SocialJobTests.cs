@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,11 +20,6 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class SocialJobTests
     {
-        private static ISharedLogic Logic
-        {
-            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
         // The server holds the player with what the job needs added to its served "self" and map
         // items; the game starts as that player.
         internal static GameServer Start(string self, string items, out Player player)
@@ -61,16 +54,16 @@ namespace Evtedor.Tests
                 EngineHost.Click(take);
 
                 Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
-                Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(1700, StartTests.Logic.Data.self.player.resources["gold"]);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectDailyQuestReward")));
                 // The reward flies up in gold's colours.
                 Assert.Contains("\"+200\"", EngineHost.DescribeScreen());
 
                 // Taken once; a tap on the finished quest then takes it off the list.
                 EngineHost.Click(take);
-                Assert.Equal(1700, Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(1700, StartTests.Logic.Data.self.player.resources["gold"]);
                 EngineHost.Click(quest.gameObject);
-                Assert.False(Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
+                Assert.False(StartTests.Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
                 EngineHost.Step();
                 Assert.DoesNotContain("\"Build something\"", EngineHost.DescribeScreen());
             }
@@ -93,7 +86,7 @@ namespace Evtedor.Tests
                 var claim = window.GetComponentInChildren<InboxBodyMessage>().transform.Find("_claimButton").gameObject;
                 EngineHost.Click(claim);
 
-                Assert.Equal(1600, Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(1600, StartTests.Logic.Data.self.player.resources["gold"]);
                 Assert.False(claim.activeSelf);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "claimInboxMessageRewards")));
             }

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.SharedLogic;
 using LocalServer;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,12 @@ namespace Evtedor.Tests
         internal static DataCenter DataCenter
         {
             get { return (DataCenter)typeof(GameStateManager).GetField("_dataCenter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        // The started game's shared logic.
+        internal static ISharedLogic Logic
+        {
+            get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
         // What a resource bar of the main screen was given: the blank prefab's bar is the base
