@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.CanvasGroup: alpha (clamped) and interactability of a UI subtree.
+// Stand-in for Unity's UnityEngine.CanvasGroup: alpha (clamped), interactability and raycast blocking of a UI subtree.
 namespace UnityEngine
 {
     public sealed class CanvasGroup : Component
@@ -12,5 +12,7 @@ namespace UnityEngine
         }
 
         public bool interactable { get; set; } = true;
+
+        public bool blocksRaycasts { get; set; } = true;
     }
 }

@@ -104,7 +104,8 @@ namespace UnityEngine
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
         }
 
-        /// <summary>The active objects in hierarchy order, indented, with their texts and Button/Toggle markers.</summary>
+        /// <summary>The active objects in hierarchy order, indented, with their texts and Button/Toggle markers;
+        /// what a transparent canvas group (alpha 0) holds isn't drawn.</summary>
         public static string DescribeScreen()
         {
             var sb = new StringBuilder();
@@ -115,6 +116,8 @@ namespace UnityEngine
 
         private static void Describe(GameObject go, int depth, StringBuilder sb)
         {
+            if (go._components.Any(c => c is CanvasGroup group && group.alpha == 0f))
+                return;
             sb.Append(' ', depth * 2).Append(go.name);
             foreach (var c in go._components)
             {

@@ -70,6 +70,11 @@ namespace Evtedor.Tests
 
                 Assert.True(StartTests.Logic.Queries.IsBuffOfTypeActive("shield", StartTests.Logic.TimeProvider.GetTime()));
                 Assert.Equal(10, StartTests.Logic.Data.self.player.resources["real"]);
+
+                // The main screen under the market counts the shield down.
+                var status = Object.FindObjectOfType<ScreenMain>().transform.Find("_shieldStatusText").GetComponent<Text>();
+                var shown = status.text;
+                Assert.NotNull(StartTests.RunUntil(() => status.text != shown ? status : null));
             }
         }
 

@@ -103,18 +103,20 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void A_full_screen_hides_what_is_under_it_until_it_closes()
+        public void A_full_screen_hides_what_is_under_it_until_it_closes_and_the_hidden_one_keeps_running()
         {
+            EngineHost.Reset();
             var guiManager = CreateGuiManager();
             var under = guiManager.Show<ScreenMessage>(DisplayMode.Hide, true);
             var full = guiManager.Show<ScreenLoading>(DisplayMode.Hide);
             EngineHost.Step();
-            Assert.False(under.gameObject.activeSelf);
+            Assert.DoesNotContain("ScreenMessage", EngineHost.DescribeScreen());
+            Assert.True(under.isActiveAndEnabled);
 
             guiManager.Close(full);
             EngineHost.Step();
 
-            Assert.True(under.gameObject.activeSelf);
+            Assert.Contains("ScreenMessage", EngineHost.DescribeScreen());
             Assert.Null(guiManager.TryGet<ScreenLoading>());
         }
 

@@ -246,23 +246,27 @@ namespace Elravan.Gui
 
         #endregion
 
-        /// <summary>Everything above the topmost GUI opened with DisplayMode.Hide is shown, the rest hidden.</summary>
+        /// <summary>
+        /// Everything above the topmost GUI opened with DisplayMode.Hide is shown, the rest hidden:
+        /// a hidden GUI is made transparent and lets taps through, and keeps running (its timers).
+        /// </summary>
         private void UpdateVisibility()
         {
             bool hidden = false;
             for (int i = _stack.Count - 1; i >= 0; i--)
             {
                 Entry entry = _stack[i];
-                GameObject go = entry.Controller.gameObject;
-                if (hidden && go.activeSelf)
+                if (hidden != entry.HiddenByManager)
                 {
-                    go.SetActive(false);
-                    entry.HiddenByManager = true;
-                }
-                else if (!hidden && entry.HiddenByManager)
-                {
-                    go.SetActive(true);
-                    entry.HiddenByManager = false;
+                    GameObject go = entry.Controller.gameObject;
+                    CanvasGroup group = go.GetComponent<CanvasGroup>();
+                    if (group == null)
+                    {
+                        group = go.AddComponent<CanvasGroup>();
+                    }
+                    group.alpha = hidden ? 0f : 1f;
+                    group.blocksRaycasts = !hidden;
+                    entry.HiddenByManager = hidden;
                 }
                 if (entry.Backdrop != null)
                 {

@@ -735,8 +735,8 @@ namespace Evtedor.Gui.Controllers {
                     _battleReportsPanel = null;
                 };
             }
-            // At quality level 0, or on a hidden screen, the panel jumps straight to its place with no animation.
-            if(QualitySettings.GetQualityLevel() != 0 && gameObject.activeInHierarchy) {
+            // At quality level 0 the panel jumps straight to its place with no animation.
+            if(QualitySettings.GetQualityLevel() != 0) {
                 _battleReportsCoroutine = AnimatePanel(_battleReportsContainer, destinationPosX, 0.3f, onFinishAnimationAction);
                 StartCoroutine(_battleReportsCoroutine);
             } else {
@@ -807,8 +807,7 @@ namespace Evtedor.Gui.Controllers {
                     OnInfoPanelOpen.Invoke();
                 }
 			}
-            // A hidden screen (a screen pushed over it closes the panel) can't run the slide.
-            if(QualitySettings.GetQualityLevel() != 0 && gameObject.activeInHierarchy) {
+            if(QualitySettings.GetQualityLevel() != 0) {
                 _tasksCoroutine = AnimatePanel(_tasksContainer, destinationPosX, 0.3f, () => {
                     _tasksCoroutine = null;
                 });
