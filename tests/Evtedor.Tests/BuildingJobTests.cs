@@ -162,6 +162,8 @@ namespace Evtedor.Tests
                 StartTests.EndTutorial();
                 TapUpgrade(GameObject.Find("goldGenerator_2"));
                 TapUpgrade(GameObject.Find("goldStorage_3"));
+                // Selecting the storage closed the mine's menu: one menu (its speed-up) shows.
+                Assert.Single(EngineHost.DescribeScreen().Split('\n'), line => line.Contains("\"canvas_button_speedup\""));
                 Assert.False(StartTests.DataCenter.MapModel.HasFreeBuilders);
                 Assert.Null(Object.FindObjectOfType<SimpleDialog>());
 

@@ -60,6 +60,7 @@ namespace Evtedor.Views.Behaviours
             }
             else if (!clear)
             {
+                ClearSelection();
                 Selected = this;
             }
         }
