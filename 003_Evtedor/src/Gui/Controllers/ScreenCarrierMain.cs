@@ -537,7 +537,7 @@ namespace Evtedor.Gui.Controllers
             else
             {
                 closePosition = -width;
-                _battleReportsPanel.UnselectAll();
+                _battleReportsPanel.Unselect();
 
                 onAnimationFinish = () =>
                 {

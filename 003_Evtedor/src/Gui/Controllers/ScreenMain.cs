@@ -728,7 +728,7 @@ namespace Evtedor.Gui.Controllers {
                 }
             } else {
                 destinationPosX = -deltaWidth;
-                _battleReportsPanel.UnselectAll();
+                _battleReportsPanel.Unselect();
                 onFinishAnimationAction = () => {
                     _battleReportsCoroutine = null;
                     Destroy(_battleReportsPanel.gameObject);

@@ -74,7 +74,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
             _selected = cell;
         }
 
-        public void UnselectAll()
+        public void Unselect()
         {
             if (_selected != null)
             {
@@ -107,7 +107,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 
         public void OnBeginDrag(PointerEventData eventData)
         {
-            UnselectAll();
+            Unselect();
         }
 
         private void OnPointerOutside(GameObject target)
