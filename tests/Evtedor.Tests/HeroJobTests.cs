@@ -133,6 +133,10 @@ namespace Evtedor.Tests
                 Assert.Equal(1, self.heroes["hero1"].level);
                 Assert.False(self.heroes.ContainsKey("hero2"));
                 Assert.Equal(500, self.player.resources["gold"]);
+                // The dialog's card shows the risen stats (from 500 health and 50 attack).
+                var screen = EngineHost.DescribeScreen();
+                Assert.Contains("_healthText \"550\"", screen);
+                Assert.Contains("_damageText \"55\"", screen);
             }
         }
 
