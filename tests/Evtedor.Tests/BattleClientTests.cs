@@ -84,7 +84,7 @@ namespace Evtedor.Tests
             return AttackTheEnemyFromTheMap();
         }
 
-        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap")
+        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false)
         {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
@@ -100,6 +100,10 @@ namespace Evtedor.Tests
             EngineHost.Click(GameObject.Find("Squad1"));
             TapGround(new Vector2(2, 12));
             Assert.Equal(BattleActionClickResult.Success, tap);
+            if (retreat)
+            {
+                EngineHost.Click(GameObject.Find("RetreatButton"));
+            }
 
             // The battle's clock follows real time at the game's time scale.
             Time.timeScale = 100;

@@ -12,7 +12,7 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The tutorial of a new player, from the boot to its end by the player's taps, and the game of
-    /// a player past it.
+    /// a player past it, whose later stages (started by a building or a battle) end and give the game back.
     /// </summary>
     [Collection("Engine")]
     public class TutorialTests
@@ -129,6 +129,44 @@ namespace Evtedor.Tests
                 var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
                 Assert.NotNull(market);
                 Assert.Contains("goldGenerator", EngineHost.DescribeScreen());
+            }
+        }
+
+        [Fact]
+        public void After_a_mercenary_center_is_built_the_markets_cards_still_give_their_tool()
+        {
+            EngineHost.Reset();
+            NewDevice();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                BuildingJobTests.TapMarketCard("SupportMarketButton", "mercenaryCenter");
+                BuildingJobTests.TapMenuButton("Accept");
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                Assert.Equal("idle", StartTests.DataCenter.MapModel.GetMapItem(5).State.stateId);
+
+                // The boost stage its end starts is done, and the base's buttons answer again.
+                Assert.Null(StartTests.Logic.Data.self.tutorialStage);
+                BuildingJobTests.TapMarketCard("EconomyMarketButton", "goldGenerator");
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("goldGenerator_tool")));
+            }
+        }
+
+        [Fact]
+        public void A_battle_lost_on_a_players_base_ends_in_the_end_dialog_and_back_on_the_map()
+        {
+            EngineHost.Reset();
+            NewDevice();
+            using (GameServer.Start())
+            {
+                GlobalMapJobTests.OpenGlobalMap();
+                var dialog = BattleClientTests.AttackTheEnemyFromTheMap(retreat: true);
+
+                Assert.NotNull(dialog);
+                Assert.Null(StartTests.Logic.Data.self.tutorialStage);
+                EngineHost.Click(GameObject.Find("CloseButton"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
             }
         }
     }
