@@ -49,11 +49,14 @@ namespace Elravan.Log
         /// </summary>
         public void StartNewSession()
         {
-            CloseWriter();
-            Rotate();
-            _writer = new StreamWriter(GetPath(0), false);
-            _writer.AutoFlush = true;
-            _writer.WriteLine("Session started " + DateTime.UtcNow.ToString("u"));
+            lock (_folder)
+            {
+                CloseWriter();
+                Rotate();
+                _writer = new StreamWriter(GetPath(0), false);
+                _writer.AutoFlush = true;
+                _writer.WriteLine("Session started " + DateTime.UtcNow.ToString("u"));
+            }
         }
 
         /// <summary>
@@ -91,7 +94,12 @@ namespace Elravan.Log
 
         public void Dispose()
         {
-            CloseWriter();
+            // Under the lock of the callbacks: a line logged from another thread meanwhile must not
+            // reach the closed file.
+            lock (_folder)
+            {
+                CloseWriter();
+            }
             if (_instance == this)
             {
                 _instance = null;
