@@ -23,6 +23,8 @@ namespace LocalServer
         private readonly Dictionary<string, string> _replays = new Dictionary<string, string>();
         /// <summary>The mines' maps by map id ({owner, map}), held by the player map.owner names, if any.</summary>
         private readonly Dictionary<string, JsonObject> _mines = new Dictionary<string, JsonObject>();
+        /// <summary>The players of each tournament (a league's week) by its id, kept from its start.</summary>
+        private readonly Dictionary<string, HashSet<Player>> _tournaments = new Dictionary<string, HashSet<Player>>();
         private int _nextId = 1000;
 
         public readonly Clans Clans;
@@ -387,28 +389,40 @@ namespace LocalServer
 
         /// <summary>
         /// A tournament asked for starts for the week (its end) and league asked; the players of
-        /// a league and week are one tournament. At its end the player's place among them, best
-        /// rating first, is answered.
+        /// a league and week are one tournament, kept from its start (and any player whose state
+        /// holds it), so that one who has taken its reward still counts. At its end the player's
+        /// place among them, best rating first, is answered.
         /// </summary>
         private void AnswerService(Player player, string type, JsonNode data)
         {
             if (type == "tournamentStart")
             {
                 var id = "league" + data["league"] + "_" + data["endTime"];
+                Tournament(id).Add(player);
                 player.PendingServices.Add(Service(type, new JsonObject { ["id"] = id, ["endTime"] = data["endTime"].DeepClone() }));
             }
             else if (type == "tournamentEnd")
             {
                 var id = (string)data["tournamentId"];
-                var top = _byUser.Values.Where(p => (string)p.Self?["tournament"]?["current"]?["id"] == id)
-                    .OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0)
-                    .ToList();
+                var members = Tournament(id);
+                members.UnionWith(_byUser.Values.Where(p => (string)p.Self?["tournament"]?["current"]?["id"] == id));
+                var top = members.OrderByDescending(p => (int?)p.Profile?["rating"] ?? 0).ToList();
                 player.PendingServices.Add(Service(type, new JsonObject { ["id"] = id, ["position"] = top.IndexOf(player), ["total"] = top.Count }));
             }
             else if (type == "matchmaking")
             {
                 player.PendingServices.Add(Service(type, Match(player, data)));
             }
+        }
+
+        private HashSet<Player> Tournament(string id)
+        {
+            HashSet<Player> members;
+            if (!_tournaments.TryGetValue(id, out members))
+            {
+                _tournaments[id] = members = new HashSet<Player>();
+            }
+            return members;
         }
 
         /// <summary>

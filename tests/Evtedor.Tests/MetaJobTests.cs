@@ -30,15 +30,22 @@ namespace Evtedor.Tests
         {
             EngineHost.Reset();
             var server = GameServer.Start();
-            player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-            player.State["self"].AsObject().Remove("tutorialStage");
-            foreach (var field in JsonNode.Parse(self).AsObject())
-                player.State["self"][field.Key] = field.Value?.DeepClone();
+            player = Join(server.World, self);
             if (before != null)
                 before(server.World);
             PlayerPrefs.SetString("userId", player.UserId);
             StartTests.BootToMainScreen();
             return server;
+        }
+
+        // A player of the server, past the tutorial, with the fields of self added to its state.
+        private static Player Join(World world, string self)
+        {
+            var player = world.FindPlayer((string)world.Handle("/auth", new Dictionary<string, string>())["userId"]);
+            player.State["self"].AsObject().Remove("tutorialStage");
+            foreach (var field in JsonNode.Parse(self).AsObject())
+                player.State["self"][field.Key] = field.Value?.DeepClone();
+            return player;
         }
 
         // A player of the tournament's level (its first level past the start).
@@ -240,17 +247,13 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void ASeasonEndedBehindTheTopTenthPaysTheLastTiersChestAndKeepsTheLeague()
+        public void ASeasonEndedBehindTheTopTenthPaysTheLastTiersChestAndItsWinnerComingAfterIsStillFirstOfTwo()
         {
             Player player;
-            var season = ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}";
+            Player other = null;
+            var season = Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}";
             // Another player of the same season has the better rating: the player is second of two.
-            using (Start(Level1.Substring(0, Level1.Length - 1) + season, out player, world =>
-            {
-                var other = world.FindPlayer((string)world.Handle("/auth", new Dictionary<string, string>())["userId"]);
-                other.Profile["rating"] = 90;
-                other.Self["tournament"] = JsonNode.Parse(season.Substring(14, season.Length - 15));
-            }))
+            using (Start(season, out player, world => other = Join(world, season.Replace("\"rating\":50", "\"rating\":90"))))
             {
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
                 Assert.NotNull(dialog);
@@ -262,6 +265,19 @@ namespace Evtedor.Tests
                 Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.Equal(0, StartTests.Logic.Data.self.tournament.league);
                 Assert.Null(StartTests.Logic.Data.self.tournament.current);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "receiveTournamentReward")));
+
+                // The other player's game, after the player has taken its reward: first of the two,
+                // the winner's real and the next league.
+                EngineHost.Reset();
+                PlayerPrefs.SetString("userId", other.UserId);
+                StartTests.BootToMainScreen();
+                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                Assert.Equal(0, StartTests.Logic.Data.self.tournament.current.result.position);
+                Assert.Equal(2, StartTests.Logic.Data.self.tournament.current.result.total);
+                EngineHost.Click(Find(dialog, "Tournament/Finished/Receive"));
+                Assert.Equal(70, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Equal(1, StartTests.Logic.Data.self.tournament.league);
             }
         }
     }

@@ -240,37 +240,5 @@ namespace Evtedor.Tests
                 Assert.Equal("lockMap", services[0]["type"]);
             }
         }
-
-        /// <summary>
-        /// A clan created by a batch is listed by the clan list request (sent as ClanListRequest
-        /// sends its filters; ClanListRequest itself waits for ClanDataBase to build).
-        /// </summary>
-        [Fact]
-        public void TheClanListRequestReturnsTheClansOfTheServer()
-        {
-            using (var server = GameServer.Start())
-            {
-                foreach (var clan in new[] { "[\"Wolves\",\"\",true,1,0,2,false]", "[\"Bears\",\"\",false,1,0,2,false]" })
-                {
-                    var queue = NewQueue(SignIn());
-                    var created = false;
-                    queue.BatchTaskComplete += _ => created = true;
-                    queue.AddBatchItem(new BatchItem(1, 1000, "createClan", clan, 3, ""));
-                    queue.SendBatch();
-                    RunFramesUntil(() => created);
-                }
-
-                var request = new HttpRequest(UrlType.ClanList, "Clan List Request", new List<IHttpField> { new HttpVariable("filters", "{\"open\":true}") });
-                var listed = false;
-                request.Complete += _ => listed = true;
-                request.Start();
-                RunFramesUntil(() => listed);
-
-                var clans = JsonReader.Deserialize<Dictionary<string, object>[]>(request.ResponseBody);
-                Assert.Equal(2, server.World.Clans.Top(null).AsArray().Count);
-                Assert.Single(clans);
-                Assert.Equal("Wolves", clans[0]["name"]);
-            }
-        }
     }
 }

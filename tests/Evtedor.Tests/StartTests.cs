@@ -83,6 +83,29 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void A_name_given_and_the_game_closed_at_once_is_the_players_at_the_next_start()
+        {
+            EngineHost.Reset();
+            PlayerPrefs.DeleteAll();
+            using (GameServer.Start())
+            {
+                BootToMainScreen();
+                EndTutorial();
+
+                // Closed before the commands went out: the device keeps them, and the next start
+                // sends them first.
+                EngineHost.Reset();
+                EngineHost.LoadScene("Start");
+                var screen = RunUntil(() => Object.FindObjectOfType<ScreenMain>());
+
+                Assert.NotNull(screen);
+                Assert.Equal("Rex", screen.transform.Find("_nameText").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Null(Object.FindObjectOfType<NameDialog>());
+                Assert.Null(Object.FindObjectOfType<SimpleDialog>());
+            }
+        }
+
+        [Fact]
         public void With_the_server_down_the_start_ends_in_the_reload_dialog()
         {
             EngineHost.Reset();

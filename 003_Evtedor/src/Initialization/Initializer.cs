@@ -92,6 +92,9 @@ namespace Evtedor.Initialization
 
             _queue = new LoadingQueue(1, false, TaskQueueMode.Sequential);
             _queue.Add(_authTask);
+            // The commands the device kept (the game closed before they went out) go first: the
+            // world read after them holds them, and the new commands' ids follow theirs.
+            _queue.Add(new SendBatchLoadingTask(_logicTask));
             _queue.Add(worldTask);
             _queue.Add(_logicTask);
             _queue.Add(_dataCenterTask);

@@ -12,6 +12,7 @@ namespace Evtedor.Initialization.Tasks
     {
         private readonly GetWorldTask _worldTask;
         private readonly IAuthManager _authManager;
+        private ProcessingQueue _processingQueue;
 
         public InitSharedLogicTask(GetWorldTask worldTask, IAuthManager authManager)
         {
@@ -20,7 +21,15 @@ namespace Evtedor.Initialization.Tasks
         }
 
         public ISharedLogic Logic { get; private set; }
-        public ProcessingQueue ProcessingQueue { get; private set; }
+
+        /// <summary>
+        /// The session's queue, opened when first asked for once signed in: the start sends the
+        /// commands the device kept through it before the world is read.
+        /// </summary>
+        public ProcessingQueue ProcessingQueue
+        {
+            get { return _processingQueue ?? (_processingQueue = new ProcessingQueue(_authManager.SessionId)); }
+        }
 
         public override string ErrorCode
         {
@@ -29,7 +38,6 @@ namespace Evtedor.Initialization.Tasks
 
         public override void Start()
         {
-            ProcessingQueue = new ProcessingQueue(_authManager.SessionId);
             var logic = new NativeSharedLogic(ProcessingQueue);
             logic.SetDefs(_worldTask.Defs, new string[0]);
             Logic = logic;

@@ -9,11 +9,20 @@ namespace Evtedor.Initialization.Tasks
     public class SendBatchLoadingTask : LoadingTask
     {
         private readonly ProcessingQueue _processingQueue;
+        private readonly IProcessingProvider _processingProvider;
         private SendBatchTask _task;
 
         public SendBatchLoadingTask(ProcessingQueue processingQueue)
         {
             _processingQueue = processingQueue;
+        }
+
+        /// <summary>
+        /// The provider's queue, opened once the session is (the start's, before the world is read).
+        /// </summary>
+        public SendBatchLoadingTask(IProcessingProvider processingProvider)
+        {
+            _processingProvider = processingProvider;
         }
 
         public override string ErrorCode
@@ -23,7 +32,7 @@ namespace Evtedor.Initialization.Tasks
 
         public override void Start()
         {
-            _task = _processingQueue.SendBatch(true);
+            _task = (_processingQueue ?? _processingProvider.ProcessingQueue).SendBatch();
             if (_task == null)
             {
                 OnComplete();
