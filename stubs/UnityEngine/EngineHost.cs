@@ -89,9 +89,13 @@ namespace UnityEngine
         }
 
         /// <summary>A tap on the object, as the scene's input module sends it (or, with none: pointer down,
-        /// up and click, each to the nearest object up the hierarchy that handles it).</summary>
+        /// up and click, each to the nearest object up the hierarchy that handles it). An object in a
+        /// canvas group that lets raycasts through (a hidden screen) isn't hit.</summary>
         public static void Click(GameObject target)
         {
+            for (var t = target == null ? null : target.transform; t != null; t = t.parent)
+                if (t.gameObject._components.Any(c => c is CanvasGroup group && !group.blocksRaycasts))
+                    return;
             var module = EventSystem.current == null ? null : EventSystem.current.currentInputModule;
             if (module != null)
             {
