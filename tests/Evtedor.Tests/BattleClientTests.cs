@@ -122,15 +122,23 @@ namespace Evtedor.Tests
 
                 Assert.NotNull(dialog);
                 Assert.True(State.instance.result.victory);
+                // The tanks lost in it are gone from the squad, on the server too.
+                var lost = ((SquadResult)State.instance.result.squads.get(1)).losses.units;
+                Assert.True(lost > 0);
+                Assert.Equal(10 - lost, StartTests.DataCenter.SquadsModel.Squads[1].count);
+                var self = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId).State["self"];
+                Assert.Equal(10 - lost, (int)self["squads"]["1"]["units"]["count"]);
                 // The battle's end reached the server, which freed the enemy's map and told the enemy.
                 var enemy = server.World.FindPlayer("enemy");
                 Assert.Null(enemy.LockedBy);
                 Assert.Contains(enemy.PendingServices, service => (string)service["type"] == "battleResult");
 
-                // Closing the dialog goes back to the global map, with the cell's item on it.
+                // Closing the dialog goes back to the global map, where the zone won is the
+                // player's: the enemy's item is gone from it.
                 EngineHost.Click(GameObject.Find("CloseButton"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
-                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")));
+                Assert.True(StartTests.DataCenter.GlobalMapModel.GetOpenCell("c2").IsOwn);
+                Assert.Null(GameObject.Find("c2"));
             }
         }
 

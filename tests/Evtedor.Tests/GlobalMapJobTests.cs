@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using LocalServer;
 using UnityEngine;
 using Xunit;
@@ -25,24 +25,22 @@ namespace Evtedor.Tests
             EngineHost.Reset();
         }
 
-        // Starts the game on the shipped state as a new player of the server; with the zone c4 the
-        // player's own (taken from the NPC), and the last spawn check long ago, when named.
-        private static GameServer Start(bool ownZone = false, bool spawnDue = false)
+        // Starts the game on the shipped state as a new player of the server.
+        private static GameServer Start()
         {
             EngineHost.Reset();
             var server = GameServer.Start();
-            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
-            if (ownZone)
-            {
-                var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
-                globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
-            }
-            if (spawnDue)
-            {
-                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
-            }
-            PlayerPrefs.SetString("userId", userId);
+            PlayerPrefs.SetString("userId", (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
             return server;
+        }
+
+        // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed.
+        private static void WinTheNpcZone()
+        {
+            BattleClientTests.AttackTheEnemyFromTheMap("c4", "npc_c4");
+            Assert.True(evtedor.battle.State.instance.result.victory);
+            EngineHost.Click(GameObject.Find("CloseButton"));
+            StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
         }
 
         // From the boot, past the new player's tutorial, the base screen's back button: the global
@@ -62,13 +60,13 @@ namespace Evtedor.Tests
         }
 
         // A tap on the map's ground at the grid cell of placement index (x, y).
-        private static void TapCell(int x, int y)
+        internal static void TapCell(int x, int y)
         {
             EngineHost.Click(GameObject.Find(x + "_" + y));
             EngineHost.Step();
         }
 
-        private static GameObject Shown(string name)
+        internal static GameObject Shown(string name)
         {
             return StartTests.RunUntil(() => GameObject.Find(name));
         }
@@ -105,25 +103,36 @@ namespace Evtedor.Tests
                 TapCell(2, 1);
                 Assert.Null(Object.FindObjectOfType<CellPopup>());
 
-                // c3 (the mine above the home) opens from its popup.
+                // c3 (the mine above the home) opens from its popup, for its cost.
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
                 TapCell(1, 2);
                 EngineHost.Click(Shown("OpenButton"));
 
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c3")));
-                Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+                Assert.Equal(gold - 200, StartTests.DataCenter.Data.self.player.resources["gold"]);
+                var player = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+                Assert.Equal(gold - 200, (int)player.State["self"]["player"]["resources"]["gold"]);
             }
         }
 
         [Fact]
         public void AnNpcIsSpawnedOnThePlayersZoneOnceTheSpawnTimeHasCome()
         {
-            using (Start(true, true))
+            using (var server = Start())
             {
                 OpenGlobalMap();
+                WinTheNpcZone();
 
-                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
+                // The player comes back when the last spawn check is long ago.
+                var userId = StartTests.DataCenter.PlayerModel.PlayerId;
+                EngineHost.Reset();
+                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
+                StartTests.BootToMainScreen();
+                TapBackToTheGlobalMap();
+
+                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.PlayerId == null));
                 Assert.Equal("npc_c4", cell.NpcMapId);
-                Assert.Null(cell.PlayerId);
                 // The zone, the player's own before, shows the NPC's base.
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c4")?.GetComponent<NpcView>()));
             }
@@ -142,7 +151,15 @@ namespace Evtedor.Tests
 
                 var key = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
                 Assert.Equal(KeyMapItem.OccupiedStateId, key.State.id);
+                Assert.Equal("npc_c5", key.NpcMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
+
+                // Its popup previews the occupiers' base.
+                EngineHost.Click(GameObject.Find("c5"));
+                Assert.NotNull(Shown("AttackButton"));
+                EngineHost.Click(Shown("PreviewButton"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>()));
+                Assert.Equal("npc_c5", StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
             }
         }
 
@@ -203,13 +220,23 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheGoldBarsTooltipCountsTheTributeOfThePlayersZones()
+        public void AZoneWonIsThePlayersAndTheGoldBarsTooltipCountsItsTribute()
         {
-            using (Start(true))
+            using (var server = Start())
             {
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
+                OpenGlobalMap();
+                WinTheNpcZone();
 
+                var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c4");
+                Assert.True(zone.IsOwn);
+                Assert.Equal(1, zone.TakeCount);
+                var held = server.World.FindPlayer(zone.PlayerId).State["self"]["globalMap"]["openCells"]["c4"];
+                Assert.Equal(zone.PlayerId, (string)held["playerId"]);
+                Assert.NotNull(held["takeoverTime"]);
+
+                EngineHost.Click(GameObject.Find("c1"));
+                EngineHost.Click(Shown("GoHomeButton"));
+                StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_gold")));
 
                 // One zone of the player's own: the first row of the gold tributes table.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using LocalServer;
 using UnityEngine;
@@ -137,11 +138,28 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AFallenHeroIsRevivedForRealFromItsMenu()
+        public void AHeroFallenInBattleIsDeadOnTheBaseAndIsRevivedForRealFromItsMenu()
         {
-            // hero1 fell in a battle: it stays dead for an hour yet.
-            using (Start("hero1", state => state["self"]["heroes"]["hero1"]["deathEndTime"] = World.Now() + 3600000))
+            using (Start("hero1"))
             {
+                // The key c5 is explored, and its occupiers' base attacked with hero1's squad: the
+                // squad falls to the last, its hero too.
+                GlobalMapJobTests.TapBackToTheGlobalMap();
+                GlobalMapJobTests.TapCell(0, 1);
+                EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()).gameObject);
+                EngineHost.Click(GlobalMapJobTests.Shown("AttackButton"));
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("Squad4")));
+                BattleClientTests.TapGround(new Vector2(2, 12));
+                Time.timeScale = 100;
+                StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+                Assert.False(evtedor.battle.State.instance.result.victory);
+                EngineHost.Click(GameObject.Find("CloseButton"));
+
+                // Back home, the hero is dead.
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c1")));
+                EngineHost.Click(GlobalMapJobTests.Shown("GoHomeButton"));
+                StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
                 Assert.True(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
                 TapHeroMenu("SpeedUp");
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());

@@ -62,14 +62,20 @@ namespace evtedor.modules {
 			
 			string cellId = global::haxe.lang.Runtime.toString(field(battle, "cellId"));
 			global::evtedor.battle.ProcessResult result = this.runBattle(actions, duration);
+			this.applyLosses(time, result);
 			object cell = this.context.storage._get(path("self", "globalMap", "openCells", cellId));
 			bool player = field(cell, "playerMapId") != null || field(cell, "playerId") != null;
 			int level = toInt(field(cell, "level"));
 			object endResult = obj();
 			if (result.victory) {
-				// A mine won is the player's, in place of the reward at stake.
-				if (this.victoryType(cellId, battle) == global::evtedor.BattleVictoryType.Mine) {
+				// A mine won is the player's, in place of the reward at stake; a zone, city or key
+				// won is the player's as well.
+				global::evtedor.BattleVictoryType type = this.victoryType(cellId, battle);
+				if (type == global::evtedor.BattleVictoryType.Mine) {
 					this.context.modules.globalMap.captureMine(time, cellId, toInt(field(cell, "mineLevel")));
+				}
+				else if (type == global::evtedor.BattleVictoryType.Zone || type == global::evtedor.BattleVictoryType.City || type == global::evtedor.BattleVictoryType.Key) {
+					this.captureCell(time, cellId);
 				}
 				
 				object atStake = this.currentReward(battle);
@@ -99,6 +105,42 @@ namespace evtedor.modules {
 			this.removeCurrentBattleReward();
 			this.context.storage._delete(path("self", "currentBattle"));
 			return endResult;
+		}
+		
+		
+		/// <summary>
+		/// What the battle cost the player's squads (the result's losses, by squad id): the dead
+		/// units leave the squad, and a squad's fallen hero is dead (HeroesModule.markHeroDead).
+		/// </summary>
+		public virtual void applyLosses(double time, global::evtedor.battle.ProcessResult result) {
+			object squads = this.context.storage._get(path("self", "squads"));
+			global::haxe.root.Array ids = squads == null ? new global::haxe.root.Array<object>(new object[]{}) : global::haxe.root.Reflect.fields(squads);
+			for (int i = 0; i < ids.length; i++) {
+				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
+				global::evtedor.battle.SquadResult squad = (global::evtedor.battle.SquadResult) result.squads.@get(toInt(global::haxe.root.Std.parseInt(id)));
+				if (squad == null) {
+					continue;
+				}
+				
+				if (squad.losses.units > 0) {
+					this.context.storage._set(path("self", "squads", id, "units", "count"), toInt(this.context.storage._get(path("self", "squads", id, "units", "count"))) - squad.losses.units);
+				}
+				
+				if (squad.losses.hero != null) {
+					this.context.modules.heroes.markHeroDead(time, global::haxe.lang.Runtime.toString(field(field(squads, id), "heroId")));
+				}
+			}
+		}
+		
+		
+		/// <summary>
+		/// A cell won is the player's from now, as GlobalMapModule.test_test_test_KillThemAll marks
+		/// one: its playerId, takeoverTime and one more takenCount.
+		/// </summary>
+		public virtual void captureCell(double time, string cellId) {
+			this.context.storage._set(path("self", "globalMap", "openCells", cellId, "playerId"), this.context.storage._get(path("self", "userId")));
+			this.context.storage._set(path("self", "globalMap", "openCells", cellId, "takeoverTime"), time);
+			this.context.storage._set(path("self", "globalMap", "openCells", cellId, "takenCount"), toInt(this.context.storage._get(path("self", "globalMap", "openCells", cellId, "takenCount"))) + 1);
 		}
 		
 		
