@@ -84,7 +84,7 @@ namespace Evtedor.Tests
             return AttackTheEnemyFromTheMap();
         }
 
-        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false)
+        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false, string squad = "Squad1")
         {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
@@ -97,7 +97,7 @@ namespace Evtedor.Tests
 
             BattleActionClickResult tap = BattleActionClickResult.Unknown;
             battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
-            EngineHost.Click(GameObject.Find("Squad1"));
+            EngineHost.Click(GameObject.Find(squad));
             TapGround(new Vector2(2, 12));
             Assert.Equal(BattleActionClickResult.Success, tap);
             if (retreat)

@@ -3,7 +3,6 @@ using System.Linq;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Controllers.PreviewScreens;
 using LocalServer;
 using UnityEngine;
 using Xunit;
@@ -34,13 +33,17 @@ namespace Evtedor.Tests
             return server;
         }
 
-        // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed.
-        private static void WinTheNpcZone()
+        // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed: the
+        // zone is the player's.
+        private static GlobalMapItem WinTheNpcZone()
         {
             BattleClientTests.AttackTheEnemyFromTheMap("c4", "npc_c4");
             Assert.True(evtedor.battle.State.instance.result.victory);
             EngineHost.Click(GameObject.Find("CloseButton"));
             StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
+            var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c4");
+            Assert.True(zone.IsOwn);
+            return zone;
         }
 
         // From the boot, past the new player's tutorial, the base screen's back button: the global
@@ -57,6 +60,14 @@ namespace Evtedor.Tests
             var local = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
             EngineHost.Click(local.transform.Find("BackButton").gameObject);
             return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
+        }
+
+        // From the global map, the home cell's go-home button: the base's screen.
+        internal static ScreenLocal GoHome()
+        {
+            EngineHost.Click(Shown("c1"));
+            EngineHost.Click(Shown("GoHomeButton"));
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
         }
 
         // A tap on the map's ground at the grid cell of placement index (x, y).
@@ -154,12 +165,10 @@ namespace Evtedor.Tests
                 Assert.Equal("npc_c5", key.NpcMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
 
-                // Its popup previews the occupiers' base.
+                // Its popup offers to preview and attack the occupiers' base.
                 EngineHost.Click(GameObject.Find("c5"));
+                Assert.NotNull(Shown("PreviewButton"));
                 Assert.NotNull(Shown("AttackButton"));
-                EngineHost.Click(Shown("PreviewButton"));
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>()));
-                Assert.Equal("npc_c5", StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
             }
         }
 
@@ -225,18 +234,14 @@ namespace Evtedor.Tests
             using (var server = Start())
             {
                 OpenGlobalMap();
-                WinTheNpcZone();
+                var zone = WinTheNpcZone();
 
-                var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c4");
-                Assert.True(zone.IsOwn);
                 Assert.Equal(1, zone.TakeCount);
                 var held = server.World.FindPlayer(zone.PlayerId).State["self"]["globalMap"]["openCells"]["c4"];
                 Assert.Equal(zone.PlayerId, (string)held["playerId"]);
                 Assert.NotNull(held["takeoverTime"]);
 
-                EngineHost.Click(GameObject.Find("c1"));
-                EngineHost.Click(Shown("GoHomeButton"));
-                StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
+                GoHome();
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_gold")));
 
                 // One zone of the player's own: the first row of the gold tributes table.

@@ -147,19 +147,13 @@ namespace Evtedor.Tests
                 GlobalMapJobTests.TapBackToTheGlobalMap();
                 GlobalMapJobTests.TapCell(0, 1);
                 EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()).gameObject);
-                EngineHost.Click(GlobalMapJobTests.Shown("AttackButton"));
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("Squad4")));
-                BattleClientTests.TapGround(new Vector2(2, 12));
-                Time.timeScale = 100;
-                StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+                StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
+                BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad4");
                 Assert.False(evtedor.battle.State.instance.result.victory);
                 EngineHost.Click(GameObject.Find("CloseButton"));
 
                 // Back home, the hero is dead.
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c1")));
-                EngineHost.Click(GlobalMapJobTests.Shown("GoHomeButton"));
-                StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
+                GlobalMapJobTests.GoHome();
                 Assert.True(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
                 TapHeroMenu("SpeedUp");
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
