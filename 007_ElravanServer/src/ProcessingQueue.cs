@@ -24,7 +24,7 @@ namespace Elravan.Server
         private float _currentStartTime;
 
         /// <summary>
-        /// A batch or server command was answered; handlers read its changes, clan changes and
+        /// A batch, server command or ping was answered; handlers read its changes, clan changes and
         /// services before the task's own Complete handlers run.
         /// </summary>
         public event Action<IProcessingTask> BatchTaskComplete;
@@ -208,7 +208,7 @@ namespace Elravan.Server
                         SwitchRoomTaskComplete(task);
                     }
                 }
-                else if (!(task is PingTask) && BatchTaskComplete != null)
+                else if (BatchTaskComplete != null)
                 {
                     BatchTaskComplete(task);
                 }

@@ -27,6 +27,8 @@ namespace LocalServer
         public readonly List<JsonObject> PendingServices = new List<JsonObject>();
         /// <summary>The services the player's commands asked of the server ({type, data}), not answered yet.</summary>
         public readonly List<JsonObject> ServiceRequests = new List<JsonObject>();
+        /// <summary>What each command of the last batch run gave back (a battle's end: its reward), by item.</summary>
+        public readonly Dictionary<JsonObject, JsonNode> Results = new Dictionary<JsonObject, JsonNode>();
 
         public string LockedBy;
         public long LockedUntil;
@@ -66,11 +68,13 @@ namespace LocalServer
         public string Execute(JsonNode defs, IEnumerable<JsonObject> commands)
         {
             var context = Context(defs);
+            Results.Clear();
             foreach (var item in commands)
             {
                 try
                 {
                     var done = context.execute((int)item["id"], (double)item["time"], (string)item["name"], (haxe.root.Array)Haxe(item["params"]));
+                    Results[item] = Json(haxe.root.Reflect.field(done, "result"));
                     var changes = (haxe.root.Array)haxe.root.Reflect.field(done, "changes");
                     for (var i = 0; i < changes.length; i++)
                     {
@@ -124,15 +128,62 @@ namespace LocalServer
 
         /// <summary>
         /// The battle a battleEnd item ends ([actions, duration]), played again on the map the
-        /// player is on: its replay, as the client reads one, and whether the attack won.
+        /// player is on: its replay, as the client reads one, and what the map's owner is told of
+        /// it (in its battleResult's shape): whether the attack won, the attacker's level, its
+        /// squads with their losses, and a tomb where each of the owner's heroes that fell stood.
         /// </summary>
-        public string Replay(JsonNode defs, JsonObject battleEnd, out bool victory)
+        public string Replay(JsonNode defs, JsonObject battleEnd, out JsonObject told)
         {
             var context = Context(defs);
             var args = (haxe.root.Array)Haxe(battleEnd["params"]);
             var actions = (haxe.root.Array)args.__get(0);
             var duration = haxe.lang.Runtime.toInt(args.__get(1));
-            victory = context.modules.battle.runBattle(actions, duration).victory;
+            var result = context.modules.battle.runBattle(actions, duration);
+            var squads = new JsonArray();
+            foreach (var squad in Self["squads"].AsObject())
+            {
+                var losses = (result.squads.@get(int.Parse(squad.Key)) as evtedor.battle.SquadResult)?.losses;
+                if (losses == null)
+                {
+                    continue;
+                }
+                var report = new JsonObject
+                {
+                    ["squadId"] = int.Parse(squad.Key), ["squadDef"] = squad.Value["units"]?["defId"]?.DeepClone(),
+                    ["squadCount"] = squad.Value["units"]?["count"]?.DeepClone() ?? 0, ["squadDead"] = losses.units,
+                };
+                var hero = squad.Value["heroId"] == null ? null : Self["heroes"][(string)squad.Value["heroId"]];
+                if (hero != null)
+                {
+                    report["hero"] = new JsonObject
+                    {
+                        ["defId"] = hero["heroId"].DeepClone(), ["level"] = hero["level"].DeepClone(),
+                        ["fusionCounter"] = hero["fusionCounter"]?.DeepClone() ?? 0, ["fusionCritCounter"] = hero["fusionCritCounter"]?.DeepClone() ?? 0,
+                    };
+                    if (losses.hero != null)
+                    {
+                        report["hero"]["dead"] = new JsonObject { ["x"] = losses.hero.x / 8, ["y"] = losses.hero.y / 8 };
+                    }
+                }
+                squads.Add(report);
+            }
+            // The owner's fallen heroes (by their key in its heroes) stood on their places.
+            var owner = Room["owner"] ?? Room["self"];
+            var tombs = new JsonArray();
+            for (var i = 0; i < result.defenderHeroLosses.length; i++)
+            {
+                var hero = owner["heroes"][haxe.lang.Runtime.toString(result.defenderHeroLosses.__get(i))];
+                tombs.Add(new JsonObject
+                {
+                    ["coords"] = Room["map"]["items"][hero["mapItemId"].ToString()]["coords"].DeepClone(),
+                    ["rarity"] = defs["heroes"][(string)hero["heroId"]]["rarity"].DeepClone(),
+                });
+            }
+            told = new JsonObject
+            {
+                ["success"] = result.victory, ["aggressorLevel"] = context.modules.player.getLevel((int?)Profile?["exp"] ?? 0),
+                ["squads"] = squads, ["heroTombs"] = tombs,
+            };
             return evtedor.BattleConverter.convertBattleReplay(context, actions, duration);
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the players, the clans and the answers to each request path.
 // The defs and a new player's state come from data/defs.json and data/state.json, a new player's
-// inbox messages from data/inbox.json.
+// inbox messages from data/inbox.json, the own state of a player the data names from data/players.json.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -135,7 +135,9 @@ namespace LocalServer
                     case "/batch":
                         return Batch(player, JsonNode.Parse(Field(fields, "batch") ?? "[]").AsArray());
                     case "/ping":
-                        return new JsonObject { ["time"] = Now() };
+                        var pong = Answer(player);
+                        pong["time"] = Now();
+                        return pong;
                     case "/switch":
                         return Switch(player, Field(fields, "mapId"));
                     case "/command":
@@ -176,6 +178,12 @@ namespace LocalServer
         {
             var player = new Player { UserId = userId, MapId = mapId };
             player.State = ReadData("state.json") as JsonObject ?? new JsonObject();
+            // A player the data names (data/players.json) has its own over a new player's state.
+            var own = ReadData("players.json")[userId] as JsonObject;
+            if (own != null)
+            {
+                Merge(player.State, own);
+            }
             var self = player.Self;
             if (self != null)
             {
@@ -201,6 +209,26 @@ namespace LocalServer
             }
             _byUser[player.UserId] = player;
             return player;
+        }
+
+        // Each field of over in place of the state's: an object's fields each, a null's field gone.
+        private static void Merge(JsonObject state, JsonObject over)
+        {
+            foreach (var pair in over)
+            {
+                if (pair.Value == null)
+                {
+                    state.Remove(pair.Key);
+                }
+                else if (state[pair.Key] is JsonObject inner && pair.Value is JsonObject next)
+                {
+                    Merge(inner, next);
+                }
+                else
+                {
+                    state[pair.Key] = pair.Value.DeepClone();
+                }
+            }
         }
 
         /// <summary>
@@ -230,12 +258,12 @@ namespace LocalServer
             var defs = ReadData("defs.json");
             var attacked = _byUser.Values.FirstOrDefault(p => p.LockedBy == player.UserId);
             var battles = new Dictionary<JsonObject, string>();
-            var victories = new Dictionary<JsonObject, bool>();
+            var told = new Dictionary<JsonObject, JsonObject>();
             foreach (var item in items.Where(i => attacked != null && (string)i["name"] == "battleEnd"))
             {
-                bool victory;
-                battles[item] = player.Replay(defs, item, out victory);
-                victories[item] = victory;
+                JsonObject battle;
+                battles[item] = player.Replay(defs, item, out battle);
+                told[item] = battle;
             }
             var battleCellId = (string)player.Self?["currentBattle"]?["cellId"];
             var refusal = player.Execute(defs, items);
@@ -276,7 +304,7 @@ namespace LocalServer
                         defender.LockedBy = null;
                         if (battles.ContainsKey(item))
                         {
-                            Attacked(defender, player, battles[item], victories[item]);
+                            Attacked(defender, player, battles[item], told[item], player.Results[item]?["resources"]);
                         }
                     }
                 }
@@ -286,21 +314,25 @@ namespace LocalServer
 
         /// <summary>
         /// The defender's battleResult: the report of the attack (whose replay the server keeps
-        /// by the battle's id), which it can take revenge for.
+        /// by the battle's id), which it can take revenge for, the resources the attacker took
+        /// (the battle's end gave it) and the tombs of the defender's heroes that fell.
         /// </summary>
-        private void Attacked(Player defender, Player attacker, string replay, bool victory)
+        private void Attacked(Player defender, Player attacker, string replay, JsonObject told, JsonNode taken)
         {
             var battleId = NewId();
             _replays[battleId] = replay;
             var report = new JsonObject
             {
-                ["type"] = "player", ["time"] = Now(), ["success"] = victory, ["canRevenge"] = true,
+                ["type"] = "player", ["time"] = Now(), ["success"] = told["success"].DeepClone(), ["canRevenge"] = true,
                 ["battleId"] = battleId, ["aggressorId"] = attacker.UserId, ["aggressorName"] = attacker.Name,
-                ["aggressorMapId"] = attacker.MapId, ["aggressorLevel"] = 0,
+                ["aggressorMapId"] = attacker.MapId, ["aggressorLevel"] = told["aggressorLevel"].DeepClone(),
                 ["aggressorRating"] = attacker.Profile?["rating"]?.DeepClone() ?? 0,
-                ["targetMapId"] = defender.MapId, ["lostResources"] = new JsonObject(), ["squads"] = new JsonArray(),
+                ["targetMapId"] = defender.MapId, ["lostResources"] = taken?.DeepClone() ?? new JsonObject(), ["squads"] = told["squads"].DeepClone(),
             };
-            defender.PendingServices.Add(Service("battleResult", new JsonObject { ["battleReport"] = report }));
+            defender.PendingServices.Add(Service("battleResult", new JsonObject
+            {
+                ["battleReport"] = report, ["lostResources"] = report["lostResources"].DeepClone(), ["heroTombs"] = told["heroTombs"].DeepClone(),
+            }));
         }
 
         public JsonObject Answer(Player player)

@@ -140,23 +140,41 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                AttackTheEnemy();
+                // A player plays on its device past the tutorial.
+                PlayerPrefs.DeleteKey("userId");
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                var defender = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+                StartTests.RunUntil(() => defender.Commands.Find(c => (string)c["name"] == "setPlayerName"));
+
+                // Another player attacks it from its cell c2, whose enemy it changes to that player.
+                EngineHost.Reset();
+                PlayerPrefs.DeleteKey("userId");
+                GlobalMapJobTests.OpenGlobalMap();
+                EngineHost.Click(GameObject.Find("c2"));
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ChangeEnemyButton")));
+                StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c2")?.PlayerId == defender.UserId ? defender : null);
+                AttackTheEnemyFromTheMap("c2", defender.MapId);
                 EngineHost.Click(GameObject.Find("CloseButton"));
                 var attackerId = StartTests.DataCenter.Data.self.userId;
 
-                // The enemy starts the game on its device.
+                // The attacked player starts the game again and does nothing: the answer to the
+                // game's ping brings the battle's result, and the gold the attacker took goes.
                 EngineHost.Reset();
-                PlayerPrefs.SetString("userId", "enemy");
+                PlayerPrefs.SetString("userId", defender.UserId);
                 StartTests.BootToMainScreen();
-
-                // The first answer to its batches brings the battle's result.
-                var reports = StartTests.DataCenter.Data.self.battleReports;
+                var self = StartTests.DataCenter.Data.self;
+                var gold = self.player.resources["gold"];
+                Time.timeScale = 100;
+                var reports = self.battleReports;
                 Assert.NotNull(StartTests.RunUntil(() => reports.Count > 0 ? reports : null));
                 var report = Assert.Single(reports.Values);
                 Assert.Equal("player", report.type);
                 Assert.Equal(attackerId, report.aggressorId);
                 Assert.True(report.success);
                 Assert.True(report.canRevenge);
+                Assert.True(report.lostResources["gold"] > 0);
+                Assert.Equal(gold - report.lostResources["gold"], self.player.resources["gold"]);
 
                 // The reports list, opened from the main screen, shows the attack; its card's replay
                 // button loads the replay the server kept and plays the battle again.
@@ -164,7 +182,6 @@ namespace Evtedor.Tests
                 EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ReplayButton")));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenReplay>()));
-                Time.timeScale = 100;
                 Assert.True(StartTests.RunUntil(() => State.instance.result).victory);
 
                 // Back on the report, its revenge button previews the attacker's base, and the
@@ -178,7 +195,7 @@ namespace Evtedor.Tests
                 Assert.Equal(report.aggressorMapId, StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
                 Attack(preview);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenBattle>()));
-                Assert.Equal("enemy", server.World.FindPlayer(attackerId).LockedBy);
+                Assert.Equal(defender.UserId, server.World.FindPlayer(attackerId).LockedBy);
             }
         }
 

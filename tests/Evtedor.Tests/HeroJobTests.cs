@@ -11,7 +11,7 @@ namespace Evtedor.Tests
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
     /// hero selection, the hero info, its place on the base, a boost (and one the player can't pay), a fallen hero's
-    /// revival, and a hero tomb on the base. The player's base has a training ground (item 4,
+    /// revival, and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 4,
     /// its squad) and a mercenary center (item 5), in the state served to this player only.
     /// </summary>
     [Collection("Engine")]
@@ -156,22 +156,29 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AHeroTombTappedOnTheBaseIsCollectedForItsReal()
+        public void AHeroFallenDefendingTheBaseLeavesATombTappedThereForItsReal()
         {
-            // An attack on the base left a common hero's tomb (item 6).
-            using (Start(null, state => state["map"]["items"]["6"] = new JsonObject
+            EngineHost.Reset();
+            using (GameServer.Start())
             {
-                ["itemId"] = 6, ["defId"] = "heroTomb", ["level"] = 0, ["rarity"] = "common",
-                ["coords"] = new JsonObject { ["x"] = 20, ["y"] = 4 },
-                ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
-            }))
-            {
-                EngineHost.Click(GameObject.Find("heroTomb_6"));
+                // A new player attacks the enemy of its cell c2, whose hero stands on its base.
+                GlobalMapJobTests.OpenGlobalMap();
+                BattleClientTests.AttackTheEnemyFromTheMap();
+
+                // The enemy's game: the battle's result leaves the hero's tomb (item 6) on its base.
+                EngineHost.Reset();
+                PlayerPrefs.SetString("userId", "enemy");
+                StartTests.BootToMainScreen();
+                Time.timeScale = 100;
+                var tomb = StartTests.RunUntil(() => GameObject.Find("heroTomb_6"));
+                var self = StartTests.DataCenter.Data.self;
+                var real = self.player.resources["real"];
+                EngineHost.Click(tomb);
                 EngineHost.Step();
 
                 Assert.Null(GameObject.Find("heroTomb_6"));
                 Assert.False(StartTests.DataCenter.Data.map.items.ContainsKey(6));
-                Assert.Equal(25, StartTests.DataCenter.Data.self.player.resources["real"]);
+                Assert.Equal(real + 5, self.player.resources["real"]);
             }
         }
 
