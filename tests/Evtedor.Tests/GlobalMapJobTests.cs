@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
@@ -25,24 +24,26 @@ namespace Evtedor.Tests
             EngineHost.Reset();
         }
 
-        // Starts the game on the shipped state as a new player of the server; with the zone c4 the
-        // player's own (taken from the NPC), and the last spawn check long ago, when named.
-        private static GameServer Start(bool ownZone = false, bool spawnDue = false)
+        // Starts the game on the shipped state as a new player of the server.
+        private static GameServer Start()
         {
             EngineHost.Reset();
             var server = GameServer.Start();
-            var userId = (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"];
-            if (ownZone)
-            {
-                var globalMap = server.World.FindPlayer(userId).State["self"]["globalMap"];
-                globalMap["openCells"]["c4"] = new JsonObject { ["cellId"] = "c4", ["playerId"] = userId };
-            }
-            if (spawnDue)
-            {
-                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
-            }
-            PlayerPrefs.SetString("userId", userId);
+            PlayerPrefs.SetString("userId", (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
             return server;
+        }
+
+        // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed: the
+        // zone is the player's.
+        private static GlobalMapItem WinTheNpcZone()
+        {
+            BattleClientTests.AttackTheEnemyFromTheMap("c4", "npc_c4");
+            Assert.True(evtedor.battle.State.instance.result.victory);
+            EngineHost.Click(GameObject.Find("CloseButton"));
+            StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
+            var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c4");
+            Assert.True(zone.IsOwn);
+            return zone;
         }
 
         // From the boot, past the new player's tutorial, the base screen's back button: the global
@@ -61,14 +62,22 @@ namespace Evtedor.Tests
             return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
         }
 
+        // From the global map, the home cell's go-home button: the base's screen.
+        internal static ScreenLocal GoHome()
+        {
+            EngineHost.Click(Shown("c1"));
+            EngineHost.Click(Shown("GoHomeButton"));
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>());
+        }
+
         // A tap on the map's ground at the grid cell of placement index (x, y).
-        private static void TapCell(int x, int y)
+        internal static void TapCell(int x, int y)
         {
             EngineHost.Click(GameObject.Find(x + "_" + y));
             EngineHost.Step();
         }
 
-        private static GameObject Shown(string name)
+        internal static GameObject Shown(string name)
         {
             return StartTests.RunUntil(() => GameObject.Find(name));
         }
@@ -105,25 +114,36 @@ namespace Evtedor.Tests
                 TapCell(2, 1);
                 Assert.Null(Object.FindObjectOfType<CellPopup>());
 
-                // c3 (the mine above the home) opens from its popup.
+                // c3 (the mine above the home) opens from its popup, for its cost.
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
                 TapCell(1, 2);
                 EngineHost.Click(Shown("OpenButton"));
 
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c3")));
-                Assert.NotNull(StartTests.RunUntil(() => server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId).Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+                Assert.Equal(gold - 200, StartTests.DataCenter.Data.self.player.resources["gold"]);
+                var player = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId);
+                Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
+                Assert.Equal(gold - 200, (int)player.State["self"]["player"]["resources"]["gold"]);
             }
         }
 
         [Fact]
         public void AnNpcIsSpawnedOnThePlayersZoneOnceTheSpawnTimeHasCome()
         {
-            using (Start(true, true))
+            using (var server = Start())
             {
                 OpenGlobalMap();
+                WinTheNpcZone();
 
-                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.NpcMapId != null));
+                // The player comes back when the last spawn check is long ago.
+                var userId = StartTests.DataCenter.PlayerModel.PlayerId;
+                EngineHost.Reset();
+                server.World.FindPlayer(userId).State["self"]["globalMap"]["lastSpawnTime"] = 1;
+                StartTests.BootToMainScreen();
+                TapBackToTheGlobalMap();
+
+                var cell = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCells().FirstOrDefault(c => c.CellId == "c4" && c.PlayerId == null));
                 Assert.Equal("npc_c4", cell.NpcMapId);
-                Assert.Null(cell.PlayerId);
                 // The zone, the player's own before, shows the NPC's base.
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c4")?.GetComponent<NpcView>()));
             }
@@ -142,7 +162,13 @@ namespace Evtedor.Tests
 
                 var key = StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c5") as KeyMapItem);
                 Assert.Equal(KeyMapItem.OccupiedStateId, key.State.id);
+                Assert.Equal("npc_c5", key.NpcMapId);
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>()));
+
+                // Its popup offers to preview and attack the occupiers' base.
+                EngineHost.Click(GameObject.Find("c5"));
+                Assert.NotNull(Shown("PreviewButton"));
+                Assert.NotNull(Shown("AttackButton"));
             }
         }
 
@@ -203,13 +229,19 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheGoldBarsTooltipCountsTheTributeOfThePlayersZones()
+        public void AZoneWonIsThePlayersAndTheGoldBarsTooltipCountsItsTribute()
         {
-            using (Start(true))
+            using (var server = Start())
             {
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
+                OpenGlobalMap();
+                var zone = WinTheNpcZone();
 
+                Assert.Equal(1, zone.TakeCount);
+                var held = server.World.FindPlayer(zone.PlayerId).State["self"]["globalMap"]["openCells"]["c4"];
+                Assert.Equal(zone.PlayerId, (string)held["playerId"]);
+                Assert.NotNull(held["takeoverTime"]);
+
+                GoHome();
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_gold")));
 
                 // One zone of the player's own: the first row of the gold tributes table.

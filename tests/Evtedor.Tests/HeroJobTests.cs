@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using LocalServer;
 using UnityEngine;
@@ -11,7 +12,7 @@ namespace Evtedor.Tests
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
     /// hero selection, the hero info, its place on the base, a boost (and one the player can't pay), a fallen hero's
-    /// revival, and a hero tomb on the base. The player's base has a training ground (item 4,
+    /// revival, and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 4,
     /// its squad) and a mercenary center (item 5), in the state served to this player only.
     /// </summary>
     [Collection("Engine")]
@@ -141,11 +142,22 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AFallenHeroIsRevivedForRealFromItsMenu()
+        public void AHeroFallenInBattleIsDeadOnTheBaseAndIsRevivedForRealFromItsMenu()
         {
-            // hero1 fell in a battle: it stays dead for an hour yet.
-            using (Start("hero1", state => state["self"]["heroes"]["hero1"]["deathEndTime"] = World.Now() + 3600000))
+            using (Start("hero1"))
             {
+                // The key c5 is explored, and its occupiers' base attacked with hero1's squad: the
+                // squad falls to the last, its hero too.
+                GlobalMapJobTests.TapBackToTheGlobalMap();
+                GlobalMapJobTests.TapCell(0, 1);
+                EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
+                StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
+                BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad4");
+                Assert.False(evtedor.battle.State.instance.result.victory);
+                EngineHost.Click(GameObject.Find("CloseButton"));
+
+                // Back home, the hero is dead.
+                GlobalMapJobTests.GoHome();
                 Assert.True(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
                 TapHeroMenu("SpeedUp");
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
@@ -160,22 +172,29 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void AHeroTombTappedOnTheBaseIsCollectedForItsReal()
+        public void AHeroFallenDefendingTheBaseLeavesATombTappedThereForItsReal()
         {
-            // An attack on the base left a common hero's tomb (item 6).
-            using (Start(null, state => state["map"]["items"]["6"] = new JsonObject
+            EngineHost.Reset();
+            using (GameServer.Start())
             {
-                ["itemId"] = 6, ["defId"] = "heroTomb", ["level"] = 0, ["rarity"] = "common",
-                ["coords"] = new JsonObject { ["x"] = 20, ["y"] = 4 },
-                ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
-            }))
-            {
-                EngineHost.Click(GameObject.Find("heroTomb_6"));
+                // A new player attacks the enemy of its cell c2, whose hero stands on its base.
+                GlobalMapJobTests.OpenGlobalMap();
+                BattleClientTests.AttackTheEnemyFromTheMap();
+
+                // The enemy's game: the battle's result leaves the hero's tomb (item 6) on its base.
+                EngineHost.Reset();
+                PlayerPrefs.SetString("userId", "enemy");
+                StartTests.BootToMainScreen();
+                Time.timeScale = 100;
+                var tomb = StartTests.RunUntil(() => GameObject.Find("heroTomb_6"));
+                var self = StartTests.DataCenter.Data.self;
+                var real = self.player.resources["real"];
+                EngineHost.Click(tomb);
                 EngineHost.Step();
 
                 Assert.Null(GameObject.Find("heroTomb_6"));
                 Assert.False(StartTests.DataCenter.Data.map.items.ContainsKey(6));
-                Assert.Equal(25, StartTests.DataCenter.Data.self.player.resources["real"]);
+                Assert.Equal(real + 5, self.player.resources["real"]);
             }
         }
 
