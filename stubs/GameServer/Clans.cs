@@ -275,6 +275,7 @@ namespace LocalServer
                         return "NotEnoughResources";
                     var map = defs["clanMap"].DeepClone();
                     map["id"] = "clanMap" + clan["id"];
+                    map["clanId"] = (string)clan["id"];
                     Change(clan, new[] { "carrierLocation" }, 0);
                     Change(clan, new[] { "map" }, map);
                     // The clan's bank holds what the carrier's headquarters (its first item) holds.

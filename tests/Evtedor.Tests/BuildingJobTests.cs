@@ -60,6 +60,37 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void TheGoldStoragesUpgradeDialogClosesByItsButtonAndItsGemsButtonUpgradesAtOnce()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var storage = GameObject.Find("goldStorage_3");
+                var model = ((IMapItemView)storage.GetComponent<MapItemBase>()).Model;
+                EngineHost.Click(storage);
+                TapMenuButton("Upgrade");
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                EngineHost.Click(dialog.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<UpgradeDialog>());
+                Assert.Equal(0, model.Level);
+
+                // Opened again, its gems button upgrades the storage at once for its price.
+                TapMenuButton("Upgrade");
+                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                EngineHost.Click(dialog.transform.Find("_instantUpgradeButton").gameObject);
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                Assert.Equal("idle", model.State.stateId);
+                Assert.Equal(1, model.Level);
+                Assert.Equal(15, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
+            }
+        }
+
+        [Fact]
         public void TheGoldMineDraggedOnTheBaseMovesToTheFreePlaceWhereItIsLetGo()
         {
             EngineHost.Reset();

@@ -31,33 +31,32 @@ namespace Evtedor.Tests
             }
         }
 
-        // The chest's reveal, then the player's tap that closes it.
+        // The chest's reveal, then the player's tap on it that closes it.
         private static string TapOpenedChest()
         {
             var modal = StartTests.RunUntil(() => Object.FindObjectOfType<UiEffectModal>());
             Steps(60);
             string text = modal.transform.Find("_text").GetComponent<Text>().text;
-            modal.OnClick();
+            EngineHost.Click(modal.gameObject);
             Steps(2);
             return text;
         }
 
         [Fact]
-        public void An_owned_chest_opened_as_the_client_runs_it_leaves_the_inventory_and_its_rewards_reach_the_player()
+        public void An_owned_chest_opened_from_the_hero_list_leaves_the_inventory_and_its_rewards_reach_the_player()
         {
-            EngineHost.Reset();
-            using (GameServer.Start())
+            // The hero list of the training ground's squad shows the player's chests.
+            using (HeroJobTests.Start(null))
             {
-                var screen = StartTests.BootToMainScreen();
-                var logic = Field<ISharedLogic>(screen, "_logic");
-
-                // As the tutorial's open-chest action and the reward dialogs run it.
-                var task = new OpenChestTask(logic, Object.FindObjectOfType<GuiManager>(), Field<DataCenter>(screen, "_dataCenter"));
-                task.InitOpenChest("woodenChest");
-                task.Start();
+                var logic = StartTests.Logic;
+                HeroJobTests.TapHeroMenu("ChangeHero");
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("woodenChest")));
 
                 Assert.Equal("chest_rewards", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
+                // The list opens again, without the chest.
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenHeroSelect>()));
+                Assert.Null(GameObject.Find("woodenChest"));
                 Assert.False(logic.Data.self.chests.ContainsKey("woodenChest"));
                 Assert.Equal(1, logic.Data.self.heroBoostConsumables["xpBook"]);
                 Assert.Equal(1, logic.Data.self.heroBoostConsumables["bigXpBook"]);

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
+using Evtedor.Chat;
+using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
@@ -17,7 +19,7 @@ namespace Evtedor.Tests
     /// <summary>
     /// The clan jobs from the started game, by taps: the player's open clan, made from the clans
     /// button, a clan found in the clans list, the roles of its members, the clan war's map, the
-    /// carrier's bank.
+    /// carrier reached from the global map, its bank, the chat of the clan.
     /// </summary>
     [Collection("Engine")]
     public class ClanJobTests
@@ -221,11 +223,38 @@ namespace Evtedor.Tests
             }
         }
 
-        // The player's open clan, with another player made its officer, and an enemy clan: each
-        // clan's carrier is paid with its members' gold and both look for an enemy. The war button
-        // then shows.
-        private static ScreenMain ClansAtWar(GameServer server)
+        [Fact]
+        public void AMembersPostInTheClanTabOfTheChatReachesTheClansChannel()
         {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                MakeOpenClan("Wolves");
+                // The chat connects again with the player's new clan.
+                StartTests.RunUntil(() => StartTests.DataCenter.Chat.IsAuthorized ? null : StartTests.DataCenter);
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.Chat.IsAuthorized ? StartTests.DataCenter : null));
+
+                // No screen of the first commit opens the chat; it opens as GuiMap names it.
+                var chat = Object.FindObjectOfType<GuiManager>().Show<ChatWindow>(Elravan.Gui.DisplayMode.Modal);
+                chat.Init();
+                Tap(chat, "_tabs/Clan");
+                chat.transform.Find("_inputBlock/_sendMessageText").GetComponent<InputField>().text = "Hello";
+                Tap(chat, "_inputBlock/_sendButton");
+
+                Assert.NotNull(StartTests.RunUntil(() => chat.GetComponentInChildren<ChatWindowMessage>()));
+                Assert.Equal(ChatChannel.clan, StartTests.DataCenter.Chat.CurrentChannel);
+            }
+        }
+
+        // The player's open clan, with another player made its officer, and an enemy clan that
+        // looks for an enemy: each clan's carrier is paid with its members' gold. The player goes
+        // to its carrier from the carrier's cell of the global map and looks for an enemy from the
+        // carrier's screen, whose war panel then shows.
+        private static ScreenCarrierMain ClansAtWar(GameServer server)
+        {
+            StartTests.EndTutorial();
             MakeOpenClan("Wolves");
             JsonNode officer;
             var officerId = JoinOther(server, out officer);
@@ -236,16 +265,22 @@ namespace Evtedor.Tests
             {
                 Run(server, member, "donateResources", "[{\"gold\":500},false,false]");
                 Run(server, member, "createCarrier", "[]");
-                Run(server, member, "startClanMatchmaking", "[]");
             }
+            Run(server, enemy, "startClanMatchmaking", "[]");
             SaveClanSettings();
-            var screen = Object.FindObjectOfType<ScreenMain>();
-            Assert.NotNull(StartTests.RunUntil(() => screen.transform.Find("_clanWar").gameObject.activeInHierarchy ? screen : null));
-            return screen;
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.map));
+
+            GlobalMapJobTests.TapBackToTheGlobalMap();
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c6")));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("GoToCarrierButton")));
+            var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+            Tap(carrier, "_matchmakingPanel/_startButton");
+            Assert.NotNull(StartTests.RunUntil(() => carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)")));
+            return carrier;
         }
 
-        // The war's map from the war button, once both fleets are on it.
-        private static GameObject WarMap(ScreenMain screen)
+        // The war's map from the carrier's war button, once both fleets are on it.
+        private static GameObject WarMap(ScreenCarrierMain screen)
         {
             Tap(screen, "_clanWar");
             return StartTests.RunUntil(() =>
@@ -263,23 +298,23 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TwoClansMatchedForWarShowTheWarButtonItsMapWithBothFleetsAndTheWarOnTheCarrier()
+        public void TwoClansMatchedForWarFromTheCarrierShowTheWarButtonItsMapWithBothFleetsAndTheWarOnTheCarrier()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var screen = ClansAtWar(server);
+                var carrier = ClansAtWar(server);
                 Assert.Equal(server.World.Clans.Get(StartTests.Logic.Clan.id)["war"]["enemyClanId"].ToString(), StartTests.Logic.Clan.war.enemyClanId);
+                Assert.Equal("Wolves", carrier.transform.Find("_clanNameLabel").GetComponent<Text>().text);
 
                 // The war's map: each clan's carrier and a ship for each of its members.
-                var map = WarMap(screen);
+                var map = WarMap(carrier);
                 Assert.NotNull(map);
                 Assert.Equal(2, map.GetComponentsInChildren<ClanHeavyShip>().Length);
 
                 // Back on the clan's carrier, its screen has the war's panel.
-                var carrier = Carrier();
-                Assert.Equal("Wolves", carrier.transform.Find("_clanNameLabel").GetComponent<Text>().text);
+                carrier = Carrier();
                 Assert.NotNull(StartTests.RunUntil(() => carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)")));
             }
         }
@@ -291,8 +326,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                Assert.NotNull(WarMap(ClansAtWar(server)));
-                var carrier = Carrier();
+                var carrier = ClansAtWar(server);
 
                 Tap(carrier, "_addToBankButton");
                 var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());

@@ -54,6 +54,11 @@ namespace Evtedor.Tests
                 Assert.Equal("payment_not_paid", Alert());
                 Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.Null(StartTests.Logic.Data.self.maxIapPurchased);
+
+                // The market's close button closes it.
+                EngineHost.Click(market.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<ScreenMarket>());
             }
         }
 
@@ -92,6 +97,10 @@ namespace Evtedor.Tests
                 Assert.Equal("payment_not_paid", Alert());
                 Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.False(StartTests.Logic.Data.self.chests.ContainsKey("goldChest"));
+
+                EngineHost.Click(dialog.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<OfferDialog>());
             }
         }
 
@@ -131,6 +140,7 @@ namespace Evtedor.Tests
             using (GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
 
                 // No screen of the first commit opens the window; it opens as GuiMap names it.
                 var window = Object.FindObjectOfType<GuiManager>().Show<VideoOfferWindow>(Elravan.Gui.DisplayMode.Modal, true);
@@ -141,6 +151,12 @@ namespace Evtedor.Tests
                 Assert.False(window.transform.Find("_watchBlock").gameObject.activeSelf);
                 Assert.Null(StartTests.Logic.Data.self.videoOfferRewards);
                 Assert.Equal(1500, StartTests.Logic.Data.self.player.resources["gold"]);
+
+                // A tap on the backdrop behind the window closes it.
+                EngineHost.Click(Object.FindObjectOfType<Modal>().gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<VideoOfferWindow>());
+                Assert.Null(Object.FindObjectOfType<Modal>());
             }
         }
     }

@@ -35,7 +35,7 @@ namespace Evtedor.Tests
 
         // Starts the game with the ground's squad led by the hero named (or none); change changes
         // the player's served state first.
-        private static GameServer Start(string squadHero, System.Action<JsonNode> change = null)
+        internal static GameServer Start(string squadHero, System.Action<JsonNode> change = null)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
@@ -57,7 +57,7 @@ namespace Evtedor.Tests
         }
 
         // Taps the hero at the training ground, then the button its menu shows.
-        private static void TapHeroMenu(string button)
+        internal static void TapHeroMenu(string button)
         {
             EngineHost.Click(GameObject.Find("TrainingGroundHeroContainer(Clone)"));
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find(button)).transform.Find("_button").gameObject);

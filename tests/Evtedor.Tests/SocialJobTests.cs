@@ -50,7 +50,7 @@ namespace Evtedor.Tests
                 var quest = screen.TaskList.GetComponentInChildren<DailyQuestElement>();
                 Assert.NotNull(StartTests.RunUntil(() => quest.State == DailyQuestElement.ElementState.HasReward ? quest : null));
 
-                var take = quest.transform.Find("_takeReward").gameObject;
+                var take = quest.transform.Find("_takeRewardContainer/_takeReward").gameObject;
                 EngineHost.Click(take);
 
                 Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
@@ -59,9 +59,8 @@ namespace Evtedor.Tests
                 // The reward flies up in gold's colours.
                 Assert.Contains("\"+200\"", EngineHost.DescribeScreen());
 
-                // Taken once; a tap on the finished quest then takes it off the list.
-                EngineHost.Click(take);
-                Assert.Equal(1700, StartTests.Logic.Data.self.player.resources["gold"]);
+                // Taken once, the take button hides; a tap on the finished quest then takes it off the list.
+                Assert.False(take.activeInHierarchy);
                 EngineHost.Click(quest.gameObject);
                 Assert.False(StartTests.Logic.Data.self.dailyQuests.ContainsKey("buildQuest"));
                 EngineHost.Step();
@@ -79,6 +78,12 @@ namespace Evtedor.Tests
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
                 Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+
+                // The main screen's gift opens the inbox at its message too; its close button closes it.
+                EngineHost.Click(Object.FindObjectOfType<ScreenMain>().transform.Find("_inboxGift").gameObject);
+                EngineHost.Click(Object.FindObjectOfType<InboxWindow>().transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<InboxWindow>());
 
                 EngineHost.Click(inboxButton.gameObject);
                 var window = Object.FindObjectOfType<InboxWindow>();
