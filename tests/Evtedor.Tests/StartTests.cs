@@ -117,6 +117,22 @@ namespace Evtedor.Tests
             // The failed task's code is in the dialog's text.
             Assert.Contains("-AUTH\"", EngineHost.DescribeScreen());
             Assert.Null(Object.FindObjectOfType<ScreenMain>());
+
+            // Its button, once the server is up, starts the game again (the host loads the start
+            // scene again, as the example does).
+            EngineHost.StartScene = () => EngineHost.LoadScene("Start");
+            try
+            {
+                using (GameServer.Start())
+                {
+                    EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
+                    Assert.NotNull(RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+                }
+            }
+            finally
+            {
+                EngineHost.StartScene = null;
+            }
         }
     }
 }
