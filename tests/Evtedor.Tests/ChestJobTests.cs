@@ -1,5 +1,4 @@
 using System.Reflection;
-using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
