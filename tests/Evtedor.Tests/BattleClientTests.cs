@@ -84,7 +84,7 @@ namespace Evtedor.Tests
             return AttackTheEnemyFromTheMap();
         }
 
-        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false)
+        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false, string squad = "Squad1")
         {
             BattleVisualizer battle = null;
             GameStateManager.SwitchComplete += visualizer => battle = visualizer;
@@ -97,7 +97,7 @@ namespace Evtedor.Tests
 
             BattleActionClickResult tap = BattleActionClickResult.Unknown;
             battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
-            EngineHost.Click(GameObject.Find("Squad1"));
+            EngineHost.Click(GameObject.Find(squad));
             TapGround(new Vector2(2, 12));
             Assert.Equal(BattleActionClickResult.Success, tap);
             if (retreat)
@@ -126,15 +126,23 @@ namespace Evtedor.Tests
 
                 Assert.NotNull(dialog);
                 Assert.True(State.instance.result.victory);
+                // The tanks lost in it are gone from the squad, on the server too.
+                var lost = ((SquadResult)State.instance.result.squads.get(1)).losses.units;
+                Assert.True(lost > 0);
+                Assert.Equal(10 - lost, StartTests.DataCenter.SquadsModel.Squads[1].count);
+                var self = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId).State["self"];
+                Assert.Equal(10 - lost, (int)self["squads"]["1"]["units"]["count"]);
                 // The battle's end reached the server, which freed the enemy's map and told the enemy.
                 var enemy = server.World.FindPlayer("enemy");
                 Assert.Null(enemy.LockedBy);
                 Assert.Contains(enemy.PendingServices, service => (string)service["type"] == "battleResult");
 
-                // Closing the dialog goes back to the global map, with the cell's item on it.
+                // Closing the dialog goes back to the global map, where the zone won is the
+                // player's: the enemy's item is gone from it.
                 EngineHost.Click(GameObject.Find("CloseButton"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
-                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("c2")));
+                Assert.True(StartTests.DataCenter.GlobalMapModel.GetOpenCell("c2").IsOwn);
+                Assert.Null(GameObject.Find("c2"));
             }
         }
 
