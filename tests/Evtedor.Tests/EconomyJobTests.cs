@@ -76,7 +76,9 @@ namespace Evtedor.Tests
                 Assert.True(StartTests.Logic.Queries.IsBuffOfTypeActive("shield", StartTests.Logic.TimeProvider.GetTime()));
                 Assert.Equal(10, StartTests.Logic.Data.self.player.resources["real"]);
 
-                // The main screen under the market counts the shield down.
+                // Back on the main screen once the market closes, the shield counts down.
+                EngineHost.Click(market.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
                 var status = Object.FindObjectOfType<ScreenMain>().transform.Find("_shieldStatusText").GetComponent<Text>();
                 var shown = status.text;
                 Assert.NotNull(StartTests.RunUntil(() => status.text != shown ? status : null));
