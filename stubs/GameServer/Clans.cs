@@ -187,7 +187,7 @@ namespace LocalServer
             }
             if (clan == null)
                 return "NotAMember";
-            var defs = _world.ReadData("defs.json");
+            var defs = _world.Defs();
             switch (name)
             {
                 case "donateResources":

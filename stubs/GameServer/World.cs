@@ -127,7 +127,7 @@ namespace LocalServer
                         // the ones not sent yet (a battle's result) come with its first answer, which uses them.
                         return new JsonObject
                         {
-                            ["defs"] = ReadData("defs.json"),
+                            ["defs"] = Defs(),
                             ["state"] = player.State.DeepClone(),
                             ["services"] = player.SentServices.DeepClone(),
                             ["time"] = Now(),
@@ -153,6 +153,23 @@ namespace LocalServer
         {
             string value;
             return fields.TryGetValue(name, out value) ? value : null;
+        }
+
+        /// <summary>
+        /// The game's definitions, where a global offer that has ended runs again for its length
+        /// (the server repeats its offers; the client's timer shows at most about 24 days).
+        /// </summary>
+        public JsonNode Defs()
+        {
+            var defs = ReadData("defs.json");
+            foreach (var offer in defs["offerSettings"]?["global"]?.AsArray() ?? new JsonArray())
+            {
+                long start = (long)offer["startTime"], length = (long)offer["endTime"] - start;
+                var runs = Math.Max(0, (Now() - start) / length);
+                offer["startTime"] = start + runs * length;
+                offer["endTime"] = start + (runs + 1) * length;
+            }
+            return defs;
         }
 
         public JsonNode ReadData(string name)
@@ -257,7 +274,7 @@ namespace LocalServer
             }
             // A battle on another player's map is played again (before the batch moves the
             // attacker's state on) for its replay and outcome.
-            var defs = ReadData("defs.json");
+            var defs = Defs();
             var attacked = _byUser.Values.FirstOrDefault(p => p.LockedBy == player.UserId);
             var battles = new Dictionary<JsonObject, string>();
             var told = new Dictionary<JsonObject, JsonObject>();
@@ -497,12 +514,12 @@ namespace LocalServer
                 var exp = (int?)opponent.Profile["exp"] ?? 0;
                 answer["playerId"] = opponent.UserId;
                 answer["playerMapId"] = opponent.MapId;
-                answer["level"] = ReadData("defs.json")["playerLevelsTable"].AsArray().Count(l => exp >= (int)l["exp"]);
+                answer["level"] = Defs()["playerLevelsTable"].AsArray().Count(l => exp >= (int)l["exp"]);
                 answer["rating"] = (int?)opponent.Profile["rating"] ?? 0;
                 return answer;
             }
             var current = (string)player.Self["globalMap"]["openCells"][(string)request["sectorId"]]?["npcMapId"];
-            var npc = ReadData("defs.json")["npcBases"].AsObject().FirstOrDefault(b => b.Key != current);
+            var npc = Defs()["npcBases"].AsObject().FirstOrDefault(b => b.Key != current);
             answer["npcMapId"] = npc.Key;
             answer["level"] = npc.Value["level"].DeepClone();
             answer["name"] = npc.Value["name"].DeepClone();
