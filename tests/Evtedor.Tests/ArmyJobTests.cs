@@ -30,14 +30,20 @@ namespace Evtedor.Tests
             get { return StartTests.DataCenter; }
         }
 
-        // From the boot: the training ground bought in the Support market (it goes in its slot),
-        // its ten seconds of building sped up for free, and its menu's BuyUnits tapped.
-        private static TrainingDialog OpenTrainingOnANewGround()
+        // From the boot, past the tutorial: the training ground bought in the Support market (it
+        // goes in its slot as item 5) and its ten seconds of building sped up for free.
+        internal static void BuildATrainingGround()
         {
             StartTests.BootToMainScreen();
             StartTests.EndTutorial();
             BuildingJobTests.TapMarketCard("SupportMarketButton", "trainingGround");
             BuildingJobTests.TapMenuButton("SpeedUp");
+        }
+
+        // A new training ground, and its menu's BuyUnits tapped.
+        private static TrainingDialog OpenTrainingOnANewGround()
+        {
+            BuildATrainingGround();
             BuildingJobTests.TapMenuButton("BuyUnits");
             return StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
         }
@@ -83,10 +89,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
-                BuildingJobTests.TapMarketCard("SupportMarketButton", "trainingGround");
-                BuildingJobTests.TapMenuButton("SpeedUp");
+                BuildATrainingGround();
 
                 // The selected ground's squad has room: the units menu offers to strengthen it.
                 var strengthen = GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject;

@@ -27,7 +27,7 @@ namespace Evtedor.Tests
             return Object.FindObjectOfType<ScreenMarket>();
         }
 
-        private static GameObject Tile(ScreenMarket market, string name)
+        internal static GameObject Tile(ScreenMarket market, string name)
         {
             return market.GetComponentsInChildren<PremiumElement>().First(tile => tile.name == name).gameObject;
         }
@@ -115,9 +115,8 @@ namespace Evtedor.Tests
         public void A_finished_buildings_achievement_shows_its_reward_ready_and_its_gems_are_claimed_once()
         {
             Player player;
-            // The player's training ground is under construction and its time is up.
-            using (SocialJobTests.Start("{}", "{\"4\":{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},"
-                + "\"state\":{\"stateId\":\"building\",\"startTime\":0,\"endTime\":1}}}", out player))
+            // The player's training ground is built.
+            using (SocialJobTests.Start(true, out player))
             {
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.achievements.ContainsKey("builder") ? StartTests.Logic.Data.self.achievements["builder"] : null));
                 Assert.Equal(1, StartTests.Logic.Data.self.achievements["builder"].count);

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Text.Json.Nodes;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using LocalServer;
@@ -12,8 +10,8 @@ namespace Evtedor.Tests
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
     /// hero selection, the hero info, its place on the base, a boost (and one the player can't pay), a fallen hero's
-    /// revival, and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 4,
-    /// its squad) and a mercenary center (item 5), in the state served to this player only.
+    /// revival, and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 5,
+    /// its squad) and a mercenary center (item 6), both played to.
     /// </summary>
     [Collection("Engine")]
     public class HeroJobTests : System.IDisposable
@@ -24,36 +22,26 @@ namespace Evtedor.Tests
             EngineHost.Reset();
         }
 
-        private static JsonObject Item(int id, string defId, int x, int y)
-        {
-            return new JsonObject
-            {
-                ["itemId"] = id, ["defId"] = defId, ["level"] = 0,
-                ["coords"] = new JsonObject { ["x"] = x, ["y"] = y },
-                ["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 }
-            };
-        }
-
-        // Starts the game with the ground's squad led by the hero named (or none); change changes
-        // the player's served state first.
-        internal static GameServer Start(string squadHero, System.Action<JsonNode> change = null)
+        // Starts a new player's game played to a training ground (item 5) and a mercenary center
+        // (item 6), both bought in the market and finished by the speed-up, the ground's squad led
+        // by the hero named (chosen from the hero's menu), or by none.
+        internal static GameServer Start(string squadHero)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
-            var player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-            var map = player.State["map"];
-            map["items"]["4"] = Item(4, "trainingGround", 16, 16);
-            map["items"]["4"]["slotId"] = "slot1";
-            map["items"]["5"] = Item(5, "mercenaryCenter", 4, 16);
-            map["lastItemId"] = 5;
-            player.State["self"]["squads"]["4"] = new JsonObject { ["heroId"] = squadHero, ["units"] = new JsonObject { ["defId"] = "tank", ["count"] = 5 } };
-            if (change != null)
+            ArmyJobTests.BuildATrainingGround();
+            BuildingJobTests.TapMarketCard("SupportMarketButton", "mercenaryCenter");
+            BuildingJobTests.TapMenuButton("Accept");
+            BuildingJobTests.TapMenuButton("SpeedUp");
+            if (squadHero != null)
             {
-                change(player.State);
+                TapHeroMenu("ChangeHero");
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find(squadHero)));
+                EngineHost.Step();
+                // Back on the base the hero's menu shows again: a tap on the hero closes it.
+                EngineHost.Click(GameObject.Find("TrainingGroundHeroContainer(Clone)"));
+                EngineHost.Step();
             }
-            PlayerPrefs.SetString("userId", player.UserId);
-            StartTests.BootToMainScreen();
-            StartTests.EndTutorial();
             return server;
         }
 
@@ -65,7 +53,8 @@ namespace Evtedor.Tests
             EngineHost.Step();
         }
 
-        // The boost dialog from the hero's menu, hero2 offered for hero1, and the confirmation.
+        // The boost dialog from the hero's menu, hero2 offered for hero1, the confirmation, and the
+        // ok of the dialog for the gold short of the boost's 1000 (the player has 800 left).
         private static void BoostWithHero2()
         {
             TapHeroMenu("BoostHero");
@@ -73,6 +62,9 @@ namespace Evtedor.Tests
             EngineHost.Click(Object.FindObjectOfType<BoostHeroDialog>().transform.Find("_boostButton").gameObject);
             var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
             EngineHost.Click(confirm.transform.Find("_yesButton").gameObject);
+            EngineHost.Step();
+            var shortage = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+            EngineHost.Click(shortage.transform.Find("_okButton").gameObject);
             EngineHost.Step();
         }
 
@@ -85,7 +77,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("hero2")));
                 EngineHost.Step();
 
-                Assert.Equal("hero2", StartTests.DataCenter.SquadsModel.Squads[4].heroId);
+                Assert.Equal("hero2", StartTests.DataCenter.SquadsModel.Squads[5].heroId);
                 Assert.Null(Object.FindObjectOfType<ScreenHeroSelect>());
             }
         }
@@ -119,12 +111,12 @@ namespace Evtedor.Tests
 
                 // The hero left the squad for its place on the base.
                 Assert.Equal(1, StartTests.DataCenter.MapModel.GetMapItemsCount("heroPlace"));
-                Assert.Null(StartTests.DataCenter.SquadsModel.Squads[4].heroId);
+                Assert.Null(StartTests.DataCenter.SquadsModel.Squads[5].heroId);
             }
         }
 
         [Fact]
-        public void AHeroBoostedWithAnotherHeroRisesALevelForItsGold()
+        public void AHeroBoostedWithAnotherHeroRisesALevelForItsGoldAndTheRealForTheGoldShort()
         {
             using (Start("hero1"))
             {
@@ -133,7 +125,8 @@ namespace Evtedor.Tests
                 var self = StartTests.DataCenter.Data.self;
                 Assert.Equal(1, self.heroes["hero1"].level);
                 Assert.False(self.heroes.ContainsKey("hero2"));
-                Assert.Equal(500, self.player.resources["gold"]);
+                Assert.Equal(0, self.player.resources["gold"]);
+                Assert.Equal(18, self.player.resources["real"]);
                 // The dialog's card shows the risen stats (from 500 health and 50 attack).
                 var screen = EngineHost.DescribeScreen();
                 Assert.Contains("_healthText \"550\"", screen);
@@ -146,13 +139,13 @@ namespace Evtedor.Tests
         {
             using (Start("hero1"))
             {
-                // The key c5 is explored, and its occupiers' base attacked with hero1's squad: the
-                // squad falls to the last, its hero too.
+                // The key c5 is explored, and its occupiers' base attacked with hero1's squad, no
+                // tanks trained (the ten a ground trains would win): the hero falls.
                 GlobalMapJobTests.TapBackToTheGlobalMap();
                 GlobalMapJobTests.TapCell(0, 1);
                 EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
                 StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
-                BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad4");
+                BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad5");
                 Assert.False(evtedor.battle.State.instance.result.victory);
                 EngineHost.Click(GameObject.Find("CloseButton"));
 
@@ -201,19 +194,27 @@ namespace Evtedor.Tests
         [Fact]
         public void ABoostThePlayerCantPayIsNotDoneAndThePremiumMarketOpens()
         {
-            // A player with 100 gold and no real.
-            using (Start("hero1", state => state["self"]["player"]["resources"] = new JsonObject { ["gold"] = 100, ["oil"] = 500, ["real"] = 0 }))
+            using (Start("hero1"))
             {
-                BoostWithHero2();
-                // The gold short would cost real the player hasn't.
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
-                EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
+                // The player's 20 real spent on two shields in the premium market.
+                EngineHost.Click(Object.FindObjectOfType<ScreenMain>().transform.Find("_addRealsButton").gameObject);
+                for (var i = 0; i < 2; i++)
+                {
+                    EngineHost.Click(EconomyJobTests.Tile(Object.FindObjectOfType<ScreenMarket>(), "shield_1"));
+                    EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()).transform.Find("_okButton").gameObject);
+                    EngineHost.Step();
+                }
+                EngineHost.Click(Object.FindObjectOfType<ScreenMarket>().transform.Find("_closeButton").gameObject);
                 EngineHost.Step();
+
+                // The gold short would cost real the player hasn't.
+                BoostWithHero2();
 
                 var self = StartTests.DataCenter.Data.self;
                 Assert.Equal(0, self.heroes["hero1"].level);
                 Assert.True(self.heroes.ContainsKey("hero2"));
-                Assert.Equal(100, self.player.resources["gold"]);
+                Assert.Equal(800, self.player.resources["gold"]);
+                Assert.Equal(0, self.player.resources["real"]);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>()));
             }
         }

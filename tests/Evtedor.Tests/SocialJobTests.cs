@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
@@ -20,19 +18,21 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class SocialJobTests
     {
-        // The server holds the player with what the job needs added to its served "self" and map
-        // items; the game starts as that player.
-        internal static GameServer Start(string self, string items, out Player player)
+        // A new player's game, played to a finished training ground (ArmyJobTests) where asked;
+        // player is the server's.
+        internal static GameServer Start(bool trainingGround, out Player player)
         {
             EngineHost.Reset();
             var server = GameServer.Start();
-            player = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-            foreach (var field in JsonNode.Parse(self).AsObject())
-                player.State["self"][field.Key] = field.Value.DeepClone();
-            foreach (var field in JsonNode.Parse(items).AsObject())
-                player.State["map"]["items"][field.Key] = field.Value.DeepClone();
-            PlayerPrefs.SetString("userId", player.UserId);
-            StartTests.BootToMainScreen();
+            if (trainingGround)
+            {
+                ArmyJobTests.BuildATrainingGround();
+            }
+            else
+            {
+                StartTests.BootToMainScreen();
+            }
+            player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
             return server;
         }
 
@@ -40,9 +40,7 @@ namespace Evtedor.Tests
         public void TheBuildQuestIsDoneWhenTheTrainingGroundIsBuiltAndItsRewardIsTakenFromTheTaskList()
         {
             Player player;
-            // The player's training ground is under construction and its time is up.
-            using (Start("{}", "{\"4\":{\"itemId\":4,\"defId\":\"trainingGround\",\"level\":0,\"slotId\":\"slot1\",\"coords\":{\"x\":0,\"y\":0},"
-                + "\"state\":{\"stateId\":\"building\",\"startTime\":0,\"endTime\":1}}}", out player))
+            using (Start(true, out player))
             {
                 var screen = Object.FindObjectOfType<ScreenMain>();
                 EngineHost.Step();
@@ -54,7 +52,7 @@ namespace Evtedor.Tests
                 EngineHost.Click(take);
 
                 Assert.Equal(DailyQuestElement.ElementState.Finished, quest.State);
-                Assert.Equal(1700, StartTests.Logic.Data.self.player.resources["gold"]);
+                Assert.Equal(1500, StartTests.Logic.Data.self.player.resources["gold"]);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "collectDailyQuestReward")));
                 // The reward flies up in gold's colours.
                 Assert.Contains("\"+200\"", EngineHost.DescribeScreen());
@@ -73,7 +71,7 @@ namespace Evtedor.Tests
         {
             Player player;
             // The server sends a new player its welcome message, whose texts are on the CDN.
-            using (Start("{}", "{}", out player))
+            using (Start(false, out player))
             {
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
