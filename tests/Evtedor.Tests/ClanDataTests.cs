@@ -9,16 +9,14 @@ namespace Evtedor.Tests
     /// </summary>
     public class ClanDataTests
     {
-        private const string ClanInfo = "{\"id\":\"c1\",\"name\":\"Reef\",\"exp\":120,\"rating\":900,\"warsWon\":2,\"warsTotal\":3," +
-            "\"members\":{\"u1\":{\"userId\":\"u1\",\"role\":\"leader\"}}," +
-            "\"war\":{\"enemyClanId\":\"c2\",\"stage\":\"scout\",\"stageEndTime\":5000,\"uniqueId\":\"w1\"," +
+        private const string War = "\"war\":{\"enemyClanId\":\"c2\",\"stage\":\"scout\",\"stageEndTime\":5000,\"uniqueId\":\"w1\"," +
             "\"members\":{\"u1\":{\"userId\":\"u1\",\"warDamage\":40,\"attacksLeft\":{\"scout\":0,\"firstPeriod\":3}}}}}";
 
         [Fact]
         public void OwnClanDispatchReachesBaseAndOwnFields()
         {
             var clan = new ClanData(haxe.Json.parse("{\"id\":\"c1\",\"version\":1,\"resources\":{\"iso\":5}," +
-                ClanInfo.Substring(ClanInfo.IndexOf("\"war\""))));
+                War));
             string stage = null;
             clan.war.stageChanged += s => stage = s;
 

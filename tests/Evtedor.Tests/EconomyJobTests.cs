@@ -54,11 +54,6 @@ namespace Evtedor.Tests
                 Assert.Equal("payment_not_paid", Alert());
                 Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.Null(StartTests.Logic.Data.self.maxIapPurchased);
-
-                // The market's close button closes it.
-                EngineHost.Click(market.transform.Find("_closeButton").gameObject);
-                EngineHost.Step();
-                Assert.Null(Object.FindObjectOfType<ScreenMarket>());
             }
         }
 

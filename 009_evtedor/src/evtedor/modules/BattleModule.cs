@@ -82,7 +82,7 @@ namespace evtedor.modules {
 				object resources = field(atStake, "resources");
 				int rating = toInt(field(atStake, "rating"));
 				if (resources != null) {
-					this.context.modules.player.addResources(resources, global::evtedor.ResourceChangeReason.BattleVictory(player, this.victoryType(cellId, battle)));
+					this.context.modules.player.addResources(resources, global::evtedor.ResourceChangeReason.BattleVictory(player, type));
 					global::haxe.root.Reflect.setField(endResult, "resources", resources);
 				}
 				
