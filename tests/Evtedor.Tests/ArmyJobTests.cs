@@ -112,9 +112,7 @@ namespace Evtedor.Tests
         {
             StartTests.BootToMainScreen();
             StartTests.EndTutorial();
-            BuildingJobTests.TapMarketCard("SupportMarketButton", "academy");
-            BuildingJobTests.TapMenuButton("Accept");
-            BuildingJobTests.TapMenuButton("SpeedUp");
+            BuildingJobTests.BuildFromTheSupportMarket("academy");
             BuildingJobTests.TapMenuButton("Research");
             return StartTests.RunUntil(() => Object.FindObjectOfType<ResearchDialog>());
         }

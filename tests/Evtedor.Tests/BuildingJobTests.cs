@@ -146,6 +146,15 @@ namespace Evtedor.Tests
             EngineHost.Step();
         }
 
+        // A building of the Support market bought, accepted where its tool stands and its building
+        // sped up.
+        internal static void BuildFromTheSupportMarket(string defId)
+        {
+            TapMarketCard("SupportMarketButton", defId);
+            TapMenuButton("Accept");
+            TapMenuButton("SpeedUp");
+        }
+
         private static MapModel MapModel
         {
             get { return StartTests.DataCenter.MapModel; }

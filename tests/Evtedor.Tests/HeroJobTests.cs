@@ -30,9 +30,7 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             var server = GameServer.Start();
             ArmyJobTests.BuildATrainingGround();
-            BuildingJobTests.TapMarketCard("SupportMarketButton", "mercenaryCenter");
-            BuildingJobTests.TapMenuButton("Accept");
-            BuildingJobTests.TapMenuButton("SpeedUp");
+            BuildingJobTests.BuildFromTheSupportMarket("mercenaryCenter");
             if (squadHero != null)
             {
                 TapHeroMenu("ChangeHero");

@@ -141,9 +141,7 @@ namespace Evtedor.Tests
             {
                 StartTests.BootToMainScreen();
                 StartTests.EndTutorial();
-                BuildingJobTests.TapMarketCard("SupportMarketButton", "mercenaryCenter");
-                BuildingJobTests.TapMenuButton("Accept");
-                BuildingJobTests.TapMenuButton("SpeedUp");
+                BuildingJobTests.BuildFromTheSupportMarket("mercenaryCenter");
                 Assert.Equal("idle", StartTests.DataCenter.MapModel.GetMapItem(5).State.stateId);
 
                 // The boost stage its end starts is done, and the base's buttons answer again.
