@@ -18,7 +18,7 @@ namespace UnityEngine
 
         public static string persistentDataPath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Evtedor"); }
+            get { return EngineHost.DataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Evtedor"); }
         }
 
         public static bool isPlaying

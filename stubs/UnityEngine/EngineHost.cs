@@ -29,6 +29,10 @@ namespace UnityEngine
         /// <summary>Builds the start scene; Application.LoadLevel runs it again after clearing the scene.</summary>
         public static Action StartScene { get; set; }
 
+        /// <summary>The device's folder (Application.persistentDataPath: PlayerPrefs, logs); unset, it is
+        /// under the user's local application data.</summary>
+        public static string DataPath { get; set; }
+
         /// <summary>Set when the game called Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 

@@ -28,9 +28,7 @@ namespace Evtedor.Tests
         private static GameServer Start()
         {
             EngineHost.Reset();
-            var server = GameServer.Start();
-            PlayerPrefs.SetString("userId", (string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
-            return server;
+            return GameServer.Start();
         }
 
         // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed: the
@@ -177,9 +175,9 @@ namespace Evtedor.Tests
         {
             using (var server = Start())
             {
-                // Another player the server holds, besides the cell's enemy.
-                var other = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
                 OpenGlobalMap();
+                // Another player the server holds, besides the game's own and the cell's enemy.
+                var other = server.World.FindPlayer((string)server.World.Handle("/auth", new Dictionary<string, string>())["userId"]);
 
                 EngineHost.Click(GameObject.Find("c2"));
                 EngineHost.Click(Shown("ChangeEnemyButton"));

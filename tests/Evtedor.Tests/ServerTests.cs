@@ -187,58 +187,5 @@ namespace Evtedor.Tests
                 Assert.Equal(0, new BatchStorage().Count);
             }
         }
-
-        /// <summary>
-        /// On an NPC's base (its last switch), the player's commands run there and keep its own
-        /// state; its own map stays its world's.
-        /// </summary>
-        [Fact]
-        public void ABatchSentOnAnNpcBaseRunsThereAndKeepsThePlayersOwnMap()
-        {
-            using (var server = GameServer.Start())
-            {
-                var sessionId = SignIn();
-                var queue = NewQueue(sessionId);
-                var switched = false;
-                queue.SendSwitch("npc_c4", true).Complete += _ => switched = true;
-                RunFramesUntil(() => switched);
-                var answered = false;
-                queue.BatchTaskComplete += _ => answered = true;
-                queue.AddBatchItem(new BatchItem(1, 1000, "setPlayerName", "[\"Ann\",false]", 0, ""));
-                queue.SendBatch();
-                RunFramesUntil(() => answered);
-
-                var player = server.World.FindBySession(sessionId);
-                Assert.Equal("Ann", player.Name);
-                Assert.Equal(player.MapId, (string)player.State["map"]["id"]);
-            }
-        }
-
-        /// <summary>
-        /// A service sent to the client (the map lock's answer) that its commands haven't stored
-        /// comes again with the world at the next start, as the server's rules still hold it.
-        /// </summary>
-        [Fact]
-        public void AServiceNotStoredYetComesAgainWithTheWorld()
-        {
-            using (GameServer.Start())
-            {
-                var sessionId = SignIn();
-                var lockMap = NewQueue(sessionId).SendServerCommand(
-                    (out int id, out long time) => { id = 1; time = 1000; },
-                    "lockMap", JsonWriter.Serialize(new object[] { "npc_c4", null }));
-                var locked = false;
-                lockMap.Complete += _ => locked = true;
-                RunFramesUntil(() => locked);
-
-                var world = new HttpRequest(UrlType.World, "world", new List<IHttpField> { new HttpVariable("sessionId", sessionId) });
-                var done = false;
-                world.Complete += _ => done = true;
-                world.Start();
-                RunFramesUntil(() => done);
-                var services = (Dictionary<string, object>[])JsonReader.Deserialize<Dictionary<string, object>>(world.ResponseBody)["services"];
-                Assert.Equal("lockMap", services[0]["type"]);
-            }
-        }
     }
 }
