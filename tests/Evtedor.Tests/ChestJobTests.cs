@@ -51,7 +51,7 @@ namespace Evtedor.Tests
                 HeroJobTests.TapHeroMenu("ChangeHero");
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("woodenChest")));
 
-                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Equal("Rewards: 2", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
                 // The list opens again, without the chest.
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenHeroSelect>()));
@@ -80,7 +80,7 @@ namespace Evtedor.Tests
                 Assert.True(claim.activeSelf);
                 EngineHost.Click(claim);
 
-                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Equal("Rewards: 2", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
                 Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
                 Assert.Equal(1, logic.Data.self.heroBoostConsumables["xpBook"]);
@@ -115,8 +115,8 @@ namespace Evtedor.Tests
             {
                 var logic = BuyInInfoDialog("free_chest", "_multipleButton");
 
-                Assert.Equal("chest_rewards", TapOpenedChest());
-                Assert.Equal("chest_rewards", TapOpenedChest());
+                Assert.Equal("Rewards: 2", TapOpenedChest());
+                Assert.Equal("Rewards: 2", TapOpenedChest());
                 Assert.Null(Object.FindObjectOfType<UiEffectModal>());
                 Assert.Equal(0, logic.Data.self.player.resources["real"]);
                 Assert.Equal(1, logic.Data.self.chests["woodenChest"]);

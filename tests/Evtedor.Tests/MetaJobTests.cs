@@ -247,7 +247,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void ASeasonEndedBehindTheTopTenthPaysTheLastTiersChestAndItsWinnerComingAfterIsStillFirstOfTwo()
+        public void ASeasonEndedBehindTheTopTenthShowsItsPlaceAndPaysTheLastTiersChestAndItsWinnerComingAfterIsStillFirstOfTwo()
         {
             Player player;
             Player other = null;
@@ -260,7 +260,10 @@ namespace Evtedor.Tests
                 Assert.Equal(1, StartTests.Logic.Data.self.tournament.current.result.position);
                 Assert.Equal(2, StartTests.Logic.Data.self.tournament.current.result.total);
 
-                // Behind the tenth: no real (the first tier's), the chest of the last tier, no promotion.
+                // Behind the tenth: the place in its text, no real (the first tier's), the chest of the last tier, no promotion.
+                var finished = Find(dialog, "Tournament/Finished").transform;
+                Assert.Equal("You finished the season in place 2.", Find(finished, "_positionHintText").GetComponent<Text>().text);
+                Assert.Equal(new[] { false, true, false }, new[] { "Real", "Chest", "Promote" }.Select(block => Find(finished, block).activeSelf));
                 EngineHost.Click(Find(dialog, "Tournament/Finished/Receive"));
                 Assert.Equal(20, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.Equal(0, StartTests.Logic.Data.self.tournament.league);
