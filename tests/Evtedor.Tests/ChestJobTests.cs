@@ -108,7 +108,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void A_chest_pack_bought_for_real_is_paid_and_its_chests_open_one_after_another()
+        public void A_chest_pack_bought_for_real_is_paid_and_its_chests_open_one_after_another_and_its_info_closes_by_its_close_button()
         {
             EngineHost.Reset();
             using (GameServer.Start())
@@ -121,6 +121,10 @@ namespace Evtedor.Tests
                 Assert.Equal(0, logic.Data.self.player.resources["real"]);
                 Assert.Equal(1, logic.Data.self.chests["woodenChest"]);
                 Assert.Equal(2, logic.Data.self.heroBoostConsumables["xpBook"]);
+                // The info stays open after the buy, until its close button closes it.
+                EngineHost.Click(Object.FindObjectOfType<ChestInfoDialog>().transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<ChestInfoDialog>());
             }
         }
 

@@ -248,6 +248,14 @@ namespace Evtedor.Tests
             }
         }
 
+        // The go-to-carrier button of the carrier's cell of the global map.
+        private static void TapGoToCarrier()
+        {
+            GlobalMapJobTests.TapBackToTheGlobalMap();
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c6")));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("GoToCarrierButton")));
+        }
+
         // The player's open clan, with another player made its officer, and an enemy clan that
         // looks for an enemy: each clan's carrier is paid with its members' gold. The player goes
         // to its carrier from the carrier's cell of the global map and looks for an enemy from the
@@ -270,9 +278,7 @@ namespace Evtedor.Tests
             SaveClanSettings();
             Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.map));
 
-            GlobalMapJobTests.TapBackToTheGlobalMap();
-            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c6")));
-            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("GoToCarrierButton")));
+            TapGoToCarrier();
             var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
             Tap(carrier, "_matchmakingPanel/_startButton");
             Assert.NotNull(StartTests.RunUntil(() => carrier.transform.Find("_warPanelContainer/_warInfoPanelPrefab(Clone)")));
@@ -340,6 +346,32 @@ namespace Evtedor.Tests
                 Assert.Equal(200, StartTests.Logic.Data.self.player.resources["gold"]);
                 Assert.Equal(300, StartTests.Logic.Data.self.clanDonateResources["gold"]);
                 Assert.Equal(300, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
+            }
+        }
+
+        [Fact]
+        public void TheCarrierIsRestoredFromTheRestoreDialogWithTheGoldTheMemberGives()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                MakeOpenClan("Wolves");
+                // The carrier's cell of a clan without a carrier leads to its restore dialog.
+                TapGoToCarrier();
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
+
+                dialog.transform.Find("_inputField/_input").GetComponent<InputField>().text = "500";
+                Tap(dialog, "_contributeButton");
+                var purchase = StartTests.RunUntil(() => GameObject.Find("_purchaseButton"));
+                Assert.Equal(0, StartTests.Logic.Data.self.player.resources["gold"]);
+                EngineHost.Click(purchase);
+
+                // The clan's bank pays the carrier, and the player is taken to it.
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
+                Assert.NotNull(StartTests.Logic.Clan.map);
+                Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
             }
         }
 
