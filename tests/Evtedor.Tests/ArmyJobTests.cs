@@ -40,6 +40,18 @@ namespace Evtedor.Tests
             BuildingJobTests.TapMenuButton("SpeedUp");
         }
 
+        // The selected ground's squad has room: the units menu's strengthen button, and the
+        // dialog's hire of its ten tanks.
+        internal static void HireTheGroundsSquad()
+        {
+            var strengthen = GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject;
+            Assert.True(strengthen.activeInHierarchy);
+            EngineHost.Click(strengthen);
+            var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<StrengthenSquadsDialog>());
+            EngineHost.Click(dialog.transform.Find("HireButton").gameObject);
+            EngineHost.Step();
+        }
+
         // A new training ground, and its menu's BuyUnits tapped.
         private static TrainingDialog OpenTrainingOnANewGround()
         {
@@ -90,14 +102,7 @@ namespace Evtedor.Tests
             using (GameServer.Start())
             {
                 BuildATrainingGround();
-
-                // The selected ground's squad has room: the units menu offers to strengthen it.
-                var strengthen = GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject;
-                Assert.True(strengthen.activeInHierarchy);
-                EngineHost.Click(strengthen);
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<StrengthenSquadsDialog>());
-                EngineHost.Click(dialog.transform.Find("HireButton").gameObject);
-                EngineHost.Step();
+                HireTheGroundsSquad();
 
                 var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
                 Assert.Equal("training", ground.State.stateId);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
@@ -84,22 +85,30 @@ namespace Evtedor.Tests
             return AttackTheEnemyFromTheMap();
         }
 
-        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false, string squad = "Squad1")
+        internal static BattleEndDialog AttackTheEnemyFromTheMap(string cellId = "c2", string mapId = "enemyMap", bool retreat = false, string squad = "Squad1", string otherSquad = null)
         {
-            BattleVisualizer battle = null;
-            GameStateManager.SwitchComplete += visualizer => battle = visualizer;
             EngineHost.Click(GameObject.Find(cellId));
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("PreviewButton")));
             var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>());
             Assert.Equal(mapId, StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
+            return AttackFromThePreview(preview, retreat, squad, otherSquad);
+        }
+
+        private static BattleEndDialog AttackFromThePreview(Component preview, bool retreat = false, string squad = "Squad1", string otherSquad = null)
+        {
+            BattleVisualizer battle = null;
+            GameStateManager.SwitchComplete += visualizer => battle = visualizer;
             Attack(preview);
             Assert.NotNull(StartTests.RunUntil(() => battle));
 
             BattleActionClickResult tap = BattleActionClickResult.Unknown;
             battle.BattleTool.ActionExecuted += (action, result, arg) => tap = result;
-            EngineHost.Click(GameObject.Find(squad));
-            TapGround(new Vector2(2, 12));
-            Assert.Equal(BattleActionClickResult.Success, tap);
+            foreach (var name in new[] { squad, otherSquad }.Where(name => name != null))
+            {
+                EngineHost.Click(GameObject.Find(name));
+                TapGround(new Vector2(2, 12));
+                Assert.Equal(BattleActionClickResult.Success, tap);
+            }
             if (retreat)
             {
                 EngineHost.Click(GameObject.Find("RetreatButton"));
@@ -146,35 +155,49 @@ namespace Evtedor.Tests
             }
         }
 
+        // A player plays on its device past the tutorial; another player attacks it from its cell
+        // c2, whose enemy it changes to that player; the attacked player starts the game again:
+        // the attacker's id.
+        private static string AttackedPlayerStartsAgain(GameServer server)
+        {
+            PlayerPrefs.DeleteKey("userId");
+            StartTests.BootToMainScreen();
+            StartTests.EndTutorial();
+            var defender = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+            StartTests.RunUntil(() => defender.Commands.Find(c => (string)c["name"] == "setPlayerName"));
+
+            EngineHost.Reset();
+            PlayerPrefs.DeleteKey("userId");
+            GlobalMapJobTests.OpenGlobalMap();
+            EngineHost.Click(GameObject.Find("c2"));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ChangeEnemyButton")));
+            StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c2")?.PlayerId == defender.UserId ? defender : null);
+            AttackTheEnemyFromTheMap("c2", defender.MapId);
+            EngineHost.Click(GameObject.Find("CloseButton"));
+            var attackerId = StartTests.DataCenter.Data.self.userId;
+
+            EngineHost.Reset();
+            PlayerPrefs.SetString("userId", defender.UserId);
+            StartTests.BootToMainScreen();
+            return attackerId;
+        }
+
+        // The reports list, opened from the base's main screen, and its card of the attack.
+        private static void OpenTheReport()
+        {
+            EngineHost.Click(StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? GameObject.Find("BattleReportsButton") : null));
+            EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
+        }
+
         [Fact]
         public void TheAttackedPlayerFindsTheReportOfTheAttackAndItsReplay()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                // A player plays on its device past the tutorial.
-                PlayerPrefs.DeleteKey("userId");
-                StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
-                var defender = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
-                StartTests.RunUntil(() => defender.Commands.Find(c => (string)c["name"] == "setPlayerName"));
-
-                // Another player attacks it from its cell c2, whose enemy it changes to that player.
-                EngineHost.Reset();
-                PlayerPrefs.DeleteKey("userId");
-                GlobalMapJobTests.OpenGlobalMap();
-                EngineHost.Click(GameObject.Find("c2"));
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ChangeEnemyButton")));
-                StartTests.RunUntil(() => StartTests.DataCenter.GlobalMapModel.GetOpenCell("c2")?.PlayerId == defender.UserId ? defender : null);
-                AttackTheEnemyFromTheMap("c2", defender.MapId);
-                EngineHost.Click(GameObject.Find("CloseButton"));
-                var attackerId = StartTests.DataCenter.Data.self.userId;
-
-                // The attacked player starts the game again and does nothing: the answer to the
-                // game's ping brings the battle's result, and the gold the attacker took goes.
-                EngineHost.Reset();
-                PlayerPrefs.SetString("userId", defender.UserId);
-                StartTests.BootToMainScreen();
+                // The attacked player does nothing: the answer to the game's ping brings the
+                // battle's result, and the gold the attacker took goes.
+                var attackerId = AttackedPlayerStartsAgain(server);
                 var self = StartTests.DataCenter.Data.self;
                 var gold = self.player.resources["gold"];
                 Time.timeScale = 100;
@@ -188,26 +211,70 @@ namespace Evtedor.Tests
                 Assert.True(report.lostResources["gold"] > 0);
                 Assert.Equal(gold - report.lostResources["gold"], self.player.resources["gold"]);
 
-                // The reports list, opened from the main screen, shows the attack; its card's replay
-                // button loads the replay the server kept and plays the battle again.
-                EngineHost.Click(GameObject.Find("BattleReportsButton"));
-                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
+                // The reports list shows the attack; its card's replay button loads the replay the
+                // server kept and plays the battle again.
+                OpenTheReport();
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ReplayButton")));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenReplay>()));
                 Assert.True(StartTests.RunUntil(() => State.instance.result).victory);
+            }
+        }
 
-                // Back on the report, its revenge button previews the attacker's base, and the
-                // preview's attack takes revenge.
-                EngineHost.Click(GameObject.Find("CloseButton"));
-                StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? GameObject.Find("BattleReportsButton") : null);
-                EngineHost.Click(GameObject.Find("BattleReportsButton"));
-                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>()).gameObject);
+        [Fact]
+        public void ARevengeWonFromTheReportShowsTheRevengedCardAndOffersNoOther()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                AttackedPlayerStartsAgain(server);
+                var reports = StartTests.DataCenter.Data.self.battleReports;
+                Time.timeScale = 100;
+                var report = StartTests.RunUntil(() => reports.Values.FirstOrDefault());
+
+                // The report's revenge button previews the attacker's base, and the preview's
+                // attack takes revenge and wins it.
+                OpenTheReport();
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("RevengeButton")));
                 var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenRevengePreview>());
                 Assert.Equal(report.aggressorMapId, StartTests.RunUntil(() => StartTests.DataCenter.Data.map?.id));
-                Attack(preview);
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenBattle>()));
-                Assert.Equal(defender.UserId, server.World.FindPlayer(attackerId).LockedBy);
+                AttackFromThePreview(preview);
+                Assert.True(State.instance.result.victory);
+                EngineHost.Click(GameObject.Find("CloseButton"));
+
+                // The report shows the revenged card now, and no revenge.
+                OpenTheReport();
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfoRevenged>()));
+                Assert.Null(GameObject.Find("RevengeButton"));
+                Assert.False(report.canRevenge);
+                var defender = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+                Assert.True((bool)StartTests.RunUntil(() => defender.State["self"]["battleReports"][report.id.ToString()]["successfullRevenge"]));
+            }
+        }
+
+        // From the global map, the NPC's base on c4 attacked from the cell's popup: the battle.
+        private static BattleVisualizer AttackTheNpcFromItsPopup()
+        {
+            BattleVisualizer battle = null;
+            GameStateManager.SwitchComplete += visualizer => battle = visualizer;
+            EngineHost.Click(GameObject.Find("c4"));
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("AttackButton")));
+            return StartTests.RunUntil(() => battle);
+        }
+
+        [Fact]
+        public void AnAttackTakesTheFeeOfThePlayersLevel()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                GlobalMapJobTests.OpenGlobalMap();
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
+                Assert.NotNull(AttackTheNpcFromItsPopup());
+
+                // 10 gold at the first level, on the server too.
+                Assert.Equal(gold - 10, StartTests.DataCenter.Data.self.player.resources["gold"]);
+                var player = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+                Assert.NotNull(StartTests.RunUntil(() => (int)player.State["self"]["player"]["resources"]["gold"] == gold - 10 ? player : null));
             }
         }
 
@@ -217,13 +284,8 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (GameServer.Start())
             {
-                // The NPC's base is attacked from the cell's popup.
-                BattleVisualizer battle = null;
-                GameStateManager.SwitchComplete += visualizer => battle = visualizer;
                 GlobalMapJobTests.OpenGlobalMap();
-                EngineHost.Click(GameObject.Find("c4"));
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("AttackButton")));
-                Assert.NotNull(StartTests.RunUntil(() => battle));
+                Assert.NotNull(AttackTheNpcFromItsPopup());
 
                 EngineHost.Click(GameObject.Find("Squad1"));
                 TapGround(new Vector2(2, 12));

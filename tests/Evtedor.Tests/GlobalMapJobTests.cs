@@ -31,15 +31,16 @@ namespace Evtedor.Tests
             return GameServer.Start();
         }
 
-        // From the global map, the NPC's zone c4 attacked and won, and the end dialog closed: the
-        // zone is the player's.
-        private static GlobalMapItem WinTheNpcZone()
+        // From the global map, the NPC's zone c4 (or another cell its NPC holds) attacked (with
+        // another squad besides the first, if named) and won, and the end dialog closed: the zone
+        // is the player's.
+        private static GlobalMapItem WinTheNpcZone(string cellId = "c4", string otherSquad = null)
         {
-            BattleClientTests.AttackTheEnemyFromTheMap("c4", "npc_c4");
+            BattleClientTests.AttackTheEnemyFromTheMap(cellId, "npc_" + cellId, otherSquad: otherSquad);
             Assert.True(evtedor.battle.State.instance.result.victory);
             EngineHost.Click(GameObject.Find("CloseButton"));
             StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>());
-            var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell("c4");
+            var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell(cellId);
             Assert.True(zone.IsOwn);
             return zone;
         }
@@ -167,6 +168,45 @@ namespace Evtedor.Tests
                 EngineHost.Click(GameObject.Find("c5"));
                 Assert.NotNull(Shown("PreviewButton"));
                 Assert.NotNull(Shown("AttackButton"));
+            }
+        }
+
+        [Fact]
+        public void AKeyWonIsRuinedAndRepairedFromItsPopup()
+        {
+            using (var server = Start())
+            {
+                // The key's occupiers fall to the first squad and ten tanks hired on a new training
+                // ground, their training sped up for a gem.
+                ArmyJobTests.BuildATrainingGround();
+                ArmyJobTests.HireTheGroundsSquad();
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                TapBackToTheGlobalMap();
+                TapCell(0, 1);
+                EngineHost.Click(Shown("OpenButton"));
+                StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
+                var key = (KeyMapItem)WinTheNpcZone("c5", "Squad5");
+
+                // The key won is ruined: its popup offers no attack but the repair, for its 100 gold.
+                Assert.Equal(KeyMapItem.RuinedStateId, key.State.id);
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
+                EngineHost.Click(Shown("c5"));
+                Assert.Null(GameObject.Find("AttackButton"));
+                EngineHost.Click(Shown("RepairButton"));
+                Assert.Equal(KeyMapItem.RepairingStateId, key.State.id);
+                Assert.Equal(gold - 100, StartTests.DataCenter.Data.self.player.resources["gold"]);
+
+                // Its minute of repair is sped up for free from the popup: the key is the player's, at work.
+                EngineHost.Click(Shown("c5"));
+                EngineHost.Click(Shown("SpeedUpButton"));
+                Assert.Equal(KeyMapItem.IdleStateId, key.State.id);
+                // So it is on the server, once the queue's ping (a second a frame) sends the commands.
+                var player = server.World.FindPlayer(key.PlayerId);
+                Assert.NotNull(StartTests.RunUntil(() =>
+                {
+                    EngineHost.Step(1f);
+                    return (string)player.State["self"]["globalMap"]["openCells"]["c5"]["state"]["id"] == "idle" ? player : null;
+                }));
             }
         }
 

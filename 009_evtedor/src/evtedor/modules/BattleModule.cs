@@ -42,14 +42,18 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// One battle at a time. The battle itself costs nothing here: its price was the cell's
-		/// opening and the squads' units.
+		/// One battle at a time. The battle costs the attack fee of the player's level (defs
+		/// playerLevelsTable, its last row past its end) in gold, the gold short bought with real
+		/// when spendReal.
 		/// </summary>
 		public virtual void startBattle(object battle, bool spendReal) {
 			if (this.context.storage._get(path("self", "currentBattle")) != null) {
 				throw error("Битва уже идёт");
 			}
 			
+			global::haxe.root.Array levels = (global::haxe.root.Array) this.context.defs._get(path("playerLevelsTable"));
+			int level = this.context.modules.player.getLevel(toInt(this.context.storage._get(path("self", "player", "exp"))));
+			this.context.modules.player.spendResources(obj("gold", toInt(field(levels.__get(global::System.Math.Min(level, levels.length - 1)), "attackCost"))), global::evtedor.ResourceChangeReason.BattleStart, spendReal);
 			this.context.storage._set(path("self", "currentBattle"), battle);
 		}
 		
@@ -69,13 +73,22 @@ namespace evtedor.modules {
 			object endResult = obj();
 			if (result.victory) {
 				// A mine won is the player's, in place of the reward at stake; a zone, city or key
-				// won is the player's as well.
+				// won is the player's as well, a key ruined (to be repaired, GlobalMapModule.repairKeyMapItem);
+				// a revenge won is done: its report offers no other.
 				global::evtedor.BattleVictoryType type = this.victoryType(cellId, battle);
 				if (type == global::evtedor.BattleVictoryType.Mine) {
 					this.context.modules.globalMap.captureMine(time, cellId, toInt(field(cell, "mineLevel")));
 				}
 				else if (type == global::evtedor.BattleVictoryType.Zone || type == global::evtedor.BattleVictoryType.City || type == global::evtedor.BattleVictoryType.Key) {
 					this.captureCell(time, cellId);
+					if (type == global::evtedor.BattleVictoryType.Key) {
+						this.context.storage._set(path("self", "globalMap", "openCells", cellId, "state"), obj("id", "ruined"));
+					}
+				}
+				else if (type == global::evtedor.BattleVictoryType.Revenge) {
+					string reportId = global::haxe.lang.Runtime.toString(field(battle, "battleReportId"));
+					this.context.storage._set(path("self", "battleReports", reportId, "canRevenge"), false);
+					this.context.storage._set(path("self", "battleReports", reportId, "successfullRevenge"), true);
 				}
 				
 				object atStake = this.currentReward(battle);
