@@ -7,6 +7,7 @@ using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -90,6 +91,21 @@ namespace Evtedor.Tests
             }
         }
 
+        // A drag of the selected item from the screen's centre by that many cells right and up, as
+        // the input module sends it.
+        private static void Drag(GameObject item, Vector2 cells)
+        {
+            var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            var ground = CameraManager.Instance.GetGroundCollision(from).Value;
+            float cell = 100f / (CameraManager.Instance.GetGroundCollision(from + new Vector2(100f, 0f)).Value.x - ground.x);
+            var pointer = new PointerEventData(EventSystem.current) { position = from };
+            ExecuteEvents.Execute(item, pointer, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(item, pointer, ExecuteEvents.dragHandler);
+            pointer.position = from + cells * cell;
+            ExecuteEvents.Execute(item, pointer, ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(item, pointer, ExecuteEvents.pointerUpHandler);
+        }
+
         [Fact]
         public void TheGoldMineDraggedOnTheBaseMovesToTheFreePlaceWhereItIsLetGo()
         {
@@ -99,17 +115,7 @@ namespace Evtedor.Tests
                 StartTests.BootToMainScreen();
                 var mine = GameObject.Find("goldGenerator_2");
                 EngineHost.Click(mine);
-
-                // A drag from the screen's centre ten cells right and up, as the input module sends it.
-                var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
-                var ground = CameraManager.Instance.GetGroundCollision(from).Value;
-                float cell = 100f / (CameraManager.Instance.GetGroundCollision(from + new Vector2(100f, 0f)).Value.x - ground.x);
-                var pointer = new PointerEventData(EventSystem.current) { position = from };
-                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.pointerDownHandler);
-                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.dragHandler);
-                pointer.position = from + new Vector2(10f, 10f) * cell;
-                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.dragHandler);
-                ExecuteEvents.Execute(mine, pointer, ExecuteEvents.pointerUpHandler);
+                Drag(mine, new Vector2(10f, 10f));
 
                 Assert.Equal(new Vector2(14f, 14f), StartTests.DataCenter.MapModel.GetMapItem(2).Coords);
                 Assert.Equal(14, StartTests.DataCenter.Data.map.items[2].coords.x);
@@ -189,6 +195,65 @@ namespace Evtedor.Tests
                 Assert.Equal("slot1", ground.SlotId);
                 Assert.Equal("building", ground.State.stateId);
                 Assert.Equal(1300L, StartTests.ShownValue(screen, "_gold"));
+            }
+        }
+
+        [Fact]
+        public void TheMarketsToolOnTheHeadquartersPlaceGivesNoAcceptAndBackOnAFreePlaceIsBought()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                TapMarketCard("EconomyMarketButton", "goldGenerator");
+                var tool = StartTests.RunUntil(() => GameObject.Find("goldGenerator_tool"));
+                var free = tool.transform.position;
+
+                // Over the headquarters at (10, 10) its Accept is off: a tap buys nothing.
+                Drag(tool, new Vector2(10f - free.x, 10f - free.z));
+                Assert.False(GameObject.Find("Accept").GetComponentInChildren<Button>().interactable);
+                TapMenuButton("Accept");
+                Assert.NotNull(GameObject.Find("goldGenerator_tool"));
+                Assert.Equal(4, StartTests.DataCenter.Data.map.items.Count);
+
+                Drag(tool, new Vector2(free.x - 10f, free.z - 10f));
+                TapMenuButton("Accept");
+                Assert.Equal(new Vector2(free.x, free.z), MapModel.GetMapItem(5).Coords);
+            }
+        }
+
+        [Fact]
+        public void TheHeadquartersIsUpgradedWithTheMinesGoldAndItsLevelStartsTheDefendersStage()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+
+                // The full mine's 500 gold, tapped once it shows them, make the upgrade's 2000.
+                var mine = GameObject.Find("goldGenerator_2");
+                StartTests.RunUntil(() => mine.transform.Find("Resource"));
+                EngineHost.Click(mine);
+                EngineHost.Step();
+                Assert.Equal(2000L, StartTests.ShownValue(screen, "_gold"));
+
+                var headquarters = GameObject.Find("headquarters_1");
+                TapUpgrade(headquarters);
+                TapMenuButton("SpeedUp");
+                Assert.Equal(1, ((IMapItemView)headquarters.GetComponent<MapItemBase>()).Model.Level);
+                Assert.Equal(0L, StartTests.ShownValue(screen, "_gold"));
+
+                // On the server too, where the defenders stage its level-up started is done (the
+                // client's stage skipped it).
+                var player = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+                Assert.NotNull(StartTests.RunUntil(() =>
+                {
+                    EngineHost.Step(1f);
+                    return (int)player.State["map"]["items"]["1"]["level"] == 1 ? player : null;
+                }));
+                Assert.Contains("defenders0", player.State["self"]["tutorialStagesDone"].ToString());
             }
         }
 

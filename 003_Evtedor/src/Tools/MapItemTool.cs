@@ -39,6 +39,7 @@ namespace Evtedor.Tools
             _accepted = accepted;
             name = defId + "_tool";
             _curPos = new Vector2(transform.position.x, transform.position.z);
+            SetValidPos(dataCenter.MapModel.IsVacantPlace((int)_curPos.x, (int)_curPos.y, _def.size, null));
             ClearSelection();
             EventProvider.Selected = this;
             CreateObject(_def.levels[0].states["idle"].prefabId);
