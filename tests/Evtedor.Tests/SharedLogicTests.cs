@@ -112,10 +112,13 @@ namespace Evtedor.Tests
         {
             GameData data;
             var context = NewContext(out data);
+            // Two shields spend the 20 real that would buy the 500 gold the headquarters' upgrade lacks.
+            Execute(context, data, 1000, "activateBuff", "shield_1", false);
+            Execute(context, data, 1000, "activateBuff", "shield_1", false);
 
             var error = Assert.Throws<haxe.lang.HaxeException>(() => Execute(context, data, 1000, "startMapItemUpgrade", 1, false, false));
             Assert.Equal("Недостаточно реала для докупки ресурсов", error.obj);
-            Assert.Equal(0, context.getLastCommandId());
+            Assert.Equal(2, context.getLastCommandId());
             Assert.Equal(1500, haxe.lang.Runtime.toInt(context.storage._get(new haxe.root.Array(new object[] { "self", "player", "resources", "gold" }))));
             Assert.Equal("idle", data.map.items[1].state.stateId);
         }
