@@ -149,11 +149,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(Object.FindObjectOfType<ResearchDialog>());
                 // A second a frame: the queue's ping, 30 s after the last send, takes the stored commands.
                 var player = server.World.FindPlayer(DataCenter.Data.self.userId);
-                Assert.NotNull(StartTests.RunUntil(() =>
-                {
-                    EngineHost.Step(1f);
-                    return player.Commands.Find(command => (string)command["name"] == "startUnitUpgrade");
-                }));
+                Assert.True(StartTests.RunUntilTheServerHolds(() => player.Commands.Exists(command => (string)command["name"] == "startUnitUpgrade")));
             }
         }
 

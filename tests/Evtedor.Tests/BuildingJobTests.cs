@@ -248,11 +248,7 @@ namespace Evtedor.Tests
                 // On the server too, where the defenders stage its level-up started is done (the
                 // client's stage skipped it).
                 var player = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
-                Assert.NotNull(StartTests.RunUntil(() =>
-                {
-                    EngineHost.Step(1f);
-                    return (int)player.State["map"]["items"]["1"]["level"] == 1 ? player : null;
-                }));
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int)player.State["map"]["items"]["1"]["level"] == 1));
                 Assert.Contains("defenders0", player.State["self"]["tutorialStagesDone"].ToString());
             }
         }

@@ -202,11 +202,7 @@ namespace Evtedor.Tests
                 Assert.Equal(KeyMapItem.IdleStateId, key.State.id);
                 // So it is on the server, once the queue's ping (a second a frame) sends the commands.
                 var player = server.World.FindPlayer(key.PlayerId);
-                Assert.NotNull(StartTests.RunUntil(() =>
-                {
-                    EngineHost.Step(1f);
-                    return (string)player.State["self"]["globalMap"]["openCells"]["c5"]["state"]["id"] == "idle" ? player : null;
-                }));
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (string)player.State["self"]["globalMap"]["openCells"]["c5"]["state"]["id"] == "idle"));
             }
         }
 

@@ -23,11 +23,7 @@ namespace Evtedor.Tests
 
                 // A second a frame: the queue's ping takes the command to the server, which runs it.
                 var player = server.World.FindPlayer(PlayerPrefs.GetString("userId"));
-                Assert.NotNull(StartTests.RunUntil(() =>
-                {
-                    EngineHost.Step(1f);
-                    return (string)player.State["map"]["items"]["2"]["state"]["stateId"] == "upgrade" ? player : null;
-                }));
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (string)player.State["map"]["items"]["2"]["state"]["stateId"] == "upgrade"));
 
                 // The game started again on the same device: the mine upgrades and the oil is spent.
                 EngineHost.Reset();

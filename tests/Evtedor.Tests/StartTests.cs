@@ -28,6 +28,17 @@ namespace Evtedor.Tests
             return found;
         }
 
+        // Steps a second a frame, so the game's queue pings and sends its commands, until the
+        // server holds what is wanted or 30 s pass.
+        internal static bool RunUntilTheServerHolds(Func<bool> held)
+        {
+            return RunUntil(() =>
+            {
+                EngineHost.Step(1f);
+                return held() ? string.Empty : null;
+            }) != null;
+        }
+
         // The started game's data, as the game's classes share it.
         internal static DataCenter DataCenter
         {
