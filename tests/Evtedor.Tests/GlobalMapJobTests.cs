@@ -282,5 +282,26 @@ namespace Evtedor.Tests
                 Assert.Contains("_rateOtherSubfield \"100\"", EngineHost.DescribeScreen());
             }
         }
+
+        [Fact]
+        public void BackHomeFromABattleTheGoldMinesMenuCollectsItsGold()
+        {
+            using (var server = Start())
+            {
+                OpenGlobalMap();
+                WinTheNpcZone();
+                GoHome();
+
+                // The base loaded on the way home: a tap selects the mine, its menu's button collects,
+                // on the client and, once the queue sends it, on the server.
+                var player = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId);
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
+                var held = (int)player.State["self"]["player"]["resources"]["gold"];
+                EngineHost.Click(GameObject.Find("goldGenerator_2"));
+                BuildingJobTests.TapMenuButton("CollectGold");
+                Assert.True(StartTests.DataCenter.Data.self.player.resources["gold"] > gold);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int)player.State["self"]["player"]["resources"]["gold"] > held));
+            }
+        }
     }
 }

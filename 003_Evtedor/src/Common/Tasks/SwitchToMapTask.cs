@@ -118,8 +118,24 @@ namespace Evtedor.Common.Tasks
       _dataCenter.MapModel.Dispose();
 
       _dataCenter.MapModel.Init(location);
-      _dataCenter.MapView.Init(_preview);
+      // The views read the state they are made in (a generator's collect button and resource
+      // mark): the player's own map, loaded under a loading state, has its views made once the
+      // state it is shown in is set, as the start makes them under its state.
+      if (!_preview && GameStateManager.GameState.IsLoading)
+      {
+        GameStateManager.GameStateChanged += OnStateShown;
+      }
+      else
+      {
+        _dataCenter.MapView.Init(_preview);
+      }
       _dataCenter.LocationView.Init(_dataCenter, _guiManager);
+    }
+
+    private void OnStateShown(GameState state)
+    {
+      GameStateManager.GameStateChanged -= OnStateShown;
+      _dataCenter.MapView.Init(_preview, true);
     }
 
     private void OnSwitchComplete(IProcessingTask task)
