@@ -279,6 +279,31 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void ABattlesRewardPastTheNpcMapsStorageIsTheSameOnTheServer()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // The full mine's 500 gold make 2000, the storage of the NPC's level-0 headquarters;
+                // the reward of the won battle on c4 takes the gold past it (the player's own 5000).
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                var mine = GameObject.Find("goldGenerator_2");
+                StartTests.RunUntil(() => mine.transform.Find("Resource(Clone)"));
+                EngineHost.Click(mine);
+                GlobalMapJobTests.TapBackToTheGlobalMap();
+                AttackTheEnemyFromTheMap("c4", "npc_c4");
+                Assert.True(State.instance.result.victory);
+                var gold = StartTests.DataCenter.Data.self.player.resources["gold"];
+                Assert.True(gold > 2000);
+
+                var player = server.World.FindPlayer(StartTests.DataCenter.Data.self.userId);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => player.Commands.Exists(command => (string)command["name"] == "battleEnd")));
+                Assert.Equal(gold, (int)player.State["self"]["player"]["resources"]["gold"]);
+            }
+        }
+
+        [Fact]
         public void AnNpcBaseAttackedAndLeftByTheRetreatButtonIsLost()
         {
             EngineHost.Reset();

@@ -77,16 +77,20 @@ namespace evtedor
 		
 		
 		/// <summary>
-		/// Loads state, defs and pending services, then lets the map listeners recompute what they
-		/// derive from the map (resource limits, levels...). Those writes are the state's own, so
-		/// they are kept and not reported as changes. The defs' _defIdToDef table tells the casts
-		/// which def class each def id has.
+		/// Loads state, defs and pending services, then, on the player's own map (a state with no
+		/// owner, as switchRoom), lets the map listeners recompute what they derive from the map
+		/// (resource limits, levels...). Those writes are the state's own, so they are kept and not
+		/// reported as changes. The defs' _defIdToDef table tells the casts which def class each
+		/// def id has.
 		/// </summary>
 		public override   void init(object stateData, object defData, global::haxe.root.Array services)
 		{
 			global::evtedor.CastTools.defTypeRegistry = global::haxe.root.Reflect.field(defData, "_defIdToDef");
 			base.init(stateData, defData, services);
-			this.mapStorage.rebuild();
+			if (( global::haxe.root.Reflect.field(stateData, "owner") == null )) {
+				this.mapStorage.rebuild();
+			}
+			
 			this.storage.commit();
 		}
 		
