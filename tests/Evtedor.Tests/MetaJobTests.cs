@@ -6,6 +6,7 @@ using Assets.Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.TopDialogElements;
 using Elravan.Audio;
 using Elravan.Social;
 using Evtedor.Battle;
@@ -51,6 +52,22 @@ namespace Evtedor.Tests
         // A player of the tournament's level (its first level past the start).
         private const string Level1 = "{\"player\":{\"name\":\"Me\",\"exp\":1000000,\"rating\":50,\"region\":\"RU\",\"resources\":{\"gold\":1500,\"real\":20}}}";
 
+        // A player of the tournament's level in a season of league 0 that ends at the time given.
+        private static string Season(long endTime)
+        {
+            return Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":" + endTime + "}}}";
+        }
+
+        // The player makes an open clan of the name, as its game would send it.
+        private static void MakeClan(World world, Player leader, string name)
+        {
+            world.Handle("/batch", new Dictionary<string, string>
+            {
+                ["sessionId"] = leader.SessionId,
+                ["batch"] = "[{\"id\":1,\"time\":1,\"name\":\"createClan\",\"params\":[\"" + name + "\",\"\",true,0,0,0,false]}]",
+            });
+        }
+
         private static GameObject Find(Component root, string path)
         {
             return root.transform.Find(path).gameObject;
@@ -73,11 +90,7 @@ namespace Evtedor.Tests
                 other.Profile["name"] = "Best";
                 other.Profile["rating"] = 90;
                 other.Profile["region"] = "DE";
-                server.World.Handle("/batch", new Dictionary<string, string>
-                {
-                    ["sessionId"] = other.SessionId,
-                    ["batch"] = "[{\"id\":1,\"time\":1,\"name\":\"createClan\",\"params\":[\"Wolves\",\"\",true,0,0,0,false]}]",
-                });
+                MakeClan(server.World, other, "Wolves");
 
                 // A player of the tournament's level sees the ratings at the start.
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
@@ -166,7 +179,7 @@ namespace Evtedor.Tests
         {
             Player player;
             // The player's season of league 0 has ended (its end time is past).
-            using (var server = Start(Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}", out player))
+            using (var server = Start(Season(1), out player))
             {
                 // The end is told to the server, whose answer (first of one) shows in the dialog at the start.
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
@@ -217,6 +230,33 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void TheTournamentTabDuringASeasonReachedBackFromAClansInfoShowsTheStandingsThePromotionAndEachRewardPlace()
+        {
+            Player player;
+            // A running season (it ends in 2100); another player of it, with the better rating, leads a clan.
+            var season = Season(4102444800000);
+            using (Start(season, out player, world => MakeClan(world, Join(world, season.Replace("\"rating\":50", "\"rating\":90")), "Wolves")))
+            {
+                EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
+                var clans = Object.FindObjectOfType<ClanDialog>();
+                EngineHost.Click(Find(clans, "_tabs/_search"));
+                EngineHost.Click(StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>()).gameObject);
+                EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
+                var dialog = Object.FindObjectOfType<TopDialog>();
+                EngineHost.Click(Find(dialog, "Tabs/Tournament"));
+
+                // The two players of the season, and the first place's promotion.
+                var rating = Find(dialog, "Tournament/Rating").transform;
+                Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Length == 2 ? dialog : null));
+                Assert.Equal("Places 1 go up to the next league.", Find(rating, "_promoteHintText").GetComponent<Text>().text);
+                // Each place with its reward: the first the real and the next league, the second the chest.
+                var places = rating.GetComponentsInChildren<TopDialogTournamentRatingRewardElement>();
+                Assert.Equal(new[] { "Place 1", "Place 2" }, places.Select(place => Find(place, "_positionText").GetComponent<Text>().text));
+                Assert.Equal(new[] { "True True False", "False False True" }, places.Select(place => string.Join(" ", new[] { "Real", "Promote", "Chest" }.Select(block => Find(place, block).activeSelf))));
+            }
+        }
+
+        [Fact]
         public void ANameTypedWithSignsIsCleanedShownAndTheServersAndOnlySpacesIsRefused()
         {
             EngineHost.Reset();
@@ -251,7 +291,7 @@ namespace Evtedor.Tests
         {
             Player player;
             Player other = null;
-            var season = Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":1}}}";
+            var season = Season(1);
             // Another player of the same season has the better rating: the player is second of two.
             using (Start(season, out player, world => other = Join(world, season.Replace("\"rating\":50", "\"rating\":90"))))
             {
