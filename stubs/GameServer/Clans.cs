@@ -191,7 +191,7 @@ namespace LocalServer
             switch (name)
             {
                 case "donateResources":
-                    return Donate(player, clan, (JsonObject)args[0], (bool)args[2], defs);
+                    return Donate(player, clan, (JsonObject)args[0], (bool)args[1], (bool)args[2], defs);
                 case "finalizeResearchPerkGrade":
                 {
                     var research = clan["perkGradeResearch"];
@@ -349,26 +349,37 @@ namespace LocalServer
 
         /// <summary>
         /// The member gives the clan resources it holds; with limits, no more than its donate
-        /// level's limits (defs clanDonateLevels by the player's clanDonateExp) in all.
+        /// level's limits (defs clanDonateLevels by the player's clanDonateExp) in all. With
+        /// spendReal, what it lacks is bought with real at the shared logic's price.
         /// </summary>
-        private string Donate(Player player, JsonObject clan, JsonObject resources, bool useLimits, JsonNode defs)
+        private string Donate(Player player, JsonObject clan, JsonObject resources, bool spendReal, bool useLimits, JsonNode defs)
         {
             var self = player.Self;
             var held = (JsonObject)player.Profile["resources"];
             var used = self["clanDonateResources"] as JsonObject ?? new JsonObject();
             var exp = (int?)player.Profile["clanDonateExp"] ?? 0;
             var limits = ((JsonArray)defs["clanDonateLevels"]).Last(l => (int)l["exp"] <= exp)["limitResources"];
+            var missing = new JsonObject();
             foreach (var resource in resources)
             {
                 if (((int?)held[resource.Key] ?? 0) < (int)resource.Value)
-                    return "NotEnoughResources";
+                {
+                    if (!spendReal)
+                        return "NotEnoughResources";
+                    missing[resource.Key] = (int)resource.Value - ((int?)held[resource.Key] ?? 0);
+                }
                 if (useLimits && ((int?)used[resource.Key] ?? 0) + (int)resource.Value > ((int?)limits[resource.Key] ?? 0))
                     return "DonateLimit";
             }
+            var price = missing.Count == 0 ? 0 : player.Context(defs).modules.resourceExchange.getResourcesCost(haxe.Json.parse(missing.ToJsonString()));
+            if (price > ((int?)held["real"] ?? 0))
+                return "NotEnoughResources";
+            if (price > 0)
+                ChangeSelf(player, new[] { "self", "player", "resources", "real" }, (int)held["real"] - price);
             foreach (var resource in resources)
             {
                 var count = (int)resource.Value;
-                ChangeSelf(player, new[] { "self", "player", "resources", resource.Key }, (int)held[resource.Key] - count);
+                ChangeSelf(player, new[] { "self", "player", "resources", resource.Key }, System.Math.Max(0, ((int?)held[resource.Key] ?? 0) - count));
                 if (useLimits)
                     ChangeSelf(player, new[] { "self", "clanDonateResources", resource.Key }, ((int?)used[resource.Key] ?? 0) + count);
                 Change(clan, new[] { "resources", resource.Key }, ((int?)clan["resources"][resource.Key] ?? 0) + count);

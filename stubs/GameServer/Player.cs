@@ -105,7 +105,7 @@ namespace LocalServer
         }
 
         // The shared logic on the player's state, on the map it is on.
-        private evtedor.Context Context(JsonNode defs)
+        public evtedor.Context Context(JsonNode defs)
         {
             // The Context takes the runtime's trace over; the client's own context keeps it.
             var trace = haxe.Log.trace;

@@ -375,5 +375,29 @@ namespace Evtedor.Tests
             }
         }
 
+        [Fact]
+        public void TheRestoreDialogsDonationBuysTheGoldTheMemberLacksWithGems()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // A training ground (200 gold) and the clan (1000) leave 300 of the 1500 gold.
+                ArmyJobTests.BuildATrainingGround();
+                MakeOpenClan("Wolves");
+                TapGoToCarrier();
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
+
+                // The 200 gold short of the carrier's 500 cost 2 gems, asked and confirmed.
+                dialog.transform.Find("_inputField/_input").GetComponent<InputField>().text = "500";
+                Tap(dialog, "_contributeButton");
+                Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_okButton");
+
+                Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.Equal(500, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
+                Assert.Equal(new[] { 0, 18 }, new[] { StartTests.Logic.Data.self.player.resources["gold"], StartTests.Logic.Data.self.player.resources["real"] });
+                Assert.Equal(new[] { 0, 18 }, new[] { (int)player.Profile["resources"]["gold"], (int)player.Profile["resources"]["real"] });
+            }
+        }
     }
 }
