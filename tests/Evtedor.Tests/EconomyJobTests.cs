@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Models;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -131,6 +133,24 @@ namespace Evtedor.Tests
                 Assert.False(take.interactable);
                 EngineHost.Click(take.gameObject);
                 Assert.Equal(25, StartTests.Logic.Data.self.player.resources["real"]);
+            }
+        }
+
+        [Fact]
+        public void The_headquarters_upgrade_short_of_gold_asks_for_the_gems_the_gold_short_costs()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+
+                // 1500 gold held for the upgrade's 2000: the question names the gems the 500 cost.
+                BuildingJobTests.TapUpgrade(GameObject.Find("headquarters_1"));
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                var gold = new Dictionary<string, int> { { "gold", 500 } };
+                int asked = StartTests.DataCenter.PlayerModel.GetResourcesCost(PlayerResources.Create(gold)).GetResource("real");
+                Assert.Equal("Not enough resources. Buy the rest for " + asked + " gems?", dialog.transform.Find("_text").GetComponent<Text>().text);
             }
         }
 
