@@ -288,9 +288,7 @@ namespace Evtedor.Tests
                 // the reward of the won battle on c4 takes the gold past it (the player's own 5000).
                 StartTests.BootToMainScreen();
                 StartTests.EndTutorial();
-                var mine = GameObject.Find("goldGenerator_2");
-                StartTests.RunUntil(() => mine.transform.Find("Resource(Clone)"));
-                EngineHost.Click(mine);
+                BuildingJobTests.CollectTheFullGoldMine();
                 GlobalMapJobTests.TapBackToTheGlobalMap();
                 AttackTheEnemyFromTheMap("c4", "npc_c4");
                 Assert.True(State.instance.result.victory);

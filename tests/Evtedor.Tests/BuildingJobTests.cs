@@ -24,6 +24,14 @@ namespace Evtedor.Tests
             EngineHost.Step();
         }
 
+        // The gold mine tapped once its mark shows it full: its gold is collected.
+        internal static void CollectTheFullGoldMine()
+        {
+            var mine = GameObject.Find("goldGenerator_2");
+            StartTests.RunUntil(() => mine.transform.Find("Resource(Clone)"));
+            EngineHost.Click(mine);
+        }
+
         // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
         internal static void TapUpgrade(GameObject item)
         {
@@ -232,10 +240,8 @@ namespace Evtedor.Tests
                 var screen = StartTests.BootToMainScreen();
                 StartTests.EndTutorial();
 
-                // The full mine's 500 gold, tapped once it shows them, make the upgrade's 2000.
-                var mine = GameObject.Find("goldGenerator_2");
-                StartTests.RunUntil(() => mine.transform.Find("Resource"));
-                EngineHost.Click(mine);
+                // The full mine's 500 gold make the upgrade's 2000.
+                CollectTheFullGoldMine();
                 EngineHost.Step();
                 Assert.Equal(2000L, StartTests.ShownValue(screen, "_gold"));
 
