@@ -256,6 +256,16 @@ namespace Evtedor.Tests
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("GoToCarrierButton")));
         }
 
+        // From the carrier's cell of a clan without a carrier, its restore dialog: the member
+        // gives the carrier's 500 gold.
+        private static void ContributeTheCarriersGold()
+        {
+            TapGoToCarrier();
+            var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
+            dialog.transform.Find("_inputField/_input").GetComponent<InputField>().text = "500";
+            Tap(dialog, "_contributeButton");
+        }
+
         // The player's open clan, with another player made its officer, and an enemy clan that
         // looks for an enemy: each clan's carrier is paid with its members' gold. The player goes
         // to its carrier from the carrier's cell of the global map and looks for an enemy from the
@@ -358,12 +368,7 @@ namespace Evtedor.Tests
                 StartTests.BootToMainScreen();
                 StartTests.EndTutorial();
                 MakeOpenClan("Wolves");
-                // The carrier's cell of a clan without a carrier leads to its restore dialog.
-                TapGoToCarrier();
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
-
-                dialog.transform.Find("_inputField/_input").GetComponent<InputField>().text = "500";
-                Tap(dialog, "_contributeButton");
+                ContributeTheCarriersGold();
                 var purchase = StartTests.RunUntil(() => GameObject.Find("_purchaseButton"));
                 Assert.Equal(0, StartTests.Logic.Data.self.player.resources["gold"]);
                 EngineHost.Click(purchase);
@@ -384,12 +389,8 @@ namespace Evtedor.Tests
                 // A training ground (200 gold) and the clan (1000) leave 300 of the 1500 gold.
                 ArmyJobTests.BuildATrainingGround();
                 MakeOpenClan("Wolves");
-                TapGoToCarrier();
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
-
                 // The 200 gold short of the carrier's 500 cost 2 gems, asked and confirmed.
-                dialog.transform.Find("_inputField/_input").GetComponent<InputField>().text = "500";
-                Tap(dialog, "_contributeButton");
+                ContributeTheCarriersGold();
                 Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_okButton");
 
                 Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
