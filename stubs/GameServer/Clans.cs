@@ -7,7 +7,7 @@ using System.Text.Json.Nodes;
 
 namespace LocalServer
 {
-    public class Clans
+    public partial class Clans
     {
         private const int MaxMembers = 50;
         // The client's roles, highest first (Evtedor.Clan.ClanMemberRole).
@@ -188,6 +188,12 @@ namespace LocalServer
             if (clan == null)
                 return "NotAMember";
             var defs = _world.Defs();
+            // The carrier's and the war's commands (ClanCarrier.cs, ClanWar.cs).
+            var answer = RunCarrier(player, clan, role, name, args, defs);
+            if (answer == "UnknownCommand")
+                answer = RunWar(player, clan, role, name, args, defs);
+            if (answer != "UnknownCommand")
+                return answer;
             switch (name)
             {
                 case "donateResources":
@@ -209,11 +215,6 @@ namespace LocalServer
                         _world.FindPlayer(memberId)?.PendingServices.Add(_world.Service("addClanPerk", new JsonObject { ["treeId"] = treeId, ["packId"] = packId, ["gradeIndex"] = gradeIndex }));
                     return null;
                 }
-                case "collectFactoryResources":
-                    // The carrier's factories' output since the last collection; a clan map from
-                    // defs clanMap holds no factory.
-                    Change(clan, new[] { "lastFactoryTime" }, World.Now());
-                    return null;
                 case "tickMatchmaking":
                     if (clan["findingEnemy"] != null)
                         Match(clan, defs);

@@ -24,13 +24,13 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class ClanJobTests
     {
-        private static void Tap(Component screen, string path)
+        internal static void Tap(Component screen, string path)
         {
             EngineHost.Click(screen.transform.Find(path).gameObject);
         }
 
         // The clan form of the clans button of the base screen, filled with the name and saved.
-        private static ClanDialog SaveClanForm(string name, bool open)
+        internal static ClanDialog SaveClanForm(string name, bool open)
         {
             Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
             var dialog = Object.FindObjectOfType<ClanDialog>();
@@ -42,14 +42,14 @@ namespace Evtedor.Tests
             return dialog;
         }
 
-        private static void MakeOpenClan(string name)
+        internal static void MakeOpenClan(string name)
         {
             SaveClanForm(name, true);
             Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan));
         }
 
         // Another player of the server makes a clan of its own.
-        private static JsonNode OtherClan(GameServer server, string name)
+        internal static JsonNode OtherClan(GameServer server, string name)
         {
             var leader = server.World.Handle("/auth", new Dictionary<string, string>());
             server.World.Handle("/batch", new Dictionary<string, string>
@@ -61,7 +61,7 @@ namespace Evtedor.Tests
         }
 
         // Another player of the server, who runs a clan command of its own.
-        private static JsonNode Run(GameServer server, JsonNode auth, string command, string args)
+        internal static JsonNode Run(GameServer server, JsonNode auth, string command, string args)
         {
             return server.World.Handle("/command", new Dictionary<string, string>
             {
@@ -73,7 +73,7 @@ namespace Evtedor.Tests
 
         // What other members did to the clan comes with the player's next answer from the server,
         // here that of saving the clan's settings unchanged.
-        private static void SaveClanSettings()
+        internal static void SaveClanSettings()
         {
             Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
             var info = Object.FindObjectOfType<ClanInfoDialog>();
@@ -82,7 +82,7 @@ namespace Evtedor.Tests
         }
 
         // Another player of the server joins the player's clan.
-        private static string JoinOther(GameServer server, out JsonNode other)
+        internal static string JoinOther(GameServer server, out JsonNode other)
         {
             other = server.World.Handle("/auth", new Dictionary<string, string>());
             Run(server, other, "joinClan", "[\"" + StartTests.Logic.Clan.id + "\",\"\"]");
@@ -93,7 +93,7 @@ namespace Evtedor.Tests
         }
 
         // The member's row in the members tab of the clan info, once the members' info has come.
-        private static ClanMemberElement MemberRow(string userId)
+        internal static ClanMemberElement MemberRow(string userId)
         {
             Tap(Object.FindObjectOfType<ClanInfoDialog>(), "_tabs/_members");
             var members = Object.FindObjectOfType<ClanInfoDialog>().transform.Find("_members");
@@ -101,7 +101,7 @@ namespace Evtedor.Tests
         }
 
         // A tap on the row's role list, which opens over the screen, then on the role.
-        private static void ChooseRole(ClanMemberElement row, string role)
+        internal static void ChooseRole(ClanMemberElement row, string role)
         {
             EngineHost.Click(row.GetComponentInChildren<DropdownList>().gameObject);
             EngineHost.Step();
@@ -249,7 +249,7 @@ namespace Evtedor.Tests
         }
 
         // The go-to-carrier button of the carrier's cell of the global map.
-        private static void TapGoToCarrier()
+        internal static void TapGoToCarrier()
         {
             GlobalMapJobTests.TapBackToTheGlobalMap();
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("c6")));
@@ -258,7 +258,7 @@ namespace Evtedor.Tests
 
         // From the carrier's cell of a clan without a carrier, its restore dialog: the member
         // gives the carrier's 500 gold.
-        private static void ContributeTheCarriersGold()
+        internal static void ContributeTheCarriersGold()
         {
             TapGoToCarrier();
             var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<RestoreCarrierDialog>());
@@ -270,7 +270,7 @@ namespace Evtedor.Tests
         // looks for an enemy: each clan's carrier is paid with its members' gold. The player goes
         // to its carrier from the carrier's cell of the global map and looks for an enemy from the
         // carrier's screen, whose war panel then shows.
-        private static ScreenCarrierMain ClansAtWar(GameServer server)
+        internal static ScreenCarrierMain ClansAtWar(GameServer server)
         {
             StartTests.EndTutorial();
             MakeOpenClan("Wolves");
@@ -296,7 +296,7 @@ namespace Evtedor.Tests
         }
 
         // The war's map from the carrier's war button, once both fleets are on it.
-        private static GameObject WarMap(ScreenCarrierMain screen)
+        internal static GameObject WarMap(ScreenCarrierMain screen)
         {
             Tap(screen, "_clanWar");
             return StartTests.RunUntil(() =>
@@ -307,7 +307,7 @@ namespace Evtedor.Tests
         }
 
         // From the war's map back to the clan's carrier.
-        private static ScreenCarrierMain Carrier()
+        internal static ScreenCarrierMain Carrier()
         {
             Tap(Object.FindObjectOfType<ScreenWar>(), "_backButton");
             return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
