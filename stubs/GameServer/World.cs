@@ -9,7 +9,7 @@ using System.Text.Json.Nodes;
 
 namespace LocalServer
 {
-    public class World
+    public partial class World
     {
         private const int TopSize = 100;
 
