@@ -1,5 +1,6 @@
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
 using LocalServer;
 using UnityEngine;
 using Xunit;
@@ -9,8 +10,9 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
-    /// hero selection, the hero info, its place on the base, a boost (and one the player can't pay), a fallen hero's
-    /// revival, and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 5,
+    /// hero selection (and its list closed back to the training dialog), the hero info (and its next hero), its place
+    /// on the base, a boost (and one the player can't pay), a fallen hero's revival (from its menu and from its card),
+    /// and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 5,
     /// its squad) and a mercenary center (item 6), both played to.
     /// </summary>
     [Collection("Engine")]
@@ -64,6 +66,29 @@ namespace Evtedor.Tests
             var shortage = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
             EngineHost.Click(shortage.transform.Find("_okButton").gameObject);
             EngineHost.Step();
+        }
+
+        // The training ground (item 5) tapped, and its menu's BuyUnits: the training dialog, with
+        // the card of the squad's hero.
+        private static TrainingDialog OpenTheGroundsTraining()
+        {
+            EngineHost.Click(GameObject.Find("trainingGround_5"));
+            BuildingJobTests.TapMenuButton("BuyUnits");
+            return StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
+        }
+
+        // The key c5 is explored, and its occupiers' base attacked with hero1's squad, no tanks
+        // trained (the ten a ground trains would win): the hero falls. Then back home.
+        private static void FallInBattle()
+        {
+            GlobalMapJobTests.TapBackToTheGlobalMap();
+            GlobalMapJobTests.TapCell(0, 1);
+            EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
+            StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
+            BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad5");
+            Assert.False(evtedor.battle.State.instance.result.victory);
+            EngineHost.Click(GameObject.Find("CloseButton"));
+            GlobalMapJobTests.GoHome();
         }
 
         [Fact]
@@ -137,18 +162,7 @@ namespace Evtedor.Tests
         {
             using (Start("hero1"))
             {
-                // The key c5 is explored, and its occupiers' base attacked with hero1's squad, no
-                // tanks trained (the ten a ground trains would win): the hero falls.
-                GlobalMapJobTests.TapBackToTheGlobalMap();
-                GlobalMapJobTests.TapCell(0, 1);
-                EngineHost.Click(GlobalMapJobTests.Shown("OpenButton"));
-                StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
-                BattleClientTests.AttackTheEnemyFromTheMap("c5", "npc_c5", squad: "Squad5");
-                Assert.False(evtedor.battle.State.instance.result.victory);
-                EngineHost.Click(GameObject.Find("CloseButton"));
-
-                // Back home, the hero is dead.
-                GlobalMapJobTests.GoHome();
+                FallInBattle();
                 Assert.True(StartTests.DataCenter.HeroesModel.GetHero("hero1").Dead);
                 TapHeroMenu("SpeedUp");
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
@@ -214,6 +228,84 @@ namespace Evtedor.Tests
                 Assert.Equal(800, self.player.resources["gold"]);
                 Assert.Equal(0, self.player.resources["real"]);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>()));
+            }
+        }
+
+        [Fact]
+        public void TheHeroListOpenedFromTheTrainingDialogClosesBackToIt()
+        {
+            using (Start("hero1"))
+            {
+                var card = OpenTheGroundsTraining().GetComponentInChildren<HeroCardElement>();
+                EngineHost.Click(card.transform.Find("_changeHeroButton").gameObject);
+                // The training dialog closes for the list.
+                var list = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>() == null ? Object.FindObjectOfType<ScreenHeroSelect>() : null);
+                Assert.NotNull(list);
+
+                EngineHost.Click(list.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+
+                // The list is closed, and the training dialog is back on the ground.
+                Assert.Null(Object.FindObjectOfType<ScreenHeroSelect>());
+                var training = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
+                Assert.Equal("hero1", training.GetComponentInChildren<HeroCardElement>().Hero.Id);
+            }
+        }
+
+        [Fact]
+        public void TheHeroInfoOpenedFromTheHeroListShowsTheNextHeroAndBack()
+        {
+            using (Start(null))
+            {
+                // The hero list from the hero's menu; the new player's two heroes, hero1's info.
+                TapHeroMenu("ChangeHero");
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("hero1")).transform.Find("_infoButton").gameObject);
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<InfoHeroDialog>());
+                Assert.Contains("_title \"HERO\"", EngineHost.DescribeScreen());
+
+                EngineHost.Click(info.transform.Find("_nextButton").gameObject);
+                EngineHost.Step();
+                Assert.Contains("_title \"SCOUT\"", EngineHost.DescribeScreen());
+
+                EngineHost.Click(info.transform.Find("_prevButton").gameObject);
+                EngineHost.Step();
+                Assert.Contains("_title \"HERO\"", EngineHost.DescribeScreen());
+            }
+        }
+
+        [Fact]
+        public void AFallenHerosCardShowsItsReviveTimerAndRevivesItForItsRealCost()
+        {
+            using (Start("hero1"))
+            {
+                FallInBattle();
+                var hero = StartTests.DataCenter.HeroesModel.GetHero("hero1");
+                var card = OpenTheGroundsTraining().GetComponentInChildren<HeroCardElement>().transform;
+                var timer = card.Find("_heroInfo/_deathTimer").gameObject;
+                var skill = card.Find("_heroInfo/_skillDescImage").gameObject;
+                Assert.True(timer.activeInHierarchy);
+                var cost = hero.CalculateSpeedUpCost().GetResource("real");
+                Assert.Equal(cost.ToString(), timer.transform.Find("_speedUpButton/_speedUpCostText").GetComponent<UnityEngine.UI.Text>().text);
+
+                // The card's bottom shows the skill in the timer's place, and the timer again.
+                EngineHost.Click(card.Find("_heroInfo/_bottomButton").gameObject);
+                Assert.False(timer.activeSelf);
+                Assert.True(skill.activeSelf);
+                EngineHost.Click(card.Find("_heroInfo/_bottomButton").gameObject);
+                Assert.True(timer.activeSelf);
+                Assert.False(skill.activeSelf);
+
+                var real = StartTests.DataCenter.Data.self.player.resources["real"];
+                EngineHost.Click(timer.transform.Find("_speedUpButton").gameObject);
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(dialog.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                // The hero lives, for the real the card showed, and its card shows the skill again.
+                Assert.False(hero.Dead);
+                Assert.Equal(real - cost, StartTests.DataCenter.Data.self.player.resources["real"]);
+                Assert.False(timer.activeSelf);
+                Assert.True(skill.activeSelf);
             }
         }
     }
