@@ -99,6 +99,24 @@ namespace Evtedor.Tests
             }
         }
 
+        [Fact]
+        public void TheGoldMinesInfoFromItsMenuShowsItsLevelAndClosesByItsButton()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                EngineHost.Click(GameObject.Find("goldGenerator_2"));
+                TapMenuButton("Info");
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<InfoDialog>());
+                Assert.Equal("LEVEL 1", info.transform.Find("_levelLabel").GetComponent<Text>().text);
+
+                EngineHost.Click(info.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<InfoDialog>());
+            }
+        }
+
         // A drag of the selected item from the screen's centre by that many cells right and up, as
         // the input module sends it.
         private static void Drag(GameObject item, Vector2 cells)
