@@ -13,7 +13,7 @@ namespace Evtedor.Tests
     /// <summary>
     /// The army from the started game: tanks trained on a training ground and the squad
     /// strengthened, a unit and an action researched in the laboratory, each building bought in
-    /// the market first; an owned hero's info.
+    /// the market first; a unit's info from its research card; an owned hero's info.
     /// </summary>
     [Collection("Engine")]
     public class ArmyJobTests : System.IDisposable
@@ -150,6 +150,26 @@ namespace Evtedor.Tests
                 // A second a frame: the queue's ping, 30 s after the last send, takes the stored commands.
                 var player = server.World.FindPlayer(DataCenter.Data.self.userId);
                 Assert.True(StartTests.RunUntilTheServerHolds(() => player.Commands.Exists(command => (string)command["name"] == "startUnitUpgrade")));
+            }
+        }
+
+        [Fact]
+        public void TheTankCardsInfoInTheResearchDialogShowsItsLevelAndItsBackReopensTheDialog()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var research = OpenResearchInANewLaboratory();
+                EngineHost.Click(research.GetComponentInChildren<ResearchElement>().transform.Find("InfoButton").gameObject);
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<ResearchItemInfoDialog>());
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<ResearchDialog>());
+                Assert.Equal("LEVEL 1", info.transform.Find("_levelLabel").GetComponent<Text>().text);
+
+                EngineHost.Click(info.transform.Find("_backButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<ResearchItemInfoDialog>());
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ResearchDialog>()));
             }
         }
 
