@@ -12,8 +12,8 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The army from the started game: tanks trained on a training ground and the squad
-    /// strengthened, a unit and an action researched in the laboratory, each building bought in
-    /// the market first; a unit's info from its research card; an owned hero's info.
+    /// strengthened (or hired at once for gems), a unit and an action researched in the laboratory,
+    /// each building bought in the market first; a unit's info from its cards; an owned hero's info.
     /// </summary>
     [Collection("Engine")]
     public class ArmyJobTests : System.IDisposable
@@ -108,6 +108,43 @@ namespace Evtedor.Tests
                 Assert.Equal("training", ground.State.stateId);
                 Assert.Equal(10, DataCenter.Data.self.squads[ground.ItemId].units.trainingCount);
                 Assert.Equal(800, DataCenter.PlayerModel.Resources.GetResource("gold"));
+            }
+        }
+
+        [Fact]
+        public void TheTanksInfoClosesAndTheNewGroundsSquadIsHiredAtOnceForItsGems()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // The training's unit card shows the tank's info, which its close button closes.
+                var training = OpenTrainingOnANewGround();
+                EngineHost.Click(training.transform.Find("SquadChangeButton").gameObject);
+                var select = StartTests.RunUntil(() => Object.FindObjectOfType<UnitSelectDialog>());
+                EngineHost.Click(select.GetComponentInChildren<UnitSelectItem>().transform.Find("InfoButton").gameObject);
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<ResearchItemInfoDialog>());
+                EngineHost.Click(info.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<ResearchItemInfoDialog>());
+                Assert.Null(Object.FindObjectOfType<UnitSelectDialog>());
+
+                // The strengthen dialog's instant hire for a gem, its question answered: ten tanks at once.
+                EngineHost.Click(GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject);
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<StrengthenSquadsDialog>());
+                Assert.Equal("500", dialog.transform.Find("HireButton/_textPrice").GetComponent<Text>().text);
+                Assert.Equal("1", dialog.transform.Find("InstantHireButton/_textInstantPrice").GetComponent<Text>().text);
+                EngineHost.Click(dialog.transform.Find("InstantHireButton").gameObject);
+                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+
+                var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
+                Assert.Equal("idle", ground.State.stateId);
+                Assert.Equal(10, ground.CalculateUnitCount());
+                Assert.Equal(19, DataCenter.PlayerModel.Resources.GetResource("real"));
+                var player = server.World.FindPlayer(DataCenter.Data.self.userId);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)player.State["self"]["squads"][ground.ItemId.ToString()]?["units"]["count"] == 10));
+                Assert.Equal(19, (int)player.State["self"]["player"]["resources"]["real"]);
             }
         }
 
