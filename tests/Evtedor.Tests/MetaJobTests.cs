@@ -323,5 +323,30 @@ namespace Evtedor.Tests
                 Assert.Equal(1, StartTests.Logic.Data.self.tournament.league);
             }
         }
+
+        [Fact]
+        public void TheLevelButtonShowsTheExperienceGainedInsideTheLevelAndTheRatingItsTooltip()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                // The gold mine upgraded and sped up gives the new player the upgrade's experience.
+                BuildingJobTests.TapUpgrade(GameObject.Find("goldGenerator_2"));
+                BuildingJobTests.TapMenuButton("SpeedUp");
+
+                // The level's tooltip: the shown level, the experience inside it of the next level's.
+                EngineHost.Click(Find(screen, "_levelButton"));
+                var tooltip = Find(screen, "_levelTooltip").transform;
+                Assert.True(tooltip.gameObject.activeSelf);
+                Assert.Equal("2", Find(screen, "_levelButton/_levelLabel").GetComponent<Text>().text);
+                Assert.Equal(new[] { "Level 2", "20", "/ 1 000 000" }, new[] { "_title", "_currentExp", "_nextLevelExp" }.Select(text => Find(tooltip, text).GetComponent<Text>().text));
+
+                // The rating's tooltip takes its place.
+                EngineHost.Click(Find(screen, "_ratingObject"));
+                Assert.False(tooltip.gameObject.activeSelf);
+                Assert.True(Find(screen, "_ratingTooltip").activeSelf);
+            }
+        }
     }
 }
