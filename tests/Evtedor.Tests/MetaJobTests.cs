@@ -58,6 +58,23 @@ namespace Evtedor.Tests
             return Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":" + endTime + "}}}";
         }
 
+        // A running season (it ends in 2100); another player of it, with the better rating, leads a
+        // clan. The player reaches the ratings back from that clan's info and opens the tournament tab.
+        private static GameServer StartAtTheSeasonsTournamentTab(out TopDialog dialog)
+        {
+            Player player;
+            var season = Season(4102444800000);
+            var server = Start(season, out player, world => MakeClan(world, Join(world, season.Replace("\"rating\":50", "\"rating\":90")), "Wolves"));
+            EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
+            var clans = Object.FindObjectOfType<ClanDialog>();
+            EngineHost.Click(Find(clans, "_tabs/_search"));
+            EngineHost.Click(StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>()).gameObject);
+            EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
+            dialog = Object.FindObjectOfType<TopDialog>();
+            EngineHost.Click(Find(dialog, "Tabs/Tournament"));
+            return server;
+        }
+
         // The player makes an open clan of the name, as its game would send it.
         private static void MakeClan(World world, Player leader, string name)
         {
@@ -232,19 +249,9 @@ namespace Evtedor.Tests
         [Fact]
         public void TheTournamentTabDuringASeasonReachedBackFromAClansInfoShowsTheStandingsThePromotionAndEachRewardPlace()
         {
-            Player player;
-            // A running season (it ends in 2100); another player of it, with the better rating, leads a clan.
-            var season = Season(4102444800000);
-            using (Start(season, out player, world => MakeClan(world, Join(world, season.Replace("\"rating\":50", "\"rating\":90")), "Wolves")))
+            TopDialog dialog;
+            using (StartAtTheSeasonsTournamentTab(out dialog))
             {
-                EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
-                var clans = Object.FindObjectOfType<ClanDialog>();
-                EngineHost.Click(Find(clans, "_tabs/_search"));
-                EngineHost.Click(StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>()).gameObject);
-                EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
-                var dialog = Object.FindObjectOfType<TopDialog>();
-                EngineHost.Click(Find(dialog, "Tabs/Tournament"));
-
                 // The two players of the season, and the first place's promotion.
                 var rating = Find(dialog, "Tournament/Rating").transform;
                 Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Length == 2 ? dialog : null));
@@ -346,6 +353,23 @@ namespace Evtedor.Tests
                 EngineHost.Click(Find(screen, "_ratingObject"));
                 Assert.False(tooltip.gameObject.activeSelf);
                 Assert.True(Find(screen, "_ratingTooltip").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheSeasonsRatingInfoOpensTheLeaguesWithThePlayersMarkedAndBackReturnsToTheRatings()
+        {
+            TopDialog dialog;
+            using (StartAtTheSeasonsTournamentTab(out dialog))
+            {
+                EngineHost.Click(Find(dialog, "Tournament/Rating/Info"));
+                var leagues = StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>());
+                Assert.NotNull(leagues);
+                // The player's league, the first, is marked.
+                Assert.Equal(new[] { true, false }, leagues.GetComponentsInChildren<TopDialogTournamentLeagueElement>().Select(league => Find(league, "Current").activeSelf));
+
+                EngineHost.Click(Find(leagues, "Back"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>() == null ? Object.FindObjectOfType<TopDialog>() : null));
             }
         }
     }
