@@ -372,5 +372,39 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>() == null ? Object.FindObjectOfType<TopDialog>() : null));
             }
         }
+
+        [Fact]
+        public void ADailyQuestSeenInTheTaskListIsReplacedFromItsTooltipOnceUntilTheNextUpdate()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                var quests = screen.TaskList.GetComponentInChildren<DailyQuestsMediator>();
+                // The task list opened, once the screen has had its first frame: its quest is seen.
+                EngineHost.Step();
+                EngineHost.Click(Find(screen, "_taskList/_openButton"));
+                Assert.Equal(0, quests.GetCount());
+
+                // A tap on the quest shows its tooltip; the new player has replaced none, so it may.
+                EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
+                var tooltip = Find(quests, "_tooltip").transform;
+                Assert.True(Find(tooltip, "_replaceButton").activeSelf);
+                EngineHost.Click(Find(tooltip, "_replaceButton"));
+
+                // A new quest, not yet seen, stands in its place; the next replace waits for the daily update.
+                Assert.Equal(1, quests.GetCount());
+                var next = StartTests.Logic.Data.self.nextDailyQuestReplaceTime;
+                Assert.True(next > StartTests.Logic.TimeProvider.GetTime());
+                EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
+                Assert.True(tooltip.gameObject.activeSelf);
+                Assert.False(Find(tooltip, "_replaceButton").activeSelf);
+
+                // The server replaced it as well.
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (double?)player.Self["nextDailyQuestReplaceTime"] == next));
+                Assert.False((bool)player.Self["dailyQuests"]["buildQuest"]["seen"]);
+            }
+        }
     }
 }
