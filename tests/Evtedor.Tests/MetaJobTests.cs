@@ -58,6 +58,23 @@ namespace Evtedor.Tests
             return Level1.Substring(0, Level1.Length - 1) + ",\"tournament\":{\"league\":0,\"current\":{\"id\":\"league0_1\",\"endTime\":" + endTime + "}}}";
         }
 
+        // A running season (it ends in 2100); another player of it, with the better rating, leads a
+        // clan. The player reaches the ratings back from that clan's info and opens the tournament tab.
+        private static GameServer StartAtTheSeasonsTournamentTab(out TopDialog dialog)
+        {
+            Player player;
+            var season = Season(4102444800000);
+            var server = Start(season, out player, world => MakeClan(world, Join(world, season.Replace("\"rating\":50", "\"rating\":90")), "Wolves"));
+            EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
+            var clans = Object.FindObjectOfType<ClanDialog>();
+            EngineHost.Click(Find(clans, "_tabs/_search"));
+            EngineHost.Click(StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>()).gameObject);
+            EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
+            dialog = Object.FindObjectOfType<TopDialog>();
+            EngineHost.Click(Find(dialog, "Tabs/Tournament"));
+            return server;
+        }
+
         // The player makes an open clan of the name, as its game would send it.
         private static void MakeClan(World world, Player leader, string name)
         {
@@ -232,19 +249,9 @@ namespace Evtedor.Tests
         [Fact]
         public void TheTournamentTabDuringASeasonReachedBackFromAClansInfoShowsTheStandingsThePromotionAndEachRewardPlace()
         {
-            Player player;
-            // A running season (it ends in 2100); another player of it, with the better rating, leads a clan.
-            var season = Season(4102444800000);
-            using (Start(season, out player, world => MakeClan(world, Join(world, season.Replace("\"rating\":50", "\"rating\":90")), "Wolves")))
+            TopDialog dialog;
+            using (StartAtTheSeasonsTournamentTab(out dialog))
             {
-                EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
-                var clans = Object.FindObjectOfType<ClanDialog>();
-                EngineHost.Click(Find(clans, "_tabs/_search"));
-                EngineHost.Click(StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>()).gameObject);
-                EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
-                var dialog = Object.FindObjectOfType<TopDialog>();
-                EngineHost.Click(Find(dialog, "Tabs/Tournament"));
-
                 // The two players of the season, and the first place's promotion.
                 var rating = Find(dialog, "Tournament/Rating").transform;
                 Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Length == 2 ? dialog : null));
@@ -321,6 +328,82 @@ namespace Evtedor.Tests
                 EngineHost.Click(Find(dialog, "Tournament/Finished/Receive"));
                 Assert.Equal(70, StartTests.Logic.Data.self.player.resources["real"]);
                 Assert.Equal(1, StartTests.Logic.Data.self.tournament.league);
+            }
+        }
+
+        [Fact]
+        public void TheLevelButtonShowsTheExperienceGainedInsideTheLevelAndTheRatingItsTooltip()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                // The gold mine upgraded and sped up gives the new player the upgrade's experience.
+                BuildingJobTests.TapUpgrade(GameObject.Find("goldGenerator_2"));
+                BuildingJobTests.TapMenuButton("SpeedUp");
+
+                // The level's tooltip: the shown level, the experience inside it of the next level's.
+                EngineHost.Click(Find(screen, "_levelButton"));
+                var tooltip = Find(screen, "_levelTooltip").transform;
+                Assert.True(tooltip.gameObject.activeSelf);
+                Assert.Equal("2", Find(screen, "_levelButton/_levelLabel").GetComponent<Text>().text);
+                Assert.Equal(new[] { "Level 2", "20", "/ 1 000 000" }, new[] { "_title", "_currentExp", "_nextLevelExp" }.Select(text => Find(tooltip, text).GetComponent<Text>().text));
+
+                // The rating's tooltip takes its place.
+                EngineHost.Click(Find(screen, "_ratingObject"));
+                Assert.False(tooltip.gameObject.activeSelf);
+                Assert.True(Find(screen, "_ratingTooltip").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheSeasonsRatingInfoOpensTheLeaguesWithThePlayersMarkedAndBackReturnsToTheRatings()
+        {
+            TopDialog dialog;
+            using (StartAtTheSeasonsTournamentTab(out dialog))
+            {
+                EngineHost.Click(Find(dialog, "Tournament/Rating/Info"));
+                var leagues = StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>());
+                Assert.NotNull(leagues);
+                // The player's league, the first, is marked.
+                Assert.Equal(new[] { true, false }, leagues.GetComponentsInChildren<TopDialogTournamentLeagueElement>().Select(league => Find(league, "Current").activeSelf));
+
+                EngineHost.Click(Find(leagues, "Back"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>() == null ? Object.FindObjectOfType<TopDialog>() : null));
+            }
+        }
+
+        [Fact]
+        public void ADailyQuestSeenInTheTaskListIsReplacedFromItsTooltipOnceUntilTheNextUpdate()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                var screen = StartTests.BootToMainScreen();
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                var quests = screen.TaskList.GetComponentInChildren<DailyQuestsMediator>();
+                // The task list opened, once the screen has had its first frame: its quest is seen.
+                EngineHost.Step();
+                EngineHost.Click(Find(screen, "_taskList/_openButton"));
+                Assert.Equal(0, quests.GetCount());
+
+                // A tap on the quest shows its tooltip; the new player has replaced none, so it may.
+                EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
+                var tooltip = Find(quests, "_tooltip").transform;
+                Assert.True(Find(tooltip, "_replaceButton").activeSelf);
+                EngineHost.Click(Find(tooltip, "_replaceButton"));
+
+                // A new quest, not yet seen, stands in its place; the next replace waits for the daily update.
+                Assert.Equal(1, quests.GetCount());
+                var next = StartTests.Logic.Data.self.nextDailyQuestReplaceTime;
+                Assert.True(next > StartTests.Logic.TimeProvider.GetTime());
+                EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
+                Assert.True(tooltip.gameObject.activeSelf);
+                Assert.False(Find(tooltip, "_replaceButton").activeSelf);
+
+                // The server replaced it as well.
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (double?)player.Self["nextDailyQuestReplaceTime"] == next));
+                Assert.False((bool)player.Self["dailyQuests"]["buildQuest"]["seen"]);
             }
         }
     }
