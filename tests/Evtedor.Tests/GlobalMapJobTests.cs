@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.BattleReports;
 using Evtedor.Gui.Controllers.Elements;
 using LocalServer;
 using UnityEngine;
@@ -43,6 +44,20 @@ namespace Evtedor.Tests
             var zone = StartTests.DataCenter.GlobalMapModel.GetOpenCell(cellId);
             Assert.True(zone.IsOwn);
             return zone;
+        }
+
+        // From the boot, the key c5 opened and won from its occupiers (by the first squad and ten
+        // tanks hired on a new training ground, their training sped up for a gem): it is ruined.
+        private static KeyMapItem WinTheKey()
+        {
+            ArmyJobTests.BuildATrainingGround();
+            ArmyJobTests.HireTheGroundsSquad();
+            BuildingJobTests.TapMenuButton("SpeedUp");
+            TapBackToTheGlobalMap();
+            TapCell(0, 1);
+            EngineHost.Click(Shown("OpenButton"));
+            StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
+            return (KeyMapItem)WinTheNpcZone("c5", "Squad5");
         }
 
         // From the boot, past the new player's tutorial, the base screen's back button: the global
@@ -176,16 +191,7 @@ namespace Evtedor.Tests
         {
             using (var server = Start())
             {
-                // The key's occupiers fall to the first squad and ten tanks hired on a new training
-                // ground, their training sped up for a gem.
-                ArmyJobTests.BuildATrainingGround();
-                ArmyJobTests.HireTheGroundsSquad();
-                BuildingJobTests.TapMenuButton("SpeedUp");
-                TapBackToTheGlobalMap();
-                TapCell(0, 1);
-                EngineHost.Click(Shown("OpenButton"));
-                StartTests.RunUntil(() => GameObject.Find("c5")?.GetComponent<KeyView>());
-                var key = (KeyMapItem)WinTheNpcZone("c5", "Squad5");
+                var key = WinTheKey();
 
                 // The key won is ruined: its popup offers no attack but the repair, for its 100 gold.
                 Assert.Equal(KeyMapItem.RuinedStateId, key.State.id);
@@ -203,6 +209,32 @@ namespace Evtedor.Tests
                 // So it is on the server, once the queue's ping (a second a frame) sends the commands.
                 var player = server.World.FindPlayer(key.PlayerId);
                 Assert.True(StartTests.RunUntilTheServerHolds(() => (string)player.State["self"]["globalMap"]["openCells"]["c5"]["state"]["id"] == "idle"));
+            }
+        }
+
+        [Fact]
+        public void AKeysRepairEndsInAReportWhoseCardNamesTheKey()
+        {
+            using (var server = Start())
+            {
+                var key = WinTheKey();
+                EngineHost.Click(Shown("c5"));
+                EngineHost.Click(Shown("RepairButton"));
+                EngineHost.Click(Shown("c5"));
+                EngineHost.Click(Shown("SpeedUpButton"));
+                Assert.Equal(KeyMapItem.IdleStateId, key.State.id);
+                // The repair's end writes its report, on the server too.
+                var player = server.World.FindPlayer(key.PlayerId);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => player.State["self"]["battleReports"].AsObject().Any(r => (string)r.Value["type"] == "repair" && (string)r.Value["targetCellId"] == "c5")));
+
+                // At home, the reports list holds the repair's report; its card names the key.
+                GoHome();
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("BattleReportsButton")));
+                var cell = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>());
+                Assert.Equal("repair", cell.Data.type);
+                EngineHost.Click(cell.gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfoRepair>()));
+                Assert.Contains("_title \"" + Elravan.Locale.Locale.TryGet("repair_finished_key_c5") + "\"", EngineHost.DescribeScreen());
             }
         }
 
