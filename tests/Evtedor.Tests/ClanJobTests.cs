@@ -400,5 +400,40 @@ namespace Evtedor.Tests
                 Assert.Equal(new[] { 0, 18 }, new[] { (int)player.Profile["resources"]["gold"], (int)player.Profile["resources"]["real"] });
             }
         }
+        [Fact]
+        public void TheClanBanksLogTabShowsTheMembersDonationInItsHistoryAndTop()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // The member's 500 gold for the carrier go through the clan's bank.
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                MakeOpenClan("Wolves");
+                ContributeTheCarriersGold();
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+
+                // The bank's log tab: its history has the donation, by the member's name.
+                Tap(carrier, "_addToBankButton");
+                var window = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindow>());
+                Tap(window, "_tabs/_log");
+                var name = StartTests.Logic.Data.self.player.name;
+                var row = StartTests.RunUntil(() => Object.FindObjectOfType<DonateHistoryElement>());
+                Assert.Equal(name, row.transform.Find("_name").GetComponent<Text>().text);
+                Assert.Contains("500", row.GetComponentsInChildren<Text>().Select(t => t.text));
+
+                // Its top: the member in first place.
+                Tap(Object.FindObjectOfType<ClanDonateWindowLogTab>(), "_topButton");
+                var top = StartTests.RunUntil(() => Object.FindObjectOfType<DonateTopElement>());
+                Assert.Equal(name, top.transform.Find("_nameText").GetComponent<Text>().text);
+                Assert.Equal("1", top.transform.Find("_placeText").GetComponent<Text>().text);
+
+                // The speed-ups' log tab opens in its place, empty with no speed-up given.
+                Tap(window, "_tabs/_speedupLog");
+                var speedups = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowSpeedupLogTab>());
+                Assert.Null(speedups.GetComponentInChildren<SpeedupHistoryElement>());
+            }
+        }
     }
 }
