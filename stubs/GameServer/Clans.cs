@@ -48,11 +48,14 @@ namespace LocalServer
                 }
                 parent = (JsonObject)parent[path[i]];
             }
-            parent[path[path.Length - 1]] = value;
+            if (value == null)
+                parent.Remove(path[path.Length - 1]);
+            else
+                parent[path[path.Length - 1]] = value;
             JsonNode changedValue = player.State;
             for (var i = 0; i < changed; i++)
                 changedValue = changedValue[path[i]];
-            Pending(_selfChanges, player.UserId).Add(new JsonObject { ["path"] = new JsonArray(path.Take(changed).Select(p => (JsonNode)p).ToArray()), ["value"] = changedValue.DeepClone() });
+            Pending(_selfChanges, player.UserId).Add(new JsonObject { ["path"] = new JsonArray(path.Take(changed).Select(p => (JsonNode)p).ToArray()), ["value"] = changedValue?.DeepClone() });
         }
 
         public JsonArray TakeChanges(Player player)
@@ -402,30 +405,56 @@ namespace LocalServer
             return true;
         }
 
-        /// <summary>Two clans finding an enemy meet: both go to war with each other, from its scout stage.</summary>
+        /// <summary>
+        /// Two clans finding an enemy meet: both go to war with each other, from its scout stage,
+        /// each member in its order with the stages' attacks, each carrier whole. Each member's
+        /// squads are its squads for each of the war's attacks, and its clan war begin report
+        /// names the enemy clan.
+        /// </summary>
         private void Match(JsonObject clan, JsonNode defs)
         {
             var enemy = _clans.FirstOrDefault(c => c != clan && c["findingEnemy"] != null && c["war"] == null);
             if (enemy == null)
                 return;
             var uniqueId = _world.NewId();
+            var stages = (JsonObject)defs["clan"]["war"]["stages"];
             foreach (var pair in new[] { new[] { clan, enemy }, new[] { enemy, clan } })
             {
                 var warMembers = new JsonObject();
                 foreach (var member in (JsonObject)pair[0]["members"])
                 {
                     var attacks = new JsonObject();
-                    foreach (var stage in (JsonObject)defs["clan"]["war"]["stages"])
+                    foreach (var stage in stages)
                         attacks[stage.Key] = stage.Value["attacks"].DeepClone();
-                    warMembers[member.Key] = new JsonObject { ["userId"] = member.Key, ["warDamage"] = 0, ["attacksLeft"] = attacks };
+                    warMembers[member.Key] = new JsonObject
+                    {
+                        ["userId"] = member.Key, ["orderId"] = warMembers.Count, ["warDamage"] = 0, ["points"] = 0,
+                        ["winsCount"] = 0, ["successfullDefenceCount"] = 0, ["attacksLeft"] = attacks,
+                    };
+                    var player = _world.FindPlayer(member.Key);
+                    var squads = new JsonObject();
+                    for (var attack = 0; attack < stages.Sum(s => (int)s.Value["attacks"]); attack++)
+                        squads[attack.ToString()] = player.Self["squads"].DeepClone();
+                    ChangeSelf(player, new[] { "self", "clanWarSquads" }, squads);
+                    player.PendingServices.Add(_world.Service("addBattleReport", new JsonObject
+                    {
+                        ["type"] = "clanWarBegin", ["time"] = World.Now(), ["success"] = false, ["canRevenge"] = false,
+                        ["aggressorClanId"] = pair[1]["id"].DeepClone(), ["aggressorName"] = pair[1]["name"].DeepClone(),
+                        ["aggressorLogo"] = pair[1]["logo"].DeepClone(), ["aggressorExp"] = pair[1]["exp"].DeepClone(),
+                        ["aggressorRating"] = pair[1]["rating"].DeepClone(), ["aggressorLevel"] = 0,
+                        ["aggressorMembersCount"] = ((JsonObject)pair[1]["members"]).Count,
+                    }));
                 }
                 Change(pair[0], new[] { "findingEnemy" }, null);
                 Change(pair[0], new[] { "war" }, new JsonObject
                 {
                     ["enemyClanId"] = pair[1]["id"].DeepClone(),
-                    ["stage"] = "scout",
-                    ["stageEndTime"] = World.Now() + (long)defs["clan"]["war"]["stages"]["scout"]["duration"],
+                    ["stage"] = stages.First().Key,
+                    ["stageEndTime"] = World.Now() + (long)stages.First().Value["duration"],
                     ["uniqueId"] = uniqueId,
+                    ["enemyCarrierHealth"] = FullHealth,
+                    ["multiplier"] = Multiplier(FullHealth, defs),
+                    ["ownCarrierDestroyed"] = false,
                     ["members"] = warMembers,
                 });
             }

@@ -187,6 +187,57 @@ namespace LocalServer
             return evtedor.BattleConverter.convertBattleReplay(context, actions, duration);
         }
 
+        /// <summary>
+        /// A clan war battle of the player's on a map it isn't on (an enemy clan's carrier or a
+        /// member's base, with the heroes its owner placed there): the battle's defs and initial
+        /// state, serialized as the client reads them (self.currentBattle), with the squads given.
+        /// </summary>
+        public void ClanBattle(JsonNode defs, JsonObject map, JsonNode owner, string location, JsonNode squads, out string battleDefs, out string battleState)
+        {
+            var self = Self.DeepClone();
+            self["squads"] = squads.DeepClone();
+            self["primaryLocation"] = location;
+            self.AsObject().Remove("currentBattle");
+            var room = Room;
+            var state = State;
+            Room = null;
+            State = new JsonObject { ["self"] = self, ["map"] = map.DeepClone(), ["owner"] = owner.DeepClone() };
+            try
+            {
+                var context = Context(defs);
+                var items = context.storage._get(new haxe.root.Array(new object[] { "map", "items" }));
+                var armies = context.storage._get(new haxe.root.Array(new object[] { "self", "squads" }));
+                battleDefs = haxe.Serializer.run(evtedor.BattleConverter.doConvertDefs(context, items, location, armies));
+                battleState = haxe.Serializer.run(evtedor.BattleConverter.doConvertState(context, items, new evtedor.BattleConverter_convertBattleReplay_106__Fun(items, context), location, armies, false));
+            }
+            finally
+            {
+                Room = room;
+                State = state;
+            }
+        }
+
+        /// <summary>The clan war battle (self.currentBattle's carrier or clanMember) a battleEnd item ends ([actions, duration]), played again.</summary>
+        public static evtedor.battle.ProcessResult RunClanBattle(JsonNode battle, JsonObject battleEnd)
+        {
+            var state = new evtedor.battle.State((evtedor.battle.Defs)haxe.Unserializer.run((string)battle["defs"]), (evtedor.battle.InitState)haxe.Unserializer.run((string)battle["state"]), null);
+            var args = (haxe.root.Array)Haxe(battleEnd["params"]);
+            var actions = (haxe.root.Array)args.__get(0);
+            var duration = haxe.lang.Runtime.toInt(args.__get(1));
+            var next = 0;
+            for (var t = 0; state.result == null && t <= duration; t += evtedor.battle.State.STEP)
+            {
+                while (next < actions.length && haxe.lang.Runtime.toInt(haxe.root.Reflect.field(actions.__get(next), "time")) <= t)
+                {
+                    var action = actions.__get(next++);
+                    state.doAction(haxe.lang.Runtime.toString(haxe.root.Reflect.field(action, "name")), haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(action, "x")),
+                        haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(action, "y")), haxe.lang.Runtime.toInt(haxe.root.Reflect.field(action, "arg")));
+                }
+                state.update(t);
+            }
+            return state.getResult();
+        }
+
         private static object Haxe(JsonNode node)
         {
             return haxe.Json.parse(node.ToJsonString());

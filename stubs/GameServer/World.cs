@@ -285,6 +285,9 @@ namespace LocalServer
                 told[item] = battle;
             }
             var battleCellId = (string)player.Self?["currentBattle"]?["cellId"];
+            // A clan war battle is counted from its own defs and state, the server's.
+            var clanBattle = player.Self?["currentBattle"]?["carrier"] ?? player.Self?["currentBattle"]?["clanMember"];
+            var warBattle = clanBattle == null ? null : player.Self["currentBattle"].DeepClone();
             var refusal = player.Execute(defs, items);
             if (refusal != null)
             {
@@ -303,6 +306,10 @@ namespace LocalServer
                 {
                     var args = JsonNode.Parse(item["params"].ToJsonString()).AsArray();
                     Clans.Create(player, args);
+                }
+                else if ((string)item["name"] == "battleEnd" && warBattle != null)
+                {
+                    Clans.EndWarBattle(player, warBattle, Player.RunClanBattle(clanBattle, item), defs);
                 }
                 else if ((string)item["name"] == "battleEnd")
                 {
