@@ -1,0 +1,159 @@
+using System.Linq;
+using Elravan.Locale;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Controllers.PreviewScreens;
+using LocalServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The clan war from the started game, by taps, the enemy clan played by its leader's
+    /// commands: its stages moved on by the defs' times (clan.war.stages), an attack on an enemy
+    /// member's base, refused in a stage without attacks, its end with its window, result and report.
+    /// </summary>
+    [Collection("Engine")]
+    public class ClanWarJobTests
+    {
+        // Waits, by the defs' times, until the war is in the stage.
+        private static void WaitForStage(string stage)
+        {
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.war?.stage == stage ? StartTests.Logic.Clan : null));
+        }
+
+        // The carrier screen's war panel shows the stage.
+        private static ClanWarPanel StagePanel(string stage)
+        {
+            var text = Locale.TryGet("clan_war_stage_" + stage);
+            return StartTests.RunUntil(() =>
+            {
+                var panel = Object.FindObjectOfType<ClanWarPanel>();
+                return panel != null && panel.GetComponentsInChildren<Text>().Any(t => t.text == text) ? panel : null;
+            });
+        }
+
+        // From the war's map, the enemy leader's ship, its popup's visit button, and the preview's
+        // attack button.
+        private static void AttackTheEnemyLeader(GameObject map)
+        {
+            EngineHost.Click(map.transform.Find("ClanBattleLevel(Clone)/Evil/1/LightShip(Clone)").gameObject);
+            var popup = StartTests.RunUntil(() => GameObject.Find("LightShipGlobalItemPopup"));
+            EngineHost.Click(popup.transform.Find("_buttonsContainer/_visitButton").gameObject);
+            var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenClanPreview>());
+            EngineHost.Click(StartTests.RunUntil(() => preview.transform.Find("AttackButton")).gameObject);
+        }
+
+        // The battle, in which the player deploys nothing, played to its end dialog at its time's end.
+        private static BattleEndDialog WaitOutTheBattle()
+        {
+            Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("Squad1")));
+            Time.timeScale = 100;
+            return StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+        }
+
+        [Fact]
+        public void TheWarsStagesMoveOnByTheDefsTimes()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                ClanJobTests.ClansAtWar(server);
+                Assert.NotNull(StagePanel("scout"));
+                var clan = server.World.Clans.Get(StartTests.Logic.Clan.id);
+                var scoutEnd = (long)clan["war"]["stageEndTime"];
+
+                // At the scout's end the carrier's panel shows the first period, on both sides.
+                Assert.NotNull(StagePanel("firstPeriod"));
+                var enemy = server.World.Clans.Get((string)clan["war"]["enemyClanId"]);
+                Assert.Equal(new[] { "firstPeriod", "firstPeriod" }, new[] { (string)clan["war"]["stage"], (string)enemy["war"]["stage"] });
+                Assert.Equal(scoutEnd + 25000, (long)clan["war"]["stageEndTime"]);
+                Assert.Equal(scoutEnd + 25000, StartTests.Logic.Clan.war.stageEndTime);
+                Assert.Equal(1, StartTests.Logic.Clan.war.members[StartTests.Logic.Data.self.userId].attacksLeft["firstPeriod"]);
+            }
+        }
+
+        [Fact]
+        public void AnAttackInTheScoutStageWhichHasNoAttacksIsRefused()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var map = ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+                AttackTheEnemyLeader(map);
+
+                var text = Locale.TryGet("clan_unknown_logic_error");
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()?.GetComponentsInChildren<Text>().Any(t => t.text == text) == true ? Object.FindObjectOfType<SimpleDialog>() : null);
+                Assert.NotNull(dialog);
+                Assert.Equal("scout", StartTests.Logic.Clan.war.stage);
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.Contains(player.ServerCommands, c => (string)c["name"] == "attackEnemyClanMember");
+                Assert.Null(player.Self["currentBattle"]);
+
+                // Its close takes the player back to the war's map.
+                ClanJobTests.Tap(dialog, "_okButton");
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsClanGlobalMap ? GameObject.Find("ClanGlobalMap") : null));
+            }
+        }
+
+        [Fact]
+        public void AnEnemyMembersBaseIsAttackedInTheFirstPeriodAndTheBattleCounted()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var map = ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+                WaitForStage("firstPeriod");
+                AttackTheEnemyLeader(map);
+                Assert.NotNull(WaitOutTheBattle());
+
+                // The period's attack is used on the leader's base, which held: a defence of its.
+                var userId = StartTests.Logic.Data.self.userId;
+                var war = server.World.Clans.Get(StartTests.Logic.Clan.id)["war"];
+                var leader = server.World.Clans.Get((string)war["enemyClanId"])["war"]["members"].AsObject().First().Value;
+                Assert.Equal(0, (int)war["members"][userId]["attacksLeft"]["firstPeriod"]);
+                Assert.Equal(0, StartTests.Logic.Clan.war.members[userId].attacksLeft["firstPeriod"]);
+                Assert.Equal(new[] { 0, 1 }, new[] { (int)leader["winsCount"], (int)leader["successfullDefenceCount"] });
+                Assert.Equal(0, (int)war["members"][userId]["points"]);
+                Assert.Null(server.World.FindPlayer(userId).Self["currentBattle"]);
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.battleReports.Values.FirstOrDefault(r => r.type == "clanWarBattleBase" && !r.success && r.aggressorId == userId)));
+            }
+        }
+
+        [Fact]
+        public void TheWarsEndShowsItsWindowResultAndReport()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                ClanJobTests.ClansAtWar(server);
+                var warId = int.Parse(StartTests.Logic.Clan.war.uniqueId);
+                var enemyId = StartTests.Logic.Clan.war.enemyClanId;
+                WaitForStage("firstPeriod");
+                WaitForStage("secondPeriod");
+
+                // At the last stage's end the war's end window shows its report.
+                var window = StartTests.RunUntil(() => Object.FindObjectOfType<ClanWarEndWindow>());
+                Assert.NotNull(window);
+                Assert.Null(StartTests.Logic.Clan.war);
+                Assert.Equal(1, StartTests.Logic.Clan.warsTotal);
+                Assert.Equal(warId, StartTests.Logic.Clan.lastWarResultInfo.warId);
+                Assert.Contains(StartTests.Logic.Data.self.battleReports.Values, r => r.type == "clanWarEnd");
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.Contains(player.SentServices, s => (string)s["type"] == "clanWarComplete");
+                // The client applies the war's result, which frees its war squads.
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)player.Self["lastClanWarId"] == warId));
+                Assert.Null(player.Self["clanWarSquads"]);
+                Assert.Equal(1, (int)server.World.Clans.Get(enemyId)["warsTotal"]);
+                Assert.Null(server.World.Clans.Get(enemyId)["war"]);
+            }
+        }
+    }
+}
