@@ -64,6 +64,12 @@ namespace Evtedor.Tests
                 StartTests.BootToMainScreen();
                 ClanJobTests.ClansAtWar(server);
                 Assert.NotNull(StagePanel("scout"));
+                // The war as matched: the enemy carrier whole at the first multiplier, the
+                // members in their order, the begin report naming the enemy clan.
+                var matched = StartTests.Logic.Clan.war;
+                Assert.Equal(new[] { 10000.0, 1 }, new[] { matched.enemyCarrierHealth, matched.multiplier });
+                Assert.Equal(new[] { 0, 1 }, matched.members.Values.Select(m => m.orderId).OrderBy(o => o).ToArray());
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.battleReports.Values.FirstOrDefault(r => r.type == "clanWarBegin" && r.aggressorName == "Bears")));
                 var clan = server.World.Clans.Get(StartTests.Logic.Clan.id);
                 var scoutEnd = (long)clan["war"]["stageEndTime"];
 
