@@ -64,6 +64,12 @@ namespace evtedor.modules {
 				throw error("Битва не начата");
 			}
 			
+			if (field(battle, "carrier") != null || field(battle, "clanMember") != null) {
+				// A clan war battle: the server counts it from the battle it gave.
+				this.context.storage._delete(path("self", "currentBattle"));
+				return obj();
+			}
+			
 			string cellId = global::haxe.lang.Runtime.toString(field(battle, "cellId"));
 			global::evtedor.battle.ProcessResult result = this.runBattle(actions, duration);
 			this.applyLosses(time, result);
