@@ -183,7 +183,7 @@ namespace Evtedor.Views.Common
             {
                 buttons[CanvasButtonType.SpeedUp] = OnSpeedUp;
             }
-            else if (_model.IsUpgradable && GameStateManager.GameState.IsLocation)
+            else if (_model.IsUpgradable && (GameStateManager.GameState.IsLocation || GameStateManager.GameState.IsCarrier && _dataCenter.ClanManager.GetSelfRole().CanEditCarrierItems()))
             {
                 buttons[CanvasButtonType.Upgrade] = OnUpgrade;
             }
