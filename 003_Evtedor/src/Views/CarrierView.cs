@@ -1,7 +1,10 @@
+using System.Linq;
 using Evtedor.Fx;
 using Evtedor.Gui;
+using Evtedor.Models;
 using Evtedor.Views.Carrier;
 using lanvetor.evtedor.clanData;
+using lanvetor.evtedor.defData;
 using UnityEngine;
 
 namespace Evtedor.Views
@@ -33,6 +36,22 @@ namespace Evtedor.Views
             {
                 deck.Init(guiManager, dataCenter);
             }
+        }
+
+        /// <summary>
+        /// Once the clan's map is made, the decks show what its cleaner has cleared (none without
+        /// a cleaner); MapModel sets them again when the carrier's location changes. A carrier
+        /// shown in a battle is not initialised and shows no decks' state.
+        /// </summary>
+        private void Start()
+        {
+            if (_dataCenter == null)
+            {
+                return;
+            }
+            var cleaner = _dataCenter.MapModel.GetMapItems<CarrierCleanerModel>().SingleOrDefault();
+            var level = cleaner == null ? null : cleaner.Def.levels[cleaner.Level] as CarrierCleanerLevelDef;
+            SetActiveParts(level == null ? 0 : level.clearCounter, _dataCenter.ClanManager.GetSelfRole().CanEditCarrierItems());
         }
 
         /// <summary>
