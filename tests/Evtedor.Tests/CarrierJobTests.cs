@@ -1,0 +1,145 @@
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers;
+using Evtedor.Models;
+using Evtedor.Views.Carrier;
+using Evtedor.Views.Common;
+using LocalServer;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The clan's carrier as a base, from the started game, by taps: its decks opened by the
+    /// cleaner, its items moved, a hero on it taken off.
+    /// </summary>
+    [Collection("Engine")]
+    public class CarrierJobTests
+    {
+        // The player's open clan, whose carrier another member, made its officer, pays, giving the bank that much
+        // gold over the carrier's 500.
+        private static JsonNode PayTheCarrier(GameServer server, int bankGold)
+        {
+            StartTests.EndTutorial();
+            ClanJobTests.MakeOpenClan("Wolves");
+            JsonNode member;
+            var memberId = ClanJobTests.JoinOther(server, out member);
+            ClanJobTests.ChooseRole(ClanJobTests.MemberRow(memberId), "officer");
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.members[memberId].role == "officer" ? StartTests.Logic.Clan : null));
+            ClanJobTests.Run(server, member, "donateResources", "[{\"gold\":" + (500 + bankGold) + "},false,false]");
+            ClanJobTests.Run(server, member, "createCarrier", "[]");
+            return member;
+        }
+
+        // The player on the clan's carrier, from the carrier's cell of the global map.
+        private static void GoToTheCarrier()
+        {
+            ClanJobTests.SaveClanSettings();
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.map));
+            ClanJobTests.TapGoToCarrier();
+            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
+        }
+
+        private static ClanCarrierDeck Deck(int number)
+        {
+            return StartTests.DataCenter.LocationView.CarrierData.transform.Find("Decks/" + number).GetComponent<ClanCarrierDeck>();
+        }
+
+        // An opened deck hides its cover.
+        private static bool Opened(int number)
+        {
+            return !Deck(number).transform.Find("_mesh").gameObject.activeSelf;
+        }
+
+        private static IMapItemModel Model(GameObject item)
+        {
+            return ((IMapItemView)item.GetComponent<MapItemBase>()).Model;
+        }
+
+        [Fact]
+        public void TheCleanerUpgradedFromItsMenuWithTheBanksGoldOpensTheCarriersNextDeck()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                PayTheCarrier(server, 100);
+                GoToTheCarrier();
+
+                // The cleaner's first level has cleared the first deck; the second is the next.
+                Assert.NotNull(StartTests.RunUntil(() => Opened(1) ? Deck(1) : null));
+                Assert.False(Opened(2));
+                Assert.False(Opened(3));
+
+                // The locked deck says so; the next deck opens the clan's support market.
+                EngineHost.Click(Deck(3).gameObject);
+                Assert.Contains("_alertText \"carrier_locked_deck_warring\"", EngineHost.DescribeScreen());
+                EngineHost.Click(Deck(2).gameObject);
+                var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+                Assert.Equal(MarketType.ClanSupport, market.Type);
+                ClanJobTests.Tap(market, "_closeButton");
+
+                // The cleaner's upgrade, paid by the bank's 100 gold, clears the second deck.
+                var cleaner = GameObject.Find("carrierCleaner_2");
+                BuildingJobTests.TapUpgrade(cleaner);
+                Assert.NotNull(StartTests.RunUntil(() => Opened(2) ? cleaner : null));
+                Assert.False(Opened(3));
+                Assert.Equal(1, Model(cleaner).Level);
+                Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
+            }
+        }
+
+        // BuildingJobTests' drag of the selected item by that many cells.
+        private static void Drag(GameObject item, Vector2 cells)
+        {
+            typeof(BuildingJobTests).GetMethod("Drag", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { item, cells });
+        }
+
+        [Fact]
+        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereForEveryMember()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                PayTheCarrier(server, 0);
+                GoToTheCarrier();
+
+                var headquarters = GameObject.Find("clanHeadquarters_1");
+                EngineHost.Click(headquarters);
+                Drag(headquarters, new Vector2(-10f, -10f));
+
+                Assert.Equal(new Vector2(0f, 0f), Model(headquarters).Coords);
+                Assert.Equal(0, StartTests.Logic.Clan.map.items[1].coords.x);
+                Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["map"]["items"]["1"]["coords"]["x"]);
+            }
+        }
+
+        [Fact]
+        public void AMembersHeroPlacedOnTheCarrierIsTakenOffByTheLeaderFromItsMenu()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var member = PayTheCarrier(server, 0);
+                ClanJobTests.Run(server, member, "placeCarrierHero", "[\"hero1\",0,0]");
+                GoToTheCarrier();
+
+                // The member's hero stands on the carrier.
+                var place = StartTests.RunUntil(() => GameObject.Find("heroPlace_3"));
+                Assert.Equal("hero1", StartTests.Logic.Clan.heroes[(string)member["userId"]].heroId);
+
+                // Its menu's remove takes it off the carrier, back to its owner.
+                EngineHost.Click(place);
+                BuildingJobTests.TapMenuButton("Cancel");
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.heroes.ContainsKey((string)member["userId"]) ? null : place));
+                Assert.Null(GameObject.Find("heroPlace_3"));
+                Assert.Null(server.World.Clans.Get(StartTests.Logic.Clan.id)["heroes"][(string)member["userId"]]);
+            }
+        }
+    }
+}
