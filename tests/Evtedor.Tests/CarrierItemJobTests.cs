@@ -1,0 +1,112 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Models.Carrier;
+using LocalServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Evtedor.Tests
+{
+    /// <summary>
+    /// The clan's items on its carrier, by taps: bought from a clan market with the clan's bank
+    /// paying, upgraded and sped up by a member, and the factory's output collected into the bank.
+    /// </summary>
+    [Collection("Engine")]
+    public class CarrierItemJobTests
+    {
+        // The player's clan, whose two other members give the bank the carrier's gold and oil up
+        // to the carrier's headquarters' capacity (1000); the player buys the carrier from the
+        // restore dialog and is taken to it.
+        internal static ScreenCarrierMain CarrierWithTheBanksOilFull(GameServer server, string gold)
+        {
+            StartTests.EndTutorial();
+            ClanJobTests.MakeOpenClan("Wolves");
+            JsonNode first, second;
+            ClanJobTests.JoinOther(server, out first);
+            ClanJobTests.Run(server, first, "donateResources", "[{\"gold\":" + gold + ",\"oil\":500},false,false]");
+            ClanJobTests.JoinOther(server, out second);
+            ClanJobTests.Run(server, second, "donateResources", "[{\"oil\":500},false,false]");
+            ClanJobTests.TapGoToCarrier();
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+        }
+
+        // The member gives the bank the resource (its donate element's index among the bank's gold and oil) from the carrier's
+        // bank button, confirmed when the bank can take it.
+        internal static ClanDonateWindowDonateTab Donate(int resource, string count)
+        {
+            var tab = Object.FindObjectOfType<ClanDonateWindowDonateTab>();
+            if (tab == null)
+            {
+                ClanJobTests.Tap(Object.FindObjectOfType<ScreenCarrierMain>(), "_addToBankButton");
+                tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
+            }
+            tab.GetComponentsInChildren<ResourceDonateElement>()[resource].transform.Find("_inputValue").GetComponent<InputField>().text = count;
+            ClanJobTests.Tap(tab, "_donateButton");
+            EngineHost.Step();
+            return tab;
+        }
+
+        // Oil the full bank can't take: the donation's dialog sends the member to the clan's
+        // economy market, whose card of the item is tapped.
+        internal static void TapTheEconomyMarketsCard(string defId)
+        {
+            Donate(1, "100");
+            ClanJobTests.Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_okButton");
+            EngineHost.Step();
+            var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+            Assert.Equal(MarketType.ClanEconomy, market.Type);
+            EngineHost.Click(market.GetComponentsInChildren<MarketElement>().First(c => c.DefId == defId).gameObject);
+            EngineHost.Step();
+        }
+
+        // The factory bought from the economy market with the bank's 300 gold, placed where its
+        // tool stands.
+        internal static void BuyTheFactory()
+        {
+            TapTheEconomyMarketsCard("clanFactory");
+            BuildingJobTests.TapMenuButton("Accept");
+            Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.MapModel.GetMapItems<ClanFactoryModel>().FirstOrDefault()));
+        }
+
+        private static JsonObject ServerClan(GameServer server)
+        {
+            return server.World.Clans.Get(StartTests.Logic.Clan.id);
+        }
+
+        [Fact]
+        public void AFactoryFromTheClansEconomyMarketIsBoughtWithTheBanksGoldOnceTheBankHoldsItsCost()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                CarrierWithTheBanksOilFull(server, "500");
+
+                // The bank's gold went to the carrier: the factory's 300 are short, and nothing is bought.
+                TapTheEconomyMarketsCard("clanFactory");
+                var refusal = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
+                Assert.Equal("clan_resources_not_enough", refusal.transform.Find("_text").GetComponent<Text>().text);
+                Assert.Null(GameObject.Find("clanFactory_tool"));
+                Assert.Equal(2, ((JsonObject)ServerClan(server)["map"]["items"]).Count);
+
+                // The dialog leads to the bank, which the member gives 300 gold; then the factory is bought.
+                ClanJobTests.Tap(refusal, "_okButton");
+                Donate(0, "300");
+                ClanJobTests.Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_yesButton");
+                StartTests.RunUntil(() => StartTests.Logic.Clan.resources.ContainsKey("gold") && StartTests.Logic.Clan.resources["gold"] == 300 ? StartTests.Logic.Clan : null);
+                BuyTheFactory();
+
+                var item = ((JsonObject)ServerClan(server)["map"]["items"]).Select(i => i.Value).Single(i => (string)i["defId"] == "clanFactory");
+                Assert.Equal("idle", (string)item["state"]["stateId"]);
+                Assert.Equal(0, (int)ServerClan(server)["resources"]["gold"]);
+                Assert.Equal(0, StartTests.Logic.Clan.resources["gold"]);
+                Assert.Equal("clanFactory", StartTests.Logic.Clan.map.items[(int)item["itemId"]].defId);
+            }
+        }
+    }
+}
