@@ -23,8 +23,8 @@ namespace LocalServer
                     // The week's logs: the entries up to the time given go.
                     var key = name == "tryToCleanDonateLogs" ? "donateLogs" : "speedupLogs";
                     var logs = clan[key] as JsonArray;
-                    if (logs != null && logs.Any(l => (double)l["time"] <= (double)args[0]))
-                        Change(clan, new[] { key }, new JsonArray(logs.Where(l => (double)l["time"] > (double)args[0]).Select(l => l.DeepClone()).ToArray()));
+                    if (logs != null && logs.Any(l => Number(l["time"]) <= Number(args[0])))
+                        Change(clan, new[] { key }, new JsonArray(logs.Where(l => Number(l["time"]) > Number(args[0])).Select(l => l.DeepClone()).ToArray()));
                     return null;
                 }
                 case "speedupPerkResearch":
@@ -34,7 +34,7 @@ namespace LocalServer
                         return "NoResearch";
                     var grade = defs["clanPerksTrees"][(string)research["treeId"]]["packs"][(string)research["packId"]]["grades"][(int)research["gradeIndex"]];
                     var target = (string)research["treeId"] + "/" + (string)research["packId"];
-                    return SpeedUp(player, clan, defs, "Perk", target, (double)research["endTime"], (int)(long)grade["researchTime"], (long)(double)args[0],
+                    return SpeedUp(player, clan, defs, "Perk", target, Number(research["endTime"]), (int)Number(grade["researchTime"]), (long)Number(args[0]),
                         endTime => Change(clan, new[] { "perkGradeResearch", "endTime" }, endTime));
                 }
                 case "placeCarrierHero":
@@ -150,7 +150,7 @@ namespace LocalServer
                         return "NotInProgress";
                     var state = item["state"];
                     var type = stateId == "building" ? "MapItemBuilding" : "MapItemUpgrade";
-                    return SpeedUp(player, clan, defs, type, (string)item["defId"], (double)state["endTime"], (int)((double)state["endTime"] - (double)state["startTime"]), (long)(double)args[1],
+                    return SpeedUp(player, clan, defs, type, (string)item["defId"], Number(state["endTime"]), (int)(Number(state["endTime"]) - Number(state["startTime"])), (long)Number(args[1]),
                         endTime => Change(clan, new[] { "map", "items", key, "state" }, new JsonObject { ["stateId"] = stateId, ["startTime"] = state["startTime"].DeepClone(), ["endTime"] = endTime }));
                 }
                 case "speedUpFactory":
@@ -225,7 +225,7 @@ namespace LocalServer
                 return null;
             }
             var now = World.Now();
-            var ticks = (now - (double)clan["lastFactoryTime"]) / (double)defs["clan"]["factoryTickTimeout"];
+            var ticks = (now - Number(clan["lastFactoryTime"])) / Number(defs["clan"]["factoryTickTimeout"]);
             foreach (var rate in factories.SelectMany(l => (JsonObject)l["rate"]).GroupBy(r => r.Key))
                 Change(clan, new[] { "resources", rate.Key }, ((int?)clan["resources"][rate.Key] ?? 0) + (int)Math.Round(ticks * rate.Sum(r => (int)r.Value)));
             Change(clan, new[] { "lastFactoryTime" }, now);
@@ -295,6 +295,12 @@ namespace LocalServer
             if (clan["lastFactoryTime"] == null && FactoryLevels(clan, defs).Length > 0)
                 Change(clan, new[] { "lastFactoryTime" }, World.Now());
             return null;
+        }
+
+        // A number of the clan's, whether read from JSON or set here.
+        private static double Number(JsonNode node)
+        {
+            return double.Parse(node.ToJsonString(), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static object Haxe(JsonNode node)

@@ -108,5 +108,25 @@ namespace Evtedor.Tests
                 Assert.Equal("clanFactory", StartTests.Logic.Clan.map.items[(int)item["itemId"]].defId);
             }
         }
+
+        [Fact]
+        public void TheCarriersFactoryGivesTheBankItsIsotopesAtItsTick()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                CarrierWithTheBanksOilFull(server, "800");
+                BuyTheFactory();
+                var bank = StartTests.Logic.Clan.resources;
+                Assert.False(bank.ContainsKey("iso"));
+
+                // A tick (factoryTickTimeout, 5 s) after it stands, the factory's rate of 10
+                // isotopes goes to the bank.
+                Assert.NotNull(StartTests.RunUntil(() => bank.ContainsKey("iso") ? bank : null));
+                Assert.Equal(10, bank["iso"]);
+                Assert.Equal(10, (int)ServerClan(server)["resources"]["iso"]);
+            }
+        }
     }
 }
