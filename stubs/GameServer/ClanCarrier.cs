@@ -54,11 +54,15 @@ namespace LocalServer
                 case "swapCarrierMapItems":
                     if (clan["map"] == null)
                         return "NoCarrier";
-                    // The carrier's items are a leader's or an officer's, in no war but its scout stage.
-                    if (role != "leader" && role != "officer")
+                    // The carrier's items are a leader's or an officer's, in no war but its scout
+                    // stage; a timer that has ended is finished by any member's game.
+                    if (!name.StartsWith("finish") && role != "leader" && role != "officer")
                         return "PermissionDenied";
-                    if (clan["war"] != null && (string)clan["war"]["stage"] != "scout")
+                    if (!name.StartsWith("finish") && clan["war"] != null && (string)clan["war"]["stage"] != "scout")
                         return "WarInProgress";
+                    // Another member's game may have finished it first.
+                    if (name.StartsWith("finish") && (string)clan["map"]["items"][args[0].ToString()]?["state"]?["stateId"] != (name == "finishCarrierMapItemBuilding" ? "building" : "upgrade"))
+                        return null;
                     return OnCarrier(player, clan, defs, (context, time) => RunMapRule(context, time, name, args));
             }
             return "UnknownCommand";
