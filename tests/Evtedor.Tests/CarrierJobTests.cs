@@ -86,9 +86,9 @@ namespace Evtedor.Tests
                 var cleaner = GameObject.Find("carrierCleaner_2");
                 BuildingJobTests.TapUpgrade(cleaner);
                 Assert.NotNull(StartTests.RunUntil(() => Opened(2) ? cleaner : null));
-                Assert.False(Opened(3));
                 Assert.Equal(1, Model(cleaner).Level);
                 Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
+                Assert.False(Opened(3));
             }
         }
 

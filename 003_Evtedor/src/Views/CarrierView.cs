@@ -26,6 +26,7 @@ namespace Evtedor.Views
         private Material _evilMaterial;
 
         private DataCenter _dataCenter;
+        private CarrierCleanerModel _cleaner;
 
         public ClanDataBase ClanData { get; private set; }
 
@@ -39,9 +40,9 @@ namespace Evtedor.Views
         }
 
         /// <summary>
-        /// Once the clan's map is made, the decks show what its cleaner has cleared (none without
-        /// a cleaner); MapModel sets them again when the carrier's location changes. A carrier
-        /// shown in a battle is not initialised and shows no decks' state.
+        /// Once the clan's map is made, the decks follow what its cleaner has cleared (none
+        /// without a cleaner), as each of its levels clears more. A carrier shown in a battle is
+        /// not initialised and shows no decks' state.
         /// </summary>
         private void Start()
         {
@@ -49,9 +50,26 @@ namespace Evtedor.Views
             {
                 return;
             }
-            var cleaner = _dataCenter.MapModel.GetMapItems<CarrierCleanerModel>().SingleOrDefault();
-            var level = cleaner == null ? null : cleaner.Def.levels[cleaner.Level] as CarrierCleanerLevelDef;
+            _cleaner = _dataCenter.MapModel.GetMapItems<CarrierCleanerModel>().SingleOrDefault();
+            if (_cleaner != null)
+            {
+                _cleaner.LevelChanged += OnCleanerLevelChanged;
+            }
+            OnCleanerLevelChanged(0);
+        }
+
+        private void OnCleanerLevelChanged(int itemId)
+        {
+            var level = _cleaner == null ? null : _cleaner.Def.levels[_cleaner.Level] as CarrierCleanerLevelDef;
             SetActiveParts(level == null ? 0 : level.clearCounter, _dataCenter.ClanManager.GetSelfRole().CanEditCarrierItems());
+        }
+
+        private void OnDestroy()
+        {
+            if (_cleaner != null)
+            {
+                _cleaner.LevelChanged -= OnCleanerLevelChanged;
+            }
         }
 
         /// <summary>
