@@ -99,7 +99,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereForEveryMember()
+        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMap()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -110,11 +110,11 @@ namespace Evtedor.Tests
 
                 var headquarters = GameObject.Find("clanHeadquarters_1");
                 EngineHost.Click(headquarters);
-                Drag(headquarters, new Vector2(-10f, -10f));
+                Drag(headquarters, new Vector2(6f, 6f));
 
-                Assert.Equal(new Vector2(0f, 0f), Model(headquarters).Coords);
-                Assert.Equal(0, StartTests.Logic.Clan.map.items[1].coords.x);
-                Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["map"]["items"]["1"]["coords"]["x"]);
+                Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Coords == new Vector2(16f, 16f) ? headquarters : null));
+                Assert.Equal(16, StartTests.Logic.Clan.map.items[1].coords.x);
+                Assert.Equal(16, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["map"]["items"]["1"]["coords"]["x"]);
             }
         }
 
