@@ -203,7 +203,18 @@ namespace Evtedor.Views.Common
         {
             ResourceSpendTool.Process(_model.TickingStateInfo.GetSpeedUpCost(), _guiManager,
                 _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources,
-                (enough, builders) => _model.SpeedUp());
+                (enough, builders) =>
+                {
+                    // On the carrier the member's gems cut the clan item's time left.
+                    if (GameStateManager.GameState.IsCarrier)
+                    {
+                        _model.SpeedUpClanMapItem(_model.TickingStateInfo.GetRemainingTime());
+                    }
+                    else
+                    {
+                        _model.SpeedUp();
+                    }
+                });
         }
 
         protected void EnableCanvasButton(CanvasButtonType type, bool enable)
