@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
@@ -19,8 +18,8 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class CarrierJobTests
     {
-        // The player's open clan, whose carrier another member, made its officer, pays, giving the bank that much
-        // gold over the carrier's 500.
+        // The player's open clan, whose carrier another member, made its officer, pays, giving
+        // the bank that much gold over the carrier's 500.
         private static JsonNode PayTheCarrier(GameServer server, int bankGold)
         {
             StartTests.EndTutorial();
@@ -133,7 +132,7 @@ namespace Evtedor.Tests
                 var place = StartTests.RunUntil(() => GameObject.Find("heroPlace_3"));
                 Assert.Equal("hero1", StartTests.Logic.Clan.heroes[(string)member["userId"]].heroId);
 
-                // Its menu's remove takes it off the carrier, back to its owner.
+                // Its menu's remove, the leader's, takes it off the carrier.
                 EngineHost.Click(place);
                 BuildingJobTests.TapMenuButton("Cancel");
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.heroes.ContainsKey((string)member["userId"]) ? null : place));
