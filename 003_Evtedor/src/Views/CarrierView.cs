@@ -1,7 +1,10 @@
+using System.Linq;
 using Evtedor.Fx;
 using Evtedor.Gui;
+using Evtedor.Models;
 using Evtedor.Views.Carrier;
 using lanvetor.evtedor.clanData;
+using lanvetor.evtedor.defData;
 using UnityEngine;
 
 namespace Evtedor.Views
@@ -23,6 +26,7 @@ namespace Evtedor.Views
         private Material _evilMaterial;
 
         private DataCenter _dataCenter;
+        private CarrierCleanerModel _cleaner;
 
         public ClanDataBase ClanData { get; private set; }
 
@@ -32,6 +36,39 @@ namespace Evtedor.Views
             foreach (ClanCarrierDeck deck in _decks)
             {
                 deck.Init(guiManager, dataCenter);
+            }
+        }
+
+        /// <summary>
+        /// Once the clan's map is made, the decks follow what its cleaner has cleared (none
+        /// without a cleaner), as each of its levels clears more. A carrier shown in a battle is
+        /// not initialised and shows no decks' state.
+        /// </summary>
+        private void Start()
+        {
+            if (_dataCenter == null)
+            {
+                return;
+            }
+            _cleaner = _dataCenter.MapModel.GetMapItems<CarrierCleanerModel>().SingleOrDefault();
+            if (_cleaner != null)
+            {
+                _cleaner.LevelChanged += OnCleanerLevelChanged;
+            }
+            OnCleanerLevelChanged(0);
+        }
+
+        private void OnCleanerLevelChanged(int itemId)
+        {
+            var level = _cleaner == null ? null : _cleaner.Def.levels[_cleaner.Level] as CarrierCleanerLevelDef;
+            SetActiveParts(level == null ? 0 : level.clearCounter, _dataCenter.ClanManager.GetSelfRole().CanEditCarrierItems());
+        }
+
+        private void OnDestroy()
+        {
+            if (_cleaner != null)
+            {
+                _cleaner.LevelChanged -= OnCleanerLevelChanged;
             }
         }
 
