@@ -119,7 +119,7 @@ namespace Evtedor.Tests
 
         // A drag of the selected item from the screen's centre by that many cells right and up, as
         // the input module sends it.
-        private static void Drag(GameObject item, Vector2 cells)
+        internal static void Drag(GameObject item, Vector2 cells)
         {
             var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
             var ground = CameraManager.Instance.GetGroundCollision(from).Value;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
@@ -91,12 +90,6 @@ namespace Evtedor.Tests
             }
         }
 
-        // BuildingJobTests' drag of the selected item by that many cells.
-        private static void Drag(GameObject item, Vector2 cells)
-        {
-            typeof(BuildingJobTests).GetMethod("Drag", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { item, cells });
-        }
-
         [Fact]
         public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMap()
         {
@@ -109,7 +102,7 @@ namespace Evtedor.Tests
 
                 var headquarters = GameObject.Find("clanHeadquarters_1");
                 EngineHost.Click(headquarters);
-                Drag(headquarters, new Vector2(6f, 6f));
+                BuildingJobTests.Drag(headquarters, new Vector2(6f, 6f));
 
                 Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Coords == new Vector2(16f, 16f) ? headquarters : null));
                 Assert.Equal(16, StartTests.Logic.Clan.map.items[1].coords.x);
