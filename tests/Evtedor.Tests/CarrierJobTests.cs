@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Views.Carrier;
 using Evtedor.Views.Common;
@@ -58,7 +60,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheCleanerUpgradedFromItsMenuWithTheBanksGoldOpensTheCarriersNextDeck()
+        public void TheNextDecksMarketBuysTheCleanersLevelWithTheBanksGoldWhichOpensTheDeck()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -78,11 +80,12 @@ namespace Evtedor.Tests
                 EngineHost.Click(Deck(2).gameObject);
                 var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
                 Assert.Equal(MarketType.ClanSupport, market.Type);
-                ClanJobTests.Tap(market, "_closeButton");
 
-                // The cleaner's upgrade, paid by the bank's 100 gold, clears the second deck.
+                // Its cleaner card buys the cleaner's next level, paid by the bank's 100 gold,
+                // which clears the second deck.
+                var card = market.GetComponentsInChildren<MarketElement>().Single(e => e.DefId == "carrierCleaner");
+                EngineHost.Click(card.gameObject);
                 var cleaner = GameObject.Find("carrierCleaner_2");
-                BuildingJobTests.TapUpgrade(cleaner);
                 Assert.NotNull(StartTests.RunUntil(() => Opened(2) ? cleaner : null));
                 Assert.Equal(1, Model(cleaner).Level);
                 Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);

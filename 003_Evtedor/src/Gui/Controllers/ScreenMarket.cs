@@ -59,7 +59,15 @@ namespace Evtedor.Gui.Controllers
                     continue;
                 }
                 var element = _itemPrefab.InstantiateInParent<MarketElement>(_itemsContainer, false);
-                element.Init(pair.Key, pair.Value, _dataCenter, _guiManager);
+                var cleaner = Cleaner(pair.Value);
+                if (cleaner != null)
+                {
+                    element.InitCleaner(pair.Key, pair.Value, _dataCenter, _guiManager, cleaner);
+                }
+                else
+                {
+                    element.Init(pair.Key, pair.Value, _dataCenter, _guiManager);
+                }
                 element.Clicked = OnElementClicked;
                 _elements.Add(element);
             }
@@ -170,6 +178,13 @@ namespace Evtedor.Gui.Controllers
             string defId = element.DefId;
             string slotType = element.Def.slotType;
             Close();
+            // The carrier's cleaner card buys the cleaner's next level.
+            var cleaner = Cleaner(element.Def);
+            if (cleaner != null)
+            {
+                cleaner.Purchase(_guiManager, null);
+                return;
+            }
             var location = MapItemLocation.Create(GameStateManager.GameState, _logic, _dataCenter);
             location.ProcessPurchasing(element.Cost, true, _guiManager, (enough, builders) =>
             {
@@ -186,6 +201,12 @@ namespace Evtedor.Gui.Controllers
                 tool.transform.position = Converter.Vector2ToVector3(position);
                 tool.AddComponent<MapItemTool>().Init(defId, _dataCenter, (x, y) => location.BuyMapItem(defId, x, y, !enough));
             });
+        }
+
+        /// <summary>The carrier's cleaner on the map, when the item is the cleaner.</summary>
+        private CarrierCleanerModel Cleaner(MapItemDef def)
+        {
+            return def is CarrierCleanerDef ? _dataCenter.MapModel.GetMapItems<CarrierCleanerModel>().SingleOrDefault() : null;
         }
 
         private void ClearElements()
