@@ -3,6 +3,7 @@ using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models.Carrier;
+using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,7 +22,7 @@ namespace Evtedor.Tests
         // The player's clan, whose two other members give the bank the carrier's gold and oil up
         // to the carrier's headquarters' capacity (1000); the player buys the carrier from the
         // restore dialog and is taken to it.
-        internal static ScreenCarrierMain CarrierWithTheBanksOilFull(GameServer server, string gold)
+        private static void CarrierWithTheBanksOilFull(GameServer server, string gold)
         {
             StartTests.EndTutorial();
             ClanJobTests.MakeOpenClan("Wolves");
@@ -32,12 +33,12 @@ namespace Evtedor.Tests
             ClanJobTests.Run(server, second, "donateResources", "[{\"oil\":500},false,false]");
             ClanJobTests.TapGoToCarrier();
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
-            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+            Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
         }
 
-        // The member gives the bank the resource (its donate element's index among the bank's gold and oil) from the carrier's
-        // bank button, confirmed when the bank can take it.
-        internal static ClanDonateWindowDonateTab Donate(int resource, string count)
+        // The member gives the bank that much of a resource (0 gold, 1 oil: the bank's resources)
+        // from the bank's window, opened from the carrier's bank button if it isn't open.
+        private static void Donate(int resource, string count)
         {
             var tab = Object.FindObjectOfType<ClanDonateWindowDonateTab>();
             if (tab == null)
@@ -48,12 +49,11 @@ namespace Evtedor.Tests
             tab.GetComponentsInChildren<ResourceDonateElement>()[resource].transform.Find("_inputValue").GetComponent<InputField>().text = count;
             ClanJobTests.Tap(tab, "_donateButton");
             EngineHost.Step();
-            return tab;
         }
 
         // Oil the full bank can't take: the donation's dialog sends the member to the clan's
         // economy market, whose card of the item is tapped.
-        internal static void TapTheEconomyMarketsCard(string defId)
+        private static void TapTheEconomyMarketsCard(string defId)
         {
             Donate(1, "100");
             ClanJobTests.Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_okButton");
@@ -66,7 +66,7 @@ namespace Evtedor.Tests
 
         // The factory bought from the economy market with the bank's 300 gold, placed where its
         // tool stands.
-        internal static void BuyTheFactory()
+        private static void BuyTheFactory()
         {
             TapTheEconomyMarketsCard("clanFactory");
             BuildingJobTests.TapMenuButton("Accept");
@@ -87,14 +87,16 @@ namespace Evtedor.Tests
                 StartTests.BootToMainScreen();
                 CarrierWithTheBanksOilFull(server, "500");
 
-                // The bank's gold went to the carrier: the factory's 300 are short, and nothing is bought.
+                // The bank's gold went to the carrier: the factory's 300 are short, and nothing is
+                // bought.
                 TapTheEconomyMarketsCard("clanFactory");
                 var refusal = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
                 Assert.Equal("clan_resources_not_enough", refusal.transform.Find("_text").GetComponent<Text>().text);
                 Assert.Null(GameObject.Find("clanFactory_tool"));
                 Assert.Equal(2, ((JsonObject)ServerClan(server)["map"]["items"]).Count);
 
-                // The dialog leads to the bank, which the member gives 300 gold; then the factory is bought.
+                // The dialog leads to the bank, which the member gives 300 gold (confirmed); then
+                // the factory is bought.
                 ClanJobTests.Tap(refusal, "_okButton");
                 Donate(0, "300");
                 ClanJobTests.Tap(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()), "_yesButton");
@@ -106,6 +108,34 @@ namespace Evtedor.Tests
                 Assert.Equal(0, (int)ServerClan(server)["resources"]["gold"]);
                 Assert.Equal(0, StartTests.Logic.Clan.resources["gold"]);
                 Assert.Equal("clanFactory", StartTests.Logic.Clan.map.items[(int)item["itemId"]].defId);
+            }
+        }
+
+        [Fact]
+        public void TheClanHeadquartersIsUpgradedWithTheBanksGoldAndSpedUpWithTheMembersGems()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                CarrierWithTheBanksOilFull(server, "1500");
+                var headquarters = StartTests.RunUntil(() => GameObject.Find("clanHeadquarters_1"));
+                var model = ((IMapItemView)headquarters.GetComponent<MapItemBase>()).Model;
+
+                // The upgrade's 1000 gold come from the bank.
+                BuildingJobTests.TapUpgrade(headquarters);
+                Assert.NotNull(StartTests.RunUntil(() => model.State.stateId == "upgrade" ? model : null));
+                Assert.Equal(0, (int)ServerClan(server)["resources"]["gold"]);
+                Assert.Equal(0, StartTests.Logic.Clan.resources["gold"]);
+
+                // The member's gems (4 of its 20) end the upgrade's 10 minutes from the still
+                // selected item's menu; the clan's log holds its speed-up.
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                Assert.NotNull(StartTests.RunUntil(() => model.Level == 1 && model.State.stateId == "idle" ? model : null));
+                Assert.Equal(1, (int)ServerClan(server)["map"]["items"]["1"]["level"]);
+                var log = StartTests.Logic.Clan.speedupLogs.Single();
+                Assert.Equal(new[] { StartTests.Logic.Data.self.userId, "MapItemUpgrade", "clanHeadquarters" }, new[] { log.userId, log.type, log.target });
+                Assert.Equal(16, StartTests.Logic.Data.self.player.resources["real"]);
             }
         }
 
