@@ -298,6 +298,10 @@ namespace LocalServer
             }
             if (clan["lastFactoryTime"] == null && FactoryLevels(clan, defs).Length > 0)
                 Change(clan, new[] { "lastFactoryTime" }, World.Now());
+            // The bank holds what the headquarters' level holds.
+            var capacity = headquarters == null ? null : defs["mapItems"]["clanHeadquarters"]["levels"][(int)map["items"][headquarters["itemId"].ToString()]["level"]]["capacity"];
+            if (capacity != null && capacity.ToJsonString() != clan["resourceLimits"]?.ToJsonString())
+                Change(clan, new[] { "resourceLimits" }, capacity.DeepClone());
             return null;
         }
 

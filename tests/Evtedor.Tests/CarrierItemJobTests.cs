@@ -133,6 +133,8 @@ namespace Evtedor.Tests
                 BuildingJobTests.TapMenuButton("SpeedUp");
                 Assert.NotNull(StartTests.RunUntil(() => model.Level == 1 && model.State.stateId == "idle" ? model : null));
                 Assert.Equal(1, (int)ServerClan(server)["map"]["items"]["1"]["level"]);
+                // The bank holds the new level's capacity.
+                Assert.Equal(4000, StartTests.Logic.Clan.resourceLimits["gold"]);
                 var log = StartTests.Logic.Clan.speedupLogs.Single();
                 Assert.Equal(new[] { StartTests.Logic.Data.self.userId, "MapItemUpgrade", "clanHeadquarters" }, new[] { log.userId, log.type, log.target });
                 Assert.Equal(16, StartTests.Logic.Data.self.player.resources["real"]);
