@@ -254,9 +254,6 @@ namespace LocalServer
         {
             var map = (JsonObject)clan["map"];
             var headquarters = map["items"].AsObject().Select(i => i.Value).FirstOrDefault(i => (string)i["defId"] == "clanHeadquarters");
-            // The shared logic's map limits are the ones of the map's headquarters.
-            var carrierDefs = defs.DeepClone();
-            carrierDefs["mapItems"]["clanHeadquarters"]["type"] = "headquarters";
             var state = new JsonObject
             {
                 ["self"] = new JsonObject
@@ -275,7 +272,7 @@ namespace LocalServer
             haxe.root.Array changes;
             try
             {
-                context.init(Haxe(state), context.getPatchedDefs(Haxe(carrierDefs), new string[0]), new haxe.root.Array());
+                context.init(Haxe(state), context.getPatchedDefs(Haxe(defs), new string[0]), new haxe.root.Array());
                 rule(context, World.Now());
                 changes = context.storage.commit();
             }

@@ -304,7 +304,7 @@ namespace LocalServer
                         ["treeId"] = treeId,
                         ["packId"] = packId,
                         ["gradeIndex"] = gradeIndex,
-                        ["endTime"] = World.Now() + (long)grades[gradeIndex]["researchTime"],
+                        ["endTime"] = (double)(World.Now() + (long)grades[gradeIndex]["researchTime"]),
                     });
                     return null;
                 }

@@ -219,7 +219,9 @@ namespace evtedor.interfaces
 			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(items);
 			for (int i = 0; i < keys.length; i++) {
 				object item = global::haxe.root.Reflect.field(items, global::haxe.lang.Runtime.toString(keys[i]));
-				if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(this.getItemDef(item), "type", 1292432058, true)), "headquarters")) {
+				// The carrier's headquarters is the clan map's.
+				string type = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(this.getItemDef(item), "type", 1292432058, true));
+				if (string.Equals(type, "headquarters") || string.Equals(type, "clanHeadquarters")) {
 					return item;
 				}
 				
