@@ -1,4 +1,5 @@
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,7 +10,8 @@ namespace Evtedor.Tests
 {
     /// <summary>
     /// The clan war's screens from the started game, by taps: the ships' popups of the war's map,
-    /// the previews they open, and the way home from the war's map.
+    /// the previews they open, the way home from the war's map, the
+    /// carrier screen's matchmaking stopped.
     /// </summary>
     [Collection("Engine")]
     public class ClanWarScreenJobTests
@@ -40,6 +42,31 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>()));
                 Assert.False(GameStateManager.GameState.IsClanGlobalMap);
                 Assert.Null(GameObject.Find("ClanGlobalMap"));
+            }
+        }
+
+        [Fact]
+        public void TheCarriersMatchmakingPanelStopsLookingForAnEnemy()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                StartTests.EndTutorial();
+                ClanJobTests.MakeOpenClan("Wolves");
+                ClanJobTests.ContributeTheCarriersGold();
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+                var clan = StartTests.Logic.Clan;
+                var served = server.World.Clans.Get(clan.id);
+
+                // No other clan looks for an enemy: the clan looks until it stops.
+                ClanJobTests.Tap(carrier, "_matchmakingPanel/_startButton");
+                Assert.NotNull(StartTests.RunUntil(() => clan.findingEnemy != null ? clan : null));
+                ClanJobTests.Tap(carrier, "_matchmakingPanel/_stopButton");
+                Assert.True(StartTests.RunUntilTheServerHolds(() => served["findingEnemy"] == null));
+                Assert.NotNull(StartTests.RunUntil(() => clan.findingEnemy == null ? clan : null));
+                Assert.Null(clan.war);
             }
         }
     }
