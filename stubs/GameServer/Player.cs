@@ -220,22 +220,9 @@ namespace LocalServer
         /// <summary>The clan war battle (self.currentBattle's carrier or clanMember) a battleEnd item ends ([actions, duration]), played again.</summary>
         public static evtedor.battle.ProcessResult RunClanBattle(JsonNode battle, JsonObject battleEnd)
         {
-            var state = new evtedor.battle.State((evtedor.battle.Defs)haxe.Unserializer.run((string)battle["defs"]), (evtedor.battle.InitState)haxe.Unserializer.run((string)battle["state"]), null);
             var args = (haxe.root.Array)Haxe(battleEnd["params"]);
-            var actions = (haxe.root.Array)args.__get(0);
-            var duration = haxe.lang.Runtime.toInt(args.__get(1));
-            var next = 0;
-            for (var t = 0; state.result == null && t <= duration; t += evtedor.battle.State.STEP)
-            {
-                while (next < actions.length && haxe.lang.Runtime.toInt(haxe.root.Reflect.field(actions.__get(next), "time")) <= t)
-                {
-                    var action = actions.__get(next++);
-                    state.doAction(haxe.lang.Runtime.toString(haxe.root.Reflect.field(action, "name")), haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(action, "x")),
-                        haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(action, "y")), haxe.lang.Runtime.toInt(haxe.root.Reflect.field(action, "arg")));
-                }
-                state.update(t);
-            }
-            return state.getResult();
+            return evtedor.modules.BattleModule.playBattle((evtedor.battle.Defs)haxe.Unserializer.run((string)battle["defs"]), (evtedor.battle.InitState)haxe.Unserializer.run((string)battle["state"]),
+                (haxe.root.Array)args.__get(0), haxe.lang.Runtime.toInt(args.__get(1)));
         }
 
         private static object Haxe(JsonNode node)

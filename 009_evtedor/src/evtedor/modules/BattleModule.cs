@@ -173,6 +173,14 @@ namespace evtedor.modules {
 			string location = global::evtedor.BattleConverter.getCurrentLocation(this.context);
 			global::evtedor.battle.Defs defs = global::evtedor.BattleConverter.doConvertDefs(this.context, mapItems, location, squads);
 			global::evtedor.battle.InitState init = global::evtedor.BattleConverter.doConvertState(this.context, mapItems, new global::evtedor.BattleConverter_convertBattleReplay_106__Fun(mapItems, this.context), location, squads, false);
+			return playBattle(defs, init, actions, duration);
+		}
+		
+		
+		/// <summary>
+		/// The battle of these defs and initial state played with the player's actions, each at its time.
+		/// </summary>
+		public static global::evtedor.battle.ProcessResult playBattle(global::evtedor.battle.Defs defs, global::evtedor.battle.InitState init, global::haxe.root.Array actions, int duration) {
 			global::evtedor.battle.State state = new global::evtedor.battle.State(defs, init, null);
 			int next = 0;
 			for (int t = 0; state.result == null && t <= duration; t += global::evtedor.battle.State.STEP) {
