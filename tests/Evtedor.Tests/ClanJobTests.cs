@@ -266,6 +266,17 @@ namespace Evtedor.Tests
             Tap(dialog, "_contributeButton");
         }
 
+        // The player's open clan, whose carrier the player buys with the gold it gives from the
+        // restore dialog, and is taken to.
+        internal static ScreenCarrierMain BuyTheCarrier()
+        {
+            StartTests.EndTutorial();
+            MakeOpenClan("Wolves");
+            ContributeTheCarriersGold();
+            EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+        }
+
         // The player's open clan, with another player made its officer, and an enemy clan that
         // looks for an enemy: each clan's carrier is paid with its members' gold. The player goes
         // to its carrier from the carrier's cell of the global map and looks for an enemy from the
@@ -400,6 +411,7 @@ namespace Evtedor.Tests
                 Assert.Equal(new[] { 0, 18 }, new[] { (int)player.Profile["resources"]["gold"], (int)player.Profile["resources"]["real"] });
             }
         }
+
         [Fact]
         public void TheClanBanksLogTabShowsTheMembersDonationInItsHistoryAndTop()
         {
@@ -408,11 +420,7 @@ namespace Evtedor.Tests
             {
                 // The member's 500 gold for the carrier go through the clan's bank.
                 StartTests.BootToMainScreen();
-                StartTests.EndTutorial();
-                MakeOpenClan("Wolves");
-                ContributeTheCarriersGold();
-                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
-                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+                var carrier = BuyTheCarrier();
 
                 // The bank's log tab: its history has the donation, by the member's name.
                 Tap(carrier, "_addToBankButton");
