@@ -156,15 +156,28 @@ namespace Evtedor.Tests
         {
             EngineHost.Reset();
             NewDevice();
-            using (GameServer.Start())
+            using (var server = GameServer.Start())
             {
-                GlobalMapJobTests.OpenGlobalMap();
+                // A new training ground's squad is empty: the lost battle starts strengthenSquad0 too.
+                ArmyJobTests.BuildATrainingGround();
+                GlobalMapJobTests.TapBackToTheGlobalMap();
                 var dialog = BattleClientTests.AttackTheEnemyFromTheMap(retreat: true);
 
                 Assert.NotNull(dialog);
                 Assert.Null(StartTests.Logic.Data.self.tutorialStage);
                 EngineHost.Click(GameObject.Find("CloseButton"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+
+                // Home, the base's back button takes the player to the map again.
+                var home = GlobalMapJobTests.GoHome();
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsOurLocation ? home : null));
+                EngineHost.Click(home.transform.Find("BackButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsGlobalMap ? home : null));
+                // Both stages ran and ended on the server too.
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => player.State["self"]["tutorialStagesDone"].ToString().Contains("loseRealPlayer0")));
+                Assert.Contains("strengthenSquad0", player.State["self"]["tutorialStagesDone"].ToString());
+                Assert.Null(player.State["self"]["tutorialStage"]);
             }
         }
     }

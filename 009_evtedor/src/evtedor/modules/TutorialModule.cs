@@ -26,8 +26,19 @@ namespace evtedor.modules {
 		}
 		
 		
+		/// <summary>
+		/// A stage set while another runs waits in self.tutorialStagesWaiting until that one ends.
+		/// </summary>
 		public virtual void setTutorStage(string name) {
-			if (!this.isTutorDone(name)) {
+			if (this.isTutorDone(name)) {
+				return;
+			}
+			
+			object running = this.context.storage._get(path("self", "tutorialStage"));
+			if (running != null && global::haxe.lang.Runtime.toString(running) != name) {
+				this.addToList("tutorialStagesWaiting", name);
+			}
+			else {
 				this.context.storage._set(path("self", "tutorialStage"), name);
 			}
 		}
@@ -58,11 +69,16 @@ namespace evtedor.modules {
 		
 		
 		public virtual void AddSessionListener(string name) {
-			global::haxe.root.Array waiting = (global::haxe.root.Array) this.context.storage._get(path("self", "tutorialSessionListeners"));
+			this.addToList("tutorialSessionListeners", name);
+		}
+		
+		
+		public virtual void addToList(string list, string name) {
+			global::haxe.root.Array waiting = (global::haxe.root.Array) this.context.storage._get(path("self", list));
 			waiting = waiting == null ? new global::haxe.root.Array<object>(new object[]{}) : (global::haxe.root.Array) global::elravan.core.CopyObject.copyObjectDynamic(waiting);
 			if (waiting.indexOf(name, null) == -1) {
 				waiting.push(name);
-				this.context.storage._set(path("self", "tutorialSessionListeners"), waiting);
+				this.context.storage._set(path("self", list), waiting);
 			}
 		}
 		
@@ -136,8 +152,8 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// The running stage is done and its nextStage runs; after the last stage of the main
-		/// tutorial the session that finished it is kept.
+		/// The running stage is done and its nextStage runs, else the first stage that waited;
+		/// after the last stage of the main tutorial the session that finished it is kept.
 		/// </summary>
 		public virtual void advanceStage() {
 			object stage = this.context.storage._get(path("self", "tutorialStage"));
@@ -152,6 +168,14 @@ namespace evtedor.modules {
 			}
 			else if (global::haxe.lang.Runtime.toBool(field(def, "mainTutor") ?? false)) {
 				this.context.storage._set(path("self", "tutorDoneSessionNumber"), toInt(this.context.storage._get(path("self", "sessionNumber"))));
+			}
+			
+			global::haxe.root.Array waiting = (global::haxe.root.Array) this.context.storage._get(path("self", "tutorialStagesWaiting"));
+			if (waiting != null && this.context.storage._get(path("self", "tutorialStage")) == null) {
+				this.context.storage._delete(path("self", "tutorialStagesWaiting"));
+				for (int i = 0; i < waiting.length; i++) {
+					this.setTutorStage(global::haxe.lang.Runtime.toString(waiting.__get(i)));
+				}
 			}
 		}
 		
