@@ -128,23 +128,34 @@ namespace Evtedor.Tests
                 Assert.Null(Object.FindObjectOfType<ResearchItemInfoDialog>());
                 Assert.Null(Object.FindObjectOfType<UnitSelectDialog>());
 
-                // The strengthen dialog's instant hire for a gem, its question answered: ten tanks at once.
+                // The laboratory and the mercenary center leave 200 gold, short of the squad's 500;
+                // the ground tapped again.
+                BuildingJobTests.BuildFromTheSupportMarket("academy");
+                BuildingJobTests.BuildFromTheSupportMarket("mercenaryCenter");
+                Assert.Equal(200, DataCenter.PlayerModel.Resources.GetResource("gold"));
+                EngineHost.Click(GameObject.Find("trainingGround_5"));
+
+                // The strengthen dialog's instant hire for 4 gems (3 for the 500 gold, 1 for the
+                // training), its question answered: ten tanks at once, for the gems alone.
                 EngineHost.Click(GameObject.Find("ScreenLocal").transform.Find("UnitsMenu/StrengthenSquadsButton").gameObject);
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<StrengthenSquadsDialog>());
                 Assert.Equal("500", dialog.transform.Find("HireButton/_textPrice").GetComponent<Text>().text);
-                Assert.Equal("1", dialog.transform.Find("InstantHireButton/_textInstantPrice").GetComponent<Text>().text);
+                Assert.Equal("4", dialog.transform.Find("InstantHireButton/_textInstantPrice").GetComponent<Text>().text);
                 EngineHost.Click(dialog.transform.Find("InstantHireButton").gameObject);
                 var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
                 EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
                 EngineHost.Step();
 
+                Assert.Null(Object.FindObjectOfType<SimpleDialog>());
                 var ground = DataCenter.MapModel.GetTrainingGrounds()[0];
                 Assert.Equal("idle", ground.State.stateId);
                 Assert.Equal(10, ground.CalculateUnitCount());
-                Assert.Equal(19, DataCenter.PlayerModel.Resources.GetResource("real"));
+                Assert.Equal(16, DataCenter.PlayerModel.Resources.GetResource("real"));
+                Assert.Equal(200, DataCenter.PlayerModel.Resources.GetResource("gold"));
                 var player = server.World.FindPlayer(DataCenter.Data.self.userId);
                 Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)player.State["self"]["squads"][ground.ItemId.ToString()]?["units"]["count"] == 10));
-                Assert.Equal(19, (int)player.State["self"]["player"]["resources"]["real"]);
+                Assert.Equal(16, (int)player.State["self"]["player"]["resources"]["real"]);
+                Assert.Equal(200, (int)player.State["self"]["player"]["resources"]["gold"]);
             }
         }
 

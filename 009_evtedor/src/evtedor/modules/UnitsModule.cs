@@ -70,7 +70,8 @@ namespace evtedor.modules {
 		
 		/// <summary>
 		/// What filling the squad with this unit costs: the unit level's buyCost for each unit
-		/// that fits, and for instant recruiting the training time in real as well.
+		/// that fits; instant recruiting costs all of it and the training time in real, through
+		/// the resource exchange.
 		/// </summary>
 		public virtual object calculateUnitRecruitCost(int groundId, string unitDefId, bool instant) {
 			int amount = this.recruitableCount(groundId, unitDefId);
@@ -78,7 +79,7 @@ namespace evtedor.modules {
 			object cost = global::evtedor.ResourceTools.mul(field(unitLevel, "buyCost"), amount);
 			if (instant) {
 				int duration = toInt(field(unitLevel, "trainDuration")) * amount;
-				cost = global::evtedor.ResourceTools.add(cost, obj("real", this.context.modules.resourceExchange.exchangeTime(duration, duration)));
+				cost = obj("real", this.context.modules.resourceExchange.getResourcesCost(cost) + this.context.modules.resourceExchange.exchangeTime(duration, duration));
 			}
 			
 			return cost;
