@@ -10,6 +10,7 @@ using Evtedor.Gui.Controllers.TopDialogElements;
 using Elravan.Audio;
 using Elravan.Social;
 using Evtedor.Battle;
+using Evtedor.GlobalMap;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -382,12 +383,12 @@ namespace Evtedor.Tests
                 var screen = StartTests.BootToMainScreen();
                 var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
                 var quests = screen.TaskList.GetComponentInChildren<DailyQuestsMediator>();
-                // The task list opened, once the screen has had its first frame: its quest is seen.
+                // The task list opened, once the screen has had its first frame: its three quests are seen.
                 EngineHost.Step();
                 EngineHost.Click(Find(screen, "_taskList/_openButton"));
                 Assert.Equal(0, quests.GetCount());
 
-                // A tap on the quest shows its tooltip; the new player has replaced none, so it may.
+                // A tap on the first quest, the build quest, shows its tooltip; the new player has replaced none, so it may.
                 EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
                 var tooltip = Find(quests, "_tooltip").transform;
                 Assert.True(Find(tooltip, "_replaceButton").activeSelf);
@@ -397,13 +398,25 @@ namespace Evtedor.Tests
                 Assert.Equal(1, quests.GetCount());
                 var next = StartTests.Logic.Data.self.nextDailyQuestReplaceTime;
                 Assert.True(next > StartTests.Logic.TimeProvider.GetTime());
-                EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
+                var shown = quests.GetComponentInChildren<DailyQuestElement>();
+                EngineHost.Click(shown.gameObject);
                 Assert.True(tooltip.gameObject.activeSelf);
                 Assert.False(Find(tooltip, "_replaceButton").activeSelf);
 
-                // The server replaced it as well.
+                // The server replaced it as well, by a quest the player had not, here another one.
+                var drawn = StartTests.Logic.Data.self.dailyQuests.Keys.Single(id => id != "captureQuest" && id != "collectQuest");
+                Assert.NotEqual("buildQuest", drawn);
                 Assert.True(StartTests.RunUntilTheServerHolds(() => (double?)player.Self["nextDailyQuestReplaceTime"] == next));
-                Assert.False((bool)player.Self["dailyQuests"]["buildQuest"]["seen"]);
+                Assert.False((bool)player.Self["dailyQuests"][drawn]["seen"]);
+
+                // The quest shown, the capture quest, tells what to do; its Go to opens the global map at a zone no player holds.
+                Assert.Equal("captureQuest", shown.QuestId);
+                Assert.Equal("Capture a zone of the global map that no player holds.", Find(tooltip, "_text").GetComponent<Text>().text);
+                EngineHost.Click(Find(tooltip, "_gotoButton"));
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenGlobal>()));
+                Assert.True(GameStateManager.GameState.IsGlobalMap);
+                Assert.NotNull(GlobalMapJobTests.Shown("AttackButton"));
+                Assert.True(GameObject.Find("c4").GetComponent<GlobalMapItemView>().IsThisSelected);
             }
         }
     }
