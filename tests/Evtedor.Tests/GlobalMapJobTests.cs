@@ -233,7 +233,10 @@ namespace Evtedor.Tests
                 var cell = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportCell>());
                 Assert.Equal("repair", cell.Data.type);
                 EngineHost.Click(cell.gameObject);
-                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfoRepair>()));
+                var card = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfoRepair>());
+                // One arrow shows, the other stays hidden as the card's code expects.
+                Assert.True(card.transform.Find("ArrowLeft").gameObject.activeSelf);
+                Assert.False(card.transform.Find("ArrowDown").gameObject.activeSelf);
                 Assert.Contains("_title \"" + Elravan.Locale.Locale.TryGet("repair_finished_key_c5") + "\"", EngineHost.DescribeScreen());
             }
         }
