@@ -115,20 +115,16 @@ namespace LocalServer
                         return "HeroNotFound";
                     if (heroes.ContainsKey(player.UserId))
                         return "HeroAlreadyPlaced";
-                    var itemId = 0;
-                    var refusal = OnCarrier(player, clan, defs, (context, time) =>
+                    return OnCarrier(player, clan, defs, (context, time) =>
                     {
                         context.mapStorage.ensurePlaceFree((int)args[1], (int)args[2], (int)defs["mapItems"]["heroPlace"]["size"]);
-                        itemId = context.modules.map.createHeroPlace(time, (string)args[0], (int)args[1], (int)args[2]);
+                        var placed = hero.DeepClone();
+                        placed["mapItemId"] = context.modules.map.createHeroPlace(time, (string)args[0], (int)args[1], (int)args[2]);
+                        // The clan's heroes reach the members before the place that shows one.
+                        if (clan["heroes"] == null)
+                            Change(clan, new[] { "heroes" }, new JsonObject());
+                        Change(clan, new[] { "heroes", player.UserId }, placed);
                     });
-                    if (refusal != null)
-                        return refusal;
-                    var placed = hero.DeepClone();
-                    placed["mapItemId"] = itemId;
-                    if (clan["heroes"] == null)
-                        Change(clan, new[] { "heroes" }, new JsonObject());
-                    Change(clan, new[] { "heroes", player.UserId }, placed);
-                    return null;
                 }
                 case "removeCarrierHero":
                 {

@@ -66,7 +66,7 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                PayTheCarrier(server, 100);
+                var member = PayTheCarrier(server, 100);
                 GoToTheCarrier();
 
                 // The cleaner's first level has cleared the first deck; the second is the next.
@@ -90,6 +90,22 @@ namespace Evtedor.Tests
                 Assert.Equal(1, Model(cleaner).Level);
                 Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
                 Assert.False(Opened(3));
+
+                // The cleaner's last level needs the headquarters' next: once the member's 1200
+                // gold have paid its upgrade (ended with the player's gems), the third deck's card
+                // buys it with the bank's 200 gold, which clears the third deck.
+                ClanJobTests.Run(server, member, "donateResources", "[{\"gold\":1200},true,false]");
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.resources["gold"] == 1200 ? StartTests.Logic.Clan : null));
+                var headquarters = GameObject.Find("clanHeadquarters_1");
+                BuildingJobTests.TapUpgrade(headquarters);
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Level == 1 && Model(headquarters).State.stateId == "idle" ? headquarters : null));
+                EngineHost.Click(Deck(3).gameObject);
+                market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+                EngineHost.Click(market.GetComponentsInChildren<MarketElement>().Single(e => e.DefId == "carrierCleaner").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Opened(3) ? cleaner : null));
+                Assert.Equal(2, Model(cleaner).Level);
+                Assert.Equal(0, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["resources"]["gold"]);
             }
         }
 
@@ -121,15 +137,18 @@ namespace Evtedor.Tests
             {
                 StartTests.BootToMainScreen();
                 var member = PayTheCarrier(server, 0);
-                ClanJobTests.Run(server, member, "placeCarrierHero", "[\"hero1\",0,0]");
                 GoToTheCarrier();
+                ClanJobTests.Run(server, member, "placeCarrierHero", "[\"hero1\",0,0]");
 
-                // The member's hero stands on the carrier.
+                // The member's hero, placed while the player looks on, stands on the carrier; the
+                // clan's next change, the member's oil in the bank, comes too.
                 var place = StartTests.RunUntil(() => GameObject.Find("heroPlace_3"));
                 Assert.Equal("hero1", StartTests.Logic.Clan.heroes[(string)member["userId"]].heroId);
+                ClanJobTests.Run(server, member, "donateResources", "[{\"oil\":10},false,false]");
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.resources.ContainsKey("oil") && StartTests.Logic.Clan.resources["oil"] == 10 ? StartTests.Logic.Clan : null));
 
-                // Its menu's remove, the leader's, takes it off the carrier.
-                EngineHost.Click(place);
+                // Its menu, up as the new place comes, has the leader's remove, which takes it off
+                // the carrier.
                 BuildingJobTests.TapMenuButton("Cancel");
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.heroes.ContainsKey((string)member["userId"]) ? null : place));
                 Assert.Null(GameObject.Find("heroPlace_3"));

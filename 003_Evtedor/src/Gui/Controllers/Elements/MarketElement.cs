@@ -159,6 +159,7 @@ namespace Evtedor.Gui.Controllers.Elements
 				_image.enabled = true;
 			});
 
+			_curHeadquartersLevel = _dataCenter.MapModel.HeadquartersModel.Level;
 			Locked = false;
 			if (carrierCleanerModel.Def.levels[carrierCleanerModel.Level].upgrade.restriction.headquarterLevel > _curHeadquartersLevel)
 			{
