@@ -15,6 +15,10 @@ namespace Elravan.Gui
         /// <summary>The open GUIs close first, except those kept (opened with savePrevious).</summary>
         ReplaceStack,
         /// <summary>Every open GUI closes first, kept ones too.</summary>
-        ReplaceAll
+        ReplaceAll,
+        /// <summary>It replaces the window that opened it (the top one), in that window's mode.</summary>
+        child_document,
+        /// <summary>A document of its own over the one that opened it, which is hidden until it closes.</summary>
+        separate_document = Hide
     }
 }

@@ -81,6 +81,13 @@ namespace Elravan.Gui
                 }
             }
 
+            Entry opener = mode == DisplayMode.child_document ? _stack.FindLast(IsWindow) : null;
+            if (opener != null)
+            {
+                Remove(opener);
+                mode = opener.Mode;
+            }
+
             var instance = (GameObject)Instantiate(prefab);
             instance.name = prefab.name;
             var controller = (GuiControllerBase)instance.GetComponent(guiType);

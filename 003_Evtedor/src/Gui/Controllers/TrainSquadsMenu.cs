@@ -84,7 +84,7 @@ namespace Evtedor.Gui.Controllers
 		
 		public void OnStrengthenSquads()
 		{
-			_guiManager.Show<StrengthenSquadsDialog>(Elravan.Gui.DisplayMode.Hide).Init();
+			_guiManager.Show<StrengthenSquadsDialog>(Elravan.Gui.DisplayMode.separate_document).Init();
 		}
 		
 		public void OnSpeedupTraining()

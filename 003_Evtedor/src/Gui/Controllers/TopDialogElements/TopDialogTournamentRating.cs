@@ -180,7 +180,7 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
 
 		public void InfoClick()
 		{
-			_guiManager.Show<TournamentLeaguesDialog>(Elravan.Gui.DisplayMode.Modal, true).Init();
+			_guiManager.Show<TournamentLeaguesDialog>(Elravan.Gui.DisplayMode.child_document, true).Init();
 		}
 		
 		public void FindMeClick()
