@@ -12,7 +12,10 @@ namespace Elravan.Gui
         Modal,
         /// <summary>The GUIs under it are hidden until it closes.</summary>
         Hide,
-        /// <summary>The open GUIs close first, except those kept (opened with savePrevious).</summary>
+        /// <summary>
+        /// The open GUIs close first, except the full screens (Hide) and overlays (Normal) kept
+        /// (opened with savePrevious): earlier screens that replaced the stack and the dialogs go.
+        /// </summary>
         ReplaceStack,
         /// <summary>Every open GUI closes first, kept ones too.</summary>
         ReplaceAll,
