@@ -12,9 +12,16 @@ namespace Elravan.Gui
         Modal,
         /// <summary>The GUIs under it are hidden until it closes.</summary>
         Hide,
-        /// <summary>The open GUIs close first, except those kept (opened with savePrevious).</summary>
+        /// <summary>
+        /// The open GUIs close first, except the full screens (Hide) and overlays (Normal) kept
+        /// (opened with savePrevious): earlier screens that replaced the stack and the dialogs go.
+        /// </summary>
         ReplaceStack,
         /// <summary>Every open GUI closes first, kept ones too.</summary>
-        ReplaceAll
+        ReplaceAll,
+        /// <summary>It replaces the window that opened it (the top one), in that window's mode.</summary>
+        child_document,
+        /// <summary>A document of its own over the one that opened it, which is hidden until it closes.</summary>
+        separate_document = Hide
     }
 }
