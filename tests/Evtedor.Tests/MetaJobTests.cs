@@ -371,6 +371,9 @@ namespace Evtedor.Tests
 
                 EngineHost.Click(Find(leagues, "Back"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TournamentLeaguesDialog>() == null ? Object.FindObjectOfType<TopDialog>() : null));
+                // The leagues took the top dialog's place: Back leaves one top dialog.
+                EngineHost.Step();
+                Assert.Single(Object.FindObjectOfType<Gui.GuiManager>().GetComponentsInChildren<TopDialog>());
             }
         }
 
