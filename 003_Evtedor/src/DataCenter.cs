@@ -105,11 +105,13 @@ namespace Evtedor
         public ClanGlobalMapView ClanGlobalMapView { get; private set; }
 
         /// <summary>
-        /// Once the game has started: the chat signs in with the session.
+        /// Once the game has started: the chat signs in with the session, and the clan's model
+        /// goes on from the start (its weekly logs cleaned, its last war's result applied).
         /// </summary>
         public void OnInitializerDone(string sessionId, ProcessingQueue queue)
         {
             Chat.Init(_logic, sessionId);
+            ClanManager.OnInitializationComplete();
         }
     }
 }

@@ -30,8 +30,12 @@ namespace LocalServer
         public readonly Clans Clans;
         public readonly Analytics Analytics = new Analytics();
 
+        /// <summary>How far the server's clock is moved from the real time (ms), as a test moves it; a new server starts at the real time.</summary>
+        public static long ClockShift;
+
         public World(JsonObject settings, string dataPath)
         {
+            ClockShift = 0;
             _dataPath = dataPath;
             _lockMillis = (long)settings["lockMapSeconds"] * 1000;
             _region = (string)settings["region"];
@@ -40,7 +44,7 @@ namespace LocalServer
 
         public static long Now()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ClockShift;
         }
 
         public string NewId()
@@ -125,10 +129,13 @@ namespace LocalServer
                     case "/world":
                         // A new start gets again the services sent before that its commands haven't stored;
                         // the ones not sent yet (a battle's result) come with its first answer, which uses them.
+                        // The player's clan comes whole, with its version, in place of the changes not sent yet.
+                        Clans.TakeChanges(player);
                         return new JsonObject
                         {
                             ["defs"] = Defs(),
                             ["state"] = player.State.DeepClone(),
+                            ["clan"] = Clans.Get(player.ClanId)?.DeepClone(),
                             ["services"] = player.SentServices.DeepClone(),
                             ["time"] = Now(),
                             // At the tutorial's first stage, the battle's, the game starts with the tutorial battle.

@@ -413,6 +413,45 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void AMembersRestartBringsItsClanBankAndCarrierAndCleansTheLogsOfTheWeekGone()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                // The clan's gifts are a week old on the server's clock: the start is past their week's end.
+                World.ClockShift = -7 * 24 * 3600 * 1000L;
+                StartTests.BootToMainScreen();
+                var carrier = BuyTheCarrier();
+                Tap(carrier, "_addToBankButton");
+                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
+                tab.GetComponentsInChildren<ResourceDonateElement>()[1].transform.Find("_inputValue").GetComponent<InputField>().text = "300";
+                Tap(tab, "_donateButton");
+                Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.donateLogs.Length == 2 ? StartTests.Logic.Clan : null));
+                var clanId = StartTests.Logic.Clan.id;
+
+                // The game closed and started again on the same device.
+                World.ClockShift = 0;
+                EngineHost.Reset();
+                EngineHost.LoadScene("Start");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()));
+
+                Assert.Equal(clanId, StartTests.Logic.Clan.id);
+                Assert.Equal(300, StartTests.DataCenter.ClanManager.Resources["oil"]);
+                // The week's logs are cleaned, on the server and in the game.
+                Assert.True(StartTests.RunUntilTheServerHolds(() => ((JsonArray)server.World.Clans.Get(clanId)["donateLogs"]).Count == 0));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.donateLogs.Length == 0 ? StartTests.Logic.Clan : null));
+                // The clans button shows the clan, and the carrier's cell leads to its carrier.
+                Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()));
+                Assert.Null(Object.FindObjectOfType<ClanDialog>());
+                TapGoToCarrier();
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
+                Assert.Null(Object.FindObjectOfType<RestoreCarrierDialog>());
+            }
+        }
+
+        [Fact]
         public void TheClanBanksLogTabShowsTheMembersDonationInItsHistoryAndTop()
         {
             EngineHost.Reset();

@@ -6,8 +6,8 @@ using JsonFx.Json;
 namespace Evtedor.Initialization.Tasks
 {
     /// <summary>
-    /// Asks the server for the player's world: the game definitions, the state and the services
-    /// waiting for the player.
+    /// Asks the server for the player's world: the game definitions, the state, the player's clan
+    /// and the services waiting for the player.
     /// </summary>
     public class GetWorldTask : LoadingTask
     {
@@ -21,6 +21,8 @@ namespace Evtedor.Initialization.Tasks
 
         public string Defs { get; private set; }
         public string State { get; private set; }
+        /// <summary>The player's clan, null without one.</summary>
+        public string Clan { get; private set; }
         public string Services { get; private set; }
         public bool TutorialBattle { get; private set; }
 
@@ -48,6 +50,8 @@ namespace Evtedor.Initialization.Tasks
             Defs = JsonWriter.Serialize(world["defs"]);
             State = JsonWriter.Serialize(world["state"]);
             Services = JsonWriter.Serialize(world["services"]);
+            object clan;
+            Clan = world.TryGetValue("clan", out clan) && clan != null ? JsonWriter.Serialize(clan) : null;
             object tutorialBattle;
             TutorialBattle = world.TryGetValue("tutorialBattle", out tutorialBattle) && (bool)tutorialBattle;
             OnComplete();

@@ -44,9 +44,17 @@ namespace Evtedor.Initialization.Tasks
             OnComplete();
         }
 
+        /// <summary>
+        /// The player's clan comes with the state, as a clan made or joined comes: to the models
+        /// made with the state (the clan's model among them), which follow it from then on.
+        /// </summary>
         public void InitState()
         {
             Logic.Init(_worldTask.State, _worldTask.Services);
+            if (_worldTask.Clan != null)
+            {
+                Logic.SetClanData(haxe.Json.parse(_worldTask.Clan));
+            }
         }
     }
 }
