@@ -103,8 +103,8 @@ namespace Evtedor
         }
 
         /// <summary>
-        /// The own clan's members with what they donated this week; kept until the donations
-        /// change (needUpdate).
+        /// The own clan's members with what they donated this week, the most first; kept until the
+        /// donations change (needUpdate).
         /// </summary>
         public TaskQueue<IRatingTask> GetClanDonateTop(bool needUpdate, Action<List<ClanDonateMemberData>> loaded)
         {
@@ -121,13 +121,14 @@ namespace Evtedor
                     var info = _infos[userId];
                     _donateTop.Add(new ClanDonateMemberData(userId, info) { WeekDonateExp = info.ClanDonateExp });
                 }
+                _donateTop.Sort((a, b) => -a.CompareTo(b));
                 loaded(_donateTop);
             });
         }
 
         /// <summary>
-        /// The own clan's members with the speedups they gave this week (the clan keeps only this
-        /// week's speedup log); kept until the log changes (needUpdate).
+        /// The own clan's members with the time of the speedups they gave this week (the clan keeps
+        /// only this week's speedup log), the most first; kept until the log changes (needUpdate).
         /// </summary>
         public TaskQueue<IRatingTask> GetClanSpeedupTop(bool needUpdate, Action<List<ClanSpeedupMemberData>> loaded)
         {
@@ -144,9 +145,10 @@ namespace Evtedor
                 {
                     _speedupTop.Add(new ClanSpeedupMemberData(userId, _infos[userId])
                     {
-                        WeekSpeedupAmount = logs.Count(log => log.userId == userId)
+                        WeekSpeedupAmount = logs.Where(log => log.userId == userId).Sum(log => log.amount)
                     });
                 }
+                _speedupTop.Sort((a, b) => -a.CompareTo(b));
                 loaded(_speedupTop);
             });
         }

@@ -354,7 +354,8 @@ namespace LocalServer
         /// <summary>
         /// The member gives the clan resources it holds; with limits, no more than its donate
         /// level's limits (defs clanDonateLevels by the player's clanDonateExp) in all. With
-        /// spendReal, what it lacks is bought with real at the shared logic's price.
+        /// spendReal, what it lacks is bought with real at the shared logic's price. The gift
+        /// adds to the member's clanDonateExp.
         /// </summary>
         private string Donate(Player player, JsonObject clan, JsonObject resources, bool spendReal, bool useLimits, JsonNode defs)
         {
@@ -388,6 +389,9 @@ namespace LocalServer
                     ChangeSelf(player, new[] { "self", "clanDonateResources", resource.Key }, ((int?)used[resource.Key] ?? 0) + count);
                 Change(clan, new[] { "resources", resource.Key }, ((int?)clan["resources"][resource.Key] ?? 0) + count);
             }
+            // The gift earns the member donate exp at its level's rate (clanDonateLevels' resourceToExpExchange).
+            var earned = player.Context(defs).modules.player.clanDonateResourcesToExp(haxe.Json.parse(resources.ToJsonString()));
+            ChangeSelf(player, new[] { "self", "player", "clanDonateExp" }, exp + earned);
             var logs = clan["donateLogs"] as JsonArray ?? new JsonArray();
             logs.Add(new JsonObject { ["userId"] = player.UserId, ["resources"] = resources.DeepClone(), ["time"] = World.Now() });
             Change(clan, new[] { "donateLogs" }, logs.DeepClone());

@@ -248,6 +248,12 @@ namespace Evtedor.Tests
             }
         }
 
+        // The text a row's child of that name shows.
+        internal static string Shown(Component element, string text)
+        {
+            return element.transform.Find(text).GetComponent<Text>().text;
+        }
+
         // The go-to-carrier button of the carrier's cell of the global map.
         internal static void TapGoToCarrier()
         {
@@ -457,12 +463,31 @@ namespace Evtedor.Tests
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
-                // The member's 500 gold for the carrier go through the clan's bank.
+                // The member's 500 gold for the carrier go through the clan's bank. Then two other
+                // members give the bank 300 and 700 gold, whose 1000 upgrade the carrier's
+                // headquarters, and the member gives it 500 oil.
                 StartTests.BootToMainScreen();
-                var carrier = BuyTheCarrier();
+                StartTests.EndTutorial();
+                MakeOpenClan("Wolves");
+                JsonNode first, second;
+                var firstId = JoinOther(server, out first);
+                var secondId = JoinOther(server, out second);
+                ContributeTheCarriersGold();
+                EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
+                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+                Run(server, first, "donateResources", "[{\"gold\":300},false,false]");
+                Run(server, second, "donateResources", "[{\"gold\":700},false,false]");
+                Assert.True(StartTests.RunUntilTheServerHolds(() => StartTests.Logic.Clan.resources["gold"] == 1000));
+                BuildingJobTests.TapUpgrade(StartTests.RunUntil(() => GameObject.Find("clanHeadquarters_1")));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.map.items[1].state.stateId == "upgrade" ? StartTests.Logic.Clan : null));
+                Tap(carrier, "_addToBankButton");
+                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
+                tab.GetComponentsInChildren<ResourceDonateElement>()[1].transform.Find("_inputValue").GetComponent<InputField>().text = "500";
+                Tap(tab, "_donateButton");
+                Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.donateLogs.Length == 4 ? StartTests.Logic.Clan : null));
 
                 // The bank's log tab: its history has the donation, by the member's name.
-                Tap(carrier, "_addToBankButton");
                 var window = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindow>());
                 Tap(window, "_tabs/_log");
                 var name = StartTests.Logic.Data.self.player.name;
@@ -475,11 +500,28 @@ namespace Evtedor.Tests
                 var top = StartTests.RunUntil(() => Object.FindObjectOfType<DonateTopElement>());
                 Assert.Equal(name, top.transform.Find("_nameText").GetComponent<Text>().text);
                 Assert.Equal("1", top.transform.Find("_placeText").GetComponent<Text>().text);
+                // The members by the donate exp their gifts earned (one a resource unit), the most first.
+                string firstName = server.World.FindPlayer(firstId).Name, secondName = server.World.FindPlayer(secondId).Name;
+                Assert.Equal(new[] { name + " 1 000", secondName + " 700", firstName + " 300" },
+                    Object.FindObjectOfType<ClanDonateWindowLogTab>().GetComponentsInChildren<DonateTopElement>().Select(e => Shown(e, "_nameText") + " " + Shown(e, "_expText")));
 
                 // The speed-ups' log tab opens in its place, empty with no speed-up given.
                 Tap(window, "_tabs/_speedupLog");
                 var speedups = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowSpeedupLogTab>());
                 Assert.Null(speedups.GetComponentInChildren<SpeedupHistoryElement>());
+
+                // The second member speeds the upgrade up by 5 minutes: the tab's top, opened again,
+                // shows it first with that time (the others, at none, by name).
+                Run(server, second, "speedupClanMapItemState", "[1,300000]");
+                Assert.True(StartTests.RunUntilTheServerHolds(() => StartTests.Logic.Clan.speedupLogs != null && StartTests.Logic.Clan.speedupLogs.Length == 1));
+                Tap(window, "_tabs/_log");
+                Tap(window, "_tabs/_speedupLog");
+                EngineHost.Step();
+                speedups = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowSpeedupLogTab>().GetComponentInChildren<SpeedupHistoryElement>() != null ? Object.FindObjectOfType<ClanDonateWindowSpeedupLogTab>() : null);
+                Tap(speedups, "_topButton");
+                StartTests.RunUntil(() => speedups.GetComponentInChildren<SpeedupTopElement>());
+                Assert.Equal(new[] { secondName + " 0d 00:05:00", firstName + " 0d 00:00:00", name + " 0d 00:00:00" },
+                    speedups.GetComponentsInChildren<SpeedupTopElement>().Select(e => Shown(e, "_nameText") + " " + Shown(e, "_valueText")));
             }
         }
     }
