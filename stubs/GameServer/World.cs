@@ -230,6 +230,12 @@ namespace LocalServer
             var map = player.State["map"] as JsonObject;
             if (map != null)
             {
+                // The served state's cell of its own map is the player's home.
+                foreach (var cell in (self?["globalMap"]?["openCells"] as JsonObject ?? new JsonObject()).Select(c => c.Value).Where(c => (string)c["playerMapId"] == (string)map["id"]))
+                {
+                    cell["playerId"] = player.UserId;
+                    cell["playerMapId"] = player.MapId;
+                }
                 map["id"] = player.MapId;
                 map["owner"] = player.UserId;
             }
