@@ -1,8 +1,11 @@
 using System.Linq;
 using Elravan.Locale;
+using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Views;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +19,8 @@ namespace Evtedor.Tests
     /// commands: its stages moved on by the defs' times (clan.war.stages), the ships' popups of the
     /// war's map and the previews they open, the enemy carrier attacked, an attack on an enemy
     /// member's base, refused in a stage without attacks, its end with its window, result and
-    /// report, the way home from the war's map, the carrier screen's matchmaking stopped.
+    /// report, the war's map visited again with one bubble a ship, the way home from it, the carrier
+    /// screen's matchmaking stopped.
     /// </summary>
     [Collection("Engine")]
     public class ClanWarJobTests
@@ -217,7 +221,13 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var map = ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+                ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+
+                // The war's map visited again shows one bubble a ship: its member's over each light ship.
+                var map = ClanJobTests.WarMap(ClanJobTests.Carrier());
+                var bubbles = DynamicCanvas.Instance.ClanGlobalPersistentContainer;
+                Assert.Equal(map.GetComponentsInChildren<ClanShip>().Length, bubbles.GetComponentsInChildren<GlobalItemBubble>().Length);
+                Assert.Equal(3, bubbles.GetComponentsInChildren<ClanMemberInfoBubble>().Length);
 
                 // The player's ship leads its fleet; its popup's button is the way home.
                 var popup = ShipPopup(map, "Good/1/LightShip(Clone)", "LightShipGlobalItemPopup");
@@ -229,6 +239,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>()));
                 Assert.False(GameStateManager.GameState.IsClanGlobalMap);
                 Assert.Null(GameObject.Find("ClanGlobalMap"));
+                Assert.Empty(bubbles.GetComponentsInChildren<ClanMemberInfoBubble>());
             }
         }
 

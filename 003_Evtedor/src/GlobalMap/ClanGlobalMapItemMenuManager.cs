@@ -334,6 +334,12 @@ namespace Evtedor.GlobalMap
 			_timeProgressBar = null;
 		}
 
+		private void OnDestroy()
+		{
+			// The ship's bubbles go with the ship.
+			Dispose();
+		}
+
 		protected override void UpdateShowMenu()
 		{
 			base.UpdateShowMenu();

@@ -74,11 +74,15 @@ namespace Evtedor.Gui
             }
         }
 
-        /// <summary>The persistent marks show only while the location is in normal mode.</summary>
+        /// <summary>
+        /// The persistent marks show only while the location is in normal mode; the war map's
+        /// only while it is shown.
+        /// </summary>
         public void UpdatePersistent(LocationMode mode)
         {
             _globalPersistentContainer.gameObject.SetActive(mode == LocationMode.Normal);
             _persistentContainer.gameObject.SetActive(mode == LocationMode.Normal);
+            _clanGlobalPersistentContainer.gameObject.SetActive(mode == LocationMode.Normal && GameStateManager.GameState.IsClanGlobalMap);
         }
     }
 }
