@@ -102,6 +102,19 @@ namespace LocalServer
                 var location = (string)defs["clan"]["carrierLocations"][(int)enemy["carrierLocation"]];
                 string battleDefs, state;
                 player.ClanBattle(defs, (JsonObject)enemy["map"], new JsonObject { ["heroes"] = enemy["heroes"]?.DeepClone() ?? new JsonObject() }, location, squads, out battleDefs, out state);
+                // The carrier's objects: its cleaner first, which doesn't fight (the battle leaves
+                // it out), then its headquarters and the rest, where the client reads them.
+                var init = (evtedor.battle.InitState)haxe.Unserializer.run(state);
+                var cleaner = ((JsonObject)enemy["map"]["items"]).First(i => (string)i.Value["defId"] == "carrierCleaner");
+                var objects = new haxe.root.Array(new evtedor.battle.ObjectState
+                {
+                    id = int.Parse(cleaner.Key), def = "carrierCleaner", level = (int)cleaner.Value["level"], state = (string)cleaner.Value["state"]["stateId"],
+                    x = (int)cleaner.Value["coords"]["x"], y = (int)cleaner.Value["coords"]["y"],
+                });
+                for (var i = 0; i < init.objects.length; i++)
+                    objects.push(init.objects[i]);
+                init.objects = objects;
+                state = haxe.Serializer.run(init);
                 battle = new JsonObject
                 {
                     ["carrier"] = new JsonObject

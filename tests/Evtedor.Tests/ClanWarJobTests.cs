@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Elravan.Locale;
 using Evtedor.Gui;
@@ -65,6 +66,14 @@ namespace Evtedor.Tests
             Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("Squad1")));
             Time.timeScale = 100;
             return StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+        }
+
+        // The game's log of this start, as the device keeps it.
+        private static string GameLog()
+        {
+            var path = Path.Combine(Application.persistentDataPath, "Logs", "log.txt");
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
         }
 
         [Fact]
@@ -211,6 +220,11 @@ namespace Evtedor.Tests
                 Assert.Equal((int)served["members"][userId]["points"], war.members[userId].points);
                 Assert.Equal(0, war.members[userId].attacksLeft["firstPeriod"]);
                 Assert.Equal(war.members[userId].points.ToString(), dialog.transform.Find("_clanWarPointsEarned").GetComponent<Text>().text);
+                Assert.True(war.members[userId].warDamage > 0);
+                Assert.Equal((int)served["members"][userId]["warDamage"], war.members[userId].warDamage);
+                Assert.Equal(war.members[userId].warDamage.ToString(), dialog.transform.Find("_clanWarDamageInflicted").GetComponent<Text>().text);
+                // The battle started and played with no error in the game's log.
+                Assert.DoesNotMatch(" (Error|Exception): ", GameLog());
             }
         }
 
