@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Elravan.Locale;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
@@ -7,6 +8,7 @@ using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Views;
+using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,10 +20,10 @@ namespace Evtedor.Tests
     /// <summary>
     /// The clan war from the started game, by taps, the enemy clan played by its leader's
     /// commands: its stages moved on by the defs' times (clan.war.stages), the ships' popups of the
-    /// war's map and the previews they open, the enemy carrier attacked, an attack on an enemy
-    /// member's base, refused in a stage without attacks, its end with its window, result and
-    /// report, the war's map visited again with one bubble a ship, the way home from it, the carrier
-    /// screen's matchmaking stopped.
+    /// war's map and the previews they open, the enemy carrier attacked and the won war's reward
+    /// brought to the carrier, an attack on an enemy member's base, refused in a stage without
+    /// attacks, its end with its window, result and report, the war's map visited again with one
+    /// bubble a ship, the way home from it, the carrier screen's matchmaking stopped.
     /// </summary>
     [Collection("Engine")]
     public class ClanWarJobTests
@@ -184,7 +186,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheEnemyCarrierIsAttackedFromItsPopupAndPreviewAndTheBattleIsCountedInTheWar()
+        public void TheEnemyCarrierIsAttackedFromItsPopupAndPreviewTheBattleCountedInTheWarAndTheWonWarsRewardUnloadedFromItsHelicopter()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -225,6 +227,26 @@ namespace Evtedor.Tests
                 Assert.Equal(war.members[userId].warDamage.ToString(), dialog.transform.Find("_clanWarDamageInflicted").GetComponent<Text>().text);
                 // The battle started and played with no error in the game's log.
                 Assert.DoesNotMatch(" (Error|Exception): ", GameLog());
+
+                // The enemy's leader gives gold to its bank. The war won, its reward (the share of
+                // the enemy's bank its carrier's damage takes) comes to the clan's carrier, where the
+                // player waits, by helicopter, whose tap unloads it into the clan's bank.
+                var enemy = server.World.Clans.Get(war.enemyClanId);
+                var leader = server.World.FindPlayer(((JsonObject)enemy["members"]).First().Key);
+                ClanJobTests.Run(server, new JsonObject { ["sessionId"] = leader.SessionId }, "donateResources", "[{\"gold\":500},false,false]");
+                ClanJobTests.Tap(dialog, "CloseButton");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenWar>()));
+                ClanJobTests.Carrier();
+                WaitForStage("secondPeriod");
+                var helicopter = StartTests.RunUntil(() => Object.FindObjectOfType<PickupView>()?.Slowdown == true ? Object.FindObjectOfType<PickupView>() : null);
+                Assert.NotNull(helicopter);
+                var reward = (int)clan["unusedReward"]["gold"];
+                var gold = (int?)clan["resources"]["gold"] ?? 0;
+                Assert.Equal(reward, StartTests.Logic.Clan.unusedReward["gold"]);
+                EngineHost.Click(helicopter.gameObject);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)clan["resources"]["gold"] == gold + reward));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.ClanManager.GetResource("gold") == gold + reward ? clan : null));
+                Assert.Null(clan["unusedReward"]["gold"]);
             }
         }
 

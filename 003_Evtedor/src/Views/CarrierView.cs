@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
 using Evtedor.Fx;
 using Evtedor.Gui;
 using Evtedor.Models;
+using Evtedor.Views.Behaviours;
 using Evtedor.Views.Carrier;
+using Evtedor.Views.Common;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using UnityEngine;
@@ -12,7 +15,8 @@ namespace Evtedor.Views
     /// <summary>
     /// The clan carrier's location: its decks open one by one as the cleaner clears them (the
     /// next one to open can be bought by who may edit the carrier), and its hull shows whether
-    /// it is the player's clan's or an enemy's.
+    /// it is the player's clan's or an enemy's. To the player's clan's carrier helicopters bring
+    /// the clan's war reward, one a resource.
     /// </summary>
     public class CarrierView : MonoBehaviour
     {
@@ -24,9 +28,13 @@ namespace Evtedor.Views
         private Material _goodMaterial;
         [SerializeField]
         private Material _evilMaterial;
+        [SerializeField]
+        private EffectsController _effectsController;
 
         private DataCenter _dataCenter;
         private CarrierCleanerModel _cleaner;
+        private ClanData _ownClan;
+        private CargocoptersManager _cargocopters;
 
         public ClanDataBase ClanData { get; private set; }
 
@@ -70,6 +78,11 @@ namespace Evtedor.Views
             {
                 _cleaner.LevelChanged -= OnCleanerLevelChanged;
             }
+            if (_cargocopters != null)
+            {
+                _ownClan.unusedRewardChanged -= OnUnusedRewardChanged;
+                _cargocopters.Dispose();
+            }
         }
 
         /// <summary>
@@ -87,12 +100,29 @@ namespace Evtedor.Views
             }
         }
 
-        /// <summary>The carrier of another clan than the player's is an enemy's.</summary>
+        /// <summary>
+        /// The carrier of another clan than the player's is an enemy's; the player's clan's gets the
+        /// clan's war reward.
+        /// </summary>
         public void SetClanData(ClanDataBase clanData)
         {
             ClanData = clanData;
             var ownClan = _dataCenter.ClanManager.OwnClan;
-            MarkAsEnemy(ownClan == null || clanData == null || ownClan.id != clanData.id);
+            var own = ownClan != null && clanData != null && ownClan.id == clanData.id;
+            MarkAsEnemy(!own);
+            if (own)
+            {
+                // The clan's war reward comes as the carrier loads and whenever it changes.
+                _ownClan = ownClan;
+                _cargocopters = new CargocoptersManager(_dataCenter, _effectsController);
+                _ownClan.unusedRewardChanged += OnUnusedRewardChanged;
+                _cargocopters.TryGetTribute();
+            }
+        }
+
+        private void OnUnusedRewardChanged(Dictionary<string, int> reward)
+        {
+            _cargocopters.TryGetTribute();
         }
 
         public void MarkAsEnemy(bool isEnemy)
