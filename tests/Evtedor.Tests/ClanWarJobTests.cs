@@ -1,8 +1,14 @@
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Elravan.Locale;
+using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Views;
+using Evtedor.Views.Common;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,9 +20,10 @@ namespace Evtedor.Tests
     /// <summary>
     /// The clan war from the started game, by taps, the enemy clan played by its leader's
     /// commands: its stages moved on by the defs' times (clan.war.stages), the ships' popups of the
-    /// war's map and the previews they open, the enemy carrier attacked, an attack on an enemy
-    /// member's base, refused in a stage without attacks, its end with its window, result and
-    /// report, the way home from the war's map, the carrier screen's matchmaking stopped.
+    /// war's map and the previews they open, the enemy carrier attacked and the won war's reward
+    /// brought to the carrier, an attack on an enemy member's base, refused in a stage without
+    /// attacks, its end with its window, result and report, the war's map visited again with one
+    /// bubble a ship, the way home from it, the carrier screen's matchmaking stopped.
     /// </summary>
     [Collection("Engine")]
     public class ClanWarJobTests
@@ -61,6 +68,14 @@ namespace Evtedor.Tests
             Assert.NotNull(StartTests.RunUntil(() => GameObject.Find("Squad1")));
             Time.timeScale = 100;
             return StartTests.RunUntil(() => Object.FindObjectOfType<BattleEndDialog>());
+        }
+
+        // The game's log of this start, as the device keeps it.
+        private static string GameLog()
+        {
+            var path = Path.Combine(Application.persistentDataPath, "Logs", "log.txt");
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
         }
 
         [Fact]
@@ -171,7 +186,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheEnemyCarrierIsAttackedFromItsPopupAndPreviewAndTheBattleIsCountedInTheWar()
+        public void TheEnemyCarrierIsAttackedFromItsPopupAndPreviewTheBattleCountedInTheWarAndTheWonWarsRewardUnloadedFromItsHelicopter()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -207,6 +222,31 @@ namespace Evtedor.Tests
                 Assert.Equal((int)served["members"][userId]["points"], war.members[userId].points);
                 Assert.Equal(0, war.members[userId].attacksLeft["firstPeriod"]);
                 Assert.Equal(war.members[userId].points.ToString(), dialog.transform.Find("_clanWarPointsEarned").GetComponent<Text>().text);
+                Assert.True(war.members[userId].warDamage > 0);
+                Assert.Equal((int)served["members"][userId]["warDamage"], war.members[userId].warDamage);
+                Assert.Equal(war.members[userId].warDamage.ToString(), dialog.transform.Find("_clanWarDamageInflicted").GetComponent<Text>().text);
+                // The battle started and played with no error in the game's log.
+                Assert.DoesNotMatch(" (Error|Exception): ", GameLog());
+
+                // The enemy's leader gives gold to its bank. The war won, its reward (the share of
+                // the enemy's bank its carrier's damage takes) comes to the clan's carrier, where the
+                // player waits, by helicopter, whose tap unloads it into the clan's bank.
+                var enemy = server.World.Clans.Get(war.enemyClanId);
+                var leader = server.World.FindPlayer(((JsonObject)enemy["members"]).First().Key);
+                ClanJobTests.Run(server, new JsonObject { ["sessionId"] = leader.SessionId }, "donateResources", "[{\"gold\":500},false,false]");
+                ClanJobTests.Tap(dialog, "CloseButton");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenWar>()));
+                ClanJobTests.Carrier();
+                WaitForStage("secondPeriod");
+                var helicopter = StartTests.RunUntil(() => Object.FindObjectOfType<PickupView>()?.Slowdown == true ? Object.FindObjectOfType<PickupView>() : null);
+                Assert.NotNull(helicopter);
+                var reward = (int)clan["unusedReward"]["gold"];
+                var gold = (int?)clan["resources"]["gold"] ?? 0;
+                Assert.Equal(reward, StartTests.Logic.Clan.unusedReward["gold"]);
+                EngineHost.Click(helicopter.gameObject);
+                Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)clan["resources"]["gold"] == gold + reward));
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.ClanManager.GetResource("gold") == gold + reward ? clan : null));
+                Assert.Null(clan["unusedReward"]["gold"]);
             }
         }
 
@@ -217,7 +257,13 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var map = ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+                ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
+
+                // The war's map visited again shows one bubble a ship: its member's over each light ship.
+                var map = ClanJobTests.WarMap(ClanJobTests.Carrier());
+                var bubbles = DynamicCanvas.Instance.ClanGlobalPersistentContainer;
+                Assert.Equal(map.GetComponentsInChildren<ClanShip>().Length, bubbles.GetComponentsInChildren<GlobalItemBubble>().Length);
+                Assert.Equal(3, bubbles.GetComponentsInChildren<ClanMemberInfoBubble>().Length);
 
                 // The player's ship leads its fleet; its popup's button is the way home.
                 var popup = ShipPopup(map, "Good/1/LightShip(Clone)", "LightShipGlobalItemPopup");
@@ -229,6 +275,7 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenLocal>()));
                 Assert.False(GameStateManager.GameState.IsClanGlobalMap);
                 Assert.Null(GameObject.Find("ClanGlobalMap"));
+                Assert.Empty(bubbles.GetComponentsInChildren<ClanMemberInfoBubble>());
             }
         }
 
