@@ -52,13 +52,18 @@ namespace Evtedor.Tests
             return StartTests.RunUntil(() => GameObject.Find(popup));
         }
 
-        // From the war's map, the enemy leader's ship, its popup's visit button, and the preview's
-        // attack button.
-        private static void AttackTheEnemyLeader(GameObject map)
+        // From the war's map, the enemy leader's ship and its popup's visit button: its preview.
+        private static ScreenClanPreview VisitTheEnemyLeader(GameObject map)
         {
             var popup = ShipPopup(map, "Evil/1/LightShip(Clone)", "LightShipGlobalItemPopup");
             EngineHost.Click(popup.transform.Find("_buttonsContainer/_visitButton").gameObject);
-            var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenClanPreview>());
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenClanPreview>());
+        }
+
+        // The enemy leader's preview, and its attack button.
+        private static void AttackTheEnemyLeader(GameObject map)
+        {
+            var preview = VisitTheEnemyLeader(map);
             EngineHost.Click(StartTests.RunUntil(() => preview.transform.Find("AttackButton")).gameObject);
         }
 
@@ -127,6 +132,12 @@ namespace Evtedor.Tests
                 // Its close takes the player back to the war's map.
                 ClanJobTests.Tap(dialog, "_okButton");
                 Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsClanGlobalMap ? GameObject.Find("ClanGlobalMap") : null));
+
+                // So does the preview's home button, which leaves no preview drawn over the map.
+                var preview = VisitTheEnemyLeader(map);
+                EngineHost.Click(StartTests.RunUntil(() => preview.transform.Find("_homeButton")).gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsClanGlobalMap ? Object.FindObjectOfType<ScreenWar>() : null));
+                Assert.Null(Object.FindObjectOfType<ScreenClanPreview>());
             }
         }
 
@@ -182,6 +193,11 @@ namespace Evtedor.Tests
                 Assert.Null(player.Self["clanWarSquads"]);
                 Assert.Equal(1, (int)server.World.Clans.Get(enemyId)["warsTotal"]);
                 Assert.Null(server.World.Clans.Get(enemyId)["war"]);
+
+                // Its go-to takes the player home and leaves it behind.
+                EngineHost.Click(window.transform.Find("_report/GotoButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? Object.FindObjectOfType<ScreenLocal>() : null));
+                Assert.Null(Object.FindObjectOfType<ClanWarEndWindow>());
             }
         }
 
