@@ -214,6 +214,11 @@ namespace Evtedor.Tests
                 // The reports list shows the attack; its card's replay button loads the replay the
                 // server kept and plays the battle again.
                 OpenTheReport();
+                // The won attack's card shows one arrow and no share offer.
+                var card = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfo>());
+                Assert.True(card.transform.Find("ArrowLeft").gameObject.activeSelf);
+                Assert.False(card.transform.Find("ArrowDown").gameObject.activeSelf);
+                Assert.False(card.transform.Find("ShareButton").gameObject.activeSelf);
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("ReplayButton")));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenReplay>()));
                 Assert.True(StartTests.RunUntil(() => State.instance.result).victory);
