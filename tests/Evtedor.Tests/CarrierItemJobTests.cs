@@ -38,7 +38,7 @@ namespace Evtedor.Tests
 
         // The member gives the bank that much of a resource (0 gold, 1 oil: the bank's resources)
         // from the bank's window, opened from the carrier's bank button if it isn't open.
-        private static void Donate(int resource, string count)
+        internal static void Donate(int resource, string count)
         {
             var tab = Object.FindObjectOfType<ClanDonateWindowDonateTab>();
             if (tab == null)

@@ -359,13 +359,9 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
-                var carrier = ClansAtWar(server);
+                ClansAtWar(server);
 
-                Tap(carrier, "_addToBankButton");
-                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
-                var gold = tab.GetComponentsInChildren<ResourceDonateElement>()[0];
-                gold.transform.Find("_inputValue").GetComponent<InputField>().text = "300";
-                Tap(tab, "_donateButton");
+                CarrierItemJobTests.Donate(0, "300");
                 Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
 
                 // The player's gold goes to the bank, within the player's donate limit.
@@ -427,11 +423,8 @@ namespace Evtedor.Tests
                 // The clan's gifts are a week old on the server's clock: the start is past their week's end.
                 World.ClockShift = -7 * 24 * 3600 * 1000L;
                 StartTests.BootToMainScreen();
-                var carrier = BuyTheCarrier();
-                Tap(carrier, "_addToBankButton");
-                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
-                tab.GetComponentsInChildren<ResourceDonateElement>()[1].transform.Find("_inputValue").GetComponent<InputField>().text = "300";
-                Tap(tab, "_donateButton");
+                BuyTheCarrier();
+                CarrierItemJobTests.Donate(1, "300");
                 Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.donateLogs.Length == 2 ? StartTests.Logic.Clan : null));
                 var clanId = StartTests.Logic.Clan.id;
@@ -474,16 +467,13 @@ namespace Evtedor.Tests
                 var secondId = JoinOther(server, out second);
                 ContributeTheCarriersGold();
                 EngineHost.Click(StartTests.RunUntil(() => GameObject.Find("_purchaseButton")));
-                var carrier = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>());
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
                 Run(server, first, "donateResources", "[{\"gold\":300},false,false]");
                 Run(server, second, "donateResources", "[{\"gold\":700},false,false]");
                 Assert.True(StartTests.RunUntilTheServerHolds(() => StartTests.Logic.Clan.resources["gold"] == 1000));
                 BuildingJobTests.TapUpgrade(StartTests.RunUntil(() => GameObject.Find("clanHeadquarters_1")));
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.map.items[1].state.stateId == "upgrade" ? StartTests.Logic.Clan : null));
-                Tap(carrier, "_addToBankButton");
-                var tab = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>());
-                tab.GetComponentsInChildren<ResourceDonateElement>()[1].transform.Find("_inputValue").GetComponent<InputField>().text = "500";
-                Tap(tab, "_donateButton");
+                CarrierItemJobTests.Donate(1, "500");
                 Tap(Object.FindObjectOfType<SimpleDialog>(), "_yesButton");
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.donateLogs.Length == 4 ? StartTests.Logic.Clan : null));
 
