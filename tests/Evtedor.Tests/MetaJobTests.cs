@@ -394,6 +394,7 @@ namespace Evtedor.Tests
                 // A tap on the first quest, the build quest, shows its tooltip; the new player has replaced none, so it may.
                 EngineHost.Click(quests.GetComponentInChildren<DailyQuestElement>().gameObject);
                 var tooltip = Find(quests, "_tooltip").transform;
+                Assert.Equal("Build a training ground: buy one in the market.", Find(tooltip, "_text").GetComponent<Text>().text);
                 Assert.True(Find(tooltip, "_replaceButton").activeSelf);
                 EngineHost.Click(Find(tooltip, "_replaceButton"));
 
