@@ -366,6 +366,7 @@ namespace LocalServer
                 ["battleId"] = battleId, ["aggressorId"] = attacker.UserId, ["aggressorName"] = attacker.Name,
                 ["aggressorMapId"] = attacker.MapId, ["aggressorLevel"] = told["aggressorLevel"].DeepClone(),
                 ["aggressorRating"] = attacker.Profile?["rating"]?.DeepClone() ?? 0,
+                ["targetType"] = "playerBase",
                 ["targetMapId"] = defender.MapId, ["lostResources"] = taken?.DeepClone() ?? new JsonObject(), ["squads"] = told["squads"].DeepClone(),
             };
             defender.PendingServices.Add(Service("battleResult", new JsonObject

@@ -214,6 +214,9 @@ namespace Evtedor.Tests
                 // The reports list shows the attack; its card's replay button loads the replay the
                 // server kept and plays the battle again.
                 OpenTheReport();
+                // The list's cell names the attacked base in its title.
+                var title = Object.FindObjectOfType<BattleReportCell>().transform.Find("_text").GetComponent<UnityEngine.UI.Text>();
+                Assert.Equal(Elravan.Locale.Locale.TryGet("battle_report_title_playerBase_win"), title.text);
                 // The won attack's card shows one arrow and no share offer.
                 var card = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfo>());
                 Assert.True(card.transform.Find("ArrowLeft").gameObject.activeSelf);
