@@ -216,7 +216,7 @@ namespace Evtedor.Tests
                 OpenTheReport();
                 // The list's cell names the attacked base in its title.
                 var title = Object.FindObjectOfType<BattleReportCell>().transform.Find("_text").GetComponent<UnityEngine.UI.Text>();
-                Assert.Equal(Elravan.Locale.Locale.TryGet("battle_report_title_playerBase_win"), title.text);
+                Assert.Equal("Player base: attack succeeded", title.text);
                 // The won attack's card shows one arrow and no share offer.
                 var card = StartTests.RunUntil(() => Object.FindObjectOfType<BattleReportInfo>());
                 Assert.True(card.transform.Find("ArrowLeft").gameObject.activeSelf);
