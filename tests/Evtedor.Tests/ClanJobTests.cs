@@ -115,11 +115,15 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                // The chat reconnects on each change of the clan id: the clan's creation sets it once.
+                var raised = new List<string>();
+                StartTests.Logic.Data.self.clanIdChanged += raised.Add;
 
                 MakeOpenClan("Wolves");
 
                 var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
                 Assert.Equal(player.ClanId, StartTests.Logic.Data.self.clanId);
+                Assert.Equal(new[] { player.ClanId }, raised);
                 // The clan's cost is paid.
                 Assert.Equal(500, StartTests.Logic.Data.self.player.resources["gold"]);
                 // The clans button now shows the player's clan, the player its leader.

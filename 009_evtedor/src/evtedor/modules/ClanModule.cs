@@ -38,12 +38,15 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// The player is in the clan now: its id is kept (a joining member gets the soldier role)
+		/// The player is in the clan now: its id is kept unless already there (a joining member gets the soldier role)
 		/// and the client hears of it.
 		/// </summary>
 		public virtual void applyClanJoin(object clanInfo, bool join) {
 			string clanId = global::haxe.lang.Runtime.toString(field(clanInfo, "id"));
-			this.context.storage._set(path("self", "clanId"), clanId);
+			if (!object.Equals(this.context.storage._get(path("self", "clanId")), clanId)) {
+				this.context.storage._set(path("self", "clanId"), clanId);
+			}
+			
 			if (this.context.storage._get(path("self", "clanRole")) == null || join) {
 				this.context.storage._set(path("self", "clanRole"), join ? "soldier" : "leader");
 			}
