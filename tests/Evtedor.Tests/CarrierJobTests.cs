@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Views.Carrier;
@@ -110,7 +111,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMap()
+        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMapAndTheBackButtonLeadsToTheGlobalMap()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -126,6 +127,14 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Coords == new Vector2(16f, 16f) ? headquarters : null));
                 Assert.Equal(16, StartTests.Logic.Clan.map.items[1].coords.x);
                 Assert.Equal(16, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["map"]["items"]["1"]["coords"]["x"]);
+
+                // The carrier's screen: its clans button opens the clan's info, its back button
+                // leads to the global map.
+                var screen = Object.FindObjectOfType<ScreenCarrier>();
+                EngineHost.Click(screen.transform.Find("ClansButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()));
+                EngineHost.Click(screen.transform.Find("BackButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrier>() == null ? Object.FindObjectOfType<ScreenGlobal>() : null));
             }
         }
 
