@@ -194,6 +194,12 @@ namespace Evtedor.Tests
                 Assert.Equal(1, (int)server.World.Clans.Get(enemyId)["warsTotal"]);
                 Assert.Null(server.World.Clans.Get(enemyId)["war"]);
 
+                // The war's removal reloads the carrier, where the player is: the window stays over it.
+                var gui = Object.FindObjectOfType<GuiManager>();
+                var carrier = gui.TryGet<ScreenCarrier>();
+                Assert.NotNull(StartTests.RunUntil(() => gui.TryGet<ScreenLoading>() == null && gui.TryGet<ScreenCarrier>() != carrier ? gui.TryGet<ScreenCarrier>() : null));
+                Assert.Same(window, gui.TryGet<ClanWarEndWindow>());
+
                 // Its go-to takes the player home and leaves it behind.
                 EngineHost.Click(window.transform.Find("_report/GotoButton").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? Object.FindObjectOfType<ScreenLocal>() : null));

@@ -49,8 +49,8 @@ namespace Elravan.Gui
         #region Show
 
         /// <summary>
-        /// Opens the GUI of type T on top. With savePrevious a full screen or an overlay stays
-        /// open when a later GUI replaces the stack.
+        /// Opens the GUI of type T on top. With savePrevious the GUI stays open when a later
+        /// GUI replaces the stack, unless it replaced the stack itself.
         /// </summary>
         public T Show<T>(DisplayMode mode = DisplayMode.Normal, bool savePrevious = false) where T : GuiControllerBase
         {
@@ -75,7 +75,7 @@ namespace Elravan.Gui
                 for (int i = _stack.Count - 1; i >= 0; i--)
                 {
                     if (i < _stack.Count && (mode == DisplayMode.ReplaceAll || !_stack[i].Kept
-                        || _stack[i].Mode != DisplayMode.Hide && _stack[i].Mode != DisplayMode.Normal))
+                        || _stack[i].Mode == DisplayMode.ReplaceStack))
                     {
                         Remove(_stack[i]);
                     }
