@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Assets.Evtedor.Gui.Controllers;
+using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Gui.Controllers.TopDialogElements;
 using Elravan.Audio;
 using Elravan.Social;
@@ -124,10 +126,24 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Contains("Me") && !Rows(dialog).Contains("Best") ? dialog : null));
                 Assert.Equal(new[] { "Me" }, Rows(dialog));
 
-                // The clans' top: the clans of the server.
+                // The clans' top: the clans of the server; a clan's row opens its info, with its members.
                 EngineHost.Click(Find(dialog, "Tabs/Clans"));
-                Assert.NotNull(StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>()));
-                Assert.Equal("Wolves", dialog.GetComponentInChildren<TopClanElement>().Data.ClanData.name);
+                var clan = StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>());
+                Assert.Equal("Wolves", clan.Data.ClanData.name);
+                EngineHost.Click(clan.gameObject);
+                var info = StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>());
+                Assert.NotNull(info);
+                Assert.NotNull(ClanJobTests.MemberRow(other.UserId));
+
+                // Back at the world top, another player's row offers a visit: its base's preview.
+                EngineHost.Click(Find(info, "_backButton"));
+                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                EngineHost.Click(Find(dialog, "Tabs/Top"));
+                EngineHost.Click(Find(dialog, "Global"));
+                var best = StartTests.RunUntil(() => dialog.GetComponentsInChildren<TopPlayerFrame>().FirstOrDefault(row => row.Data.PlayerData.Name == "Best"));
+                EngineHost.Click(Find(best, "_help"));
+                EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<Text>().Single(text => text.text == "Visit").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenForeignPreview>()));
             }
         }
 
@@ -227,8 +243,11 @@ namespace Evtedor.Tests
             Player player;
             using (var server = Start(Level1, out player))
             {
-                // Before a season the ratings show at the start; the player closes them.
+                // Before a season the ratings show at the start: the tournament's two leagues, the
+                // player's first marked; the player closes them.
                 var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                EngineHost.Click(Find(dialog, "Tabs/Tournament"));
+                Assert.Equal(new[] { true, false }, dialog.GetComponentsInChildren<TopDialogTournamentLeagueElement>().Select(league => Find(league, "Current").activeSelf));
                 EngineHost.Click(Find(dialog, "Close"));
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>() == null ? "closed" : null));
 
