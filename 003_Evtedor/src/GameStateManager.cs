@@ -877,7 +877,7 @@ namespace Evtedor
 
             _globalMapView.ClearSelection();
 
-            if (isGlobalMap && _sharedLogic.Queries.IsPrimaryOwnedMap())
+            if (isGlobalMap && _dataCenter.MapModel.IsPrimaryOwnedMap())
             {
                 ShowLocation(GameState.State.Location, null, false);
             }

@@ -111,7 +111,7 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMapAndTheBackButtonLeadsToTheGlobalMap()
+        public void TheClanHeadquartersDraggedOnTheCarrierMovesThereOnTheClansMapAndTheBackButtonLeadsToTheGlobalMapAndFromThereHome()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
@@ -135,6 +135,11 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()));
                 EngineHost.Click(screen.transform.Find("BackButton").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrier>() == null ? Object.FindObjectOfType<ScreenGlobal>() : null));
+
+                // There the home cell's go-home button shows the base again, the carrier left.
+                Assert.NotNull(GlobalMapJobTests.GoHome());
+                Assert.NotNull(GameObject.Find("headquarters_1"));
+                Assert.Null(GameObject.Find("clanHeadquarters_1"));
             }
         }
 
