@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Evtedor.Gui.Controllers;
@@ -51,8 +52,7 @@ namespace Evtedor.Tests
             get { return (ISharedLogic)typeof(GameStateManager).GetField("_sharedLogic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        // What a resource bar of the main screen was given: the blank prefab's bar is the base
-        // class, which keeps the value and draws nothing.
+        // What a resource bar of the main screen was given (its text reaches it as the bar fills).
         internal static long ShownValue(ScreenMain screen, string bar)
         {
             var progress = screen.transform.Find(bar).GetComponent<ProgresBase>();
@@ -90,6 +90,16 @@ namespace Evtedor.Tests
                 // The base's items from the served state stand on the location.
                 Assert.NotNull(GameObject.Find("headquarters_1"));
                 Assert.Equal(1500L, ShownValue(screen, "_gold"));
+
+                // Past the tutorial the player reads the amounts: gold and oil on their bars
+                // (which fill over a second), the gems, and the builders free of all.
+                EndTutorial();
+                var expected = new[] {"1 500", "500", "20", "2/2"};
+                string[] shown = null;
+                RunUntil(() => (shown = new[] {"_gold", "_oil", "_real", "_builders"}
+                    .Select(bar => screen.transform.Find(bar + "/_valueText").GetComponent<UnityEngine.UI.Text>().text).ToArray())
+                    .SequenceEqual(expected) ? shown : null);
+                Assert.Equal(expected, shown);
             }
         }
 
