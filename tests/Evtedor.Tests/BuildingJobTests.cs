@@ -32,13 +32,18 @@ namespace Evtedor.Tests
             EngineHost.Click(mine);
         }
 
-        // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
-        internal static void TapUpgrade(GameObject item)
+        // Selects the item and taps its menu's upgrade: the upgrade dialog it opens.
+        private static UpgradeDialog OpenUpgrade(GameObject item)
         {
             EngineHost.Click(item);
             TapMenuButton("Upgrade");
-            var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
-            EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+            return StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+        }
+
+        // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
+        internal static void TapUpgrade(GameObject item)
+        {
+            EngineHost.Click(OpenUpgrade(item).transform.Find("_upgradeButton").gameObject);
             EngineHost.Step();
         }
 
@@ -258,13 +263,23 @@ namespace Evtedor.Tests
                 var screen = StartTests.BootToMainScreen();
                 StartTests.EndTutorial();
 
-                // The full mine's 500 gold make the upgrade's 2000.
+                // With 1500 gold of the 2000 the price shows in the locked colour.
+                var headquarters = GameObject.Find("headquarters_1");
+                var dialog = OpenUpgrade(headquarters);
+                Assert.Equal(Color.red, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<Text>().color);
+                EngineHost.Click(dialog.transform.Find("_closeButton").gameObject);
+                EngineHost.Step();
+
+                // The full mine's 500 gold make the upgrade's 2000: from the headquarters' menu, still
+                // shown, the price shows in the normal colour.
                 CollectTheFullGoldMine();
                 EngineHost.Step();
                 Assert.Equal(2000L, StartTests.ShownValue(screen, "_gold"));
-
-                var headquarters = GameObject.Find("headquarters_1");
-                TapUpgrade(headquarters);
+                TapMenuButton("Upgrade");
+                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                Assert.Equal(Color.white, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<Text>().color);
+                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+                EngineHost.Step();
                 TapMenuButton("SpeedUp");
                 Assert.Equal(1, ((IMapItemView)headquarters.GetComponent<MapItemBase>()).Model.Level);
                 Assert.Equal(0L, StartTests.ShownValue(screen, "_gold"));
