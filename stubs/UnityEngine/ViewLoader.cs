@@ -1,4 +1,5 @@
 // A view file (Resources/<path>.view.json) holds what the prefab or scene at <path> holds that the game reads: {"active": bool, "components": {"Type": {"field": value}}, "children": {"Name": {...}}}.
+// A child {"view": "P"} is placed as an instance of the view at Resources path P, as a prefab placed in a layout.
 // Values are JSON in the field's type; "@A/B" names the object at A/B under the view's root ("@" the root), "res:P" the asset at Resources path P, and an event takes [{"target": "@A", "component": "Type", "method": "M", "arg": v}].
 using System;
 using System.Collections;
@@ -41,7 +42,9 @@ namespace UnityEngine
             nodes.Add(new KeyValuePair<GameObject, JObject>(go, node));
             foreach (var child in (JObject) node["children"] ?? new JObject())
             {
-                var childObject = new GameObject(child.Key);
+                var view = (string) child.Value["view"];
+                var childObject = view != null ? (GameObject) EngineHost.Clone(Resources.Load<GameObject>(view), go.transform) : new GameObject();
+                childObject.name = child.Key;
                 childObject.transform.SetParent(go.transform, false);
                 Build(childObject, (JObject) child.Value, nodes);
             }
