@@ -7,6 +7,7 @@ using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Views;
 using LocalServer;
 using UnityEngine;
@@ -158,7 +159,14 @@ namespace Evtedor.Tests
             using (var server = GameServer.Start())
             {
                 StartTests.BootToMainScreen();
+                // Past the tutorial, which locks the preview's home button.
+                StartTests.EndTutorial();
                 var leader = OtherClan(server, "Wolves");
+                server.World.Handle("/batch", new Dictionary<string, string>
+                {
+                    ["sessionId"] = (string)leader["sessionId"],
+                    ["batch"] = "[{\"id\":2,\"time\":2,\"name\":\"setPlayerName\",\"params\":[\"Ann\",false]}]",
+                });
 
                 Tap(Object.FindObjectOfType<ScreenLocal>(), "_clanButton");
                 var dialog = Object.FindObjectOfType<ClanDialog>();
@@ -173,6 +181,17 @@ namespace Evtedor.Tests
                 var member = MemberRow((string)leader["userId"]);
                 Assert.Equal("leader", member.Data.Role.ToString());
                 Assert.Null(StartTests.Logic.Clan);
+
+                // The member's tooltip visits its base, whose preview shows its name and leads home.
+                EngineHost.Click(member.transform.Find("_tooltip").gameObject);
+                EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<Text>().First(t => t.text == "chat_button_visit").gameObject);
+                var preview = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenForeignPreview>());
+                Assert.NotNull(preview);
+                var name = Object.FindObjectOfType<ScreenMain>().transform.Find("_nameText").GetComponent<Text>();
+                Assert.Equal("Ann", name.text);
+                EngineHost.Click(preview.transform.Find("_homeButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsOurLocation ? Object.FindObjectOfType<ScreenLocal>() : null));
+                Assert.Equal("Rex", name.text);
             }
         }
 
