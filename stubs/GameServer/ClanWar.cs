@@ -3,7 +3,9 @@
 // member attacks, within its attacks left in the stage, the enemy carrier or an enemy member's
 // base with its war squads for that attack, on a battle the server builds (self.currentBattle);
 // the battle's end counts its wins, damage and points; at the last stage's end both clans get the
-// war's result, each member its clanWarComplete service and its clanWarEnd report.
+// war's result, each member its clanWarComplete service, and its clanWarEnd report once its client
+// applies the result.
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -13,6 +15,9 @@ namespace LocalServer
     {
         /// <summary>A carrier's whole health, in ten-thousandths.</summary>
         private const int FullHealth = 10000;
+
+        /// <summary>Each member's clanWarEnd report, from the war's end until its client applies the result.</summary>
+        private readonly Dictionary<string, JsonObject> _warEndReports = new Dictionary<string, JsonObject>();
 
         /// <summary>Runs a war command; answers the reason when it is refused, null when done, "UnknownCommand" when it is no war command.</summary>
         private string RunWar(Player player, JsonObject clan, string role, string name, JsonArray args, JsonNode defs)
@@ -34,6 +39,10 @@ namespace LocalServer
                     // The war's squads are the player's again.
                     ChangeSelf(player, new[] { "self", "lastClanWarId" }, (int)result["warId"]);
                     ChangeSelf(player, new[] { "self", "clanWarSquads" }, null);
+                    // Its clanWarEnd report comes now, after the war's removal: the client uses an
+                    // answer's services before its clan changes.
+                    if (_warEndReports.Remove(player.UserId, out var report))
+                        player.PendingServices.Add(report);
                     return null;
                 }
                 case "useClanWarReward":
@@ -222,7 +231,7 @@ namespace LocalServer
         /// The war is over: the clan with more points (the members') won it, and takes from the
         /// other's bank the share of its carrier's health it took as its reward (unusedReward).
         /// Each clan counts the war and keeps its result; each member gets the clanWarComplete
-        /// service and its clanWarEnd report (its clan's side first).
+        /// service, and its clanWarEnd report (its clan's side first) when it applies the result.
         /// </summary>
         private void EndWar(JsonObject clan, JsonObject enemy, JsonNode defs)
         {
@@ -269,13 +278,13 @@ namespace LocalServer
                     if (member == null)
                         continue;
                     member.PendingServices.Add(_world.Service("clanWarComplete", new JsonObject { ["warId"] = warId, ["success"] = won }));
-                    member.PendingServices.Add(_world.Service("addBattleReport", new JsonObject
+                    _warEndReports[memberId] = _world.Service("addBattleReport", new JsonObject
                     {
                         ["type"] = "clanWarEnd", ["time"] = World.Now(), ["success"] = won, ["canRevenge"] = false, ["aggressorLevel"] = 0,
                         ["aggressorRating"] = 0, ["aggressorClanId"] = sides[1 - i]["id"].DeepClone(), ["aggressorName"] = sides[1 - i]["name"].DeepClone(),
                         ["targetMapId"] = side["map"]?["id"]?.DeepClone(), ["achieveResources"] = rewards[i].DeepClone(),
                         ["clanWarInfo1"] = infos[i].DeepClone(), ["clanWarInfo2"] = infos[1 - i].DeepClone(),
-                    }));
+                    });
                 }
             }
         }

@@ -178,32 +178,41 @@ namespace Evtedor.Tests
                 var enemyId = StartTests.Logic.Clan.war.enemyClanId;
                 WaitForStage("firstPeriod");
                 WaitForStage("secondPeriod");
+                var gui = Object.FindObjectOfType<GuiManager>();
+                Elravan.Gui.GuiControllerBase top = null;
+                gui.TopChanged += t => top = t;
 
-                // At the last stage's end the war's end window shows its report.
-                var window = StartTests.RunUntil(() => Object.FindObjectOfType<ClanWarEndWindow>());
+                // At the last stage's end the war's removal comes with the clanWarComplete service.
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.war == null ? StartTests.Logic.Clan : null));
+                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
+                Assert.Contains(player.SentServices, s => (string)s["type"] == "clanWarComplete");
+                var carrier = gui.TryGet<ScreenCarrier>();
+
+                // It reloads the carrier, where the player is, and the war's end window shows its
+                // report over the reloaded carrier: the top window, its backdrop after the carrier
+                // among the siblings.
+                var window = StartTests.RunUntil(() => gui.TryGet<ClanWarEndWindow>());
                 Assert.NotNull(window);
-                Assert.Null(StartTests.Logic.Clan.war);
+                var reloaded = gui.TryGet<ScreenCarrier>();
+                Assert.NotSame(carrier, reloaded);
+                Assert.Same(window, top);
+                Assert.True(gui.HasOpenWindows());
+                var siblings = Enumerable.Range(0, gui.transform.childCount).Select(gui.transform.GetChild).ToList();
+                Assert.True(siblings.IndexOf(Object.FindObjectOfType<Modal>().transform) > siblings.IndexOf(reloaded.transform));
                 Assert.Equal(1, StartTests.Logic.Clan.warsTotal);
                 Assert.Equal(warId, StartTests.Logic.Clan.lastWarResultInfo.warId);
                 Assert.Contains(StartTests.Logic.Data.self.battleReports.Values, r => r.type == "clanWarEnd");
-                var player = server.World.FindPlayer(StartTests.Logic.Data.self.userId);
-                Assert.Contains(player.SentServices, s => (string)s["type"] == "clanWarComplete");
                 // The client applies the war's result, which frees its war squads.
                 Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)player.Self["lastClanWarId"] == warId));
                 Assert.Null(player.Self["clanWarSquads"]);
                 Assert.Equal(1, (int)server.World.Clans.Get(enemyId)["warsTotal"]);
                 Assert.Null(server.World.Clans.Get(enemyId)["war"]);
 
-                // The war's removal reloads the carrier, where the player is: the window stays over it.
-                var gui = Object.FindObjectOfType<GuiManager>();
-                var carrier = gui.TryGet<ScreenCarrier>();
-                Assert.NotNull(StartTests.RunUntil(() => gui.TryGet<ScreenLoading>() == null && gui.TryGet<ScreenCarrier>() != carrier ? gui.TryGet<ScreenCarrier>() : null));
-                Assert.Same(window, gui.TryGet<ClanWarEndWindow>());
-
                 // Its go-to takes the player home and leaves it behind.
                 EngineHost.Click(window.transform.Find("_report/GotoButton").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsLocation ? Object.FindObjectOfType<ScreenLocal>() : null));
                 Assert.Null(Object.FindObjectOfType<ClanWarEndWindow>());
+                Assert.Null(Object.FindObjectOfType<Modal>());
             }
         }
 

@@ -13,8 +13,8 @@ namespace Elravan.Gui
         /// <summary>The GUIs under it are hidden until it closes.</summary>
         Hide,
         /// <summary>
-        /// The open GUIs close first, except those kept (opened with savePrevious) that didn't
-        /// replace the stack themselves: earlier screens that replaced the stack go.
+        /// The open GUIs close, except the full screens (Hide) and overlays (Normal) kept
+        /// (opened with savePrevious): earlier screens that replaced the stack and the dialogs go.
         /// </summary>
         ReplaceStack,
         /// <summary>Every open GUI closes first, kept ones too.</summary>

@@ -49,8 +49,8 @@ namespace Elravan.Gui
         #region Show
 
         /// <summary>
-        /// Opens the GUI of type T on top. With savePrevious the GUI stays open when a later
-        /// GUI replaces the stack, unless it replaced the stack itself.
+        /// Opens the GUI of type T on top. With savePrevious a full screen or an overlay stays
+        /// open when a later GUI replaces the stack.
         /// </summary>
         public T Show<T>(DisplayMode mode = DisplayMode.Normal, bool savePrevious = false) where T : GuiControllerBase
         {
@@ -68,18 +68,6 @@ namespace Elravan.Gui
             if (prefab == null)
             {
                 throw new ArgumentException("GUI layout not found: " + prefabName);
-            }
-
-            if (mode == DisplayMode.ReplaceStack || mode == DisplayMode.ReplaceAll)
-            {
-                for (int i = _stack.Count - 1; i >= 0; i--)
-                {
-                    if (i < _stack.Count && (mode == DisplayMode.ReplaceAll || !_stack[i].Kept
-                        || _stack[i].Mode == DisplayMode.ReplaceStack))
-                    {
-                        Remove(_stack[i]);
-                    }
-                }
             }
 
             Entry opener = mode == DisplayMode.child_document ? _stack.FindLast(IsWindow) : null;
@@ -116,6 +104,19 @@ namespace Elravan.Gui
 
             _stack.Add(entry);
             LastOpenedGui = guiType.Name;
+            // The GUIs it replaces close once it is in place, so that a dialog opened as they close
+            // (one held while the loading screen was open) goes over it.
+            if (mode == DisplayMode.ReplaceStack || mode == DisplayMode.ReplaceAll)
+            {
+                for (int i = _stack.Count - 2; i >= 0; i--)
+                {
+                    if (i < _stack.Count && _stack[i] != entry && (mode == DisplayMode.ReplaceAll || !_stack[i].Kept
+                        || _stack[i].Mode != DisplayMode.Hide && _stack[i].Mode != DisplayMode.Normal))
+                    {
+                        Remove(_stack[i]);
+                    }
+                }
+            }
             UpdateVisibility();
             if (OnGuiStackChanged != null)
             {
