@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Assets.Evtedor.Gui.Controllers;
+using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
@@ -126,24 +127,31 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Contains("Me") && !Rows(dialog).Contains("Best") ? dialog : null));
                 Assert.Equal(new[] { "Me" }, Rows(dialog));
 
-                // The clans' top: the clans of the server; a clan's row opens its info, with its members.
-                EngineHost.Click(Find(dialog, "Tabs/Clans"));
-                var clan = StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>());
+                // The clans button's window lists the clans of the server; a clan's row opens its info,
+                // with its members, whose back button opens the ratings' clans top.
+                EngineHost.Click(Find(dialog, "Close"));
+                EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
+                var clans = Object.FindObjectOfType<ClanDialog>();
+                EngineHost.Click(Find(clans, "_tabs/_search"));
+                var clan = StartTests.RunUntil(() => clans.GetComponentInChildren<TopClanElement>());
                 Assert.Equal("Wolves", clan.Data.ClanData.name);
                 EngineHost.Click(clan.gameObject);
                 var info = StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>());
-                Assert.NotNull(info);
                 Assert.NotNull(ClanJobTests.MemberRow(other.UserId));
-
-                // Back at the world top, another player's row offers a visit: its base's preview.
                 EngineHost.Click(Find(info, "_backButton"));
                 dialog = StartTests.RunUntil(() => Object.FindObjectOfType<TopDialog>());
+                Assert.Equal("Wolves", StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>()).Data.ClanData.name);
+
+                // At the world top, another player's row offers a visit: its base's preview, with neither
+                // the clans window nor a backdrop left under it.
                 EngineHost.Click(Find(dialog, "Tabs/Top"));
                 EngineHost.Click(Find(dialog, "Global"));
                 var best = StartTests.RunUntil(() => dialog.GetComponentsInChildren<TopPlayerFrame>().FirstOrDefault(row => row.Data.PlayerData.Name == "Best"));
                 EngineHost.Click(Find(best, "_help"));
                 EngineHost.Click(TopCanvas.Instance.GetComponentsInChildren<Text>().Single(text => text.text == "Visit").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenForeignPreview>()));
+                Assert.Null(Object.FindObjectOfType<GuiManager>().TryGet<ClanDialog>());
+                Assert.Null(Object.FindObjectOfType<Modal>());
             }
         }
 
