@@ -128,8 +128,9 @@ namespace Evtedor.Tests
                 Assert.Equal(16, StartTests.Logic.Clan.map.items[1].coords.x);
                 Assert.Equal(16, (int)server.World.Clans.Get(StartTests.Logic.Clan.id)["map"]["items"]["1"]["coords"]["x"]);
 
-                // The carrier's screen: its clans button opens the clan's info, its back button
-                // leads to the global map.
+                // The carrier's screen: its locked deck shows an alert, its clans button opens the
+                // clan's info, its back button leads to the global map.
+                EngineHost.Click(Deck(3).gameObject);
                 var screen = Object.FindObjectOfType<ScreenCarrier>();
                 EngineHost.Click(screen.transform.Find("ClansButton").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()));
@@ -140,6 +141,14 @@ namespace Evtedor.Tests
                 Assert.NotNull(GlobalMapJobTests.GoHome());
                 Assert.NotNull(GameObject.Find("headquarters_1"));
                 Assert.Null(GameObject.Find("clanHeadquarters_1"));
+
+                // Back on the carrier, the locked deck's alert is drawn over it and takes taps.
+                ClanJobTests.TapGoToCarrier();
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCarrierMain>()));
+                EngineHost.Click(Deck(3).gameObject);
+                Assert.Contains("_alertText \"carrier_locked_deck_warring\"", EngineHost.DescribeScreen());
+                var group = Object.FindObjectOfType<ScreenMessage>().GetComponent<CanvasGroup>();
+                Assert.True(group == null || group.alpha == 1f && group.blocksRaycasts);
             }
         }
 

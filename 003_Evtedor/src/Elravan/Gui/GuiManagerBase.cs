@@ -256,8 +256,9 @@ namespace Elravan.Gui
         #endregion
 
         /// <summary>
-        /// Everything above the topmost GUI opened with DisplayMode.Hide is shown, the rest hidden:
-        /// a hidden GUI is made transparent and lets taps through, and keeps running (its timers).
+        /// Everything above the topmost GUI opened with DisplayMode.Hide is shown, the rest hidden
+        /// but the overlays: a hidden GUI is made transparent and lets taps through, and keeps
+        /// running (its timers).
         /// </summary>
         private void UpdateVisibility()
         {
@@ -265,7 +266,8 @@ namespace Elravan.Gui
             for (int i = _stack.Count - 1; i >= 0; i--)
             {
                 Entry entry = _stack[i];
-                if (hidden != entry.HiddenByManager)
+                bool hide = hidden && !IsOverlay(entry);
+                if (hide != entry.HiddenByManager)
                 {
                     GameObject go = entry.Controller.gameObject;
                     CanvasGroup group = go.GetComponent<CanvasGroup>();
@@ -273,9 +275,9 @@ namespace Elravan.Gui
                     {
                         group = go.AddComponent<CanvasGroup>();
                     }
-                    group.alpha = hidden ? 0f : 1f;
-                    group.blocksRaycasts = !hidden;
-                    entry.HiddenByManager = hidden;
+                    group.alpha = hide ? 0f : 1f;
+                    group.blocksRaycasts = !hide;
+                    entry.HiddenByManager = hide;
                 }
                 if (entry.Backdrop != null)
                 {
