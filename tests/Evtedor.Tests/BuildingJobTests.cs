@@ -32,19 +32,25 @@ namespace Evtedor.Tests
             EngineHost.Click(mine);
         }
 
-        // Selects the item and taps its menu's upgrade: the upgrade dialog it opens.
-        private static UpgradeDialog OpenUpgrade(GameObject item)
+        // Taps the selected item's menu's upgrade: the upgrade dialog it opens.
+        private static UpgradeDialog OpenUpgrade()
         {
-            EngineHost.Click(item);
             TapMenuButton("Upgrade");
             return StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+        }
+
+        // Taps the dialog's upgrade button.
+        private static void Upgrade(UpgradeDialog dialog)
+        {
+            EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+            EngineHost.Step();
         }
 
         // Selects the item, taps its menu's upgrade and the dialog's upgrade button.
         internal static void TapUpgrade(GameObject item)
         {
-            EngineHost.Click(OpenUpgrade(item).transform.Find("_upgradeButton").gameObject);
-            EngineHost.Step();
+            EngineHost.Click(item);
+            Upgrade(OpenUpgrade());
         }
 
         [Fact]
@@ -265,7 +271,8 @@ namespace Evtedor.Tests
 
                 // With 1500 gold of the 2000 the price shows in the locked colour.
                 var headquarters = GameObject.Find("headquarters_1");
-                var dialog = OpenUpgrade(headquarters);
+                EngineHost.Click(headquarters);
+                var dialog = OpenUpgrade();
                 Assert.Equal(Color.red, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<Text>().color);
                 EngineHost.Click(dialog.transform.Find("_closeButton").gameObject);
                 EngineHost.Step();
@@ -275,11 +282,9 @@ namespace Evtedor.Tests
                 CollectTheFullGoldMine();
                 EngineHost.Step();
                 Assert.Equal(2000L, StartTests.ShownValue(screen, "_gold"));
-                TapMenuButton("Upgrade");
-                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+                dialog = OpenUpgrade();
                 Assert.Equal(Color.white, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<Text>().color);
-                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
-                EngineHost.Step();
+                Upgrade(dialog);
                 TapMenuButton("SpeedUp");
                 Assert.Equal(1, ((IMapItemView)headquarters.GetComponent<MapItemBase>()).Model.Level);
                 Assert.Equal(0L, StartTests.ShownValue(screen, "_gold"));
