@@ -154,6 +154,8 @@ namespace Evtedor.Tests
                 var screen = EngineHost.DescribeScreen();
                 Assert.Contains("_healthText \"550\"", screen);
                 Assert.Contains("_damageText \"55\"", screen);
+                // Nothing selected after the boost: its price goes with the boost button.
+                Assert.False(Object.FindObjectOfType<BoostHeroDialog>().GetComponentInChildren<PriceElement>(true).gameObject.activeInHierarchy);
             }
         }
 
