@@ -75,6 +75,14 @@ namespace Evtedor.Tests
                 Assert.Contains("_unitSpace \"10\"", screen);
                 Assert.Contains("_price \"500\"", screen);
                 Assert.Contains("_trainTime \"01:40\"", screen);
+
+                // Its back button reopens the training dialog and leaves no unit choice open.
+                EngineHost.Click(select.transform.Find("_backButton").gameObject);
+                EngineHost.Step();
+                training = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
+                Assert.Null(Object.FindObjectOfType<UnitSelectDialog>());
+                EngineHost.Click(training.transform.Find("SquadChangeButton").gameObject);
+                select = StartTests.RunUntil(() => Object.FindObjectOfType<UnitSelectDialog>());
                 EngineHost.Click(select.GetComponentInChildren<UnitSelectItem>().gameObject);
                 EngineHost.Step();
 
