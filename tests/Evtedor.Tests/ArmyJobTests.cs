@@ -90,8 +90,11 @@ namespace Evtedor.Tests
                 Assert.Equal("training", ground.State.stateId);
                 Assert.Equal(800, DataCenter.PlayerModel.Resources.GetResource("gold"));
 
-                // Back in the training dialog: its speed-up ends the training for a gem.
+                // Back in the training dialog: its timer drawn, its speed-up ends the training for a gem.
                 training = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
+                var timer = training.transform.Find("_trainingTimer/_valueLabel").GetComponent<Text>();
+                Assert.Equal("0d 00:01:40", timer.text);
+                Assert.Equal(1f, timer.color.a);
                 EngineHost.Click(training.transform.Find("SpeedUpTrainingButton").gameObject);
                 var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
                 EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
