@@ -94,11 +94,18 @@ namespace Evtedor.Tests
 
                 // The cleaner's last level needs the headquarters' next: once the member's 1200
                 // gold have paid its upgrade (ended with the player's gems), the third deck's card
-                // buys it with the bank's 200 gold, which clears the third deck.
+                // buys it with the bank's 200 gold, which clears the third deck. Its upgrade opens
+                // the clan's dialog, whose price is the bank's, not the player's short gold.
                 ClanJobTests.Run(server, member, "donateResources", "[{\"gold\":1200},true,false]");
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.resources["gold"] == 1200 ? StartTests.Logic.Clan : null));
                 var headquarters = GameObject.Find("clanHeadquarters_1");
-                BuildingJobTests.TapUpgrade(headquarters);
+                EngineHost.Click(headquarters);
+                BuildingJobTests.TapMenuButton("Upgrade");
+                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<ClanUpgradeDialog>());
+                Assert.True(StartTests.DataCenter.PlayerModel.Resources.GetResource("gold") < 1000);
+                Assert.Equal(Color.white, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<UnityEngine.UI.Text>().color);
+                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
+                EngineHost.Step();
                 BuildingJobTests.TapMenuButton("SpeedUp");
                 Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Level == 1 && Model(headquarters).State.stateId == "idle" ? headquarters : null));
                 EngineHost.Click(Deck(3).gameObject);

@@ -6,6 +6,7 @@ using Elravan.Locale;
 using Evtedor.Fx;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Models;
 using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
@@ -196,7 +197,15 @@ namespace Evtedor.Views.Common
 
         private void OnUpgrade()
         {
-            _guiManager.Show<UpgradeDialog>().Init(_model);
+            // On the carrier the clan's item is upgraded from the clan bank.
+            if (GameStateManager.GameState.IsCarrier)
+            {
+                _guiManager.Show<ClanUpgradeDialog>().Init(_model);
+            }
+            else
+            {
+                _guiManager.Show<UpgradeDialog>().Init(_model);
+            }
         }
 
         private void OnSpeedUp()
