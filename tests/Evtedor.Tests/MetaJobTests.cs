@@ -127,9 +127,20 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => Rows(dialog).Contains("Me") && !Rows(dialog).Contains("Best") ? dialog : null));
                 Assert.Equal(new[] { "Me" }, Rows(dialog));
 
+                // The clans' top: a clan's row opens its info, whose back button leaves one top, at its clans,
+                // which one Close closes.
+                EngineHost.Click(Find(dialog, "Tabs/Clans"));
+                EngineHost.Click(StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>()).gameObject);
+                EngineHost.Click(Find(StartTests.RunUntil(() => Object.FindObjectOfType<ClanInfoDialog>()), "_backButton"));
+                EngineHost.Step();
+                dialog = Assert.Single(Object.FindObjectOfType<GuiManager>().GetComponentsInChildren<TopDialog>());
+                Assert.Equal("Wolves", StartTests.RunUntil(() => dialog.GetComponentInChildren<TopClanElement>()).Data.ClanData.name);
+                EngineHost.Click(Find(dialog, "Close"));
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<TopDialog>());
+
                 // The clans button's window lists the clans of the server; a clan's row opens its info,
                 // with its members, whose back button opens the ratings' clans top.
-                EngineHost.Click(Find(dialog, "Close"));
                 EngineHost.Click(Find(Object.FindObjectOfType<ScreenLocal>(), "_clanButton"));
                 var clans = Object.FindObjectOfType<ClanDialog>();
                 EngineHost.Click(Find(clans, "_tabs/_search"));

@@ -21,6 +21,8 @@ namespace Elravan.Gui
         ReplaceAll,
         /// <summary>It replaces the window that opened it (the top one), in that window's mode.</summary>
         child_document,
+        /// <summary>It replaces an open GUI of its type, in that one's mode; with none open, as Modal.</summary>
+        PUSH_BACK,
         /// <summary>A document of its own over the one that opened it, which is hidden until it closes.</summary>
         separate_document = Hide
     }

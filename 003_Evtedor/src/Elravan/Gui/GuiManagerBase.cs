@@ -70,7 +70,12 @@ namespace Elravan.Gui
                 throw new ArgumentException("GUI layout not found: " + prefabName);
             }
 
-            Entry opener = mode == DisplayMode.child_document ? _stack.FindLast(IsWindow) : null;
+            Entry opener = mode == DisplayMode.child_document ? _stack.FindLast(IsWindow)
+                : mode == DisplayMode.PUSH_BACK ? _stack.FindLast(e => e.Controller.GetType() == guiType) : null;
+            if (mode == DisplayMode.PUSH_BACK)
+            {
+                mode = DisplayMode.Modal;
+            }
             if (opener != null)
             {
                 Remove(opener);

@@ -71,7 +71,7 @@ namespace Evtedor.Gui.Controllers
 			dataCenter.Tournament.CheckTournamentEnd(
 				() =>
 				{
-					guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
+					guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
 				});
 		}
 		
@@ -88,7 +88,7 @@ namespace Evtedor.Gui.Controllers
 			
 			if (dataCenter.Tournament.State == TournamentModel.TournamentState.NotStarted)
 			{
-				guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
+				guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
 			}
 			else
 			{
@@ -96,7 +96,7 @@ namespace Evtedor.Gui.Controllers
 				{
 					if (dataCenter.Tournament.State == TournamentModel.TournamentState.Ended)
 					{
-						guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init();
+						guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init();
 					}
 				});
 			}
@@ -104,7 +104,7 @@ namespace Evtedor.Gui.Controllers
 
 		public static void ShowClansTop(GuiManager guiManager)
 		{
-			guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_clansTopIndex);
+			guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_clansTopIndex);
 		}
 		
 		/// <summary>
@@ -373,7 +373,7 @@ namespace Evtedor.Gui.Controllers
 			dialog.Init();
 			dialog.OnBack += () =>
 			{
-				_guiManager.Show<TopDialog>(DisplayMode.Modal, true).Init(_friendsTabIndex);
+				_guiManager.Show<TopDialog>(DisplayMode.PUSH_BACK, true).Init(_friendsTabIndex);
 			};
 		}
 
