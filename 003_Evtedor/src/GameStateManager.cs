@@ -153,6 +153,7 @@ namespace Evtedor
         {
             _sharedLogic = _initializer.SharedLogic;
             _processingQueue = _initializer.ProcessingQueue;
+            Social.PlayerGameData.SetupLevelConverter(_sharedLogic.Queries.GetLevel);
         }
 
         private static void ProcessingListenerOnSendPing()

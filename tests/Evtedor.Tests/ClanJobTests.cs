@@ -181,6 +181,7 @@ namespace Evtedor.Tests
                 var member = MemberRow((string)leader["userId"]);
                 Assert.Equal("leader", member.Data.Role.ToString());
                 Assert.Null(StartTests.Logic.Clan);
+                var level = member.transform.Find("_level").GetComponent<Text>().text;
 
                 // The member's tooltip visits its base, whose preview shows its name and leads home.
                 EngineHost.Click(member.transform.Find("_tooltip").gameObject);
@@ -189,6 +190,8 @@ namespace Evtedor.Tests
                 Assert.NotNull(preview);
                 var name = Object.FindObjectOfType<ScreenMain>().transform.Find("_nameText").GetComponent<Text>();
                 Assert.Equal("Ann", name.text);
+                // The row's level is the level the visit shows, both from the leader's experience.
+                Assert.Equal(level, Object.FindObjectOfType<ScreenMain>().transform.Find("_levelButton/_levelLabel").GetComponent<Text>().text);
                 EngineHost.Click(preview.transform.Find("_homeButton").gameObject);
                 Assert.NotNull(StartTests.RunUntil(() => GameStateManager.GameState.IsOurLocation ? Object.FindObjectOfType<ScreenLocal>() : null));
                 Assert.Equal("Rex", name.text);
