@@ -190,6 +190,8 @@ namespace Evtedor.Tests
                 Assert.NotNull(preview);
                 var name = Object.FindObjectOfType<ScreenMain>().transform.Find("_nameText").GetComponent<Text>();
                 Assert.Equal("Ann", name.text);
+                // A visit has no attack: neither its label nor its price is drawn.
+                Assert.DoesNotContain(preview.GetComponentsInChildren<Text>(), t => t.text == "start_battle" || t.text == "10");
                 // The row's level is the level the visit shows, both from the leader's experience.
                 Assert.Equal(level, Object.FindObjectOfType<ScreenMain>().transform.Find("_levelButton/_levelLabel").GetComponent<Text>().text);
                 EngineHost.Click(preview.transform.Find("_homeButton").gameObject);
