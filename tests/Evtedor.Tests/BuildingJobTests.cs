@@ -1,6 +1,7 @@
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Views.Common;
@@ -32,15 +33,15 @@ namespace Evtedor.Tests
             EngineHost.Click(mine);
         }
 
-        // Taps the selected item's menu's upgrade: the upgrade dialog it opens.
-        private static UpgradeDialog OpenUpgrade()
+        // Taps the selected item's menu's upgrade: the upgrade dialog it opens (the clan's on the carrier).
+        internal static Component OpenUpgrade()
         {
             TapMenuButton("Upgrade");
-            return StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
+            return StartTests.RunUntil(() => (Component)Object.FindObjectOfType<UpgradeDialog>() ?? Object.FindObjectOfType<ClanUpgradeDialog>());
         }
 
         // Taps the dialog's upgrade button.
-        private static void Upgrade(UpgradeDialog dialog)
+        internal static void Upgrade(Component dialog)
         {
             EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
             EngineHost.Step();

@@ -100,12 +100,10 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Clan.resources["gold"] == 1200 ? StartTests.Logic.Clan : null));
                 var headquarters = GameObject.Find("clanHeadquarters_1");
                 EngineHost.Click(headquarters);
-                BuildingJobTests.TapMenuButton("Upgrade");
-                var dialog = StartTests.RunUntil(() => Object.FindObjectOfType<ClanUpgradeDialog>());
+                var dialog = Assert.IsType<ClanUpgradeDialog>(BuildingJobTests.OpenUpgrade());
                 Assert.True(StartTests.DataCenter.PlayerModel.Resources.GetResource("gold") < 1000);
                 Assert.Equal(Color.white, dialog.GetComponentInChildren<PriceElement>().GetComponentInChildren<UnityEngine.UI.Text>().color);
-                EngineHost.Click(dialog.transform.Find("_upgradeButton").gameObject);
-                EngineHost.Step();
+                BuildingJobTests.Upgrade(dialog);
                 BuildingJobTests.TapMenuButton("SpeedUp");
                 Assert.NotNull(StartTests.RunUntil(() => Model(headquarters).Level == 1 && Model(headquarters).State.stateId == "idle" ? headquarters : null));
                 EngineHost.Click(Deck(3).gameObject);
