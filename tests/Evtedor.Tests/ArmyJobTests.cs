@@ -90,12 +90,15 @@ namespace Evtedor.Tests
                 Assert.Equal("training", ground.State.stateId);
                 Assert.Equal(800, DataCenter.PlayerModel.Resources.GetResource("gold"));
 
-                // Back in the training dialog: its timer drawn, its speed-up ends the training for a gem.
+                // Back in the training dialog: its timer drawn, not the price; its speed-up ends the
+                // training for a gem.
                 training = StartTests.RunUntil(() => Object.FindObjectOfType<TrainingDialog>());
-                var timer = training.transform.Find("_trainingTimer/_valueLabel").GetComponent<Text>();
+                var timer = training.transform.Find("_squadBottomTrainingBlock/_trainingTimer/_valueLabel").GetComponent<Text>();
                 Assert.Equal("0d 00:01:40", timer.text);
                 Assert.Equal(1f, timer.color.a);
-                EngineHost.Click(training.transform.Find("SpeedUpTrainingButton").gameObject);
+                Assert.False(training.transform.Find("_squadBottomBlock/_priceField").gameObject.activeInHierarchy);
+                var speedUp = training.transform.Find("_squadBottomTrainingBlock/SpeedUpTrainingButton").gameObject;
+                EngineHost.Click(speedUp);
                 var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
                 EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
                 EngineHost.Step();
@@ -103,6 +106,11 @@ namespace Evtedor.Tests
                 Assert.Equal("idle", ground.State.stateId);
                 Assert.Equal(10, ground.CalculateUnitCount());
                 Assert.Equal(19, DataCenter.PlayerModel.Resources.GetResource("real"));
+
+                // The dialog, still open on the full, idle squad, draws neither the timer nor the speed-up.
+                Assert.Same(training, Object.FindObjectOfType<TrainingDialog>());
+                Assert.False(timer.gameObject.activeInHierarchy);
+                Assert.False(speedUp.activeInHierarchy);
             }
         }
 
