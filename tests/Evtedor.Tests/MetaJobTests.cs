@@ -205,6 +205,16 @@ namespace Evtedor.Tests
                 Assert.Contains("_itemText \"Wooden chest\"", EngineHost.DescribeScreen());
                 Assert.False(Find(reward, "_claim").activeSelf);
                 Assert.Equal(0, taskList.GetComponentInChildren<InviteRewardsMediator>().GetCount());
+
+                // The rewards' and the friends list's back buttons return to the info dialog, on top again.
+                EngineHost.Click(Find(Object.FindObjectOfType<InviteRewardsDialog>(), "_backButton"));
+                EngineHost.Click(Find(info, "_friendsButton"));
+                Assert.Equal("0/" + StartTests.Logic.Defs.invites.maxCount, Find(Object.FindObjectOfType<InviteListDialog>(), "_countText").GetComponent<Text>().text);
+                EngineHost.Click(Find(Object.FindObjectOfType<InviteListDialog>(), "_backButton"));
+                EngineHost.Step();
+                Assert.Null(Object.FindObjectOfType<InviteRewardsDialog>());
+                Assert.Null(Object.FindObjectOfType<InviteListDialog>());
+                Assert.Same(info, Object.FindObjectOfType<GuiManager>().TryGet<GuiController>());
             }
         }
 
