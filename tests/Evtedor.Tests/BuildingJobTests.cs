@@ -18,11 +18,18 @@ namespace Evtedor.Tests
     [Collection("Engine")]
     public class BuildingJobTests
     {
-        // Taps the menu button of that type over the selected item.
+        // Taps the menu button of that type over the selected item; the question a speed-up that
+        // costs gems asks is answered OK.
         internal static void TapMenuButton(string type)
         {
             EngineHost.Click(StartTests.RunUntil(() => GameObject.Find(type)).transform.Find("_button").gameObject);
             EngineHost.Step();
+            var question = type == "SpeedUp" ? Object.FindObjectOfType<SimpleDialog>() : null;
+            if (question != null)
+            {
+                EngineHost.Click(question.transform.Find("_okButton").gameObject);
+                EngineHost.Step();
+            }
         }
 
         // The gold mine tapped once its mark shows it full: its gold is collected.
@@ -54,6 +61,15 @@ namespace Evtedor.Tests
             Upgrade(OpenUpgrade());
         }
 
+        // Selects the item, taps its upgrade dialog's gems button and the question's OK.
+        internal static void UpgradeAtOnce(GameObject item)
+        {
+            EngineHost.Click(item);
+            EngineHost.Click(OpenUpgrade().transform.Find("_instantUpgradeButton").gameObject);
+            EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()).transform.Find("_okButton").gameObject);
+            EngineHost.Step();
+        }
+
         [Fact]
         public void TheGoldMineTappedOnTheBaseIsUpgradedFromItsMenuAndTheUpgradeDialogAndSpedUpWithGems()
         {
@@ -72,11 +88,26 @@ namespace Evtedor.Tests
                 Assert.Equal("upgrade", model.State.stateId);
                 Assert.Equal(300L, StartTests.ShownValue(screen, "_oil"));
 
-                // Five minutes left, past the free minute: the speed-up ends it at once for 2 gems.
+                // Five minutes left, past the free minute: the speed-up's question's OK ends it at
+                // once for 2 gems.
                 TapMenuButton("SpeedUp");
                 Assert.Equal("idle", model.State.stateId);
                 Assert.Equal(1, model.Level);
                 Assert.Equal(18, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
+
+                // The storage and the headquarters upgraded at once for 5 and 12 gems leave 1, short
+                // of the 2 a new academy's upgrade costs to speed up: the question's OK closes it,
+                // opens the premium market and spends nothing.
+                UpgradeAtOnce(GameObject.Find("goldStorage_3"));
+                UpgradeAtOnce(GameObject.Find("headquarters_1"));
+                StartTests.EndTutorial();
+                BuildFromTheSupportMarket("academy");
+                Upgrade(OpenUpgrade());
+                TapMenuButton("SpeedUp");
+                Assert.Equal(MarketType.Premium, StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>()).Type);
+                Assert.Null(Object.FindObjectOfType<SimpleDialog>());
+                Assert.Equal("upgrade", MapModel.GetMapItem(5).State.stateId);
+                Assert.Equal(1, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
             }
         }
 

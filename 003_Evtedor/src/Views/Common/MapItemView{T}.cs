@@ -7,8 +7,8 @@ using Evtedor.Fx;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
+using Evtedor.Gui.Data;
 using Evtedor.Models;
-using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
 using UnityEngine;
 using UnityEngine.Events;
@@ -210,9 +210,8 @@ namespace Evtedor.Views.Common
 
         private void OnSpeedUp()
         {
-            ResourceSpendTool.Process(_model.TickingStateInfo.GetSpeedUpCost(), _guiManager,
-                _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources,
-                (enough, builders) =>
+            SpeedupDialog.Show(_guiManager, new StringsEntry("speed_up_dialog_label", "upgrade_speed_up_dialog_question", _model.MapItemDef.name), _model.TickingStateInfo.GetSpeedUpCost(),
+                () =>
                 {
                     // On the carrier the member's gems cut the clan item's time left.
                     if (GameStateManager.GameState.IsCarrier)
