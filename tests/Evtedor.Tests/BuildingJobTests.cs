@@ -61,10 +61,9 @@ namespace Evtedor.Tests
             Upgrade(OpenUpgrade());
         }
 
-        // Selects the item, taps its upgrade dialog's gems button and the question's OK.
-        internal static void UpgradeAtOnce(GameObject item)
+        // Taps the selected item's upgrade dialog's gems button and the question's OK.
+        internal static void UpgradeAtOnce()
         {
-            EngineHost.Click(item);
             EngineHost.Click(OpenUpgrade().transform.Find("_instantUpgradeButton").gameObject);
             EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>()).transform.Find("_okButton").gameObject);
             EngineHost.Step();
@@ -98,8 +97,10 @@ namespace Evtedor.Tests
                 // The storage and the headquarters upgraded at once for 5 and 12 gems leave 1, short
                 // of the 2 a new academy's upgrade costs to speed up: the question's OK closes it,
                 // opens the premium market and spends nothing.
-                UpgradeAtOnce(GameObject.Find("goldStorage_3"));
-                UpgradeAtOnce(GameObject.Find("headquarters_1"));
+                EngineHost.Click(GameObject.Find("goldStorage_3"));
+                UpgradeAtOnce();
+                EngineHost.Click(GameObject.Find("headquarters_1"));
+                UpgradeAtOnce();
                 StartTests.EndTutorial();
                 BuildFromTheSupportMarket("academy");
                 Upgrade(OpenUpgrade());
@@ -129,12 +130,7 @@ namespace Evtedor.Tests
                 Assert.Equal(0, model.Level);
 
                 // Opened again, its gems button upgrades the storage at once for its price.
-                TapMenuButton("Upgrade");
-                dialog = StartTests.RunUntil(() => Object.FindObjectOfType<UpgradeDialog>());
-                EngineHost.Click(dialog.transform.Find("_instantUpgradeButton").gameObject);
-                var confirm = StartTests.RunUntil(() => Object.FindObjectOfType<SimpleDialog>());
-                EngineHost.Click(confirm.transform.Find("_okButton").gameObject);
-                EngineHost.Step();
+                UpgradeAtOnce();
 
                 Assert.Equal("idle", model.State.stateId);
                 Assert.Equal(1, model.Level);
