@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
@@ -142,13 +143,21 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheCarriersFactoryGivesTheBankItsIsotopesAtItsTick()
+        public void TheCarriersFactoryGivesTheBankItsIsotopesAtItsTickAndItsSpeedUpWithTheGemsShortOpensThePremiumMarket()
         {
             EngineHost.Reset();
             using (var server = GameServer.Start())
             {
+                // At home the mine's speed-up (2 gems), the storage and the headquarters upgraded at
+                // once (5 and 12) leave the player 1 gem.
                 StartTests.BootToMainScreen();
-                CarrierWithTheBanksOilFull(server, "800");
+                BuildingJobTests.TapUpgrade(GameObject.Find("goldGenerator_2"));
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                EngineHost.Click(GameObject.Find("goldStorage_3"));
+                BuildingJobTests.UpgradeAtOnce();
+                EngineHost.Click(GameObject.Find("headquarters_1"));
+                BuildingJobTests.UpgradeAtOnce();
+                CarrierWithTheBanksOilFull(server, "1300");
                 BuyTheFactory();
                 var bank = StartTests.Logic.Clan.resources;
                 Assert.False(bank.ContainsKey("iso"));
@@ -158,6 +167,18 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => bank.ContainsKey("iso") ? bank : null));
                 Assert.Equal(10, bank["iso"]);
                 Assert.Equal(10, (int)ServerClan(server)["resources"]["iso"]);
+
+                // The still selected factory upgraded with the bank's other 500 gold: its speed-up
+                // asks 2 gems, and the question's OK opens the premium market with the tiles it has
+                // at home, spends nothing and logs no exception.
+                BuildingJobTests.Upgrade(BuildingJobTests.OpenUpgrade());
+                BuildingJobTests.TapMenuButton("SpeedUp");
+                var market = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMarket>());
+                Assert.Equal(MarketType.Premium, market.Type);
+                Assert.Equal(new[] { "goldChest", "free_chest", "shield_1", "real_1" }, market.GetComponentsInChildren<PremiumElement>().Select(tile => tile.name));
+                Assert.Equal(1, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
+                using (var log = new StreamReader(new FileStream(Path.Combine(Application.persistentDataPath, "Logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    Assert.DoesNotMatch("Exception: ", log.ReadToEnd());
             }
         }
     }

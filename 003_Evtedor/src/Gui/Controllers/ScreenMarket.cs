@@ -97,7 +97,7 @@ namespace Evtedor.Gui.Controllers
         /// </summary>
         private void AddPremiumElements()
         {
-            var market = _guiManager.TryGet<ScreenMain>().MarketManager;
+            var market = _guiManager.TryGet<ScreenMain>()?.MarketManager ?? new MarketManager(_logic, _dataCenter, _payments);
             foreach (var chestId in _logic.Defs.chests.Keys.Where(market.ActiveChestSelector))
             {
                 if (chestId != _logic.Queries.GetFreeChestId() && _logic.Defs.chests[chestId].tutorial != true)
