@@ -1,8 +1,10 @@
+using System.Linq;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using LocalServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -117,6 +119,25 @@ namespace Evtedor.Tests
                 Assert.Contains("_title \"HERO\"", screen);
                 Assert.Contains("_value \"1/3\"", screen);
                 Assert.Contains("_value \"500\"", screen);
+            }
+        }
+
+        [Fact]
+        public void TheMercenaryCentersUpgradeBlockedByTheHeadquartersGoesToTheirs()
+        {
+            using (Start(null))
+            {
+                // The new center's upgrade asks for level 2 headquarters: the Go to button with its label.
+                var dialog = BuildingJobTests.OpenUpgrade();
+                var goTo = dialog.transform.Find("_gotoHeadquartersButton").gameObject;
+                Assert.True(goTo.activeInHierarchy);
+                Assert.Same(goTo.transform, dialog.GetComponentsInChildren<Text>().Single(text => text.name == "_gotoHeadquartersButtonLabel").transform.parent);
+
+                // Go to: the dialog turns to the headquarters' upgrade, which draws no Go to label.
+                EngineHost.Click(goTo);
+                EngineHost.Step();
+                Assert.True(dialog.transform.Find("_upgradeButton").gameObject.activeSelf);
+                Assert.DoesNotContain("_gotoHeadquartersButtonLabel", EngineHost.DescribeScreen());
             }
         }
 
