@@ -22,8 +22,9 @@ namespace Evtedor.Tests
     /// commands: its stages moved on by the defs' times (clan.war.stages), the ships' popups of the
     /// war's map and the previews they open, the enemy carrier attacked and the won war's reward
     /// brought to the carrier, an attack on an enemy member's base, refused in a stage without
-    /// attacks, its end with its window, result and report, the war's map visited again with one
-    /// bubble a ship, the way home from it, the carrier screen's matchmaking stopped.
+    /// attacks, its end with its window, result and report, over the carrier even from the war's
+    /// map, the war's map visited again with one bubble a ship, the way home from it, the carrier
+    /// screen's matchmaking stopped.
     /// </summary>
     [Collection("Engine")]
     public class ClanWarJobTests
@@ -151,7 +152,8 @@ namespace Evtedor.Tests
                 var map = ClanJobTests.WarMap(ClanJobTests.ClansAtWar(server));
                 WaitForStage("firstPeriod");
                 AttackTheEnemyLeader(map);
-                Assert.NotNull(WaitOutTheBattle());
+                var dialog = WaitOutTheBattle();
+                Assert.NotNull(dialog);
 
                 // The period's attack is used on the leader's base, which held: a defence of its.
                 var userId = StartTests.Logic.Data.self.userId;
@@ -163,6 +165,18 @@ namespace Evtedor.Tests
                 Assert.Equal(0, (int)war["members"][userId]["points"]);
                 Assert.Null(server.World.FindPlayer(userId).Self["currentBattle"]);
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.battleReports.Values.FirstOrDefault(r => r.type == "clanWarBattleBase" && !r.success && r.aggressorId == userId)));
+
+                // Back on the war's map when the war ends, its end window's backdrop leaves the
+                // player on the carrier, with no war map, ship or bubble drawn.
+                ClanJobTests.Tap(dialog, "CloseButton");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenWar>()));
+                WaitForStage("secondPeriod");
+                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<ClanWarEndWindow>() ? Object.FindObjectOfType<Modal>() : null).gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanWarEndWindow>() ? null : Object.FindObjectOfType<ScreenCarrierMain>()));
+                Assert.True(GameStateManager.GameState.IsCarrier);
+                Assert.Null(GameObject.Find("ClanGlobalMap"));
+                Assert.Null(Object.FindObjectOfType<ClanShip>());
+                Assert.Empty(DynamicCanvas.Instance.ClanGlobalPersistentContainer.GetComponentsInChildren<GlobalItemBubble>());
             }
         }
 
