@@ -1,3 +1,4 @@
+using System.Threading;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
@@ -109,6 +110,23 @@ namespace Evtedor.Tests
                 Assert.Null(Object.FindObjectOfType<SimpleDialog>());
                 Assert.Equal("upgrade", MapModel.GetMapItem(5).State.stateId);
                 Assert.Equal(1, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
+
+                // The market closed and the menu with it, time passes: 81 s into its five minutes
+                // the academy's speed-up costs the gem left. Its menu opened again draws 1, and the
+                // question's OK speeds it up.
+                EngineHost.Click(Object.FindObjectOfType<ScreenMarket>().transform.Find("_closeButton").gameObject);
+                var academy = GameObject.Find("academy_5");
+                EngineHost.Click(academy);
+                while (MapModel.GetMapItem(5).TickingStateInfo.GetSpeedUpCost().GetResource("real") > 1)
+                {
+                    EngineHost.Step();
+                    Thread.Sleep(30);
+                }
+                EngineHost.Click(academy);
+                Assert.Equal("1", StartTests.RunUntil(() => GameObject.Find("SpeedUp")).transform.Find("_extraText").GetComponent<Text>().text);
+                TapMenuButton("SpeedUp");
+                Assert.Equal("idle", MapModel.GetMapItem(5).State.stateId);
+                Assert.Equal(0, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
             }
         }
 

@@ -166,6 +166,13 @@ namespace Evtedor.Views.Common
             UpdateSpeedUpCost();
         }
 
+        /// <summary>The speed-up's price is the one of the time left when the menu shows.</summary>
+        protected override void ShowMenu(bool show)
+        {
+            UpdateSpeedUpCost();
+            base.ShowMenu(show);
+        }
+
         protected virtual string GetObjectLevelText()
         {
             return _model.GetObjectLevelText();
