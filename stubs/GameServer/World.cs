@@ -190,7 +190,10 @@ namespace LocalServer
             Player player;
             if (userId == null || !_byUser.TryGetValue(userId, out player))
             {
-                var id = NewId();
+                // A player the data names (data/players.json) signs in as itself, unless the served state's
+                // open cells name it (it is made with its map, when the map is first asked for).
+                var cells = ReadData("state.json")["self"]?["globalMap"]?["openCells"] as JsonObject ?? new JsonObject();
+                var id = userId != null && ReadData("players.json")[userId] != null && cells.All(c => (string)c.Value["playerId"] != userId) ? userId : NewId();
                 player = NewPlayer(id, "map" + id);
             }
             // An earlier session stays valid: the game signs in again in the background while the

@@ -186,12 +186,18 @@ namespace Evtedor.Tests
         }
 
         [Fact]
-        public void TheInviteOfTheTaskListAsksForFacebookWhichRefusesAndItsRewardWaitsForAnInvitedFriend()
+        public void TheInviteOfTheTaskListAsksForFacebookWhichRefusesAndItsRewardsAreClaimedForTheInvitedFriends()
         {
-            Player player;
-            using (Start("{}", out player))
+            EngineHost.Reset();
+            using (GameServer.Start())
             {
-                var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
+                // The server's data holds a player with two invited friends, one at the reward level;
+                // the next start is a new player again.
+                PlayerPrefs.SetString("userId", "inviter");
+                var taskList = StartTests.BootToMainScreen().TaskList;
+                PlayerPrefs.DeleteKey("userId");
+                var count = Find(taskList, "_inviteRewards/_countText").GetComponent<Text>();
+                Assert.Equal("2", count.text);
                 EngineHost.Click(Find(taskList, "_inviteRewards"));
                 var info = Object.FindObjectOfType<InviteInfoDialog>();
 
@@ -199,22 +205,32 @@ namespace Evtedor.Tests
                 EngineHost.Click(Find(info, "_button"));
                 Assert.False(SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook));
 
-                // The reward for one invited friend is a chest, not to be claimed yet.
+                // The reward for one invited friend is a chest: claimed, it is opened (a tap closes it) and
+                // the task list counts one less.
                 EngineHost.Click(Find(info, "_rewardsButton"));
                 var reward = StartTests.RunUntil(() => Object.FindObjectOfType<InviteRewardItem>());
                 Assert.Contains("_itemText \"Wooden chest\"", EngineHost.DescribeScreen());
+                EngineHost.Click(Find(reward, "_claim"));
+                EngineHost.Click(StartTests.RunUntil(() => Object.FindObjectOfType<UiEffectModal>()).gameObject);
                 Assert.False(Find(reward, "_claim").activeSelf);
-                Assert.Equal(0, taskList.GetComponentInChildren<InviteRewardsMediator>().GetCount());
+                Assert.Equal("1", count.text);
 
-                // The rewards' and the friends list's back buttons return to the info dialog, on top again.
+                // The friends list claims the level reward of the friend at the level (5 gems); back,
+                // the info dialog, on top again, counts no friend's reward.
                 EngineHost.Click(Find(Object.FindObjectOfType<InviteRewardsDialog>(), "_backButton"));
+                Assert.Equal("1", Find(info, "_friendsCounter/_text").GetComponent<Text>().text);
                 EngineHost.Click(Find(info, "_friendsButton"));
-                Assert.Equal("0/" + StartTests.Logic.Defs.invites.maxCount, Find(Object.FindObjectOfType<InviteListDialog>(), "_countText").GetComponent<Text>().text);
-                EngineHost.Click(Find(Object.FindObjectOfType<InviteListDialog>(), "_backButton"));
+                var list = Object.FindObjectOfType<InviteListDialog>();
+                Assert.Equal("2/" + StartTests.Logic.Defs.invites.maxCount, Find(list, "_countText").GetComponent<Text>().text);
+                EngineHost.Click(Find(list.GetComponentsInChildren<InviteFriendItem>().Single(f => Find(f, "_claim").activeSelf), "_claim"));
+                Assert.Equal(25, StartTests.Logic.Data.self.player.resources["real"]);
+                Assert.Equal("0", count.text);
+                EngineHost.Click(Find(list, "_backButton"));
                 EngineHost.Step();
                 Assert.Null(Object.FindObjectOfType<InviteRewardsDialog>());
                 Assert.Null(Object.FindObjectOfType<InviteListDialog>());
                 Assert.Same(info, Object.FindObjectOfType<GuiManager>().TryGet<GuiController>());
+                Assert.Equal("0", Find(info, "_friendsCounter/_text").GetComponent<Text>().text);
             }
         }
 

@@ -117,6 +117,21 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void AHeroRewardWithABoostAddsTheHeroAtThatBoost()
+        {
+            var context = NewContext(defs =>
+            {
+                // A hero the new player hasn't got, as its reward.
+                var heroes = haxe.root.Reflect.field(defs, "heroes");
+                haxe.root.Reflect.setField(heroes, "hero3", haxe.root.Reflect.field(heroes, "hero2"));
+                Set(defs, "invites.byCount", "[{\"userCount\":0,\"reward\":{\"hero\":{\"id\":\"hero3\",\"boost\":{\"level\":2,\"fusionCounter\":1}}}}]");
+            });
+            Execute(context, 1000, "claimRegisterReward", 0);
+            Assert.Equal(2, haxe.lang.Runtime.toInt(Get(context, "self", "heroes", "hero3", "level")));
+            Assert.Equal(1, haxe.lang.Runtime.toInt(Get(context, "self", "heroes", "hero3", "fusionCounter")));
+        }
+
+        [Fact]
         public void ACreatedClanIsAskedOfTheServerAndPaidWhenItsServiceComes()
         {
             var context = NewContext(defs => Set(defs, "clan.creationCost", "{\"gold\":1000}"));

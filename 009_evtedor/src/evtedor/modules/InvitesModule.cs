@@ -3,7 +3,7 @@ using static evtedor.modules.ModuleTools;
 namespace evtedor.modules {
 	/// <summary>
 	/// Rewards for inviting friends (defs invites: byCount = [{userCount, reward}], byLevel =
-	/// rewards for invited players reaching rewardLevel). The state is self.invites: requests
+	/// the reward for each invited player reaching rewardLevel). The state is self.invites: requests
 	/// (requestId to user ids), users (user id to 0 registered, 1 reached the level, 2 rewarded),
 	/// claimedRewards (indexes of the byCount rewards taken).
 	/// </summary>
@@ -43,10 +43,9 @@ namespace evtedor.modules {
 				throw error("Награда за игрока " + userId + " недоступна");
 			}
 			
-			global::haxe.root.Array byLevel = (global::haxe.root.Array) this.context.defs._get(path("invites", "byLevel"));
-			if (byLevel != null && byLevel.length > 0) {
-				int taken = this.countUsers(2);
-				this.context.modules.prizes.grantReward(byLevel.__get(global::System.Math.Min(taken, byLevel.length - 1)), global::evtedor.ResourceChangeReason.InviteReward(global::evtedor.InviteRewardType.Level), global::evtedor.ChestAddReason.Invite);
+			object byLevel = this.context.defs._get(path("invites", "byLevel"));
+			if (byLevel != null) {
+				this.context.modules.prizes.grantReward(byLevel, global::evtedor.ResourceChangeReason.InviteReward(global::evtedor.InviteRewardType.Level), global::evtedor.ChestAddReason.Invite);
 			}
 			
 			this.context.storage._set(path("self", "invites", "users", userId), 2);

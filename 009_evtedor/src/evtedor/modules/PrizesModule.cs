@@ -94,7 +94,7 @@ namespace evtedor.modules {
 						this.context.modules.chests.addChests(r is string ? (string) r : global::haxe.lang.Runtime.toString(field(r, "id")), r is string ? 1 : toInt(field(r, "count"), 1), chestReason);
 						break;
 					case "hero":
-						this.context.modules.heroes.addHero(r is string ? (string) r : global::haxe.lang.Runtime.toString(field(r, "heroId") ?? field(r, "id")), null, global::evtedor.modules.heroModule.AddHeroDuplicateMode.Normal);
+						this.context.modules.heroes.addHero(r is string ? (string) r : global::haxe.lang.Runtime.toString(field(r, "heroId") ?? field(r, "id")), r is string ? null : field(r, "boost"), global::evtedor.modules.heroModule.AddHeroDuplicateMode.Normal);
 						break;
 					case "heroPart":
 					case "heroParts":
