@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
@@ -177,8 +176,7 @@ namespace Evtedor.Tests
                 Assert.Equal(MarketType.Premium, market.Type);
                 Assert.Equal(new[] { "goldChest", "free_chest", "shield_1", "real_1" }, market.GetComponentsInChildren<PremiumElement>().Select(tile => tile.name));
                 Assert.Equal(1, StartTests.DataCenter.PlayerModel.Resources.GetResource("real"));
-                using (var log = new StreamReader(new FileStream(Path.Combine(Application.persistentDataPath, "Logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                    Assert.DoesNotMatch("Exception: ", log.ReadToEnd());
+                Assert.DoesNotMatch("Exception: ", ClanWarJobTests.GameLog());
             }
         }
     }

@@ -77,7 +77,7 @@ namespace Evtedor.Tests
         }
 
         // The game's log of this start, as the device keeps it.
-        private static string GameLog()
+        internal static string GameLog()
         {
             var path = Path.Combine(Application.persistentDataPath, "Logs", "log.txt");
             using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
