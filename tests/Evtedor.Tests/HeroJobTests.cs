@@ -132,12 +132,18 @@ namespace Evtedor.Tests
                 var goTo = dialog.transform.Find("_gotoHeadquartersButton").gameObject;
                 Assert.True(goTo.activeInHierarchy);
                 Assert.Same(goTo.transform, dialog.GetComponentsInChildren<Text>().Single(text => text.name == "_gotoHeadquartersButtonLabel").transform.parent);
+                // The hidden Upgrade and gems buttons' price, labels and duration are not drawn either.
+                Assert.DoesNotMatch("_instantUpgrade|_upgradeLabel|_upgradeDuration", EngineHost.DescribeScreen());
 
                 // Go to: the dialog turns to the headquarters' upgrade, which draws no Go to label.
                 EngineHost.Click(goTo);
                 EngineHost.Step();
                 Assert.True(dialog.transform.Find("_upgradeButton").gameObject.activeSelf);
                 Assert.DoesNotContain("_gotoHeadquartersButtonLabel", EngineHost.DescribeScreen());
+                // Its Upgrade and gems buttons draw their price, labels and duration under them.
+                var screen = EngineHost.DescribeScreen();
+                Assert.Matches("_instantUpgradeButton \\[Button\\]\n +_instantUpgradePrice \"12\"\n +_instantUpgradeLabel \"instant_", screen);
+                Assert.Matches("_upgradeButton \\[Button\\]\n +_upgradeLabel \"upgrade_button\"\n +_upgradeDuration \"0d 00:10:00\"\n +_upgradeDurationIcon", screen);
             }
         }
 
