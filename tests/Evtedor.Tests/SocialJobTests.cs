@@ -76,6 +76,17 @@ namespace Evtedor.Tests
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
                 Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+                StartTests.EndTutorial();
+
+                // Started again past the tutorial, the task list's badge counts the message, still new,
+                // with the three quests and the free chest.
+                EngineHost.Reset();
+                EngineHost.LoadScene("Start");
+                taskList = StartTests.RunUntil(() => Object.FindObjectOfType<ScreenMain>()).TaskList;
+                inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
+                var badge = taskList.transform.Find("_counter/_text").GetComponent<Text>();
+                Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+                Assert.Equal("5", badge.text);
 
                 // The main screen's gift opens the inbox at its message too; its close button closes it.
                 EngineHost.Click(Object.FindObjectOfType<ScreenMain>().transform.Find("_inboxGift").gameObject);

@@ -212,6 +212,7 @@ namespace Evtedor.Gui.Controllers.Elements
 				_screenMain.UpdateGift();
 			}
 			UpdateInbox();
+			UpdateCount();
 		}
 
 		private void OnDestroy()
