@@ -159,6 +159,7 @@ namespace Evtedor.Tutorial
 			if(mainScreen != null)
 			{
 				mainScreen.TaskList.SetQuestsButtonGlowEnable(value);
+				mainScreen.TaskList.UpdateInbox();
 			}
 		}
 			
