@@ -76,7 +76,11 @@ namespace Evtedor.Tests
                 var taskList = Object.FindObjectOfType<ScreenMain>().TaskList;
                 var inboxButton = taskList.transform.Find("_inboxButton").GetComponent<Button>();
                 Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+                // Past the tutorial, which hides every counter, the inbox's counter shows the new message.
                 StartTests.EndTutorial();
+                var inboxCounter = taskList.transform.Find("_inboxCounter");
+                Assert.True(inboxCounter.gameObject.activeSelf);
+                Assert.Equal("1", inboxCounter.Find("_text").GetComponent<Text>().text);
 
                 // Started again past the tutorial, the task list's badge counts the message, still new,
                 // with the three quests and the free chest.
