@@ -82,9 +82,14 @@ namespace LocalServer
         private Player FindByMap(string mapId)
         {
             var player = _byUser.Values.FirstOrDefault(p => p.MapId == mapId);
-            var cells = ReadData("state.json")["self"]?["globalMap"]?["openCells"] as JsonObject;
-            var cell = player != null || cells == null ? null : cells.Select(c => c.Value).FirstOrDefault(c => (string)c["playerMapId"] == mapId && c["playerId"] != null);
+            var cell = player != null ? null : OpenCells().Select(c => c.Value).FirstOrDefault(c => (string)c["playerMapId"] == mapId && c["playerId"] != null);
             return cell != null ? NewPlayer((string)cell["playerId"], mapId) : player;
+        }
+
+        // The open cells of the served state (data/state.json), where other players' maps stand.
+        private JsonObject OpenCells()
+        {
+            return ReadData("state.json")["self"]?["globalMap"]?["openCells"] as JsonObject ?? new JsonObject();
         }
 
         public JsonNode Handle(string path, Dictionary<string, string> fields)
@@ -192,8 +197,7 @@ namespace LocalServer
             {
                 // A player the data names (data/players.json) signs in as itself, unless the served state's
                 // open cells name it (it is made with its map, when the map is first asked for).
-                var cells = ReadData("state.json")["self"]?["globalMap"]?["openCells"] as JsonObject ?? new JsonObject();
-                var id = userId != null && ReadData("players.json")[userId] != null && cells.All(c => (string)c.Value["playerId"] != userId) ? userId : NewId();
+                var id = userId != null && ReadData("players.json")[userId] != null && OpenCells().All(c => (string)c.Value["playerId"] != userId) ? userId : NewId();
                 player = NewPlayer(id, "map" + id);
             }
             // An earlier session stays valid: the game signs in again in the background while the
