@@ -139,9 +139,9 @@ namespace Evtedor.Tests
                 EngineHost.Click(goTo);
                 EngineHost.Step();
                 Assert.True(dialog.transform.Find("_upgradeButton").gameObject.activeSelf);
-                Assert.DoesNotContain("_gotoHeadquartersButtonLabel", EngineHost.DescribeScreen());
-                // Its Upgrade and gems buttons draw their price, labels and duration under them.
                 var screen = EngineHost.DescribeScreen();
+                Assert.DoesNotContain("_gotoHeadquartersButtonLabel", screen);
+                // Its Upgrade and gems buttons draw their price, labels and duration under them.
                 Assert.Matches("_instantUpgradeButton \\[Button\\]\n +_instantUpgradePrice \"12\"\n +_instantUpgradeLabel \"instant_", screen);
                 Assert.Matches("_upgradeButton \\[Button\\]\n +_upgradeLabel \"upgrade_button\"\n +_upgradeDuration \"0d 00:10:00\"\n +_upgradeDurationIcon", screen);
             }
