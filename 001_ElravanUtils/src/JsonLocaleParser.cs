@@ -26,7 +26,7 @@ namespace Elravan.Utils
 
         private static string RemoveJSONComments(string _string)
         {
-            var commentRegex = new Regex("/\\*.*\\*/");
+            var commentRegex = new Regex("/\\*.*?\\*/", RegexOptions.Singleline);
             return commentRegex.Replace(_string, string.Empty);
         }
     }
