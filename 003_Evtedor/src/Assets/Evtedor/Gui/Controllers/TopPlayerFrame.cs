@@ -138,6 +138,7 @@ namespace Assets.Evtedor.Gui.Controllers
 			}
 			else
 			{
+				_buttonHelpTooltip.enabled = true;
 				// The handler is added on every Init, so reusing a frame adds another handler.
 				_buttonHelpTooltip.OnTooltipCreated += (tooltip) =>
 				{	
