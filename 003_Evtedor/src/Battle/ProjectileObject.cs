@@ -44,6 +44,7 @@ namespace Evtedor.Battle
         {
             base.Launch();
             _curDistance = 0;
+            _done = false;
             if (_parabolicHeight.Condition)
             {
                 // The apex sits above the midpoint at a height proportional to the distance, so
