@@ -58,6 +58,8 @@ namespace Evtedor.Battle.View
             set
             {
                 _createSounds = value;
+                _createSoundIndex = 0;
+                _createSoundsRandomized = false;
             }
         }
 
