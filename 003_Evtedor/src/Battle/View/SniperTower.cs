@@ -60,7 +60,7 @@ namespace Evtedor.Battle.View
         private void DestroySoldier() {
             // Unsubscribes from the camera level-of-detail event before the view goes away, so the
             // camera keeps no handler for it.
-            if (_solderView != null && CameraManager.Instance != null)
+            if (_solderView != null && _solderView.Animator != null && CameraManager.Instance != null)
             {
                 var gameCamera = CameraManager.Instance.GetCamera(CameraType.LocalIsland);
                 gameCamera.SwithToLow -= _solderView.Animator.SwitchToLow;
