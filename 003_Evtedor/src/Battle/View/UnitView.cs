@@ -563,7 +563,8 @@ namespace Evtedor.Battle.View
 		private void OnEnable()
 		{
 			// When the object becomes active while idle, the fun idle plays at once and then
-			// returns to Idle. Any other state is reset to Idle, which re-arms the timer.
+			// returns to Idle. A dying unit replays its death and then sinks or is destroyed.
+			// Any other state is reset to Idle, which re-arms the timer.
 			if (_curAnimType == AnimationType.Idle)
 			{
 				SwitchAnimation(AnimationType.FunIdle, (type)=>
@@ -571,6 +572,13 @@ namespace Evtedor.Battle.View
 					SwitchAnimation(AnimationType.Idle);	
 				});
             }
+			else if (_curAnimType == AnimationType.Death)
+			{
+				SwitchAnimation(AnimationType.Death, (type)=>
+				{
+					DestroyUnit();
+				});
+			}
 			else
 			{
 				SwitchAnimation(AnimationType.Idle);
