@@ -166,6 +166,7 @@ namespace Evtedor.Chat
         private void Connect(StateObject so)
         {
             so.Sb = new StringBuilder();
+            so.Decoder = Encoding.UTF8.GetDecoder();
             Debug.Log("connect chat chanel to " + _endPoint);
             so.WorkSocket = new Socket(_ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
@@ -198,7 +199,7 @@ namespace Evtedor.Chat
             }
             finally
             {
-                if (error)
+                if (error && !_closed)
                 {
                     Debug.Log("not Connected... retry after 10 seconds");
                     // A failed connect retries once after 10 s, and a failure there schedules the
@@ -245,7 +246,9 @@ namespace Evtedor.Chat
 
                 if (bytesRead > 0)
                 {
-                    string packets = Encoding.UTF8.GetString(so.Buffer, 0, bytesRead);
+                    char[] chars = new char[so.Decoder.GetCharCount(so.Buffer, 0, bytesRead)];
+                    int charCount = so.Decoder.GetChars(so.Buffer, 0, bytesRead, chars, 0);
+                    string packets = new string(chars, 0, charCount);
 
                     int end = packets.IndexOf(_pckgSeparator);
 
@@ -386,6 +389,7 @@ namespace Evtedor.Chat
             /// </summary>
             public byte[] Buffer = new byte[BUFFER_SIZE];
             public StringBuilder Sb = new StringBuilder();
+            public Decoder Decoder = Encoding.UTF8.GetDecoder();
             public List<ServerMessage> Messages;
         }
     }
