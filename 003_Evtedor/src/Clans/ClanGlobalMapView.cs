@@ -26,6 +26,7 @@ namespace Evtedor.Clans
         {
             public ClanHeavyShip heavyShip = null;
             public Dictionary<string, ClanLightShip> lightShips = new Dictionary<string, ClanLightShip>();
+            public bool cleaned = false;
         }
 
         private readonly DataCenter _dataCenter;
@@ -254,6 +255,11 @@ namespace Evtedor.Clans
                 GameObject go = asset.InstantiateInParent(position);
                 var heavyShip = go.GetComponent<ClanHeavyShip>();
                 heavyShip.Init(_sharedLogic, _dataCenter, _guiManager, clanData, isEnemy);
+                if (fleet.cleaned)
+                {
+                    heavyShip.Suicide();
+                    return;
+                }
                 fleet.heavyShip = heavyShip;
                 onDone();
             });
@@ -269,6 +275,11 @@ namespace Evtedor.Clans
                 GameObject go = asset.InstantiateInParent(position);
                 var lightShip = go.GetComponent<ClanLightShip>();
                 lightShip.Init(_sharedLogic, _dataCenter, _guiManager, memberInfo, isEnemy);
+                if (fleet.cleaned)
+                {
+                    lightShip.Suicide();
+                    return;
+                }
                 fleet.lightShips[memberInfo.userId] = lightShip;
                 onDone();
             });
@@ -276,10 +287,12 @@ namespace Evtedor.Clans
 
         private void Clean()
         {
-            // Assumes every stored fleet already has its heavy ship set.
+            // Ships of a cleaned fleet that load later remove themselves in their load callback.
             foreach (var fleet in _fleets.Values)
             {
-                fleet.heavyShip.Suicide();
+                fleet.cleaned = true;
+                if (fleet.heavyShip != null)
+                    fleet.heavyShip.Suicide();
                 foreach (var lightShip in fleet.lightShips.Values)
                     lightShip.Suicide();
             }
