@@ -132,6 +132,11 @@ namespace Evtedor.Common
                 return;
             }
 
+            if (PreviewGameObject != null)
+            {
+                Destroy(PreviewGameObject);
+            }
+
             var go = Instantiate(prefab) as GameObject;
 
             if (go == null)
