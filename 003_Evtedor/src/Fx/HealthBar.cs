@@ -40,10 +40,9 @@ namespace Evtedor.Fx
 		
 		private void UpdateProgressBar()
 		{
-			// Values of 1 or more are ignored, so the bar keeps its last value until Init resets
-			// it.
-			if (_cur >= 1f) {
-				return;
+			// Values above 1 are treated as full.
+			if (_cur > 1f) {
+				_cur = 1f;
 			}
 			if (_cur <= 0f) {
 				_bar.material.SetFloat ("_Health", 0f); // hide bar
