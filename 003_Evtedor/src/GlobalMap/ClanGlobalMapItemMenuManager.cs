@@ -349,6 +349,8 @@ namespace Evtedor.GlobalMap
 
 			if (_menuShown)
 			{
+				MoveTimeProgressBarToTemporaryContainer();
+
 				if (_temporaryLayoutCanvasGroup != null)
 				{
 					// The layout stays hidden for one frame while the VerticalLayoutGroup
