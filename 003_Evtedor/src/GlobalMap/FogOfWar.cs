@@ -175,13 +175,13 @@ namespace Evtedor.GlobalMap
 				yield return new WaitForSeconds(_colorTranslationUpdatePeriod);
 				timePass += _colorTranslationUpdatePeriod;
 			}
-			// Only the animated entries are removed; anything queued meanwhile remains, though
-			// _isChanged is still cleared.
+			// Only the animated entries are removed; anything queued meanwhile remains, and
+			// _isChanged stays set while entries remain.
 			for(int i = 0; i < cellColorDatas.Count; i++)
 			{
 				_cellColorDatas.Remove(cellColorDatas[i]);
 			}
-			_isChanged = false;
+			_isChanged = _cellColorDatas.Count > 0;
 			_translateColorsCoroutine = null;
 		}
 
