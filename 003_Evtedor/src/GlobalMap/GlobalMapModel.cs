@@ -120,8 +120,11 @@ namespace Evtedor.GlobalMap
 			if (_logic != null)
 			{
 				_logic.DataInited -= OnInit;
-				if (_logic.Data != null)
+				if (_logic.Data != null && _logic.Data.self.globalMap != null)
+				{
 					_logic.Data.self.globalMap.openCells.ItemChanged -= SetItem;
+					_logic.Data.self.globalMap.lastSpawnTimeChanged -= GlobalMapOnLastSpawnTimeChanged;
+				}
 			}
 			MapItemCreated = null;
 			MapItemDestroyed = null;
