@@ -130,6 +130,11 @@ namespace Evtedor.GlobalMap
 
 		public void Uninit()
 		{
+			this._mapModel.MapItemCreated -= CreateMapItemView;
+			this._mapModel.MapItemDestroyed -= DestroyMapItemView;
+			this._mapModel.GlobalMapInitialized -= OnGlobalMapInitialized;
+			this._mapModel.MapItemOwnerChanged -= OnGlobalMapItemOwnerChanged;
+			this._mapModel.MapItemStateChanged -= OnGlobalMapItemStateChanged;
 			if (this._globalMap != null)
 			{
 				Object.Destroy(this._globalMap);
@@ -493,6 +498,7 @@ namespace Evtedor.GlobalMap
 			{
 				Vector2 value = this._selectedCell.Value;
 				this.HandleCell((int)value.x, (int)value.y);
+				this._fogOfWar.Apply();
 			}
 			// Setting the same cell again does nothing.
 			if (cell != null && this._fogOfWar != null && this._selectedCell != cell)
