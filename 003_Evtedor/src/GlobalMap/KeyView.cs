@@ -146,6 +146,16 @@ namespace Evtedor.GlobalMap
             // The resource handle is released after the base teardown.
             base.OnDestroy();
 
+            if (_keyItemModel != null)
+            {
+                _keyItemModel.StateChanged -= OnStateChanged;
+            }
+
+            if (_progressBar != null)
+            {
+                Destroy(_progressBar.gameObject);
+            }
+
             if (_res != null)
             {
                 _res.Dispose();
