@@ -151,7 +151,7 @@ namespace Evtedor.Gui.Controllers
 				contentScrollRange = 0f;
 			}
 
-			(this._scrollRect.content.transform as RectTransform).anchoredPosition += new Vector2(0f, contentScrollRange);
+			(this._scrollRect.content.transform as RectTransform).anchoredPosition = new Vector2((this._scrollRect.content.transform as RectTransform).anchoredPosition.x, contentScrollRange);
 		}
 		
 		/// <summary>
