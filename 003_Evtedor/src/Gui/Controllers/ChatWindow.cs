@@ -309,7 +309,7 @@ namespace Evtedor.Gui.Controllers
     {
       // Messages for a channel other than the visible tab are ignored here; the unread counters
       // are driven by their own event.
-      if (TabToChannel(_curTab) != chatChannel)
+      if (_curTab == Tab.BlockedUsers || TabToChannel(_curTab) != chatChannel)
       {
         return;
       }
@@ -329,8 +329,8 @@ namespace Evtedor.Gui.Controllers
       
       StartCoroutine(ScrollContentDown());
 
-      // This marks the clan channel as viewed even when the message arrived on the country tab.
-      SetChannelViewed(ChatChannel.clan);
+      // This marks the channel of the visible tab, where the message arrived, as viewed.
+      SetChannelViewed(chatChannel);
     }
     
     private void FillMessages(ChatChannel chatChannel)
@@ -515,7 +515,7 @@ namespace Evtedor.Gui.Controllers
         int banTime = PlayerPrefs.GetInt("chat_ban_until", 0);
         // The stored value is in seconds; it is multiplied to milliseconds for the converter. When
         // nothing is stored, 0 yields the epoch, which is always in the past.
-        var banDate = Converter.GetDateTimeFromUnixTime(banTime * 1000);
+        var banDate = Converter.GetDateTimeFromUnixTime(banTime * 1000L);
 
         // Analytics is sent only once per ban period: while the stored end lies in the future,
         // repeated errors only show the alert.
