@@ -109,7 +109,9 @@ namespace Evtedor.Gui.Controllers
 		private ConflictResolverPlayerData ChooseRecommended(ConflictResolverPlayerData first, ConflictResolverPlayerData second)
 		{
 			// Ties go to the second record, since only strictly more experience picks the first.
-			// Both records must have InfoData here or this throws.
+			// A record without InfoData is recommended only when the other also lacks it.
+			if (first.InfoData == null || second.InfoData == null)
+				return first.InfoData != null ? first : second;
 			return first.InfoData.Experience > second.InfoData.Experience ? first : second;
 		}
 
