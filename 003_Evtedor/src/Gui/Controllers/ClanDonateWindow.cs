@@ -35,6 +35,7 @@ namespace Evtedor.Gui.Controllers
             // Destroys any existing tab first so only one tab instance lives in the container.
             CleanUp();
             _title.text = Locale.TryGet("clan_donate_window_title").ToUpper();
+            _timerGameObject.SetActive(true);
             _donateTab = _donateTabPrefab.InstantiateInParent<ClanDonateWindowDonateTab>(_containerForTabs);
             _donateTab.Init(_logic, _dataCenter, _guiManager, _spritesMap, Close);
         }
@@ -43,7 +44,7 @@ namespace Evtedor.Gui.Controllers
         {
             CleanUp();
             _title.text = Locale.TryGet("clan_donate_window_title_logs").ToUpper();
-            // The timer is hidden here and on the speed-up log tab, but never re-shown when
+            // The timer is hidden here and on the speed-up log tab, and re-shown when
             // returning to the donate tab.
             _timerGameObject.SetActive(false);
             _logTab = _logTabPrefab.InstantiateInParent<ClanDonateWindowLogTab>(_containerForTabs);
