@@ -107,7 +107,7 @@ namespace Evtedor.Gui.Controllers {
 
 		private void ShowHistory() {
 			CleanUp ();
-			if (_logic.Clan.donateLogs == null) {
+			if (_logic.Clan.donateLogs == null || _topListData == null) {
 				return;
 			}
 			List<DonateLog> donateLogs = _logic.Clan.donateLogs.ToList ();
