@@ -116,7 +116,7 @@ namespace Evtedor.Gui.Controllers {
 
 		private void ShowHistory() {
 			CleanUp ();
-			if (_logic.Clan.speedupLogs == null) {
+			if (_logic.Clan.speedupLogs == null || _topListData == null) {
 				return;
 			}
 			List<SpeedupLog> donateLogs = _logic.Clan.speedupLogs.ToList ();
