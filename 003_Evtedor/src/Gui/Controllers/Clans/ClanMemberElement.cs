@@ -190,6 +190,7 @@ namespace Evtedor.Gui.Controllers.Clans
 
 				if (tooltipButtons.Count > 0)
 				{
+					_tooltip.enabled = true;
 					// This handler is added on every Init and never removed, so a reused row
 					// gathers one more handler each time.
 					_tooltip.OnTooltipCreated += tooltip => tooltip.GetTooltipBehaviour<ClanMemberTooltip>().Init(Data.PlayerData.Name, null, tooltipButtons);
