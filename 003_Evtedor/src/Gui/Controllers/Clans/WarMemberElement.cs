@@ -71,6 +71,7 @@ namespace Evtedor.Gui.Controllers.Clans
                     {
                         tooltip.GetTooltipBehaviour<ClanMemberTooltip>().Init(Data.PlayerData.Name, null, tooltipButtons);
                     };
+                    _tooltip.enabled = true;
                     return;
                 }
             }
