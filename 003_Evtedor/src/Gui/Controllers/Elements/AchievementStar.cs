@@ -19,8 +19,7 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             _levelText.text = levelText;
 
-            // Zero or fewer sections hides both images. Only the star is shown again later, so the
-            // back has to be activated somewhere else.
+            // Zero or fewer sections hides both images. Both are shown again when sections are positive.
             if (goldSections <= 0)
             {
                 _goldBack.gameObject.SetActive(false);
@@ -28,6 +27,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
             else
             {
+                _goldBack.gameObject.SetActive(true);
                 _goldStar.gameObject.SetActive(true);
 
                 // Values above 5 are clamped to a full fill.
