@@ -71,6 +71,7 @@ namespace Evtedor.Gui.Controllers.Elements
             // speed does not change the shared asset or other buttons.
             InitializePulsingMaterial(ref _pulsingMaterial, _normalColor, _selectedColor, _pulsingSpeed);
             InitializePulsingMaterial(ref _pulsingDesaturateMaterial, _desaturateColor, _selectedDesaturateColor, _pulsingSpeed);
+            UpdateImageMaterials();
 
         }
 
