@@ -172,7 +172,7 @@ namespace Evtedor.Gui.Controllers.Elements
         /// </summary>
         public void SetValueAnimated(int currentValue, int newValue, float time = 0.5f)
         {
-            if (!gameObject.activeSelf)
+            if (!gameObject.activeInHierarchy)
             {
                 SetValue(currentValue, newValue);
                 return;
