@@ -76,7 +76,6 @@ namespace Evtedor.Gui.Controllers.Elements
             _resourceRewardCheck.SetActive(done);
             _rewardImageCheck.SetActive(done);
             _heroPartCheck.SetActive(done);
-            _resourceRewardCount.text = "m1"; 
             // When done, the count is hidden and the check is shown in its place.
             _resourceRewardCount.gameObject.SetActive(!done);
         }
