@@ -70,9 +70,12 @@ namespace Evtedor.Gui.Controllers.Elements {
             _clanDef = clanDef;
             var heavyShipCell = cell as CarrierMapItem;
             if (heavyShipCell != null && heavyShipCell.HasCarrier()) {
-                // The logo is kept only when a carrier is present; otherwise _clanLogo keeps
-                // whatever an earlier call set, and it decides below whether the bubble shows.
+                // The logo is kept only when a carrier is present; otherwise _clanLogo is
+                // cleared, and it decides below whether the bubble shows.
                 _clanLogo = clanLogo;
+            }
+            else {
+                _clanLogo = null;
             }
 
             Init(cell.Def, cell.PlayerId, clanLevel, false, false, true, null, cell.Flag, callbacks);
