@@ -213,6 +213,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
             // Reached only when no side is picked; the panel is centred on the point with no
             // shift.
+            pivot = Vector2.one * 0.5f;
             offset = Vector2.zero;
 
             return pivot;
