@@ -144,6 +144,13 @@ namespace Evtedor.Gui.Controllers.Elements
 
             _heroInfo.InitOwnedHero(_sharedLogic, _dataCenter, _hero.Id);
 
+            if (_blackout != null)
+            {
+                var mat = Instantiate(_blackout.material) as Material;
+                mat.name = _blackout.material + "_COPY";
+                _blackout.material = mat;
+            }
+
             InitHeroActionData();
             UpdateStatusIcon();
         }
