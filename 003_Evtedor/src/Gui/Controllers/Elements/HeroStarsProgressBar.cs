@@ -17,7 +17,11 @@ namespace Evtedor.Gui.Controllers.Elements
 
         public override void Init(int capacity, int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null)
         {
-            var group = gameObject.GetComponent<HorizontalLayoutGroup>() ?? gameObject.AddComponent<HorizontalLayoutGroup>();
+            var group = gameObject.GetComponent<HorizontalLayoutGroup>();
+            if (group == null)
+            {
+                group = gameObject.AddComponent<HorizontalLayoutGroup>();
+            }
             group.childForceExpandWidth = false;
             group.childForceExpandHeight = false;
             group.childAlignment = alignment;
