@@ -71,11 +71,11 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			_startTime = Time.time;
 			_startProgress = _curProgress;
-			// With capacity zero and not immediate the bar snaps to empty instead of dividing by
+			// With capacity zero the bar snaps to empty instead of dividing by
 			// zero.
-			if (_capacity > Single.Epsilon || immediate)
+			if (_capacity > Single.Epsilon)
 			{
-				// Immediate with capacity zero divides by zero and yields NaN or infinity.
+				// Capacity is positive here, so the division yields a finite fraction.
 				_progress = ((float)_currentValue) / _capacity;
 			}
 			else
