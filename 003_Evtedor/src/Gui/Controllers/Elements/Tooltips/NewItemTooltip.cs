@@ -48,9 +48,9 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			{
 				Vector2 anchoredPosition2 = base._rectTransform.anchoredPosition;
 				// The same on the left edge. With no overflow, the tail offset stays at 0.
-				if (anchoredPosition2.x + base._rectTransform.rect.xMin < 0f - rectTransform.rect.width)
+				if (anchoredPosition2.x + base._rectTransform.rect.xMin < 0f - rectTransform.rect.width * base._rectTransform.anchorMin.x)
 				{
-					base._rectTransform.anchoredPosition = new Vector2(0f - rectTransform.rect.width - base._rectTransform.rect.xMin, base._rectTransform.anchoredPosition.y);
+					base._rectTransform.anchoredPosition = new Vector2(0f - rectTransform.rect.width * base._rectTransform.anchorMin.x - base._rectTransform.rect.xMin, base._rectTransform.anchoredPosition.y);
 					num = x - base._rectTransform.anchoredPosition.x;
 					if (num + _tail.rect.xMin < base._rectTransform.rect.xMin + _tailPadding)
 					{
