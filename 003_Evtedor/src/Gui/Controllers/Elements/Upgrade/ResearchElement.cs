@@ -48,7 +48,7 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 			_handler.LoadIcon += LoadIcon;
             _handler.LevelSet += (level) =>
 			{
-				_level.text = (level + 1).ToString();
+				_level.text = level.ToString();
 			};
 		    _handler.PriceSet += OnPriceSet;
 		    _handler.Disable += Disable;
