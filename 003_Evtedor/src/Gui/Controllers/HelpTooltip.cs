@@ -112,7 +112,7 @@ namespace Evtedor.Gui.Controllers
             }
             
             _touchOutsideHandler = gameObject.AddComponent<TouchOutsideHandler>();
-            _touchOutsideHandler.OnPointerDown += OnPointerOutside;
+            _touchOutsideHandler.OnPointerOutsideClick += OnPointerOutside;
             _touchOutsideHandler.AddHost(gameObject);
         }
 
