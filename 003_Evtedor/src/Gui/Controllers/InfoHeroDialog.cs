@@ -262,9 +262,13 @@ namespace Evtedor.Gui.Controllers {
 		private void SetHero(string heroId, IEnumerable<Hero> heroes) {
 			_heroId = heroId;
 
-			// FirstOrDefault returns null when the id is absent from the list, and the next line
-			// then throws.
+			// FirstOrDefault returns null when the id is absent from the list (a hero the player
+			// doesn't own, e.g. one whose parts are collected); it is then shown at its first level.
 			var hero = heroes.FirstOrDefault(h => h.heroId == _heroId);
+			if (hero == null) {
+				Init(heroId, 0, false, 0);
+				return;
+			}
             
             Init(heroId, hero.level, hero.mapItemId != null, hero.fusionCounter ?? 0);
         }
