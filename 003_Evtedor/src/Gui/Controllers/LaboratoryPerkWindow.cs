@@ -184,7 +184,8 @@ namespace Evtedor.Gui.Controllers
 				#region Update
 
 				// Fill the timer at once so the text is not stale for the first second.
-				UpdateProcess();
+				if (_dataCenter.ClanManager.GetPerkResearchTimeLeft() > 0)
+					UpdateProcess();
 
 				_updateProcess =
 					this.StartBehaviourTimer(1f, true, UpdateProcess);
@@ -360,6 +361,11 @@ namespace Evtedor.Gui.Controllers
 		public void OnShowPreviousResearch()
 		{
 			string previousPackId = GetPreviousAvailablePack(_treeId, _packId);
+			if (previousPackId == null)
+			{
+				OnShowLaboratoryWindow();
+				return;
+			}
 
 			Close();
 			LaboratoryPerkWindow laboratoryPerkWindow = _guiManager.Show<LaboratoryPerkWindow>();
