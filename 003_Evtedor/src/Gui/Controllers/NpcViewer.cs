@@ -68,8 +68,11 @@ namespace Evtedor.Gui.Controllers
 
         public void LoadNpcFromPrefab(GameObject prefab)
         {
-            // This also releases _resourceNpc set by LoadNpc just before the asset arrived.
+            // _resourceNpc set by LoadNpc just before the asset arrived is kept for the new character.
+            var resource = _resourceNpc;
+            _resourceNpc = null;
             UnloadNpc();
+            _resourceNpc = resource;
 
             var npcObject = Instantiate(prefab) as GameObject;
             _npc = npcObject.GetComponent<TutorialNpc>();
