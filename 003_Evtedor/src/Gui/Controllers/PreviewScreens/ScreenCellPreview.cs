@@ -33,9 +33,9 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
             _homeButton.Init(BackButtonType.GlobalMap);
 
             var cell = cellId == null ? null : _dataCenter.GlobalMapModel.GetOpenCell(cellId);
-            // A null cellId gives a null cell and this line throws; the city def check only
+            // A null cellId gives a null cell and no def; the city def check only
             // applies to city cells.
-            var def = cell.Def as GlobalMapCellCityDef;
+            var def = cell == null ? null : cell.Def as GlobalMapCellCityDef;
             var attackRestrictionNotSatisfied = def != null && !_dataCenter.RestrictionManager.IsRestrictionSatisfied(def.attackRestriction);
 
             if (attackRestrictionNotSatisfied)
@@ -53,10 +53,11 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
             // Rating is shown only for player cells; NPC map cells leave it null.
             int? userRating = null;
 
-            if (cell.NpcMapId == null)
+            if (cell != null && cell.NpcMapId == null)
                 userRating = _logic.Data.owner.player.rating;
 
-            Init(cell.Name, cell.Level, userRating, cell.Reward);
+            // With no cell the preview is built without its name, level and reward.
+            Init(cell == null ? null : cell.Name, cell == null ? null : cell.Level, userRating, cell == null ? null : cell.Reward);
         }
 
         protected override int GetWinRating()
