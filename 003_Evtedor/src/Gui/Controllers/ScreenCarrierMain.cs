@@ -351,13 +351,15 @@ namespace Evtedor.Gui.Controllers
 			{
 				clanData.resourceLimitsChanged -= OnClanResourceLimitsChanged;
 				clanData.resources.ItemChanged -= OnClanResourceChanged;
+			}
 
-				// These war handlers were attached to _logic.Clan, so they are removed here only
-				// when the viewed clan is that same object.
-				clanData.warChanged -= OnWarChanged;
-				clanData.warInvitationChanged -= OnWarInvitationChanged;
+			// These war handlers were attached to _logic.Clan, so they are removed from it here.
+			if (_logic.Clan != null)
+			{
+				_logic.Clan.warChanged -= OnWarChanged;
+				_logic.Clan.warInvitationChanged -= OnWarInvitationChanged;
 
-				if (_logic.Clan != null && _logic.Clan.war != null)
+				if (_logic.Clan.war != null)
 				{
 				    _logic.Clan.war.stageChanged -= OnWarStageChanged;
 				}
