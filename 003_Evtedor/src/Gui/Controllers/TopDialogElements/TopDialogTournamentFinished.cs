@@ -106,7 +106,7 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
 				double maxPositionPercent = tournamentDef.rewardSettings.maxPositionPercents[i];
 				if (positionPercent < maxPositionPercent)
 				{
-					rewardIndex = i;
+					rewardIndex = Math.Min(i, currentLeagueDef.rewards.Length - 1);
 					break;
 				}
 			}
