@@ -162,9 +162,8 @@ namespace Evtedor.Gui.Controllers
                     Debug.LogError("no such index: " + _targetElementIndex); // shouldn't be thrown, just to be safe
                     return;
                 }
-                // Centres the child one after the target index, so this child must exist alongside
-                // the target.
-                RectTransform targetTransform = _drumItemsContainer.transform.GetChild(_targetElementIndex + 1) as RectTransform;
+                // Centres the child at the target index, which holds the real prize.
+                RectTransform targetTransform = _drumItemsContainer.transform.GetChild(_targetElementIndex) as RectTransform;
                 float halfItemWidth = targetTransform.anchoredPosition.x + targetTransform.sizeDelta.x / 2;
                 // Shifts the container so the chosen item's centre lines up with the viewport
                 // centre.
