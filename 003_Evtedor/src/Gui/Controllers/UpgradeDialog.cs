@@ -235,8 +235,10 @@ namespace Evtedor.Gui.Controllers
                     // Create new items
                     foreach (var item in nextItems)
                     {
-                        // Null entries are still instantiated but not positioned. The Init just
-                        // below then reads item members, which needs item to be non-null.
+                        // Null entries are skipped, so nothing is instantiated for them and the Init
+                        // just below always reads a non-null item.
+                        if (item == null)
+                            continue;
                         var go = Instantiate(_newItemPrefab) as GameObject;
                         if (item != null)
                         {
