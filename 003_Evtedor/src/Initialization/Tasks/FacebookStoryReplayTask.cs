@@ -245,9 +245,9 @@ namespace Evtedor.Initialization.Tasks
         {
             _replayManager = new ReplayManager( _guiManager, _dataCenterTask.DataCenter );
             _replayManager.End += OnReplayComplete;
-            // A replay error only tears down the replay manager; neither Complete nor Error is
-            // raised.
+            // A replay error tears down the replay manager and then raises Error.
             _replayManager.Error += UninitReplayManager;
+            _replayManager.Error += OnTaskError;
             _replayManager.Init( dataProvider, Locale.TryGet( "exit_dialog_title" ), _attackerName );
         }
 
@@ -261,6 +261,7 @@ namespace Evtedor.Initialization.Tasks
             if (_replayManager != null)
             {
                 _replayManager.Error -= UninitReplayManager;
+                _replayManager.Error -= OnTaskError;
                 _replayManager.Uninit();
                 _replayManager = null;
             }
