@@ -205,7 +205,7 @@ namespace Evtedor.Models
                     // leave the carrier and warn.
                     if (this._role.Value.IsUpwards(crtRole))
                     {
-                        GameStateManager.GoToCarrier(_sharedLogic.Clan);
+                        GameStateManager.ReturnHome(() => { });
                         _guiManager.ShowWarning(Locale.TryGet("clan_role_lowered"));
                     }
                 }
