@@ -74,7 +74,9 @@ namespace Evtedor.Models
         private void OnNextDailyQuestTimeChanged(double? nextTime)
         {
             DisposeTickEvent();
-            // Assumes nextTime has a value; a null time throws here.
+            // No tick is scheduled while there is no next quest time.
+            if (!nextTime.HasValue)
+                return;
             _tickEvent = _logic.GlobalTicks.AddAt(nextTime.Value);
             _tickEvent.Complete += OnTickComplete;
         }
