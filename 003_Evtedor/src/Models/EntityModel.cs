@@ -37,9 +37,9 @@ namespace Evtedor.Models
         HeadquartersLevel = 1 << 0,
         PlayerLevel = 1 << 1,
         /// <summary>
-        /// 3 is the same value as HeadquartersLevel | PlayerLevel.
+        /// Uses its own bit, separate from the other flags.
         /// </summary>
-        AcademyLevel = 3,
+        AcademyLevel = 1 << 4,
         OpenCell = 4,
         // The research dialog's names for the same checks; a predecessor check is not made here.
         LEVEL_LIMIT = HeadquartersLevel | PlayerLevel,
