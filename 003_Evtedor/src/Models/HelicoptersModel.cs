@@ -101,6 +101,12 @@ namespace Evtedor.Models
             if (war != null)
             {
                 war.stageChanged += OnClanWarStateChanged;
+
+                ClanWarMember attacker;
+                if (war.members.TryGetValue(_sharedLogic.Data.self.userId, out attacker) && attacker.attacksLeft != null)
+                {
+                    attacker.attacksLeft.ItemChanged += OnAttacksLeft;
+                }
             }
 
             if (WarChanged != null)
