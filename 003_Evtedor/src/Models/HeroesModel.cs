@@ -306,7 +306,7 @@ namespace Evtedor.Models
             var myId = _logic.Data.self.userId;
             // ClanHeroes is keyed by owner user id, not hero id, so this checks the player's own
             // clan hero.
-            return ClanHeroes.ContainsKey(myId) && ClanHeroes[myId].Data.mapItemId == heroPlaceId;
+            return ClanHeroes != null && ClanHeroes.ContainsKey(myId) && ClanHeroes[myId].Data.mapItemId == heroPlaceId;
         }
 
         private void OnClanHeroesChanged(Dictionary<string, Hero> heroes)
