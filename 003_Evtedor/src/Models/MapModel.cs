@@ -632,6 +632,11 @@ namespace Evtedor.Models {
         }
 
         private void OnMapChanged(MapData map, Dictionary<string, Hero> heroes) {
+            if (_map != null) {
+                _map.buildersChanged -= OnBuildersChanged;
+                _map.items.ItemChanged -= OnItemChanged;
+            }
+            DestroyItems();
             _map = map;
             ClanMapId = _map.clanId;
             _buildThreads.MaxThreads = !map.builders.HasValue ? 0 : map.builders.Value;
