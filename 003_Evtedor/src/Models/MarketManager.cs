@@ -314,6 +314,9 @@ namespace Evtedor.Models
             if(item.forceDisableNew)
                 return false;
 
+            if (item.viewed)
+                return false;
+
             if (!RestrictionsCheck(item))
                 return false;
 
