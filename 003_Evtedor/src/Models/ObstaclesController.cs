@@ -163,9 +163,9 @@ namespace Evtedor.Models
                         {
                             int pointx = realx + i;
                             int pointy = realy + j;
-                            if (pointx >= 0 && pointy >= 0
-								&& pointx < _mapWidth && pointy < _mapHeight 
-								&& _worldMap [pointx, pointy] == 0)
+                            if (pointx < 0 || pointy < 0
+								|| pointx >= _mapWidth || pointy >= _mapHeight 
+								|| _worldMap [pointx, pointy] == 0)
                             {
                                 if (pointx < origx || pointx >= origx + size 
 								    || pointy < origy || pointy >= origy + size)
