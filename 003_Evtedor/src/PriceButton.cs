@@ -28,14 +28,14 @@ public class PriceButton : MonoBehaviour
         _priceText.text = priceText;
         if(_discountObject != null)
         {
-            // A zero discount hides the badge; a non-zero one sets "-20%" for 20 but never
-            // reactivates a hidden badge.
+            // A zero discount hides the badge; a non-zero one shows it and sets "-20%" for 20.
             if(discountPct == 0)
             {
                 _discountObject.SetActive(false);
             }
             else
             {
+                _discountObject.SetActive(true);
                 Text txt = _discountObject.GetComponentInChildren<Text>(true);
                 txt.text = string.Format("-{0}%", discountPct);
             }
