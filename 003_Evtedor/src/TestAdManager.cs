@@ -75,6 +75,8 @@ class TestAdManager : MonoBehaviour, IAdProvider
     public void onAdClosed()
     {
         Debug.Log("Ad Wached cliecked");
+        if (_shwoingPlacement == null)
+            return;
         OnAdClosedEvent(_shwoingPlacement);
         _shwoingPlacement = null;
     }
