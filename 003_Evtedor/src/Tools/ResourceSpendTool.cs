@@ -172,7 +172,8 @@ namespace Evtedor.Tools
             }
 
             // The extra button opens the premium market at the builders entry.
-            return SpeedupDialog.Show(_guiManager, new StringsEntry("speed_up_dialog_label", "upgrade_speed_up_dialog_question", _cheapestSpeedUpModel.MapItemDef.name), _sumCost, okAction,
+            string speedUpName = _cheapestSpeedUpModel != null ? _cheapestSpeedUpModel.MapItemDef.name : string.Empty;
+            return SpeedupDialog.Show(_guiManager, new StringsEntry("speed_up_dialog_label", "upgrade_speed_up_dialog_question", speedUpName), _sumCost, okAction,
                                       new ButtonEntry("add_builders_button", "builder"),
                                       delegate
                                           {
