@@ -105,10 +105,12 @@ namespace Evtedor.Tutorial
             {
                 if (setup.name == button.TutorialName)
                 {
-                    // Applies to every registered button with this name, not only the new one. A
-                    // non-consumable arrow setup therefore adds an arrow again to buttons that
-                    // already had one.
-                    ApplySetupToButton(setup);
+                    // Applies to the new button only, so buttons that already had this setup are
+                    // not set up again.
+                    Dictionary<int, SpecialButton> allNamedButtons = _namedButtons;
+                    _namedButtons = new Dictionary<int, SpecialButton> { { button.gameObject.GetInstanceID(), button } };
+                    try { ApplySetupToButton(setup); }
+                    finally { _namedButtons = allNamedButtons; }
                 }
             }
         }
@@ -486,8 +488,8 @@ namespace Evtedor.Tutorial
 
             rectTransform.anchoredPosition = newArrowPosition;
 
-            // A second arrow for the same button overwrites this entry, so the older arrow can no
-            // longer be removed through it.
+            // A second arrow for the same button replaces this entry, and the older arrow is destroyed.
+            RemoveButtonArrow(button.gameObject.GetInstanceID());
             _arrows[button.gameObject.GetInstanceID()] = arrow;
         }
 
