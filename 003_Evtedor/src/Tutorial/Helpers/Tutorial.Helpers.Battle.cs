@@ -66,10 +66,10 @@ namespace Evtedor.Tutorial.Helpers
             Time.timeScale = float.Parse(value);
             // At a zero time scale the battle tool is released, so a pending drag or selection is
             // not left hanging while the game is paused.
-            if (Time.timeScale < float.Epsilon)
+            if (Time.timeScale < float.Epsilon && State.instance != null)
             {
-                // Unlike its neighbours this reads State.instance without a null check, so it
-                // expects a battle to be running when the scale is zero.
+                // Like its neighbours this checks State.instance first, so with no battle running
+                // a zero scale only pauses the game.
                 BattleVisualizer visualizer = State.instance.eventHandler as BattleVisualizer;
                 if (visualizer != null)
                 {
