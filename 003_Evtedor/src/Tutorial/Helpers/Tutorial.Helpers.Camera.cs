@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using evtedor.battle;
 using Evtedor.Battle;
 using Evtedor.Common;
@@ -46,7 +47,7 @@ namespace Evtedor.Tutorial.Helpers
             var duration = _cameraMoveDuration;
             if (additionalParams != null && additionalParams.ContainsKey("cameraMoveDuration"))
             {
-                duration = float.Parse(additionalParams["cameraMoveDuration"]);
+                duration = float.Parse(additionalParams["cameraMoveDuration"], CultureInfo.InvariantCulture);
             }
             CameraManager.Instance.MoveCameraAnimated(position, duration);
         }
@@ -57,7 +58,7 @@ namespace Evtedor.Tutorial.Helpers
             // Zoom is set before the move, so the animation targets the already-zoomed view.
             if (additionalParams.ContainsKey("cameraZoom"))
             {
-                CameraManager.Instance.SetZoom(float.Parse(additionalParams["cameraZoom"]));
+                CameraManager.Instance.SetZoom(float.Parse(additionalParams["cameraZoom"], CultureInfo.InvariantCulture));
             }
 
             Vector3 pos;
@@ -71,7 +72,7 @@ namespace Evtedor.Tutorial.Helpers
             }
             else
             {
-                pos = new Vector3(float.Parse(additionalParams["cameraX"]), 0, float.Parse(additionalParams["cameraY"]));
+                pos = new Vector3(float.Parse(additionalParams["cameraX"], CultureInfo.InvariantCulture), 0, float.Parse(additionalParams["cameraY"], CultureInfo.InvariantCulture));
             }
             var duration = _cameraMoveDuration;
 
@@ -79,7 +80,7 @@ namespace Evtedor.Tutorial.Helpers
             // dictionary throws earlier.
             if (additionalParams != null && additionalParams.ContainsKey("cameraMoveDuration"))
             {
-                duration = float.Parse(additionalParams["cameraMoveDuration"]);
+                duration = float.Parse(additionalParams["cameraMoveDuration"], CultureInfo.InvariantCulture);
             }
             CameraManager.Instance.MoveCameraAnimated(pos, duration);
         }
@@ -134,7 +135,7 @@ namespace Evtedor.Tutorial.Helpers
                 var duration = _cameraMoveDuration;
                 if (additionalParams != null && additionalParams.ContainsKey("cameraMoveDuration"))
                 {
-                    duration = float.Parse(additionalParams["cameraMoveDuration"]);
+                    duration = float.Parse(additionalParams["cameraMoveDuration"], CultureInfo.InvariantCulture);
                 }
                 CameraManager.Instance.MoveCameraAnimated(position.Value, duration);
             }
@@ -147,7 +148,7 @@ namespace Evtedor.Tutorial.Helpers
             var duration = _cameraMoveDuration;
             if (additionalParams != null && additionalParams.ContainsKey("cameraMoveDuration"))
             {
-                duration = float.Parse(additionalParams["cameraMoveDuration"]);
+                duration = float.Parse(additionalParams["cameraMoveDuration"], CultureInfo.InvariantCulture);
             }
             CameraManager.Instance.MoveCameraAnimated(pos, duration);
         }
