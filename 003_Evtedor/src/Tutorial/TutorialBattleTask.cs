@@ -102,7 +102,7 @@ namespace Evtedor.Tutorial
 				ButtonsController.Instance.SetAllButtonsEnabled(false);
 				ButtonsController.Instance.SetNewButtonEnableStatus(false);
 				_battleManager = new BattleManager(null, null, _guiManager, _dataCenterTask.DataCenter);
-                _battleManager.Error += UninitBattleManager;
+                _battleManager.Error += OnBattleManagerError;
                 _battleManager.SwitchBattleComplete += OnSwitchBattleComplete;
 				// Handlers are attached before Init so an error or switch reported during Init
 				// still reaches this task.
@@ -387,7 +387,7 @@ namespace Evtedor.Tutorial
 
 			if (_battleManager != null)
 			{
-				_battleManager.Error -= UninitBattleManager;
+				_battleManager.Error -= OnBattleManagerError;
 				_battleManager.Uninit();
 				_battleManager = null;
 			}
@@ -402,6 +402,13 @@ namespace Evtedor.Tutorial
             loadingGui.SetProgressProvider(_queue);
 		    _guiManager.DisableBackButtonProcessing(false);
 			OnComplete();
+		}
+
+		private void OnBattleManagerError()
+		{
+			UninitBattleManager();
+			if (Error != null)
+				Error(this);
 		}
 
 		private void OnComplete()
