@@ -110,6 +110,14 @@ namespace Evtedor.Views
 			{
 				_reached = true;
 				_speedVector = Vector3.zero;
+				if (_currentWorkAnimation == "work01")
+				{
+					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_knock");
+				}
+				else if (_currentWorkAnimation == "work02")
+				{
+					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_spin");
+				}
 				_animator.PlayAnimation(AnimationType.Idle);
 
 				StartCoroutine(OnDisappeared());
@@ -362,6 +370,19 @@ namespace Evtedor.Views
 
 		private void OnDestroy()
 		{
+			// A builder destroyed while working at its target (its map torn down) stops its work
+			// sound loop.
+			if (_reached && _target != null && _speedVector == Vector3.zero && Elravan.Audio.AudioSystem.Instance != null)
+			{
+				if (_currentWorkAnimation == "work01")
+				{
+					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_knock");
+				}
+				else if (_currentWorkAnimation == "work02")
+				{
+					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_spin");
+				}
+			}
 			DisposeTargetMapItem();
 			_base = null;
 			Released = null;
