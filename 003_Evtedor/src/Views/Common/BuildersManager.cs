@@ -20,6 +20,7 @@ namespace Evtedor.Views.Common
         private readonly List<BuilderView> _activeBuilders = new List<BuilderView>();
         private IMapItemView _buildersBase;
         private List<int> _buildersForRemove = new List<int>();
+        private int? _loadingItemId;
 
         private IResource<GameObject> _resource;
 
@@ -59,7 +60,8 @@ namespace Evtedor.Views.Common
 
                 // Recorded so a builder whose prefab is still loading for this item is not spawned
                 // when loading finishes.
-                _buildersForRemove.Add(mapItemId);
+                if (_loadingItemId == mapItemId)
+                    _buildersForRemove.Add(mapItemId);
             }
         }
 
@@ -93,10 +95,13 @@ namespace Evtedor.Views.Common
             // Only one prefab request is held at a time; starting a new load releases the previous
             // one.
             DisposeBuilderResource();
+            _buildersForRemove.Clear();
+            _loadingItemId = targetMapItemView.ItemId;
 
             _resource = ResourceStorage.Instance.Get<GameObject>(_builderPrefabName);
             _resource.GetAsset(builderPrefab =>
             {
+                _loadingItemId = null;
                 // Building stopped while the prefab loaded, so the pending removal is used up and
                 // nothing is spawned.
                 if (_buildersForRemove.Contains(targetMapItemView.ItemId))
