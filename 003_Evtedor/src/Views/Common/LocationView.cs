@@ -316,6 +316,7 @@ namespace Evtedor.Views.Common
         {
             UnityEngine.Object.Destroy(_location);
             _location = null;
+            _pathes = null;
         }
 
         /// <summary>
