@@ -110,6 +110,7 @@ namespace Evtedor.Views
 
                 // Forced, so units are reloaded and placed under the current map object.
                 UpdateUnits(true);
+                _model.UnitsChanged -= OnUnitsChanged;
                 _model.UnitsChanged += OnUnitsChanged;
             }
         }
