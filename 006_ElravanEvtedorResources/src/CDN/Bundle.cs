@@ -109,6 +109,7 @@ namespace Elravan.Evtedor.Resources.CDN
 
 		private void LoaderOnComplete( LoadBundleTask requestLoader )
 		{
+			_currentLoadingAttempt = 0;
 			requestLoader.Complete -= LoaderOnComplete;
 			requestLoader.Error -= LoaderOnError;
 			
@@ -222,13 +223,13 @@ namespace Elravan.Evtedor.Resources.CDN
 				CreateRequest(_retryTiming[_currentLoadingAttempt]);
 
 				Debug.LogWarning(_currentLoadingAttempt + " fail download. retry after " + _retryTiming[_currentLoadingAttempt] + " seconds.");
+				_currentLoadingAttempt++;
 			}
 			else
 			{
 				Debug.LogError(_currentLoadingAttempt + " fail download (" + Name + "). clear all resource handlers. " +
 				               requestLoader.Loader.ErrorCode);
-				// Reset before the increment below, so the next load starts counting from 1, not
-				// 0.
+				// Reset so the next load starts counting from 0.
 				_currentLoadingAttempt = 0;
 				SendNullForSubscribers();
 				
@@ -236,7 +237,6 @@ namespace Elravan.Evtedor.Resources.CDN
 
 				UpdateProvider.Instance.UnSubscribeUpdate(LoadingBundle);
 			}
-			_currentLoadingAttempt++;
 		}
 
 		private void SendNullForSubscribers()
