@@ -132,12 +132,11 @@ namespace Elravan.Evtedor.Resources.Local
 
 		public void AddResourceName( string name )
 		{
-			if(Resources.Contains(name) == false)
+			// Names are stored without extension, so two files that differ only by extension
+			// share one entry and the first keeps the mapping.
+			string resourceName = Path.GetFileNameWithoutExtension(name);
+			if(Resources.Contains(resourceName) == false)
 			{
-				// Names are stored without extension, so two files that differ only by extension
-				// share one entry and the first keeps the mapping.
-				string resourceName = Path.GetFileNameWithoutExtension(name);
-
 				Resources.Add(resourceName);
 
 				if(resourceName != null && _nameToFileDictionary.ContainsKey(resourceName) == false)
