@@ -37,9 +37,13 @@ namespace evtedor {
 		}
 
 		public virtual void removeItem(int id) {
-			// The new array is exactly one shorter, so the id must match exactly one existing
-			// item.
-			int newLength = this.items.Length - 1;
+			// The new array is shorter by the number of items that have this id.
+			int newLength = this.items.Length;
+			foreach (global::evtedor._ClientMapHelper.MapItem match in this.items) {
+				if (match.id == id) {
+					newLength--;
+				}
+			}
 			global::evtedor._ClientMapHelper.MapItem[] @new = new global::evtedor._ClientMapHelper.MapItem[newLength];
 			int nextIndex = 0;
 			int _g = 0;
