@@ -207,6 +207,7 @@ namespace evtedor
 			// below.
 			double healthModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "health", 2097555612, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendHealth", default(string), default(object))) );
 			double damageModifier = ( global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(stats, "damage", 501518447, true)) )) * global::haxe.lang.Runtime.toDouble(this.context.modules.perks.getPerksValueFromOwner("HeroDefendDamage", default(string), default(object))) );
+			heroState.level = global::haxe.lang.Runtime.toInt(((object) (global::haxe.lang.Runtime.getField_f(heroDef, "level", 1919096196, true)) ));
 			heroState.fusion = fusionCounter;
 			// Health is base times the captured multiplier plus the perk bonus, truncated to int.
 			// For example, base 100 with multiplier 1.5 and perk 0.2 gives 150 + 20 = 170.
