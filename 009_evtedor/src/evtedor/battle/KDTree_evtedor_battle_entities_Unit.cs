@@ -527,11 +527,11 @@ namespace evtedor.battle {
 			return this._queryExt(posX, posY, rangeSq, this.tree[0], callback, nodeTest);
 		}
 		/// <summary>
-		/// On an empty tree, the result is true without calling callback, the same result as a hit.
+		/// On an empty tree, the result is false without calling callback, the same result as no hit.
 		/// </summary>
 		public virtual bool raycast(int pos0X, int pos0Y, int pos1X, int pos1Y, int ext, global::haxe.lang.Function callback) {
 			if (this.ids.Length <= 0) {
-				return true;
+				return false;
 			}
 
 			return this._raycast(pos0X, pos0Y, pos1X, pos1Y, ext, this.tree[0], callback);
