@@ -84,7 +84,7 @@ namespace evtedor.battle.entities {
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			int attacker = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((int) (__fn_float1) )) : (global::haxe.lang.Runtime.toInt(__fn_dyn1)) );
 			global::evtedor.battle.entities.Unit unit = global::evtedor.battle.State.instance.attackers[attacker];
-			if (unit == null || unit.health <= 0) {
+			if (unit == null || unit.health <= 0 || unit.smokeCount > 0) {
 				return ((double) (this.worstClosestRangeSq[0]) );
 			}
 			
