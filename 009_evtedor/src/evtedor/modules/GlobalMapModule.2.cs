@@ -114,16 +114,16 @@ namespace evtedor.modules {
 											isRightResource = string.Equals(resourceId, this.resType);
 										}
 										else {
-											isRightResource = false;
+											isRightResource = true;
 										}
 										
-										// Both branches set isMyHero, so the resource check does
-										// not gate the bonus as written.
+										// isMyHero follows the resource check, so only a hero
+										// boosting this resource, or every resource, adds a bonus.
 										if (( isRightResource )) {
 											isMyHero = true;
 										}
 										else {
-											isMyHero = true;
+											isMyHero = false;
 										}
 										
 										if (( isMyHero && ( global::haxe.root.Reflect.hasField(data, "placeTime") ) )) {
@@ -384,8 +384,8 @@ namespace evtedor.services {
 		
 		
 		public override double __hx_invoke2_f(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2) {
-			object a = ( (__fn_dyn2 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float2) )) : (__fn_dyn2) );
-			object b = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float1) )) : (__fn_dyn1) );
+			object a = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float1) )) : (__fn_dyn1) );
+			object b = ( (__fn_dyn2 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float2) )) : (__fn_dyn2) );
 			// The difference is truncated to int, so gaps under one unit read as a tie.
 			int de = ( (int) (( global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(b, "state", 67859985, true), "startTime", 99632527, true) - global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(a, "state", 67859985, true), "startTime", 99632527, true) )) );
 			if (( de == 0 )) {
