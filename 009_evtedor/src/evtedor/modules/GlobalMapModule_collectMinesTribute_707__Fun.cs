@@ -114,17 +114,17 @@ namespace evtedor.modules{
 								}
 								
 								else {
-									matchesResource = false;
+									matchesResource = true;
 								}
 								
-								// Both branches set appliesToResource to true, so a resGenIncrease
-								// skill applies to every resource whatever its resourceId.
+								// A resGenIncrease skill applies only to the resource named by its
+								// resourceId, or to every resource when it names none.
 								if (matchesResource) {
 									appliesToResource = true;
 								}
 								
 								else {
-									appliesToResource = true;
+									appliesToResource = false;
 								}
 								
 								if (appliesToResource && global::haxe.root.Reflect.hasField(heroInfo, "placeTime")) {
