@@ -1017,6 +1017,11 @@ namespace evtedor.modules {
 				}
 				
 				object res = this.getNearestFreeRect(0, 0, size, global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(location, "player")));
+				if (res == null) {
+					defenseInfo_keys.remove(defToSelect);
+					continue;
+				}
+				
 				int level = 0;
 				int curPower_savedOld = curPower;
 				global::haxe.Log.trace.__hx_invoke2_o(0.0, "try to select defence level", 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"AddNewDefense", "evtedor.modules.MapModule", "MapModule.hx"}, new int[]{1981972957}, new double[]{576.0}));
@@ -1063,7 +1068,7 @@ namespace evtedor.modules {
 				
 				global::haxe.Log.trace.__hx_invoke2_o(0.0, global::haxe.lang.Runtime.concat("good defence accepted. DefId: ", defToSelect), 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351, 1830310359}, new object[]{"AddNewDefense", "evtedor.modules.MapModule", "MapModule.hx", new global::haxe.root.Array(new object[]{global::haxe.lang.Runtime.concat("level: ", global::haxe.lang.Runtime.toString((object) level))})}, new int[]{1981972957}, new double[]{604.0}));
 				int itemId = this.context.mapStorage.getNextItemId();
-				// The free spot is read without a null check, so a map with no room fails here.
+				// The free spot was found above, so types with no room never reach this point.
 				int x = (int) global::haxe.lang.Runtime.getField_f(res, "x", 120, true);
 				int y = (int) global::haxe.lang.Runtime.getField_f(res, "y", 121, true);
 				object coords = new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{120, 121}, new double[]{x, y});
