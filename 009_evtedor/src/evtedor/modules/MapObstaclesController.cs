@@ -183,8 +183,8 @@ namespace evtedor.modules {
 					int j = _g1++;
 					int ax = i + x;
 					int ay = j + y;
-					// Only negative indices are skipped here.
-					if (( ( ax >= 0 ) && ( ay >= 0 ) )) {
+					// Negative indices and columns beyond the grid width are skipped here.
+					if (( ( ( ax >= 0 ) && ( ay >= 0 ) ) && ( ax < this._worldMap.length ) )) {
 						((global::haxe.root.Array) (this._worldMap.__get(ax)) ).__set(ay, ( ( int ) (global::System.Math.Min(( ( double ) (global::haxe.lang.Runtime.toInt(((global::haxe.root.Array) (this._worldMap.__get(ax)) ).__get(ay))) ), ( ( ( ( i >= 0 ) && ( j >= 0 ) ) ) ? ( 0.0 ) : ( global::System.Math.Max(( ( double ) (-( i )) ), ( ( double ) (-( j )) )) ) ))) ));
 					}
 					
