@@ -180,6 +180,7 @@ namespace evtedor.modules{
 					if (perk == null) {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PerksModule.hx:124: characters 26-64)");
 					}
+					string perkTarget = (global::haxe.root.Reflect.hasField(perk, "targetUnit")) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetUnit", 668624501, true))) : (((global::haxe.root.Reflect.hasField(perk, "targetMapItem")) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetMapItem", 1642736254, true))) : ((((global::haxe.root.Reflect.hasField(perk, "targetResource")) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetResource", 608978239, true))) : (default(string)))))));
 					bool newValue = false;
 					{
 						int valueIndex = 0;
@@ -190,7 +191,7 @@ namespace evtedor.modules{
 							if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(val, "type", 1292432058, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "type", 1292432058, true)))) {
 								// A pair already listed is skipped, since its row already sums
 								// every perk of that type and target.
-								if (( ( string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(val, "target", 116192081, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetUnit", 668624501, true))) || string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(val, "target", 116192081, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetMapItem", 1642736254, true))) ) || string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(val, "target", 116192081, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(perk, "targetResource", 608978239, true))) )) {
+								if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(val, "target", 116192081, true)), perkTarget)) {
 									newValue = true;
 									break;
 								}
