@@ -814,6 +814,12 @@ namespace evtedor.modules {
             }
 
             object academy_ = context.modules.map.getAcademy();
+            if (success && !speedUp && Runtime.getField_f(Runtime.getField(academy_, "state", 67859985,
+                                                                           true), "endTime",
+                                                          790726024, true) > time) {
+                throw HaxeException.wrap("Время окончания улучшения еще не пришло");
+            }
+
             if (speedUp) {
                 // The speed-up price comes from the time left on the academy, truncated to int. An
                 // end time of 1300 at time 1100 leaves 200, which is passed along with the full
