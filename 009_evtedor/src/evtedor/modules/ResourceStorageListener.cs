@@ -112,9 +112,13 @@ namespace evtedor.modules
 		{
 			unchecked
 			{
-				// Unlike the other handlers, this does not skip items in the building state. If an
-				// item under construction changes level, its capacity is applied even though it
-				// was not counted as added.
+				// Like the other handlers, this skips items in the building state, because their
+				// capacity was not counted as added.
+				if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(item, "state", 67859985, true), "stateId", 912399436, true)), "building"))
+				{
+					return;
+				}
+				
 				object mapItemDef = this.context.defs._get(new global::haxe.root.Array<object>(new object[]{((string) ("mapItems") ), ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))) )}));
 				if (((object) (mapItemDef) ) == null)
 				{
