@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Elravan.Common;
 using evtedor.battle;
@@ -61,9 +62,9 @@ namespace Evtedor.Tutorial.Helpers
         [ActionHandler(TutorStartActionType.TimeScale)]
         protected void TimeScale(string value, Dictionary<string, string> additionalParams)
         {
-            // Parsed with the current culture, so "0.5" may fail on a comma-decimal locale. A
-            // value of 0 pauses the game.
-            Time.timeScale = float.Parse(value);
+            // Parsed with the invariant culture, so "0.5" reads the same on any locale. A value of
+            // 0 pauses the game.
+            Time.timeScale = float.Parse(value, CultureInfo.InvariantCulture);
             // At a zero time scale the battle tool is released, so a pending drag or selection is
             // not left hanging while the game is paused.
             if (Time.timeScale < float.Epsilon && State.instance != null)
@@ -183,7 +184,7 @@ namespace Evtedor.Tutorial.Helpers
                     visualizer.BattleTool.LockBattleActions = false;
                     // centerX and centerY must both be present and parse as floats; the click goes
                     // through the same path as a player tap.
-                    visualizer.BattleTool.OnClick(new Vector2(float.Parse(additionalParams["centerX"]), float.Parse(additionalParams["centerY"])));
+                    visualizer.BattleTool.OnClick(new Vector2(float.Parse(additionalParams["centerX"], CultureInfo.InvariantCulture), float.Parse(additionalParams["centerY"], CultureInfo.InvariantCulture)));
                     visualizer.BattleTool.LockBattleActions = lockActions;
                 }
             }
@@ -212,11 +213,11 @@ namespace Evtedor.Tutorial.Helpers
                         float z = 0;
                         if (additionalParams.ContainsKey("arrowZ"))
                         {
-                            z = float.Parse(additionalParams["arrowZ"]);
+                            z = float.Parse(additionalParams["arrowZ"], CultureInfo.InvariantCulture);
                         }
                         // arrowY from the data goes to the world Z axis; arrowZ, default 0, is the
                         // height. For example arrowX=3, arrowY=5 gives (3, 0, 5).
-                        pos = new Vector3(float.Parse(additionalParams["arrowX"]), z, float.Parse(additionalParams["arrowY"]));
+                        pos = new Vector3(float.Parse(additionalParams["arrowX"], CultureInfo.InvariantCulture), z, float.Parse(additionalParams["arrowY"], CultureInfo.InvariantCulture));
                     }
                     visualizer.ShowArrow(pos , -90);
                 }
