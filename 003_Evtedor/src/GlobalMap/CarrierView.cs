@@ -28,6 +28,16 @@ namespace Evtedor.GlobalMap
 			CreateObject( this.GetPrefabId() );
 		}
 
+		public override void OnDestroy()
+		{
+			var carrierModel = _model as CarrierMapItem;
+			if( carrierModel != null )
+			{
+				carrierModel.CarrierCreated -= OnCarrierCreated;
+			}
+			base.OnDestroy();
+		}
+
 		/// <summary>
 		/// All three actions are registered here. The popup initializer later keeps only the one
 		/// that fits the player's state.
