@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.BattleReports;
@@ -138,6 +139,34 @@ namespace Evtedor.Tests
                 var player = server.World.FindPlayer(StartTests.DataCenter.PlayerModel.PlayerId);
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "openGlobalMapCell")));
                 Assert.Equal(gold - 200, (int)player.State["self"]["player"]["resources"]["gold"]);
+            }
+        }
+
+        // The fog's colour on the cell, as its texture holds it.
+        private static Color FogOf(string cellId)
+        {
+            var fog = Object.FindObjectOfType<FogOfWar>();
+            var texture = (Texture2D)typeof(FogOfWar).GetField("_fogTexture", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fog);
+            var coords = StartTests.DataCenter.Defs.globalMap.cells[cellId].coords;
+            return texture.GetPixel(coords.x + texture.width / 2, coords.y + texture.height / 2);
+        }
+
+        [Fact]
+        public void ACellSelectedAndLeftForAnOpenOneLosesItsSelectedFog()
+        {
+            using (Start())
+            {
+                OpenGlobalMap();
+                var fog = FogOf("c3");
+
+                // c3 tapped: its popup, and its fog turns to the selected colour.
+                TapCell(1, 2);
+                Assert.NotNull(Shown("OpenButton"));
+                Assert.NotNull(StartTests.RunUntil(() => FogOf("c3") == Color.magenta ? "" : null));
+
+                // The open c2 tapped: the selection goes, and c3's fog is back as it was.
+                TapCell(2, 1);
+                Assert.NotNull(StartTests.RunUntil(() => FogOf("c3") == fog ? "" : null));
             }
         }
 
