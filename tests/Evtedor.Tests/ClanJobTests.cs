@@ -542,5 +542,24 @@ namespace Evtedor.Tests
                     speedups.GetComponentsInChildren<SpeedupTopElement>().Select(e => Shown(e, "_nameText") + " " + Shown(e, "_valueText")));
             }
         }
+
+        [Fact]
+        public void TheClanBanksTimerHiddenOnItsLogTabShowsAgainOnItsDonateTab()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                Tap(BuyTheCarrier(), "_addToBankButton");
+                var window = StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindow>());
+                var timer = window.transform.Find("_timerGameObject").gameObject;
+                Tap(window, "_tabs/_log");
+                Assert.False(timer.activeSelf);
+
+                Tap(window, "_tabs/_donate");
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ClanDonateWindowDonateTab>()));
+                Assert.True(timer.activeSelf);
+            }
+        }
     }
 }
