@@ -137,6 +137,27 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void A_taken_achievement_reward_shows_the_first_gold_section_of_its_star()
+        {
+            Player player;
+            // The player's training ground is built.
+            using (SocialJobTests.Start(true, out player))
+            {
+                Assert.NotNull(StartTests.RunUntil(() => StartTests.Logic.Data.self.achievements.ContainsKey("builder") ? StartTests.Logic.Data.self.achievements["builder"] : null));
+                Object.FindObjectOfType<GuiManager>().Show<AchievementsDialog>(Elravan.Gui.DisplayMode.Normal).Init();
+                var item = Object.FindObjectOfType<AchievementItem>();
+                var goldBack = item.transform.Find("_star/_goldBack").GetComponent<Image>();
+                // No level taken yet: the star has no gold section.
+                Assert.False(goldBack.gameObject.activeSelf);
+
+                EngineHost.Click(item.transform.Find("_takeRewardButton").gameObject);
+
+                Assert.True(goldBack.gameObject.activeSelf);
+                Assert.Equal(0.205f, goldBack.fillAmount);
+            }
+        }
+
+        [Fact]
         public void The_headquarters_upgrade_short_of_gold_asks_for_the_gems_the_gold_short_costs()
         {
             EngineHost.Reset();
