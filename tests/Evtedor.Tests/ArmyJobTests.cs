@@ -221,6 +221,18 @@ namespace Evtedor.Tests
         }
 
         [Fact]
+        public void TheTankCardInTheResearchDialogShowsTheLevelItsInfoShows()
+        {
+            EngineHost.Reset();
+            using (GameServer.Start())
+            {
+                var research = OpenResearchInANewLaboratory();
+                // The tank's first level, as its info dialog's "LEVEL 1".
+                Assert.Equal("1", research.GetComponentInChildren<ResearchElement>().transform.Find("_level").GetComponent<Text>().text);
+            }
+        }
+
+        [Fact]
         public void TheTankCardsInfoInTheResearchDialogShowsItsLevelAndItsBackReopensTheDialog()
         {
             EngineHost.Reset();
