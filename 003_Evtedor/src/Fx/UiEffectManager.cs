@@ -47,7 +47,11 @@ namespace Evtedor.Fx
                 {
                     effect.transform.InitializeParent(_modal.transform);
                 }
-                _controller = effect.GetComponent<T>() ?? effect.AddComponent<T>();
+                _controller = effect.GetComponent<T>();
+                if (_controller == null)
+                {
+                    _controller = effect.AddComponent<T>();
+                }
                 OnControllerInited(_controller);
             });
         }
