@@ -31,7 +31,11 @@ namespace Evtedor.Views.Behaviours
 
         protected virtual void Awake()
         {
-            var trigger = gameObject.GetComponent<EventTrigger>() ?? gameObject.AddComponent<EventTrigger>();
+            var trigger = gameObject.GetComponent<EventTrigger>();
+            if (trigger == null)
+            {
+                trigger = gameObject.AddComponent<EventTrigger>();
+            }
             if (trigger.delegates == null)
             {
                 trigger.delegates = new List<EventTrigger.Entry>();
