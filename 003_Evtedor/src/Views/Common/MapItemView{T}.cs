@@ -88,7 +88,15 @@ namespace Evtedor.Views.Common
 
         protected LocationMapItemSettings Settings
         {
-            get { return GetComponent<LocationMapItemSettings>() ?? gameObject.AddComponent<LocationMapItemSettings>(); }
+            get
+            {
+                var settings = GetComponent<LocationMapItemSettings>();
+                if (settings == null)
+                {
+                    settings = gameObject.AddComponent<LocationMapItemSettings>();
+                }
+                return settings;
+            }
         }
 
         protected override MapItemMenuManager MenuManager
@@ -145,7 +153,11 @@ namespace Evtedor.Views.Common
             {
                 return;
             }
-            _menuManager = GetComponent<LocationMapItemMenuManager>() ?? gameObject.AddComponent<LocationMapItemMenuManager>();
+            _menuManager = GetComponent<LocationMapItemMenuManager>();
+            if (_menuManager == null)
+            {
+                _menuManager = gameObject.AddComponent<LocationMapItemMenuManager>();
+            }
         }
 
         protected override void InitMenu()
