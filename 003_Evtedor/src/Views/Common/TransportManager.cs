@@ -110,7 +110,11 @@ namespace Evtedor.Views.Common
             {
                 GameObject go = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(PrefabName);
                 GameObjectManager.Instance.MoveToParent(GoType.Location, go.transform);
-                PickupView pickup = go.GetComponent<PickupView>() ?? go.AddComponent<PickupView>();
+                PickupView pickup = go.GetComponent<PickupView>();
+                if (pickup == null)
+                {
+                    pickup = go.AddComponent<PickupView>();
+                }
                 pickup.Init(GetPath().GetPath(), resTypes);
                 pickup.Clicked += OnPickupClicked;
                 _transport.RemoveAll(p => p == null);
