@@ -144,7 +144,11 @@ namespace Evtedor.Views.Common
         {
             if (MenuManager != null)
             {
-                var settings = GetComponent<CommonMapItemSettings>() ?? gameObject.AddComponent<LocationMapItemSettings>();
+                var settings = GetComponent<CommonMapItemSettings>();
+                if (settings == null)
+                {
+                    settings = gameObject.AddComponent<LocationMapItemSettings>();
+                }
                 MenuManager.Init(settings, DynamicCanvas, transform);
                 InitMenuButtons();
                 ShowMenu(IsThisSelected);
