@@ -35,7 +35,11 @@ namespace Evtedor.Views.Common
             Resources = resources;
             _target = 0;
             transform.position = path[0];
-            var trigger = gameObject.GetComponent<EventTrigger>() ?? gameObject.AddComponent<EventTrigger>();
+            var trigger = gameObject.GetComponent<EventTrigger>();
+            if (trigger == null)
+            {
+                trigger = gameObject.AddComponent<EventTrigger>();
+            }
             var entry = new EventTrigger.Entry {eventID = EventTriggerType.PointerClick};
             entry.callback.AddListener(data => OnClick());
             if (trigger.delegates == null)
