@@ -312,7 +312,11 @@ namespace Evtedor.Battle
                 if (prefab != null)
                 {
                     var go = Object.Instantiate(prefab, new Vector3((float)pos.x, 0f, (float)pos.y), Quaternion.identity) as GameObject;
-                    var item = go.GetComponent<MapItem>() ?? go.AddComponent<MapItem>();
+                    var item = go.GetComponent<MapItem>();
+                    if (item == null)
+                    {
+                        item = go.AddComponent<MapItem>();
+                    }
                     // The destroyed variant is built up front and hidden. ObjectDestroy only
                     // activates it and copies the ground plane of the live building.
                     _deadMapItems[objId] = item;
@@ -399,7 +403,11 @@ namespace Evtedor.Battle
                 throw new Exception("Can't instantiate object");
             }
 
-            var view = go.GetComponent<MapItem>() ?? go.AddComponent<MapItem>();
+            var view = go.GetComponent<MapItem>();
+            if (view == null)
+            {
+                view = go.AddComponent<MapItem>();
+            }
             _mapItems[objId] = view;
 
             view.ObjectId = objId;
