@@ -100,7 +100,11 @@ namespace Evtedor.Battle
             }
 
             GameObject go = Make(_projectilePrefabs, type, from);
-            var projectile = go.GetComponent<ProjectileBase>() ?? go.AddComponent<ProjectileObject>();
+            var projectile = go.GetComponent<ProjectileBase>();
+            if (projectile == null)
+            {
+                projectile = go.AddComponent<ProjectileObject>();
+            }
             projectile.SetParticles(GetComponentInChildren<ProjectileParticleSystem>());
             projectile.Init(from, to, hitDelay);
             projectile.Launch();
