@@ -55,8 +55,16 @@ namespace Evtedor.Battle.Initialization
             GameObjectManager.Instance.MoveToParent(GoType.Location, Location.transform);
 
             LevelEventHandler = Location.GetComponentInChildren<LevelEventHandler>() ?? Location.AddComponent<LevelEventHandler>();
-            LevelData = Location.GetComponent<LevelData>() ?? Location.AddComponent<LevelData>();
-            LightmapSettings = Location.GetComponent<SetLightmapPerPrefab>() ?? Location.AddComponent<SetLightmapPerPrefab>();
+            LevelData = Location.GetComponent<LevelData>();
+            if (LevelData == null)
+            {
+                LevelData = Location.AddComponent<LevelData>();
+            }
+            LightmapSettings = Location.GetComponent<SetLightmapPerPrefab>();
+            if (LightmapSettings == null)
+            {
+                LightmapSettings = Location.AddComponent<SetLightmapPerPrefab>();
+            }
 
             OnComplete();
         }
