@@ -76,7 +76,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			// The countdown is only refreshed while the empty-state object is visible, so Update
 			// does no work when quests are listed.
-			if(!_noQuestsObject.activeSelf)
+			if(!_noQuestsObject.activeSelf || !_logic.Data.self.nextDailyQuestTime.HasValue)
 				return;
 
 			// Cast to long so the difference can go negative once the next quest time has passed.
