@@ -60,8 +60,9 @@ namespace evtedor.modules{
 							}
 							
 							// Only the first effect field counts, and a resGenIncrease skill adds
-							// power for every resource, matching collection.
-							if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(skill).__get(0)), "resGenIncrease")) {
+							// power for the resource it names, or for every resource when it names
+							// none, matching collection.
+							if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(skill).__get(0)), "resGenIncrease") && ( !global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(skill, "resGenIncrease", 664142578, true), "resourceId") || string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(skill, "resGenIncrease", 664142578, true), "resourceId", 1091300425, true)), this.type) )) {
 								// Power is computed from the skill id and fusionCounter, where a
 								// missing counter means 0.
 								k += this._gthis.context.modules.heroes.calculateSkillPower(skillId, ( global::haxe.root.Reflect.hasField(heroInfo, "fusionCounter") ? global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(heroInfo, "fusionCounter", 245947224, true)) : 0 ));
