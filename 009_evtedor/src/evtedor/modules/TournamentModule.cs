@@ -215,7 +215,7 @@ namespace evtedor.modules
                 int i = n++;
                 if ((positionPercent < global::haxe.lang.Runtime.toDouble(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(defs, "rewardSettings", 113826674, true), "maxPositionPercents", 853139099, true)) ).__get(i))))
                 {
-                    rewardIndex = i;
+                    rewardIndex = global::System.Math.Min(i, (((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(leagueDef, "rewards", 733865508, true)) ).length - 1));
                     break;
                 }
             }
