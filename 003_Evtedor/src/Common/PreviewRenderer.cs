@@ -87,7 +87,11 @@ namespace Evtedor.Common
             // over a width of 2 gives 0.72 degrees per unit.
             _dragFactor = dragSpeed * 360f / Mathf.Abs(corners[0].x - corners[3].x);
 
-            var trigger = area.gameObject.GetComponent<EventTrigger>() ?? area.gameObject.AddComponent<EventTrigger>();
+            var trigger = area.gameObject.GetComponent<EventTrigger>();
+            if (trigger == null)
+            {
+                trigger = area.gameObject.AddComponent<EventTrigger>();
+            }
 
             // Replaces any existing trigger entries so repeated calls do not stack handlers.
             trigger.delegates = new System.Collections.Generic.List<EventTrigger.Entry>()
