@@ -54,8 +54,8 @@ namespace Evtedor.Models
         }
 
         /// <summary>
-        /// Picks the set for the current location: clan heroes on a carrier, the owner's heroes in
-        /// an enemy location, otherwise the player's own.
+        /// Picks the set for the current location: clan heroes on a carrier, the owner's heroes on
+        /// another player's map (already while its preview loads), otherwise the player's own.
         /// </summary>
         public Dictionary<string, HeroModel> CurrentLocationHeroes
         {
@@ -64,7 +64,7 @@ namespace Evtedor.Models
                 if (GameStateManager.GameState.IsCarrier)
                     return ClanHeroes;
 
-                if (GameStateManager.GameState.IsEnemyLocation)
+                if (_logic.Data.owner != null)
                     return OwnerHeroes;
 
                 return Heroes;
