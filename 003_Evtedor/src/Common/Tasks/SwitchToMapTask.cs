@@ -71,6 +71,8 @@ namespace Evtedor.Common.Tasks
       if (_clanData != null)
       {
         ResetMap(_location);
+        // The carrier's hero places show its clan's heroes, a previewed clan's as well as our own.
+        _dataCenter.HeroesModel.InitClan(_clanData);
         _dataCenter.MapModel.InitClanMap(_clanData);
         OnComplete();
         return;
