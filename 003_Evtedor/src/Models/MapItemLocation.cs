@@ -100,6 +100,10 @@ namespace Evtedor.Models
 
 			public override bool IsHeroRemovable(int itemId)
 			{
+				// Another clan's carrier, looked at, has no hero of ours to take off.
+				if (!GameStateManager.GameState.IsOurCarrier)
+					return false;
+
 				var member = default(lanvetor.evtedor.clanData.ClanMember);
 				_logic.Clan.members.TryGetValue(_logic.Data.self.userId, out member);
 
