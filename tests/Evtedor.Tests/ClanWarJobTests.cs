@@ -7,6 +7,7 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Models;
 using Evtedor.Views;
 using Evtedor.Views.Common;
 using LocalServer;
@@ -20,7 +21,8 @@ namespace Evtedor.Tests
     /// <summary>
     /// The clan war from the started game, by taps, the enemy clan played by its leader's
     /// commands: its stages moved on by the defs' times (clan.war.stages), the ships' popups of the
-    /// war's map and the previews they open, the enemy carrier attacked and the won war's reward
+    /// war's map and the previews they open (the enemy carrier's with the hero its leader placed),
+    /// the enemy carrier attacked and the won war's reward
     /// brought to the carrier, an attack on an enemy member's base, refused in a stage without
     /// attacks, its end with its window, result and report, over the carrier even from the war's
     /// map, the war's map visited again with one bubble a ship, the way home from it, the carrier
@@ -292,6 +294,30 @@ namespace Evtedor.Tests
                 Assert.True(StartTests.RunUntilTheServerHolds(() => (int?)clan["resources"]["gold"] == gold + reward));
                 Assert.NotNull(StartTests.RunUntil(() => StartTests.DataCenter.ClanManager.GetResource("gold") == gold + reward ? clan : null));
                 Assert.Null(clan["unusedReward"]["gold"]);
+            }
+        }
+
+        [Fact]
+        public void TheEnemyCarriersPreviewShowsTheHeroItsLeaderPlacedOnIt()
+        {
+            EngineHost.Reset();
+            using (var server = GameServer.Start())
+            {
+                StartTests.BootToMainScreen();
+                var carrier = ClanJobTests.ClansAtWar(server);
+                // The enemy's leader places its hero1 on its carrier.
+                var enemy = server.World.Clans.Get(StartTests.Logic.Clan.war.enemyClanId);
+                var leader = server.World.FindPlayer(((JsonObject)enemy["members"]).First().Key);
+                ClanJobTests.Run(server, new JsonObject { ["sessionId"] = leader.SessionId }, "placeCarrierHero", "[\"hero1\",0,0]");
+
+                // The enemy carrier's preview, from its popup on the war's map, shows it.
+                var popup = ShipPopup(ClanJobTests.WarMap(carrier), "Evil/HeavyShip(Clone)", "HeavyShipGlobalItemPopup");
+                EngineHost.Click(popup.transform.Find("_buttonsBlock/_visitButton").gameObject);
+                Assert.NotNull(StartTests.RunUntil(() => Object.FindObjectOfType<ScreenClanPreview>()));
+                var place = StartTests.DataCenter.MapModel.GetMapItems<HeroPlaceModel>().Single();
+                Assert.Equal(leader.UserId, StartTests.DataCenter.HeroesModel.ClanHeroes.Single(h => h.Value == place.Hero).Key);
+                Assert.NotNull(GameObject.Find("heroPlace_" + place.ItemId));
+                Assert.DoesNotMatch(" (Error|Exception): ", GameLog());
             }
         }
 

@@ -2,6 +2,8 @@ using System.Linq;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Models;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +15,7 @@ namespace Evtedor.Tests
     /// <summary>
     /// The heroes from the started game, at the hero who leads the training ground's squad: the
     /// hero selection (and its list closed back to the training dialog), the hero info (and its next hero), its place
-    /// on the base, a boost (and one the player can't pay), a fallen hero's revival (from its menu and from its card),
+    /// on the base, a boost (and one the player can't pay), the enemy's own hero on its previewed base, a fallen hero's revival (from its menu and from its card),
     /// and the tomb a hero fallen defending the base leaves. The player's base has a training ground (item 5,
     /// its squad) and a mercenary center (item 6), both played to.
     /// </summary>
@@ -91,6 +93,16 @@ namespace Evtedor.Tests
             Assert.False(evtedor.battle.State.instance.result.victory);
             EngineHost.Click(GameObject.Find("CloseButton"));
             GlobalMapJobTests.GoHome();
+        }
+
+        // From the base, the global map, and the preview of the enemy of the cell c2 (the server's
+        // "enemy", whose hero1 stands on its base) from the cell's popup.
+        private static ScreenCellPreview PreviewTheEnemy()
+        {
+            GlobalMapJobTests.TapBackToTheGlobalMap();
+            EngineHost.Click(GameObject.Find("c2"));
+            EngineHost.Click(GlobalMapJobTests.Shown("PreviewButton"));
+            return StartTests.RunUntil(() => Object.FindObjectOfType<ScreenCellPreview>());
         }
 
         [Fact]
@@ -229,6 +241,21 @@ namespace Evtedor.Tests
                 Assert.Null(GameObject.Find("heroTomb_6"));
                 Assert.False(StartTests.DataCenter.Data.map.items.ContainsKey(6));
                 Assert.Equal(real + 5, self.player.resources["real"]);
+            }
+        }
+
+        [Fact]
+        public void TheEnemysBasePreviewShowsItsHeroNotThePlayersOfTheSameName()
+        {
+            using (Start("hero1"))
+            {
+                // The player's hero1 rises to level 1; the enemy's hero1, on its base, is at 0.
+                BoostWithHero2();
+                Assert.NotNull(PreviewTheEnemy());
+
+                var place = StartTests.DataCenter.MapModel.GetMapItems<HeroPlaceModel>().Single();
+                Assert.Same(StartTests.DataCenter.Data.owner.heroes["hero1"], place.Hero.Data);
+                Assert.Equal(0, place.Hero.Data.level);
             }
         }
 
