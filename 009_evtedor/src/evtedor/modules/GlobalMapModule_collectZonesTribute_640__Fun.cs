@@ -3,30 +3,6 @@ using System;
 namespace evtedor.modules
 {
 	/// <summary>
-	/// Returns the weight of one reward category, read from contents by its field name and
-	/// converted to an integer.
-	/// </summary>
-	public class ChestsModule_chooseChestRewardCategory_142__Fun : global::haxe.lang.Function
-	{
-		public ChestsModule_chooseChestRewardCategory_142__Fun(object contents) : base(1, 1)
-		{
-			this.contents = contents;
-		}
-		
-		
-		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1)
-		{
-			string item = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-			return global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(this.contents, item));
-		}
-		
-		
-		public object contents;
-		
-	}
-	
-	
-	/// <summary>
 	/// For each open map cell, records the previous tribute time of a zone or city and stamps
 	/// commandTime as its new last tribute time. Other cell types are ignored.
 	/// </summary>
@@ -63,27 +39,6 @@ namespace evtedor.modules
 		public double commandTime;
 		
 		public global::evtedor.modules.GlobalMapModule _g;
-		
-	}
-	
-	
-	/// <summary>
-	/// Sort comparator for tribute times in ascending order. The difference is truncated to int, so
-	/// times less than 1 apart compare as equal.
-	/// </summary>
-	public class GlobalMapModule_collectZonesTribute_648__Fun : global::haxe.lang.Function
-	{
-		public static global::evtedor.modules.GlobalMapModule_collectZonesTribute_648__Fun __hx_current;
-		
-		public GlobalMapModule_collectZonesTribute_648__Fun() : base(2, 1){}
-		
-		public override double __hx_invoke2_f(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2)
-		{
-			double b = ( (( __fn_dyn2 == global::haxe.lang.Runtime.undefined )) ? (__fn_float2) : (global::haxe.lang.Runtime.toDouble(__fn_dyn2)) );
-			double a = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (__fn_float1) : (global::haxe.lang.Runtime.toDouble(__fn_dyn1)) );
-			return ((int) (( a - b )) );
-		}
-		
 		
 	}
 	
