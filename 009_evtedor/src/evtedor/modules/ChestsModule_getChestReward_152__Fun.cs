@@ -2,7 +2,7 @@ using global::haxe.root;
 
 namespace evtedor.modules {
 	/// <summary>
-	/// Same weight lookup for the second reward table.
+	/// Same weight lookup as ChestsModule_getChestReward_131__Fun, for the second reward table.
 	/// </summary>
 	public class ChestsModule_getChestReward_152__Fun : global::haxe.lang.Function {
 		

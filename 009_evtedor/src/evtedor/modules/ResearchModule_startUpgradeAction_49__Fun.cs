@@ -1,7 +1,7 @@
 namespace evtedor.modules {
 	/// <summary>
 	/// One-argument callback that writes the value it receives under
-	/// self.actions.&lt;actionDefId&gt;. The start, finish and speed-up variants below do the same
+	/// self.actions.&lt;actionDefId&gt;. The start, finish and speed-up variants (ResearchModule_*UpgradeAction_*__Fun) do the same
 	/// write and differ only in which call hands them the value.
 	/// </summary>
 	public class ResearchModule_startUpgradeAction_49__Fun : haxe.lang.Function {
