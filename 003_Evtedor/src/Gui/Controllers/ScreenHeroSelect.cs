@@ -171,39 +171,39 @@ namespace Evtedor.Gui.Controllers
 		/// </summary>
 		private void InitHeroCounters()
 		{
-			int num = 0;
-			int num2 = 0;
+			int squadCount = 0;
+			int squadsWithHero = 0;
 			foreach (SquadModel squadModel in this._dataCenter.SquadsModel.Squads.Values)
 			{
-				// num counts all squads and num2 those with a hero assigned, giving the squad
-				// counter, for example 2 of 3 squads filled shows "2/3".
-				num++;
+				// squadCount counts all squads and squadsWithHero those with a hero assigned, giving
+				// the squad counter, for example 2 of 3 squads filled shows "2/3".
+				squadCount++;
 				if (squadModel.heroId != null)
 				{
-					num2++;
+					squadsWithHero++;
 				}
 			}
 			int mapItemsLimit = this._dataCenter.MapModel.GetMapItemsLimit("heroPlace");
 			int mapItemsCount = this._dataCenter.MapModel.GetMapItemsCount("heroPlace");
-			int num3 = 0;
-			int num4 = 0;
-			foreach (GlobalMapItem current in this._dataCenter.GlobalMapModel.GetOpenCells())
+			int mineHeroLimit = 0;
+			int heroesOnMines = 0;
+			foreach (GlobalMapItem cell in this._dataCenter.GlobalMapModel.GetOpenCells())
 			{
-				GlobalMapCellMineDef globalMapCellMineDef = current.Def as GlobalMapCellMineDef;
-				if (globalMapCellMineDef != null && current.IsOwn)
+				GlobalMapCellMineDef globalMapCellMineDef = cell.Def as GlobalMapCellMineDef;
+				if (globalMapCellMineDef != null && cell.IsOwn)
 				{
 					// The mine limit is the sum of heroLimit over mines the player owns among the
 					// open cells; unowned or non-mine cells add nothing.
-					num3 += globalMapCellMineDef.heroLimit;
+					mineHeroLimit += globalMapCellMineDef.heroLimit;
 				}
 			}
-			foreach (HeroModel current2 in this._dataCenter.HeroesModel.Heroes.Values)
+			foreach (HeroModel hero in this._dataCenter.HeroesModel.Heroes.Values)
 			{
 				// A hero counts as on a mine when it is on a map other than the player's primary
 				// map; heroes with no map id are not counted.
-				if (current2.Data.mapId != null && current2.Data.mapId != this._logic.Data.self.primaryMap)
+				if (hero.Data.mapId != null && hero.Data.mapId != this._logic.Data.self.primaryMap)
 				{
-					num4++;
+					heroesOnMines++;
 				}
 			}
 			if (mapItemsLimit > 0)
@@ -215,19 +215,19 @@ namespace Evtedor.Gui.Controllers
 			{
 				this._heroesOnBaseContainer.SetActive(false);
 			}
-			if (num > 0)
+			if (squadCount > 0)
 			{
 				this._heroesInSquadContainer.SetActive(true);
-				this._heroesInSquadText.text = string.Format("{0}/{1}", num2, num);
+				this._heroesInSquadText.text = string.Format("{0}/{1}", squadsWithHero, squadCount);
 			}
 			else
 			{
 				this._heroesInSquadContainer.SetActive(false);
 			}
-			if (num3 > 0)
+			if (mineHeroLimit > 0)
 			{
 				this._heroesOnMineContainer.SetActive(true);
-				this._heroesOnMineText.text = string.Format("{0}/{1}", num4, num3);
+				this._heroesOnMineText.text = string.Format("{0}/{1}", heroesOnMines, mineHeroLimit);
 			}
 			else
 			{
@@ -276,9 +276,9 @@ namespace Evtedor.Gui.Controllers
 				}
 			}
 			tab.transform.SetAsLastSibling();
-			foreach (MarketElementBase current in this._elements)
+			foreach (MarketElementBase element in this._elements)
 			{
-				UnityEngine.Object.Destroy(current.gameObject);
+				UnityEngine.Object.Destroy(element.gameObject);
 			}
 			this._elements.Clear();
 			this._itemsParent.anchoredPosition = Vector2.zero;
@@ -339,9 +339,9 @@ namespace Evtedor.Gui.Controllers
 				Debug.LogError("Unknown tab " + tab.Kind);
 				return;
 			}
-			foreach (ScreenHeroSelectEntry current2 in list)
+			foreach (ScreenHeroSelectEntry entry in list)
 			{
-				this.CreateEntryView(current2);
+				this.CreateEntryView(entry);
 			}
 			// If the dialog is already open the entries animate at once; otherwise they are hidden
 			// now and the animation waits for OnOpened, so it is not played while the screen is
@@ -404,16 +404,16 @@ namespace Evtedor.Gui.Controllers
 			List<ScreenHeroSelectEntry> list = new List<ScreenHeroSelectEntry>();
 			if (settings.ShowHeroes && this._logic.Data.self.heroes != null)
 			{
-				foreach (string current in this._logic.Data.self.heroes.Keys)
+				foreach (string heroId in this._logic.Data.self.heroes.Keys)
 				{
-					list.Add(new ScreenHeroSelectEntry.Hero(current));
+					list.Add(new ScreenHeroSelectEntry.Hero(heroId));
 				}
 			}
 			if (settings.ShowChests && this._logic.Data.self.chests != null)
 			{
-				foreach (KeyValuePair<string, int> current2 in this._logic.Data.self.chests)
+				foreach (KeyValuePair<string, int> chest in this._logic.Data.self.chests)
 				{
-					list.Add(new ScreenHeroSelectEntry.Chest(current2.Key, current2.Value));
+					list.Add(new ScreenHeroSelectEntry.Chest(chest.Key, chest.Value));
 				}
 			}
 			if (settings.ShowAddHero)
@@ -440,9 +440,9 @@ namespace Evtedor.Gui.Controllers
 			List<ScreenHeroSelectEntry> list = new List<ScreenHeroSelectEntry>();
 			if (settings.ShowHeroBoostConsumables && this._logic.Data.self.heroBoostConsumables != null)
 			{
-				foreach (KeyValuePair<string, int> current in this._logic.Data.self.heroBoostConsumables)
+				foreach (KeyValuePair<string, int> consumable in this._logic.Data.self.heroBoostConsumables)
 				{
-					list.Add(new ScreenHeroSelectEntry.HeroBoostConsumable(current.Key, current.Value));
+					list.Add(new ScreenHeroSelectEntry.HeroBoostConsumable(consumable.Key, consumable.Value));
 				}
 			}
 			list.Sort(new Comparison<ScreenHeroSelectEntry>(this.CompareConsumables));
@@ -454,11 +454,11 @@ namespace Evtedor.Gui.Controllers
 			List<ScreenHeroSelectEntry> list = new List<ScreenHeroSelectEntry>();
 			if (this._logic.Data.self.heroParts != null)
 			{
-				foreach (KeyValuePair<string, int> current in this._logic.Data.self.heroParts)
+				foreach (KeyValuePair<string, int> heroPart in this._logic.Data.self.heroParts)
 				{
-					if (current.Value > 0)
+					if (heroPart.Value > 0)
 					{
-						list.Add(new ScreenHeroSelectEntry.HeroPart(current.Key, current.Value));
+						list.Add(new ScreenHeroSelectEntry.HeroPart(heroPart.Key, heroPart.Value));
 					}
 				}
 			}
@@ -479,25 +479,25 @@ namespace Evtedor.Gui.Controllers
 		private int DefaultHeroEntryComparison(ScreenHeroSelectEntry a, ScreenHeroSelectEntry b)
 		{
 			ScreenHeroSelectEntry.Chest chest = a as ScreenHeroSelectEntry.Chest;
-			ScreenHeroSelectEntry.Chest chest2 = b as ScreenHeroSelectEntry.Chest;
+			ScreenHeroSelectEntry.Chest otherChest = b as ScreenHeroSelectEntry.Chest;
 			if (chest != null)
 			{
-				if (chest2 != null)
+				if (otherChest != null)
 				{
-					int num = RarityHelper.Compare(this._logic.Defs.chests[chest.DefId].rarity, this._logic.Defs.chests[chest2.DefId].rarity);
-					if (num != 0)
+					int rarityOrder = RarityHelper.Compare(this._logic.Defs.chests[chest.DefId].rarity, this._logic.Defs.chests[otherChest.DefId].rarity);
+					if (rarityOrder != 0)
 					{
-						return num;
+						return rarityOrder;
 					}
 					// Ties in rarity are broken by def id so chests of equal rarity keep a stable
 					// order between sorts.
-					return chest.DefId.CompareTo(chest2.DefId);
+					return chest.DefId.CompareTo(otherChest.DefId);
 				}
 				return -1;
 			}
 			else
 			{
-				if (chest2 != null)
+				if (otherChest != null)
 				{
 					return 1;
 				}
@@ -601,13 +601,13 @@ namespace Evtedor.Gui.Controllers
 			ScreenHeroSelectEntry.AddHero addHero = entry as ScreenHeroSelectEntry.AddHero;
 			if (addHero != null)
 			{
-				HeroSelectItem heroSelectItem2 = this._itemPrefab.InstantiateInParent<HeroSelectItem>(this._itemsParent, false);
-				heroSelectItem2.InitAddHero();
-				heroSelectItem2.OnAddHero += delegate
+				HeroSelectItem addHeroItem = this._itemPrefab.InstantiateInParent<HeroSelectItem>(this._itemsParent, false);
+				addHeroItem.InitAddHero();
+				addHeroItem.OnAddHero += delegate
 				{
 					this.ConfirmReturningHome(new Action(this.GotoPremiumMarket));
 				};
-				this._elements.Add(heroSelectItem2);
+				this._elements.Add(addHeroItem);
 			}
 		}
 
@@ -659,10 +659,10 @@ namespace Evtedor.Gui.Controllers
 			{
 				while (enumerator.MoveNext())
 				{
-					MarketElementBase current = enumerator.Current;
-					if (current.name == name)
+					MarketElementBase element = enumerator.Current;
+					if (element.name == name)
 					{
-						return current;
+						return element;
 					}
 				}
 			}
@@ -705,9 +705,9 @@ namespace Evtedor.Gui.Controllers
 		/// </summary>
 		public void OnCloseClick()
 		{
-			foreach (HeroModel current in this._dataCenter.HeroesModel.Heroes.Values)
+			foreach (HeroModel hero in this._dataCenter.HeroesModel.Heroes.Values)
 			{
-				current.Touch(true);
+				hero.Touch(true);
 			}
 			this.Close();
 			if (this._closeCallback != null)
@@ -797,23 +797,23 @@ namespace Evtedor.Gui.Controllers
 			this._scrollRect.enabled = !value;
 		}
 
-		public void ShowItem(string element)
+		public void ShowItem(string tutorialName)
 		{
 			using (List<MarketElementBase>.Enumerator enumerator = this._elements.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					MarketElementBase current = enumerator.Current;
-					SpecialButton component = current.GetComponent<SpecialButton>();
-					if (component != null && component.TutorialName == element)
+					MarketElementBase element = enumerator.Current;
+					SpecialButton specialButton = element.GetComponent<SpecialButton>();
+					if (specialButton != null && specialButton.TutorialName == tutorialName)
 					{
-						RectTransform rectTransform = current.transform as RectTransform;
+						RectTransform rectTransform = element.transform as RectTransform;
 						if (rectTransform != null)
 						{
 							// Scrolls so the matched element's left edge lines up with the
 							// layout's left padding, taking its x position as the centre of the
 							// element minus half its width.
-							this._itemsParent.anchoredPosition = new Vector2(-(rectTransform.localPosition.x - rectTransform.sizeDelta.x / 2f - (float)this._layoutGroup.padding.left), this._itemsParent.anchoredPosition.y);
+							this._itemsParent.anchoredPosition = new Vector2(-(rectTransform.localPosition.x - rectTransform.sizeDelta.x / 2f - this._layoutGroup.padding.left), this._itemsParent.anchoredPosition.y);
 						}
 						break;
 					}
@@ -840,8 +840,7 @@ namespace Evtedor.Gui.Controllers
 
 		private int GetCurrentElementIndex()
 		{
-			int num = 0;
-			return num;
+			return 0;
 		}
 
 		private void RunAnimation()
