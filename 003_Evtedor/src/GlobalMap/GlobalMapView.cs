@@ -267,9 +267,9 @@ namespace Evtedor.GlobalMap
 		{
 			if (this._globalMapInitialized && this._fogOfWar != null)
 			{
-				foreach (string current in this._dataCenter.Defs.globalMap.cells.Keys)
+				foreach (string cellId in this._dataCenter.Defs.globalMap.cells.Keys)
 				{
-					this.HandleCell(current);
+					this.HandleCell(cellId);
 				}
 				// Fog states are set for every cell first, then applied once.
 				this._fogOfWar.Apply();
@@ -353,15 +353,15 @@ namespace Evtedor.GlobalMap
 
 		private void UpdateCities()
 		{
-			foreach (string current in this._dataCenter.Defs.globalMap.cells.Keys)
+			foreach (string cellId in this._dataCenter.Defs.globalMap.cells.Keys)
 			{
-				if (this._mapModel.IsCellOpen(current))
+				if (this._mapModel.IsCellOpen(cellId))
 				{
-					GlobalMapItem openCell = this._mapModel.GetOpenCell(current);
-					GlobalMapCellDef globalMapCellDef = this._dataCenter.Defs.globalMap.cells[current];
+					GlobalMapItem openCell = this._mapModel.GetOpenCell(cellId);
+					GlobalMapCellDef globalMapCellDef = this._dataCenter.Defs.globalMap.cells[cellId];
 					if (globalMapCellDef.type == "city")
 					{
-						this.AddGlobalMapItem(current, globalMapCellDef, openCell);
+						this.AddGlobalMapItem(cellId, globalMapCellDef, openCell);
 					}
 				}
 			}
@@ -426,20 +426,20 @@ namespace Evtedor.GlobalMap
 			IResource<Object> resource = ResourceStorage.Instance.Get<Object>(_mainPrefabName);
 			// The view is built in an asynchronous callback, so _views may already hold this cell
 			// by then; the old view is destroyed first so Add does not throw on a duplicate key.
-			resource.GetAsset(delegate (Object o)
+			resource.GetAsset(delegate (Object prefab)
 			{
-				GameObject gameObject = Object.Instantiate(o, _cellPlacement.GetCoords(cellDef.coords.x, cellDef.coords.y), Quaternion.identity) as GameObject;
-				if (gameObject == null)
+				GameObject itemObject = Object.Instantiate(prefab, _cellPlacement.GetCoords(cellDef.coords.x, cellDef.coords.y), Quaternion.identity) as GameObject;
+				if (itemObject == null)
 				{
 					return;
 				}
-				GameObjectManager.Instance.MoveToParent(GoType.GlobalMap, gameObject.transform);
-				gameObject.name = cellId;
+				GameObjectManager.Instance.MoveToParent(GoType.GlobalMap, itemObject.transform);
+				itemObject.name = cellId;
 				if (_views.ContainsKey(cellId))
 				{
 					DestroyMapItemView(cellId);
 				}
-				GlobalMapItemView globalMapItemView = _viewFactory.Create(gameObject, cellDef, item);
+				GlobalMapItemView globalMapItemView = _viewFactory.Create(itemObject, cellDef, item);
 				globalMapItemView.Clicked += delegate (Vector2? coords)
 				{
 					if (coords.HasValue)
@@ -496,15 +496,15 @@ namespace Evtedor.GlobalMap
 			// The old selection is redrawn through HandleCell to take back its Selected fog state.
 			if (this._selectedCell != null && this._selectedCell != cell)
 			{
-				Vector2 value = this._selectedCell.Value;
-				this.HandleCell((int)value.x, (int)value.y);
+				Vector2 oldCoords = this._selectedCell.Value;
+				this.HandleCell((int)oldCoords.x, (int)oldCoords.y);
 				this._fogOfWar.Apply();
 			}
 			// Setting the same cell again does nothing.
 			if (cell != null && this._fogOfWar != null && this._selectedCell != cell)
 			{
-				Vector2 value2 = cell.Value;
-				this._fogOfWar.SetCellState((int)value2.x, (int)value2.y, CellState.Selected);
+				Vector2 cellCoords = cell.Value;
+				this._fogOfWar.SetCellState((int)cellCoords.x, (int)cellCoords.y, CellState.Selected);
 				this._fogOfWar.Apply();
 			}
 			this._selectedCell = cell;
@@ -572,23 +572,23 @@ namespace Evtedor.GlobalMap
 					{
 						// If the restriction cell is neither a city nor a key, the alert is shown
 						// with the empty name.
-						string value = string.Empty;
-						GlobalMapCellDef globalMapCellDef2 = null;
+						string cellName = string.Empty;
+						GlobalMapCellDef restrictionCellDef = null;
 						if (this._dataCenter.Defs.globalMap.cells.ContainsKey(id))
 						{
-							globalMapCellDef2 = this._dataCenter.Defs.globalMap.cells[id];
+							restrictionCellDef = this._dataCenter.Defs.globalMap.cells[id];
 						}
-						if (globalMapCellDef2 is GlobalMapCellCityDef)
+						if (restrictionCellDef is GlobalMapCellCityDef)
 						{
-							value = (globalMapCellDef2 as GlobalMapCellCityDef).name;
+							cellName = (restrictionCellDef as GlobalMapCellCityDef).name;
 						}
-						else if (globalMapCellDef2 is GlobalMapCellKeyDef)
+						else if (restrictionCellDef is GlobalMapCellKeyDef)
 						{
-							value = (globalMapCellDef2 as GlobalMapCellKeyDef).name;
+							cellName = (restrictionCellDef as GlobalMapCellKeyDef).name;
 						}
 						this._guiManager.ShowAlert(Locale.TryGet("cell_unavailable", new object[]
 						{
-						Locale.TryGet(value)
+						Locale.TryGet(cellName)
 						}));
 					}
 				}
@@ -615,7 +615,7 @@ namespace Evtedor.GlobalMap
 				this._isValidClick = true;
 			}
 			Vector coords = this._dataCenter.Defs.globalMap.cells[cellId].coords;
-			this.SetSelectedCell(new Vector2?(new Vector2((float)coords.x, (float)coords.y)));
+			this.SetSelectedCell(new Vector2(coords.x, coords.y));
 			// The popup callback keeps this cost; ResourceSpendTool reports whether resources were
 			// enough, and when they were not the cell is opened with the shortfall flag set.
 			PlayerResources cost = PlayerResources.Create(this._dataCenter.Defs.globalMap.cells[cellId].cost);
@@ -650,15 +650,15 @@ namespace Evtedor.GlobalMap
 			{
 				return;
 			}
-			foreach (KeyValuePair<string, GlobalMapCellDef> current in this._dataCenter.Defs.globalMap.cells)
+			foreach (KeyValuePair<string, GlobalMapCellDef> pair in this._dataCenter.Defs.globalMap.cells)
 			{
-				int x = current.Value.coords.x;
-				int y = current.Value.coords.y;
+				int x = pair.Value.coords.x;
+				int y = pair.Value.coords.y;
 				// These are the same conditions HandleCell uses to show a price, so the price's
 				// affordable flag follows every resource change.
-				if (this._cellPlacement.InBounds(x, y) && !this._mapModel.IsCellOpen(current.Key) && !this._mapModel.IsCellLocked(current.Key) && this._mapModel.IsCellBuyable(current.Key) && current.Value.cost != null)
+				if (this._cellPlacement.InBounds(x, y) && !this._mapModel.IsCellOpen(pair.Key) && !this._mapModel.IsCellLocked(pair.Key) && this._mapModel.IsCellBuyable(pair.Key) && pair.Value.cost != null)
 				{
-					PlayerResources resources = PlayerResources.Create(current.Value.cost);
+					PlayerResources resources = PlayerResources.Create(pair.Value.cost);
 					bool show = this._dataCenter.PlayerModel.IsResourcesEnough(resources);
 					this._cellPlacement.ShowCellPrice(x, y, resources, show);
 				}
@@ -692,11 +692,11 @@ namespace Evtedor.GlobalMap
 		{
 			// Returns the first home view found; dictionary order is not defined, so if there were
 			// more than one the choice would be arbitrary.
-			foreach (KeyValuePair<string, GlobalMapItemView> current in this._views)
+			foreach (KeyValuePair<string, GlobalMapItemView> pair in this._views)
 			{
-				if (current.Value is HomeView)
+				if (pair.Value is HomeView)
 				{
-					return current.Key;
+					return pair.Key;
 				}
 			}
 			return null;
@@ -737,11 +737,11 @@ namespace Evtedor.GlobalMap
 			}
 
 			List<GlobalMapCellDef> list = this.CanOpenMapItemsAfterUnlock(id);
-			foreach (GlobalMapCellDef current in list)
+			foreach (GlobalMapCellDef cellDef in list)
 			{
 				// Cells that this item's unlock would make buyable are marked Selected;
 				// UnhilightMapItem puts them back through HandleCell.
-				this._fogOfWar.SetCellState(current.coords.x, current.coords.y, CellState.Selected);
+				this._fogOfWar.SetCellState(cellDef.coords.x, cellDef.coords.y, CellState.Selected);
 			}
 			this._fogOfWar.Apply();
 		}
@@ -759,9 +759,9 @@ namespace Evtedor.GlobalMap
 			}
 
 			List<GlobalMapCellDef> list = this.CanOpenMapItemsAfterUnlock(id);
-			foreach (GlobalMapCellDef current in list)
+			foreach (GlobalMapCellDef cellDef in list)
 			{
-				this.HandleCell(current.coords.x, current.coords.y);
+				this.HandleCell(cellDef.coords.x, cellDef.coords.y);
 			}
 			this._fogOfWar.Apply();
 		}
@@ -769,13 +769,13 @@ namespace Evtedor.GlobalMap
 		public List<GlobalMapCellDef> CanOpenMapItemsAfterUnlock(string mapItemId)
 		{
 			List<GlobalMapCellDef> list = new List<GlobalMapCellDef>();
-			foreach (KeyValuePair<string, GlobalMapCellDef> current in this._dataCenter.Defs.globalMap.cells)
+			foreach (KeyValuePair<string, GlobalMapCellDef> pair in this._dataCenter.Defs.globalMap.cells)
 			{
 				// Cells are matched by the cell id their buy restriction names; cells without a
 				// restriction are skipped.
-				if (!(current.Value.buyRestriction == null) && current.Value.buyRestriction.openCell.id == mapItemId)
+				if (!(pair.Value.buyRestriction == null) && pair.Value.buyRestriction.openCell.id == mapItemId)
 				{
-					list.Add(current.Value);
+					list.Add(pair.Value);
 				}
 			}
 			return list;
@@ -783,9 +783,9 @@ namespace Evtedor.GlobalMap
 
 		public void SetBubblesInteractable(bool value)
 		{
-			foreach (GlobalMapItemView current in this._views.Values)
+			foreach (GlobalMapItemView view in this._views.Values)
 			{
-				current.SetBubbleInteractable(value);
+				view.SetBubbleInteractable(value);
 			}
 			if (this._cellPlacement != null)
 			{
@@ -823,7 +823,7 @@ namespace Evtedor.GlobalMap
 				// Copies the loop variable so each asynchronous load callback gets its own effect;
 				// older C# compilers share one foreach variable across iterations.
 				Effect effectSave = effect;
-				resource.GetAsset(delegate (GameObject gameObject)
+				resource.GetAsset(delegate (GameObject prefab)
 				{
 					// The item's bubble is faded out before the effect spawns; only when a view is
 					// given is it faded back in from the effect's OnFinish.
@@ -831,16 +831,16 @@ namespace Evtedor.GlobalMap
 					{
 						effectSave.view.SetBubbleVisibleWithFade(false);
 					}
-					GameObject gameObject2 = Object.Instantiate(gameObject, effectSave.position, Quaternion.identity) as GameObject;
-					GameObjectManager.Instance.MoveToParent(GoType.GlobalMap, gameObject2.transform);
+					GameObject effectObject = Object.Instantiate(prefab, effectSave.position, Quaternion.identity) as GameObject;
+					GameObjectManager.Instance.MoveToParent(GoType.GlobalMap, effectObject.transform);
 					if (effectSave.sound != null)
 					{
 						AudioSystem.Instance.PlaySound(effectSave.sound, 1, false, false, 0, false, null);
 					}
 					if (effectSave.view != null)
 					{
-						GlobalMapEffectMesh component = gameObject2.GetComponent<GlobalMapEffectMesh>();
-						component.OnFinish += delegate
+						GlobalMapEffectMesh effectMesh = effectObject.GetComponent<GlobalMapEffectMesh>();
+						effectMesh.OnFinish += delegate
 						{
 							effectSave.view.SetBubbleVisibleWithFade(true);
 						};
