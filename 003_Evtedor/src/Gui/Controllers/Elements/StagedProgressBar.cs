@@ -135,27 +135,27 @@ namespace Evtedor.Gui.Controllers.Elements
 				// per second, so each stage takes the same time whatever its size.
 				case AnimationType.Speed:
 				{
-					int value;
+					int direction;
 					if (_endValue > _startValue)
 					{
-						value = 1;
+						direction = 1;
 					}
 					else
 					{
-						value = -1;
+						direction = -1;
 					}
-					float num2 = _currentProgress + (float)value * Time.deltaTime * _animationSpeed;
-					int begin2;
-					int end2;
-					GetCurrentRange(out begin2, out end2, out var _);
+					float progress = _currentProgress + direction * Time.deltaTime * _animationSpeed;
+					int begin;
+					int end;
+					GetCurrentRange(out begin, out end, out var _);
 					// Progress is mapped back through the current stage, so crossing a threshold
 					// switches to the next stage's size on the next frame.
-					_currentValue = num2 * (float)(end2 - begin2) + (float)begin2;
-					if (value == 1 && _currentValue > _endValue)
+					_currentValue = progress * (end - begin) + begin;
+					if (direction == 1 && _currentValue > _endValue)
 					{
 						_currentValue = _endValue;
 					}
-					else if (value == -1 && _currentValue < _endValue)
+					else if (direction == -1 && _currentValue < _endValue)
 					{
 						_currentValue = _endValue;
 					}
@@ -190,12 +190,12 @@ namespace Evtedor.Gui.Controllers.Elements
 			{
 				for (int i = 1; i < _capacityStages.Length; i++)
 				{
-					int num = _capacityStages[i - 1];
-					int num2 = _capacityStages[i];
-					if (num <= _currentValue && _currentValue < (float)num2)
+					int stageBegin = _capacityStages[i - 1];
+					int stageEnd = _capacityStages[i];
+					if (stageBegin <= _currentValue && _currentValue < stageEnd)
 					{
-						begin = num;
-						end = num2;
+						begin = stageBegin;
+						end = stageEnd;
 						index = i - 1;
 						return;
 					}
@@ -209,7 +209,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			GetCurrentRange(out var begin, out var end, out var index);
 			// For stages 100..250 and a value of 175, progress is 0.5.
-			_currentProgress = (_currentValue - (float)begin) / (float)(end - begin);
+			_currentProgress = (_currentValue - begin) / (end - begin);
 			// The event fires only when the stage index changes, passing the new index and that
 			// stage's upper threshold.
 			if (index != _lastStageCapacityIndex)
@@ -257,7 +257,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			GetCurrentRange(out var begin, out var end, out var _);
 			// Text shows the value relative to the stage start over the stage size, e.g. 175 in
 			// 100..250 gives 75 of 150.
-			SetText(string.Format(_textFormat, Formatter.SplitNumber(Mathf.RoundToInt(_currentValue - (float)begin)), end - begin));
+			SetText(string.Format(_textFormat, Formatter.SplitNumber(Mathf.RoundToInt(_currentValue - begin)), end - begin));
 		}
 
 		protected void SetText(string text)
