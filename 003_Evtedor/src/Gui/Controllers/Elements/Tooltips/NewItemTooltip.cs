@@ -28,38 +28,34 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 		public void SetPosition(Vector3 initPos)
 		{
 			base._rectTransform.position = initPos;
-			RectTransform rectTransform = base._rectTransform.parent as RectTransform;
-			Vector2 anchoredPosition = base._rectTransform.anchoredPosition;
-			float x = anchoredPosition.x;
-			float num = 0f;
+			RectTransform parentRect = base._rectTransform.parent as RectTransform;
+			float startX = base._rectTransform.anchoredPosition.x;
+			float tailOffset = 0f;
 			// Overflow on the right: shift left to the edge, then move the tail back by the same
 			// shift, but no further than the padding from the tooltip's right side.
-			if (_rectTransform.anchoredPosition.x + base._rectTransform.rect.xMax > rectTransform.rect.width * (1f - base._rectTransform.anchorMin.x))
+			if (_rectTransform.anchoredPosition.x + base._rectTransform.rect.xMax > parentRect.rect.width * (1f - base._rectTransform.anchorMin.x))
 			{
-				base._rectTransform.anchoredPosition = new Vector2(rectTransform.rect.width * (1f - base._rectTransform.anchorMin.x) - base._rectTransform.rect.xMax, base._rectTransform.anchoredPosition.y);
-				num = x - base._rectTransform.anchoredPosition.x;
-				if (num + _tail.rect.xMax > base._rectTransform.rect.xMax - _tailPadding)
+				base._rectTransform.anchoredPosition = new Vector2(parentRect.rect.width * (1f - base._rectTransform.anchorMin.x) - base._rectTransform.rect.xMax, base._rectTransform.anchoredPosition.y);
+				tailOffset = startX - base._rectTransform.anchoredPosition.x;
+				if (tailOffset + _tail.rect.xMax > base._rectTransform.rect.xMax - _tailPadding)
 				{
-					Rect rect = base._rectTransform.rect;
-					num = rect.xMax - _tailPadding - _tail.rect.xMax;
+					tailOffset = base._rectTransform.rect.xMax - _tailPadding - _tail.rect.xMax;
 				}
 			}
 			else
 			{
-				Vector2 anchoredPosition2 = base._rectTransform.anchoredPosition;
 				// The same on the left edge. With no overflow, the tail offset stays at 0.
-				if (anchoredPosition2.x + base._rectTransform.rect.xMin < 0f - rectTransform.rect.width * base._rectTransform.anchorMin.x)
+				if (base._rectTransform.anchoredPosition.x + base._rectTransform.rect.xMin < -parentRect.rect.width * base._rectTransform.anchorMin.x)
 				{
-					base._rectTransform.anchoredPosition = new Vector2(0f - rectTransform.rect.width * base._rectTransform.anchorMin.x - base._rectTransform.rect.xMin, base._rectTransform.anchoredPosition.y);
-					num = x - base._rectTransform.anchoredPosition.x;
-					if (num + _tail.rect.xMin < base._rectTransform.rect.xMin + _tailPadding)
+					base._rectTransform.anchoredPosition = new Vector2(-parentRect.rect.width * base._rectTransform.anchorMin.x - base._rectTransform.rect.xMin, base._rectTransform.anchoredPosition.y);
+					tailOffset = startX - base._rectTransform.anchoredPosition.x;
+					if (tailOffset + _tail.rect.xMin < base._rectTransform.rect.xMin + _tailPadding)
 					{
-						Rect rect2 = base._rectTransform.rect;
-						num = rect2.xMin + _tailPadding - _tail.rect.xMin;
+						tailOffset = base._rectTransform.rect.xMin + _tailPadding - _tail.rect.xMin;
 					}
 				}
 			}
-			_tail.anchoredPosition = new Vector2(num, _tail.anchoredPosition.y);
+			_tail.anchoredPosition = new Vector2(tailOffset, _tail.anchoredPosition.y);
 		}
 
 		protected override void Update()
@@ -75,7 +71,7 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			}
 			// The pointer moving more than about 3 px (squared distance over 10) while held counts
 			// as a drag and hides the tooltip.
-			if ((Input.mousePosition - _prevMousePosition).sqrMagnitude > 10f && _isDown)
+			if ((Input.mousePosition - _prevMousePosition).sqrMagnitude > _dragPrecision && _isDown)
 			{
 				base.gameObject.SetActive(value: false);
 				_isDown = false;
