@@ -39,10 +39,10 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 		{
 			if (Input.GetMouseButtonUp(0))
 			{
-				Vector2 vector = Input.mousePosition - base.transform.localPosition;
+				Vector2 offset = Input.mousePosition - base.transform.localPosition;
 				// A release outside the rect, measured from the pivot, closes the tooltip with a
 				// fade, or at once at quality level 0.
-				if (_canDisable && (vector.x < (0f - _rectTransform.sizeDelta.x) * _rectTransform.pivot.x || vector.y < (0f - _rectTransform.sizeDelta.y) * _rectTransform.pivot.y || vector.x > _rectTransform.sizeDelta.x * (1f - _rectTransform.pivot.x) || vector.y > _rectTransform.sizeDelta.y * (1f - _rectTransform.pivot.y)))
+				if (_canDisable && (offset.x < -_rectTransform.sizeDelta.x * _rectTransform.pivot.x || offset.y < -_rectTransform.sizeDelta.y * _rectTransform.pivot.y || offset.x > _rectTransform.sizeDelta.x * (1f - _rectTransform.pivot.x) || offset.y > _rectTransform.sizeDelta.y * (1f - _rectTransform.pivot.y)))
 				{
 					if (QualitySettings.GetQualityLevel() != 0)
 					{
