@@ -51,16 +51,16 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 		public void Init(string resource, int rateBase, int rateOther, int current, int capacity, int saved)
 		{
 			_title.text = Locale.TryGet(resource);
-			bool flag = rateBase != -1;
-			_rateLabel.transform.parent.gameObject.SetActive(flag);
-			if (flag)
+			bool showRate = rateBase != -1;
+			_rateLabel.transform.parent.gameObject.SetActive(showRate);
+			if (showRate)
 			{
 				_rateLabel.text = Locale.TryGet("resource_tooltip_rate");
 				_rateField.text = Formatter.ClipThousands(rateBase + rateOther, " ");
 			}
-			bool flag2 = rateOther > 0;
-			_subrateObject.SetActive(flag2);
-			if (flag2)
+			bool showSubrate = rateOther > 0;
+			_subrateObject.SetActive(showSubrate);
+			if (showSubrate)
 			{
 				_rateBaseSublabel.text = Locale.TryGet("resource_tooltip_rate_base");
 				_rateBaseSubfield.text = Formatter.ClipThousands(rateBase, " ");
@@ -70,9 +70,9 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			}
 			_capacityLabel.text = Locale.TryGet("resource_tooltip_capacity");
 			_capacityField.text = Formatter.ClipThousands(capacity, " ");
-			bool flag3 = saved != -1;
-			_safeLabel.transform.parent.gameObject.SetActive(flag3);
-			if (flag3)
+			bool showSafe = saved != -1;
+			_safeLabel.transform.parent.gameObject.SetActive(showSafe);
+			if (showSafe)
 			{
 				_safeLabel.text = Locale.TryGet("resource_tooltip_safe");
 				// The protected amount shown is never more than the amount currently held.
