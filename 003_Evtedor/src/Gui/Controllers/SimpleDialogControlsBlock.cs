@@ -193,15 +193,15 @@ namespace Evtedor.Gui.Controllers
         /// </summary>
         private Vector2 CalcResPos(int curNum, int maxCnt, float width)
         {
-            int num1 = 2;
-            int num2 = 2;
-            Vector2 vector2;
-            vector2.y = _startResPos.y + Mathf.FloorToInt((float)curNum / (float)num2) * _resPosOffset.y;
-            if (curNum % num1 == 0 && curNum == maxCnt - 1)
-                vector2.x = _startResPos.x + (_resPosOffset.x * (float)(num1 - 1) + width) / 2f - width / 2f;
+            int columnCount = 2;
+            int itemsPerRow = 2;
+            Vector2 pos;
+            pos.y = _startResPos.y + Mathf.FloorToInt((float)curNum / (float)itemsPerRow) * _resPosOffset.y;
+            if (curNum % columnCount == 0 && curNum == maxCnt - 1)
+                pos.x = _startResPos.x + (_resPosOffset.x * (columnCount - 1) + width) / 2f - width / 2f;
             else
-                vector2.x = _startResPos.x + ((float)curNum - (float)(Mathf.FloorToInt((float)curNum / (float)num1) * num1)) * _resPosOffset.x;
-            return vector2;
+                pos.x = _startResPos.x + ((float)curNum - (float)(Mathf.FloorToInt((float)curNum / (float)columnCount) * columnCount)) * _resPosOffset.x;
+            return pos;
         }
       
         public void SetMiddleText(string text)
