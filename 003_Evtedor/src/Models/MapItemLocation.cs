@@ -252,15 +252,15 @@ namespace Evtedor.Models
 				}
 				else {
 					var dialog = guiManager.Show<Evtedor.Gui.Controllers.SimpleDialog>();
-					var text1 = string.Empty;
-					var text2 = string.Empty;
+					var titleKey = string.Empty;
+					var messageKey = string.Empty;
 					Action action = null;
 					// Resources suffice, so the lack is builders; the dialog's action focuses the
 					// camera on the first item found building or upgrading, since those are what
 					// occupy builders.
 					if (t.ResourcesEnough) {
-						text1 = "builders_required_dialog_label";
-						text2 = "clan_builders_not_enough";
+						titleKey = "builders_required_dialog_label";
+						messageKey = "clan_builders_not_enough";
 						action = () => {
 							var models = _dataCenter.MapModel.GetMapItems();
 							foreach (var model in models) {
@@ -280,19 +280,19 @@ namespace Evtedor.Models
 						// Resources are short; the text also mentions builders when none are free,
 						// and both cases open the clan donate window.
 						if (t.HasFreeBuilders) {
-							text1 = "not_enough_resources_title";
-							text2 = "clan_resources_not_enough";
+							titleKey = "not_enough_resources_title";
+							messageKey = "clan_resources_not_enough";
 						}
 						else {
-							text1 = "not_enough_resources_title";
-							text2 = "clan_res_and_builders_not_enough";
+							titleKey = "not_enough_resources_title";
+							messageKey = "clan_res_and_builders_not_enough";
 						}
 						action = () => {
 							var donateWindow = guiManager.Show<Gui.Controllers.ClanDonateWindow>(Elravan.Gui.DisplayMode.Modal, true);
 							donateWindow.Init();
 						};
 					}
-					dialog.InitOkDialog(text1, text2, "goto_button");
+					dialog.InitOkDialog(titleKey, messageKey, "goto_button");
 					dialog.OnOkCallback += action;
 				}
 			}
