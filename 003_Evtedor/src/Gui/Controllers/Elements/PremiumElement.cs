@@ -221,7 +221,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			_freeChest = true;
 
 			var chestId = logic.Queries.GetFreeChestId();
-			var claimCount = logic.Data.self.freeChest == null || logic.Data.self.freeChest.regular == null ? 0 : logic.Data.self.freeChest.regular.idx;
+			var rewardIndex = logic.Data.self.freeChest == null || logic.Data.self.freeChest.regular == null ? 0 : logic.Data.self.freeChest.regular.idx;
 
 			InitChestItem(logic, guiManager, logic.Defs, chestId);
 
@@ -239,15 +239,15 @@ namespace Evtedor.Gui.Controllers.Elements
 				_freeChestTick.Complete += () => InitFreeChestItem(guiManager, logic, dataCenter);
 			}
 
-			var chestReward = logic.Queries.GetRegularChestReward((int)claimCount);
+			var chestReward = logic.Queries.GetRegularChestReward(rewardIndex);
 			// idx picks the reward while claimCount feeds the "x of N" counter.
-			var claimCount2 = logic.Data.self.freeChest == null || logic.Data.self.freeChest.regular == null ? 0 : logic.Data.self.freeChest.regular.claimCount;
+			var claimCount = logic.Data.self.freeChest == null || logic.Data.self.freeChest.regular == null ? 0 : logic.Data.self.freeChest.regular.claimCount;
 
 			// The counter only appears when more than one daily claim is allowed.
 			if (chestReward.timeoutType.daily != null && chestReward.timeoutType.daily.count > 1)
 			{
 				_smallBottomText.gameObject.SetActive(true);
-				_smallBottomText.text = Locale.TryGet("free_chest_item_counter", claimCount2, chestReward.timeoutType.daily.count);
+				_smallBottomText.text = Locale.TryGet("free_chest_item_counter", claimCount, chestReward.timeoutType.daily.count);
 			}
 			
 			return chestId;
