@@ -225,13 +225,13 @@ namespace Evtedor.Gui.Controllers
 			_oneButton.gameObject.SetActive(false);
 			_multipleButton.gameObject.SetActive(false);
 
-			double chestFreeTimeSec = _logic.Queries.GetFreeChestTime();
-			double timeSec = _logic.TimeProvider.GetTime();
+			double chestFreeTimeMs = _logic.Queries.GetFreeChestTime();
+			double nowMs = _logic.TimeProvider.GetTime();
 
 			// The timer is shown only while the free chest is still counting down.
-			if (chestFreeTimeSec > timeSec)
+			if (chestFreeTimeMs > nowMs)
 			{
-				long timeMsec = (long)(chestFreeTimeSec - timeSec);
+				long timeMsec = (long)(chestFreeTimeMs - nowMs);
 				_timer.gameObject.SetActive(true);
 				_timer.InitTime("Time", timeMsec, null);
 			}
@@ -240,13 +240,13 @@ namespace Evtedor.Gui.Controllers
 		private void SetupFree()
 		{
 			long timeMs = _logic.TimeProvider.GetTime();
-			double chestFreeTimeSec = _logic.Queries.GetFreeChestTime();
+			double chestFreeTimeMs = _logic.Queries.GetFreeChestTime();
 
-			if (timeMs < chestFreeTimeSec)
+			if (timeMs < chestFreeTimeMs)
 			{
 				// Re-runs itself when the countdown ends, which reaches the else branch and shows
 				// the claim button.
-				_freeChestTick = _logic.GlobalTicks.AddAt(chestFreeTimeSec);
+				_freeChestTick = _logic.GlobalTicks.AddAt(chestFreeTimeMs);
 				_freeChestTick.Complete += () =>
 				{
 					SetupFree();
@@ -406,10 +406,10 @@ namespace Evtedor.Gui.Controllers
 		public void ClaimFreeChest()
 		{
 			long timeMs = _logic.TimeProvider.GetTime();
-			double chestFreeTimeSec = _logic.Queries.GetFreeChestTime();
+			double chestFreeTimeMs = _logic.Queries.GetFreeChestTime();
 			// The time is checked again here, because the button can be pressed while the
 			// countdown is still running.
-			if (timeMs < chestFreeTimeSec)
+			if (timeMs < chestFreeTimeMs)
 			{
 				return;
 			}
