@@ -59,10 +59,10 @@ namespace Evtedor.Models.Carrier {
         }
 
         public PlayerResources GetIsoSpeedUpCost(int speedUpIdx) {
-            // Seconds skipped are the chosen speed-up count times the tick timeout, e.g. 3 counts
-            // of 600 s give 1800 s. Throws if speedUpIdx is outside factorySpeedUpCounts.
-            int totalSeconds = (int)(_sharedLogic.Defs.clan.factorySpeedUpCounts[speedUpIdx] * _sharedLogic.Defs.clan.factoryTickTimeout);
-            var boughtResources = _sharedLogic.Queries.GetSpeedUpCost(totalSeconds, totalSeconds);
+            // Milliseconds skipped are the chosen speed-up count times the tick timeout, e.g. 3 counts
+            // of 5000 ms give 15000 ms. Throws if speedUpIdx is outside factorySpeedUpCounts.
+            int totalMs = (int)(_sharedLogic.Defs.clan.factorySpeedUpCounts[speedUpIdx] * _sharedLogic.Defs.clan.factoryTickTimeout);
+            var boughtResources = _sharedLogic.Queries.GetSpeedUpCost(totalMs, totalMs);
             var ret = PlayerResources.Create(boughtResources);
             double multiply = ((ClanFactoryLevelDef)_sharedLogic.Defs.mapItems[DefId].levels[Level]).speedUpCostMultiplier;
             // Only the "real" cost is scaled by the level multiplier and cut down to an int; other
