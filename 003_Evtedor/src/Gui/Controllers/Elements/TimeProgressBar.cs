@@ -41,8 +41,8 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			// Elapsed equals the server-supplied elapsed plus the local seconds since the sync,
 			// times 1000, clamped to the total.
-			long num = _initialElapsedTime + (long)((Time.time - _startSyncTime) * 1000f);
-			long value = (long)Mathf.Clamp(num, 0f, _totalTime);
+			long elapsedMs = _initialElapsedTime + (long)((Time.time - _startSyncTime) * 1000f);
+			long value = (long)Mathf.Clamp(elapsedMs, 0f, _totalTime);
 			SetValue(value, immediate: true);
 		}
 
@@ -56,7 +56,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			// Remaining time is rounded up to a whole second, so 1,200 ms left shows as 2,000 and
 			// the text reaches zero only at the end.
-			int value = Mathf.CeilToInt((float)(_capacity - _currentValue) / 1000f) * 1000;
+			int value = Mathf.CeilToInt((_capacity - _currentValue) / 1000f) * 1000;
 			if (Locale.IsInited)
 			{
 				_valueText.text = string.Format(_format, Converter.MsToFormatedString(value, false, false));
@@ -102,8 +102,8 @@ namespace Evtedor.Gui.Controllers.Elements
 			// Time.time may not advance while paused, so the real pause length from TickCount is
 			// added, scaled by timeScale. TickCount wraps, but the int subtraction still gives the
 			// right difference.
-			int num = (int)((float)(Environment.TickCount - _startPauseTick) * Time.timeScale);
-			_initialElapsedTime += (long)((Time.time - _startSyncTime) * 1000f) + num;
+			int pausedMs = (int)((Environment.TickCount - _startPauseTick) * Time.timeScale);
+			_initialElapsedTime += (long)((Time.time - _startSyncTime) * 1000f) + pausedMs;
 			_startSyncTime = Time.time;
 		}
 	}
