@@ -23,12 +23,12 @@ namespace Evtedor.Gui.Controllers.Elements
 			// Text width plus the horizontal insets of the title inside the back, at least
 			// _minWidth. The clamp to _maxWidth comes after, so _maxWidth wins if it is the
 			// smaller.
-			float num = Mathf.Max(_title.preferredWidth + _title.rectTransform.offsetMin.x - _title.rectTransform.offsetMax.x, _minWidth);
-			if (num > (float)_maxWidth)
+			float width = Mathf.Max(_title.preferredWidth + _title.rectTransform.offsetMin.x - _title.rectTransform.offsetMax.x, _minWidth);
+			if (width > _maxWidth)
 			{
-				num = _maxWidth;
+				width = _maxWidth;
 			}
-			_back.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, num);
+			_back.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
 		}
 	}
 }
