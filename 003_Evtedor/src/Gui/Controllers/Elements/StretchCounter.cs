@@ -27,8 +27,8 @@ namespace Evtedor.Gui.Controllers.Elements
 				// Digit counts beyond the table use the last width; with the defaults, 1 digit
 				// gives 38 and 5 digits give 54. A negative value counts its minus sign as a
 				// digit.
-				int num = ((_stretchValues.Length < length) ? _stretchValues[_stretchValues.Length - 1] : _stretchValues[length - 1]);
-				_counterBack.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, num);
+				int width = ((_stretchValues.Length < length) ? _stretchValues[_stretchValues.Length - 1] : _stretchValues[length - 1]);
+				_counterBack.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
 			}
 		}
 	}
