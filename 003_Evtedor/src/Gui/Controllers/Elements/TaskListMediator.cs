@@ -97,8 +97,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			_scroll.enabled = false;
 			_freeChest.OnClose();
 			// Switches off every active toggle so the list reopens with all sections collapsed.
-			var array = _toggles.ActiveToggles();
-			foreach (Toggle toggle in array)
+			foreach (Toggle toggle in _toggles.ActiveToggles())
 			{
 				toggle.isOn = false;
 			}
@@ -154,10 +153,10 @@ namespace Evtedor.Gui.Controllers.Elements
 			// The badge is the sum of all pending sources, inbox unread included. A null material
 			// restores the default, so the glow shows only while the count is above zero and glow
 			// is enabled.
-			int num = _inviteRewards.GetCount() + _dailyQuests.GetCount() + _freeChest.GetCount() + _dataCenter.InboxModel.GetNewCount();
-			_counter.SetValue(num);
+			int count = _inviteRewards.GetCount() + _dailyQuests.GetCount() + _freeChest.GetCount() + _dataCenter.InboxModel.GetNewCount();
+			_counter.SetValue(count);
 			Material material = null;
-			if (num > 0 && _questsButtonGlowEnable)
+			if (count > 0 && _questsButtonGlowEnable)
 			{
 				material = Resources.Load<Material>("Materials/TutorialButtonGlow");
 			}
