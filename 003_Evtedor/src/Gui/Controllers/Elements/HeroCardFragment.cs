@@ -37,7 +37,7 @@ namespace Evtedor.Gui.Controllers.Elements
 				_heroImage.sprite = sprite;
 			});
 			_rarityImage.sprite = _sprites.GetSprite("rarity_" + heroDef.rarity);
-			var flag = false;
+			var countShown = false;
 			// Every threshold that is met overrides the colour, so the last matching entry in
 			// array order wins; keep the entries in ascending order of Min so the highest tier
 			// applies.
@@ -45,13 +45,13 @@ namespace Evtedor.Gui.Controllers.Elements
 			{
 				if (count >= colorData.Min)
 				{
-					flag = true;
+					countShown = true;
 					_countText.color = colorData.Color;
 				}
 			}
 			_countText.text = "x" + count;
 			// The count is hidden when it is below every Min or when the array is empty.
-			_countText.gameObject.SetActive(flag);
+			_countText.gameObject.SetActive(countShown);
 		}
 
 		private void OnDestroy()
