@@ -71,7 +71,7 @@ namespace Evtedor.Models
             return result.ToArray();
         }
 
-        void OnMapItemModelCreated(IMapItemModel mapItem, bool flag)
+        void OnMapItemModelCreated(IMapItemModel mapItem, bool autoSelect)
         {
             // The lambda holds mapItem and is never unsubscribed, so the item's event keeps this
             // manager alive until the item is gone.
