@@ -98,7 +98,7 @@ public class ClanBankResetTimer : MonoBehaviour, IDisposable
         res.ItemChanged += OnClanDonateResourceChanged;
 	}
 
-	private void OnClanDonateResourceChanged( string arg1, int? arg2 )
+	private void OnClanDonateResourceChanged( string resource, int? amount )
 	{
 		InitTimer();
 	}

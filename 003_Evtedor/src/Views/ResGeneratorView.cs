@@ -109,7 +109,7 @@ namespace Evtedor.Views
             }
         }
 
-        void OnModelStateChanged(int obj)
+        void OnModelStateChanged(int itemId)
         {
 			if (_model.State.stateId == "idle" && IsThisSelected && ViewData != null) {
 				ViewData.BattleAudio.SetMuteLoopedSelectedSound (!IsThisSelected);

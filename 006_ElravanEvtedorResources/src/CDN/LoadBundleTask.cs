@@ -41,7 +41,7 @@ namespace Elravan.Evtedor.Resources.CDN
 			Loader.Load(_bundleRequest, _time);
 		}
 
-		private void LoaderOnError( RequestLoader obj )
+		private void LoaderOnError( RequestLoader loader )
 		{
 			Loader.Complete -= LoaderOnComplete;
 			Loader.Error -= LoaderOnError;
@@ -52,7 +52,7 @@ namespace Elravan.Evtedor.Resources.CDN
 			}
 		}
 
-		private void LoaderOnComplete( RequestLoader obj )
+		private void LoaderOnComplete( RequestLoader loader )
 		{
 			Loader.Complete -= LoaderOnComplete;
 			Loader.Error -= LoaderOnError;

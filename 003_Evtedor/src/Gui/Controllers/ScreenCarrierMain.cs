@@ -221,7 +221,7 @@ namespace Evtedor.Gui.Controllers
 			}
 		}
 
-        private void OnWarInvitationChanged(ClanWarInvitation obj)
+        private void OnWarInvitationChanged(ClanWarInvitation invitation)
         {
             UpdateClanWarIndicator();
         }

@@ -87,7 +87,7 @@ namespace Evtedor.Gui.Controllers
             }
         }
 
-        private void OnRewardAd(string obj)
+        private void OnRewardAd(string adId)
         {
             // Refreshes only once rewards are actually stored, so a reward event without stored
             // rewards leaves the view as it is.

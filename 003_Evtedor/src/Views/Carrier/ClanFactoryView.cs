@@ -25,7 +25,7 @@ namespace Evtedor.Views.Carrier
 			base.OnDestroy();
 		}
 
-		private void OnModelStateChanged(int obj)
+		private void OnModelStateChanged(int itemId)
 		{
 			if (_model.State.stateId == "idle")
 			{
