@@ -295,7 +295,7 @@ namespace Evtedor.GlobalMap
 					summaryZoneRates[resType] += rate;
 					// Amount so far is rate per hour times elapsed ms divided by 3600000. Integer
 					// maths drops part hours, e.g. rate 10 over 5400000 ms gives 15.
-					summaryTributeValues[resType] += rate * (time - item.LastTributeTime) / 3600000;
+					summaryTributeValues[resType] += rate * (time - item.LastTributeTime) / Constant.HourMilliseconds;
 				}
 			}
 
@@ -312,7 +312,7 @@ namespace Evtedor.GlobalMap
 			{
 				long timeLength = zoneCellsTimes[i] - zoneCellsTimes[i - 1];
 				int rate = GetGoldTributeRate(i);
-				int amount = (int)(rate * timeLength / 3600000);
+				int amount = (int)(rate * timeLength / Constant.HourMilliseconds);
 				paidGoldAmount += amount;
 			}
 			// The rest of the gold is reached at the full rate of all zones.
@@ -320,7 +320,7 @@ namespace Evtedor.GlobalMap
 
 			// учитываем остальные ресурсы
 			foreach (var pair in summaryTributeValues)
-				delay = Math.Max(delay, 3600000 * (minTributeAmount - summaryTributeValues[pair.Key]) / summaryZoneRates[pair.Key]);
+				delay = Math.Max(delay, Constant.HourMilliseconds * (minTributeAmount - summaryTributeValues[pair.Key]) / summaryZoneRates[pair.Key]);
 
 			return delay;
 		}
