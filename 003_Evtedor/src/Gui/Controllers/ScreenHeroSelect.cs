@@ -250,8 +250,8 @@ namespace Evtedor.Gui.Controllers
 
 		public void TabChanged(HeroSelectTab tab)
 		{
-			Toggle component = tab.GetComponent<Toggle>();
-			bool isOn = component.isOn;
+			Toggle toggle = tab.GetComponent<Toggle>();
+			bool isOn = toggle.isOn;
 			tab.SetSelected(isOn);
 			if (!isOn)
 			{
@@ -272,7 +272,7 @@ namespace Evtedor.Gui.Controllers
 				{
 					// The active tab's toggle is made non-interactable so clicking it again cannot
 					// switch it off and leave no tab selected.
-					component.interactable = false;
+					toggle.interactable = false;
 				}
 			}
 			tab.transform.SetAsLastSibling();
@@ -468,8 +468,8 @@ namespace Evtedor.Gui.Controllers
 		private int CompareConsumables(ScreenHeroSelectEntry a, ScreenHeroSelectEntry b)
 		{
 			ScreenHeroSelectEntry.HeroBoostConsumable heroBoostConsumable = (ScreenHeroSelectEntry.HeroBoostConsumable)a;
-			ScreenHeroSelectEntry.HeroBoostConsumable heroBoostConsumable2 = (ScreenHeroSelectEntry.HeroBoostConsumable)b;
-			return RarityHelper.Compare(this._logic.Defs.heroBoostConsumables[heroBoostConsumable.DefId].rarity, this._logic.Defs.heroBoostConsumables[heroBoostConsumable2.DefId].rarity);
+			ScreenHeroSelectEntry.HeroBoostConsumable otherHeroBoostConsumable = (ScreenHeroSelectEntry.HeroBoostConsumable)b;
+			return RarityHelper.Compare(this._logic.Defs.heroBoostConsumables[heroBoostConsumable.DefId].rarity, this._logic.Defs.heroBoostConsumables[otherHeroBoostConsumable.DefId].rarity);
 		}
 
 		/// <summary>
@@ -501,17 +501,17 @@ namespace Evtedor.Gui.Controllers
 				{
 					return 1;
 				}
-				ScreenHeroSelectEntry.Hero hero3 = a as ScreenHeroSelectEntry.Hero;
-				ScreenHeroSelectEntry.Hero hero4 = b as ScreenHeroSelectEntry.Hero;
-				if (hero3 != null)
+				ScreenHeroSelectEntry.Hero hero = a as ScreenHeroSelectEntry.Hero;
+				ScreenHeroSelectEntry.Hero otherHero = b as ScreenHeroSelectEntry.Hero;
+				if (hero != null)
 				{
-					if (hero4 != null)
+					if (otherHero != null)
 					{
-						return this.heroComparer.Compare(hero3.HeroId, hero4.HeroId);
+						return this.heroComparer.Compare(hero.HeroId, otherHero.HeroId);
 					}
 					return -1;
 				}
-				else if (hero4 != null)
+				else if (otherHero != null)
 				{
 					return 1;
 				}
