@@ -110,14 +110,7 @@ namespace Evtedor.Views
 			{
 				_reached = true;
 				_speedVector = Vector3.zero;
-				if (_currentWorkAnimation == "work01")
-				{
-					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_knock");
-				}
-				else if (_currentWorkAnimation == "work02")
-				{
-					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_spin");
-				}
+				StopWorkSound();
 				_animator.PlayAnimation(AnimationType.Idle);
 
 				StartCoroutine(OnDisappeared());
@@ -148,7 +141,14 @@ namespace Evtedor.Views
 
 			_animator.PlayAnimation(AnimationType.Walk);
 
-			// Stops the loop started in OnMoveComplete for the same animation name.
+			StopWorkSound();
+		}
+
+		/// <summary>
+		/// Stops the loop started in OnMoveComplete for the same animation name.
+		/// </summary>
+		private void StopWorkSound()
+		{
 			if (_currentWorkAnimation == "work01")
 			{
 				Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_knock");
@@ -374,14 +374,7 @@ namespace Evtedor.Views
 			// sound loop.
 			if (_reached && _target != null && _speedVector == Vector3.zero && Elravan.Audio.AudioSystem.Instance != null)
 			{
-				if (_currentWorkAnimation == "work01")
-				{
-					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_knock");
-				}
-				else if (_currentWorkAnimation == "work02")
-				{
-					Elravan.Audio.AudioSystem.Instance.StopSoundLoop("sound_builder_spin");
-				}
+				StopWorkSound();
 			}
 			DisposeTargetMapItem();
 			_base = null;
