@@ -96,6 +96,13 @@ namespace Evtedor.Gui.Controllers.Elements
                 _heroInfo.InitUnownedHero(_sharedLogic, HeroId, 0,0);
             }
 
+            CopyBlackoutMaterial();
+
+            InitHeroActionData();
+        }
+
+        private void CopyBlackoutMaterial()
+        {
             if (_blackout != null)
             {
                 // The material is copied so that Blackout changes the alpha on this card only, not
@@ -104,8 +111,6 @@ namespace Evtedor.Gui.Controllers.Elements
                 mat.name = _blackout.material + "_COPY";
                 _blackout.material = mat;
             }
-
-            InitHeroActionData();
         }
 
         /// <summary>
@@ -144,12 +149,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
             _heroInfo.InitOwnedHero(_sharedLogic, _dataCenter, _hero.Id);
 
-            if (_blackout != null)
-            {
-                var mat = Instantiate(_blackout.material) as Material;
-                mat.name = _blackout.material + "_COPY";
-                _blackout.material = mat;
-            }
+            CopyBlackoutMaterial();
 
             InitHeroActionData();
             UpdateStatusIcon();
