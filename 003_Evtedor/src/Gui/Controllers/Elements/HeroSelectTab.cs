@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Evtedor.Gui.Controllers.Elements
 {
     /// <summary>
-    /// Tab in the hero selection. A List tab shows a counter of new heroes, and the selected tab is
+    /// Tab in the hero selection. A Hero tab shows a counter of new heroes, and the selected tab is
     /// shifted by _offsetDelta.
     /// </summary>
     public class HeroSelectTab : MonoBehaviour
