@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using evtedor.battle;
 using Evtedor.Battle;
+using Evtedor.Battle.Fx;
 using Evtedor.Battle.Initialization;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.BattleReports;
@@ -359,6 +360,37 @@ namespace Evtedor.Tests
             tool.Release();
             tool.OnClick(new Vector2(8, 15));
             Assert.Equal("deploy InvalidDeploy", last);
+        }
+
+        [Fact]
+        public void AStoppedSmokeStaysShownWhileItsCloudShrinksAndIsGoneWhenItIsDone()
+        {
+            EngineHost.Reset();
+            var battle = MakeBattle(1000);
+            var smokeDef = new ActionDef { cost = 100, delay = 500, range = 250, levels = new IntMap() };
+            smokeDef.levels.set(0, new ActionLevelDef { duration = 3000 });
+            battle.Defs.actions.set("smoke", smokeDef);
+            var state = new State(battle.Defs, battle.InitState, null);
+            var effects = new GameObject("BattleEffects").AddComponent<BattleEffectManager>();
+            var smoke = effects.CreateBattleEffect(BattleEffectType.Smoke, Vector3.zero, state, null, null, null);
+            smoke.Id = 3;
+            smoke.StartEffect();
+            for (var frame = 0; frame < 30; frame++)
+            {
+                EngineHost.Step();
+            }
+
+            // StopFX's stop: the cloud shrinks away (a second) before the smoke is hidden and done.
+            effects.StopEffect(3);
+            EngineHost.Step();
+            Assert.True(smoke.gameObject.activeSelf);
+            Assert.False(smoke.IsComplete);
+            for (var frame = 0; frame < 31; frame++)
+            {
+                EngineHost.Step();
+            }
+            Assert.False(smoke.gameObject.activeSelf);
+            Assert.True(smoke.IsComplete);
         }
 
         [Fact]

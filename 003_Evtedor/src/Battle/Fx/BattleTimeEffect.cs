@@ -77,7 +77,8 @@ namespace Evtedor.Battle.Fx
 			
 			OnEffectStopped();
 			
-			gameObject.SetActive(false);
+			// The timers end here; the deriving effect hides the object when its end animation is done.
+			StopAllCoroutines();
 		}
 
 		/// <summary>
