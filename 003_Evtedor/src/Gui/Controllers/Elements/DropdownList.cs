@@ -83,10 +83,9 @@ namespace Evtedor.Gui.Controllers.Elements
 			if (_dropUpwards)
 			{
 				var rectTransform = (RectTransform) _container.transform;
-				var newPos = rectTransform.anchoredPosition + _dropUpwardsPadding;
-				// Each call with dropUpwards adds the padding again, so repeated Init calls shift
+				var newPos = _containerPosition.GetValueOrDefault() + _dropUpwardsPadding;
+				// The padding is added to the original position, so repeated Init calls don't shift
 				// the container further.
-				_containerPosition = newPos;
 				rectTransform.anchoredPosition = newPos;
 			}
 
@@ -104,9 +103,10 @@ namespace Evtedor.Gui.Controllers.Elements
 
 				_items.Add(listItem);
 			}
-			// Because the setter ignores an unchanged value, re-initialising with the same index
-			// does not update the label or raise Select.
+			// The setter ignores an unchanged value, so the label is set here for the new data;
+			// re-initialising with the same index does not raise Select.
 			SelectedIndex = selectedIndex;
+			_text.text = Selected;
 		}
 
 		private void OnClicked(BaseEventData pointerData)
@@ -120,12 +120,12 @@ namespace Evtedor.Gui.Controllers.Elements
 			}
 
 			var rectTransform = (RectTransform)_container.transform;
-			// The container returns under this object first so the stored anchored position is
-			// applied in the local space.
+			// The container returns under this object first so the stored anchored position, with
+			// the upwards padding, is applied in the local space.
 			if (rectTransform.parent != transform)
 			{
 				rectTransform.SetParent(transform);
-				rectTransform.anchoredPosition = _containerPosition.GetValueOrDefault();
+				rectTransform.anchoredPosition = _containerPosition.GetValueOrDefault() + (_dropUpwards ? _dropUpwardsPadding : Vector2.zero);
 			}
 
 			_container.gameObject.SetActive(true);
