@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
+using Elravan.Server;
+using Evtedor.Mellano;
 using Evtedor.Mellano.Events;
 using Evtedor.Models;
+using Evtedor.SharedLogic;
 using Evtedor.Social;
 using JsonFx.Json;
 using UnityEngine;
@@ -54,6 +59,40 @@ namespace Evtedor.Tests
             Assert.True(obstacles.GetNearestFreeRect(5, 5, 2, out rect));
             Assert.Equal(new Vector2(3, 5), rect);
             Assert.False(obstacles.GetNearestFreeRect(5, 5, 11, out rect));
+        }
+
+        [Fact]
+        public void AnEventsTimesAreUnixSecondsOnADeviceAheadOfUtc()
+        {
+            // The new player's state the game server stand-in serves, as InitSharedLogicTask loads it.
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "state.json")))
+            {
+                dir = dir.Parent;
+            }
+            var data = Path.Combine(dir.FullName, "stubs", "GameServer", "data");
+            var logic = new NativeSharedLogic(new ProcessingQueue("session"));
+            logic.SetDefs(File.ReadAllText(Path.Combine(data, "defs.json")), new string[0]);
+            logic.Init(File.ReadAllText(Path.Combine(data, "state.json")), "[]");
+
+            var tz = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                // A device five hours ahead of UTC.
+                Environment.SetEnvironmentVariable("TZ", "Etc/GMT-5");
+                TimeZoneInfo.ClearCachedData();
+                var sessionStart = DateTime.UtcNow;
+                // As MellanoStats.Init builds its factory: the session starts at UtcNow.
+                var evt = new EventFactory(logic, sessionStart).CreateEvent<BuildingAbortEvent>();
+
+                Assert.Equal(new DateTimeOffset(sessionStart).ToUnixTimeSeconds(), evt.LoggedAt);
+                Assert.InRange(evt.ClientTimestamp, evt.LoggedAt, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
     }
 }
