@@ -109,5 +109,19 @@ namespace Evtedor.Tests
                 Assert.NotNull(StartTests.RunUntil(() => player.Commands.FirstOrDefault(c => (string)c["name"] == "claimInboxMessageRewards")));
             }
         }
+
+        [Fact]
+        public void TheInboxShowsTheWelcomeMessageToAClientInsideItsVersionWindow()
+        {
+            Player player;
+            // The welcome message is for clients 0.9 to 1.1; this client is 1.0.0.
+            using (Start(false, out player))
+            {
+                var inboxButton = Object.FindObjectOfType<ScreenMain>().TaskList.transform.Find("_inboxButton").GetComponent<Button>();
+                Assert.NotNull(StartTests.RunUntil(() => inboxButton.interactable ? inboxButton : null));
+                EngineHost.Click(inboxButton.gameObject);
+                Assert.Contains("_bodyText \"Gold for the new base\"", EngineHost.DescribeScreen());
+            }
+        }
     }
 }

@@ -113,17 +113,17 @@ namespace Evtedor.Models
 
 			if (!String.IsNullOrEmpty(message.versionStart))
 			{
-				// CompareVersions(start, current) >= 0 means start >= current. With versionStart
-				// "1.2", client 1.3 gives -1 and the message is hidden, while client 1.1 passes.
-				lowerEdge = CompareVersions(message.versionStart, Config.Instance.Version) >= 0;
+				// CompareVersions(start, current) <= 0 means start <= current. With versionStart
+				// "1.2", client 1.3 gives -1 and passes, while client 1.1 gives 1 and is hidden.
+				lowerEdge = CompareVersions(message.versionStart, Config.Instance.Version) <= 0;
 			}
 
 			bool higherEdge = true;
 
 			if (!String.IsNullOrEmpty(message.versionEnd))
 			{
-				// The current version must be at least versionEnd for the message to pass.
-				higherEdge = CompareVersions(message.versionEnd, Config.Instance.Version) <= 0;
+				// The current version must be at most versionEnd for the message to pass.
+				higherEdge = CompareVersions(message.versionEnd, Config.Instance.Version) >= 0;
 			}
 
 			return lowerEdge && higherEdge;
