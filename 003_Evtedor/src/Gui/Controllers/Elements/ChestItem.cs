@@ -20,6 +20,7 @@ namespace Evtedor.Gui.Controllers.Elements
         [SerializeField] private Counter _counter;
         private ChestDef _chest;
         private ScreenHeroSelect _screenHeroSelect;
+        private IResource<Sprite> _spriteResource;
 
         public event Action OpenClicked;
 
@@ -29,8 +30,8 @@ namespace Evtedor.Gui.Controllers.Elements
             _screenHeroSelect = screenHeroSelect;
             // The icon stays hidden until the sprite arrives so no empty or stale image is seen.
             _icon.enabled = false;
-            IResource<Sprite> spriteResource = ResourceStorage.Instance.Get<Sprite>(chest.icon);
-	        spriteResource.GetAsset( OnLoaded );
+            _spriteResource = ResourceStorage.Instance.Get<Sprite>(chest.icon);
+	        _spriteResource.GetAsset( OnLoaded );
             _counter.SetValue(count);
             _name.text = Locale.TryGet(chest.name);
             _desc.text = Locale.TryGet(chest.desc);
@@ -56,6 +57,11 @@ namespace Evtedor.Gui.Controllers.Elements
 
         private void OnDestroy()
         {
+            if (_spriteResource != null)
+            {
+                _spriteResource.Dispose();
+                _spriteResource = null;
+            }
             OpenClicked = null;
         }
 
