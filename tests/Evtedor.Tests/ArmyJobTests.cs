@@ -1,7 +1,11 @@
 using System.Collections.Generic;
+using System.Reflection;
+using Evtedor.Battle.Visualization;
+using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements.Upgrade;
+using Evtedor.Views.Behaviours;
 using LocalServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -176,6 +180,26 @@ namespace Evtedor.Tests
                 Assert.Equal(16, (int)player.State["self"]["player"]["resources"]["real"]);
                 Assert.Equal(200, (int)player.State["self"]["player"]["resources"]["gold"]);
             }
+        }
+
+        // The tank's placement showing two figures, then one: the figure it removes is destroyed
+        // and its animator no longer follows the island camera's level of detail.
+        [Fact]
+        public void AFigureTheGroundsPlacementNoLongerShowsStopsFollowingTheCamerasLevelOfDetail()
+        {
+            EngineHost.Reset();
+            var unit = new GameObject("Tank");
+            unit.AddComponent<AnimatorBase>();
+            var placement = ((GameObject)Object.Instantiate(Resources.Load("TankPlacement"))).GetComponent<UnitPlacement>();
+            placement.Init(unit, 2, 10);
+            placement.SetUnitCount(1, 10);
+            EngineHost.Step();
+
+            var camera = CameraManager.Instance.GetCamera(CameraType.LocalIsland);
+            var handlers = (System.Action<bool>)typeof(GameCamera).GetField("SwithToLow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(camera);
+            var shown = placement.GetComponentsInChildren<AnimatorBase>();
+            Assert.Single(shown);
+            Assert.Equal(new object[] {shown[0]}, System.Array.ConvertAll(handlers.GetInvocationList(), handler => handler.Target));
         }
 
         // From the boot: the laboratory bought in the Support market and accepted where its tool

@@ -85,7 +85,7 @@ namespace Evtedor.Views.Behaviours
 			UnitPlacementMap newMap = GetMap(capacity);
 			if (newMap != _currentMap)
 			{
-				_currentMap.ClearUnits();
+				_currentMap.ClearUnits(_camera);
 				_currentMap = newMap;
 			}
 
@@ -131,8 +131,8 @@ namespace Evtedor.Views.Behaviours
 					AnimatorBase animatorBase = (AnimatorBase)component;
 					rendererGo = animatorBase.RendererGameObject;
 					animatorBase.SwitchToLow(!camera.IsHiLod);
-					// Keeps the level of detail in step with the camera; OnDestroy removes this
-					// handler.
+					// Keeps the level of detail in step with the camera; OnDestroy, or the map
+					// when it removes the unit, removes this handler.
 					camera.SwithToLow += animatorBase.SwitchToLow;
 					animatorBase.PlayAnimation(AnimationType.Idle);
 				}

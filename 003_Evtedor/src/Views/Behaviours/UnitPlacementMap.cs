@@ -1,4 +1,5 @@
 using System.Linq;
+using Evtedor.Battle.Visualization;
 using Evtedor.Common;
 using UnityEngine;
 
@@ -35,8 +36,12 @@ namespace Evtedor.Views.Behaviours
 				{
 					foreach (Transform child in container)
 					{
-						// Detached before Destroy because destruction is deferred to the end of
-						// the frame.
+						// Its animators stop following the camera first. Detached before Destroy
+						// because destruction is deferred to the end of the frame.
+						foreach (AnimatorBase animatorBase in child.GetComponents<AnimatorBase>())
+						{
+							camera.SwithToLow -= animatorBase.SwitchToLow;
+						}
 						child.parent = null;
 						Destroy(child.gameObject);
 					}
@@ -44,12 +49,16 @@ namespace Evtedor.Views.Behaviours
 			}
 		}
 		
-		public void ClearUnits()
+		public void ClearUnits(GameCamera camera)
 		{
 			foreach (Transform container in transform)
 			{
 				foreach (Transform child in container)
 				{
+					foreach (AnimatorBase animatorBase in child.GetComponents<AnimatorBase>())
+					{
+						camera.SwithToLow -= animatorBase.SwitchToLow;
+					}
 					child.parent = null;
 					Destroy(child.gameObject);
 				}
