@@ -705,7 +705,7 @@ namespace Evtedor.Models
             }
             // With no timer the elapsed time is counted from the state's start time, or from zero
             // when there is no state.
-            return (int)(_sharedLogic.TimeProvider.GetTime() - (State != null ? State.startTime : 0));
+            return (long)(_sharedLogic.TimeProvider.GetTime() - (State != null ? State.startTime : 0));
         }
 
         public long GetRemainingStateTime()
