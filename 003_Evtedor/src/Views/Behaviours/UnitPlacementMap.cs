@@ -38,10 +38,7 @@ namespace Evtedor.Views.Behaviours
 					{
 						// Its animators stop following the camera first. Detached before Destroy
 						// because destruction is deferred to the end of the frame.
-						foreach (AnimatorBase animatorBase in child.GetComponents<AnimatorBase>())
-						{
-							camera.SwithToLow -= animatorBase.SwitchToLow;
-						}
+						StopFollowingCamera(child, camera);
 						child.parent = null;
 						Destroy(child.gameObject);
 					}
@@ -55,16 +52,24 @@ namespace Evtedor.Views.Behaviours
 			{
 				foreach (Transform child in container)
 				{
-					foreach (AnimatorBase animatorBase in child.GetComponents<AnimatorBase>())
-					{
-						camera.SwithToLow -= animatorBase.SwitchToLow;
-					}
+					StopFollowingCamera(child, camera);
 					child.parent = null;
 					Destroy(child.gameObject);
 				}
 			}
 			
 			gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// Unsubscribes the unit's animators that PrepareAndPlaceUnit subscribed to the camera.
+		/// </summary>
+		private static void StopFollowingCamera(Transform unit, GameCamera camera)
+		{
+			foreach (AnimatorBase animatorBase in unit.GetComponents<AnimatorBase>())
+			{
+				camera.SwithToLow -= animatorBase.SwitchToLow;
+			}
 		}
 	}
 }
