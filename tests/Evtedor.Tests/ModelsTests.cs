@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using Elravan.Server;
 using Evtedor.Mellano;
@@ -65,15 +64,9 @@ namespace Evtedor.Tests
         public void AnEventsTimesAreUnixSecondsOnADeviceAheadOfUtc()
         {
             // The new player's state the game server stand-in serves, as InitSharedLogicTask loads it.
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", "state.json")))
-            {
-                dir = dir.Parent;
-            }
-            var data = Path.Combine(dir.FullName, "stubs", "GameServer", "data");
             var logic = new NativeSharedLogic(new ProcessingQueue("session"));
-            logic.SetDefs(File.ReadAllText(Path.Combine(data, "defs.json")), new string[0]);
-            logic.Init(File.ReadAllText(Path.Combine(data, "state.json")), "[]");
+            logic.SetDefs(SharedLogicTests.ReadData("defs.json"), new string[0]);
+            logic.Init(SharedLogicTests.ReadData("state.json"), "[]");
 
             var tz = Environment.GetEnvironmentVariable("TZ");
             try

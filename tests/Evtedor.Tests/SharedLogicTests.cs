@@ -13,7 +13,7 @@ namespace Evtedor.Tests
     public class SharedLogicTests
     {
         // The defs and new player's state the game server stand-in serves.
-        private static string ReadData(string name)
+        internal static string ReadData(string name)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "stubs", "GameServer", "data", name)))
